@@ -1,0 +1,35 @@
+using System;
+using System.Drawing;
+using System.Windows.Forms;
+using TalteLix.Catrom;
+
+namespace TalteLix.TalteLixGUI
+{
+	partial class FormListView : FormBase
+	{
+		#region Zoom
+
+		private void trackBar_ValueChanged(object sender, EventArgs e)
+		{
+			ToolStripTrackBar sndr = (ToolStripTrackBar)sender;
+			toolStripCutSize.Text = sndr.TrackBarControl.Value.ToString("0") + "%";
+			// The track bar value is a percentage, e.g. 50 becomes 0.5 of the cut size.
+			float ratio = sndr.TrackBarControl.Value; ratio /= 100f;
+
+			if (listView.View == View.LargeIcon)
+			{
+				DockParent.ImageListLarge.ImageSize = new Size(
+					Convert.ToInt32(ratio * catrom.ActiveRom.Info.Cut.CutSize.Width),
+					Convert.ToInt32(ratio * catrom.ActiveRom.Info.Cut.CutSize.Height));
+			}
+			else
+			{
+				DockParent.ImageListSmall.ImageSize = new Size(
+					Convert.ToInt32(ratio * catrom.ActiveRom.Info.Cut.CutSize.Width),
+					Convert.ToInt32(ratio * catrom.ActiveRom.Info.Cut.CutSize.Height));
+			}
+		}
+
+		#endregion
+	}
+}

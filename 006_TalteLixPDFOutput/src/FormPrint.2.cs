@@ -1,0 +1,907 @@
+using System;
+using System.IO;
+using System.Text;
+using System.Drawing;
+using System.Drawing.Printing;
+using System.Windows.Forms;
+using System.Diagnostics;
+using System.Collections.Generic;
+using TalteLix.Catrom;
+using TalteLix.PDFOutput.Properties;
+using HPdf;
+namespace TalteLix.PDFOutput
+{
+	public partial class FormPrint : Form
+	{
+		/// <summary>
+		/// Each checked list is saved as a string of '1' and '0' characters in item order.
+		/// </summary>
+		private void FormPrint_FormClosed(object sender, FormClosedEventArgs e)
+		{
+			Settings.Default.ListBoxDay = "";
+			int num = 0;
+			while (num < listBoxDay.Items.Count)
+			{
+				if (listBoxDay.GetItemChecked(num))
+				{
+					Settings.Default.ListBoxDay += "1";
+				}
+				else
+				{
+					Settings.Default.ListBoxDay += "0";
+				}
+				num++;
+			}
+			Settings.Default.ListBoxBlock = "";
+			num = 0;
+			while (num < listBoxBlock.Items.Count)
+			{
+				if (listBoxBlock.GetItemChecked(num))
+				{
+					Settings.Default.ListBoxBlock += "1";
+				}
+				else
+				{
+					Settings.Default.ListBoxBlock += "0";
+				}
+				num++;
+			}
+			Settings.Default.ListViewCheckColor = "";
+			num = 0;
+			while (num < listViewCheckColor.Items.Count)
+			{
+				if (listViewCheckColor.Items[num].Checked)
+				{
+					Settings.Default.ListViewCheckColor += "1";
+				}
+				else
+				{
+					Settings.Default.ListViewCheckColor += "0";
+				}
+				num++;
+			}
+			Settings.Default.GrpBoxPageAlign = Convert.ToInt32(grpBoxPageAlign.Tag);
+			Settings.Default.GrpBoxSort = Convert.ToInt32(grpBoxSort.Tag);
+			if (cBoxCutSize.SelectedItem != null)
+			{
+				Settings.Default.CBoxCutSize = cBoxCutSize.SelectedItem.ToString();
+			}
+			Settings.Default.Save();
+		}
+
+		private void btnFontSelect_Click(object sender, EventArgs e)
+		{
+			FontSelect fontSelect = new FontSelect();
+			fontSelect.PdfFonts = pdfFonts;
+			fontSelect.FontImplant = Settings.Default.FontImplant;
+			if (!string.IsNullOrEmpty(defaultFontName))
+			{
+				fontSelect.SelectFont = defaultFontName;
+			}
+			DialogResult dialogResult = fontSelect.ShowDialog(this);
+			string selectFont = fontSelect.SelectFont;
+			fontSelect.Dispose();
+			if (dialogResult != DialogResult.Cancel)
+			{
+				defaultFontName = selectFont;
+			}
+		}
+
+		private void MenuItemColorChange_Click(object sender, EventArgs e)
+		{
+			if (listViewCheckColor.SelectedItems.Count != 1)
+			{
+				return;
+			}
+			int index = listViewCheckColor.SelectedItems[0].Index;
+			colorDialog.Color = Color.FromArgb(255, Color.FromArgb(checkList.Color[index].PrintColor));
+			if (colorDialog.ShowDialog() == DialogResult.OK)
+			{
+				// Slot 0 gets a dummy image so the image for colour index sits at index+1. The
+				// chosen back colour is one that matches neither swatch, likely for use as the
+				// transparent key.
+				Color backColor = Color.FromArgb(Convert.ToInt32("FF010101", 16));
+				int width = 40;
+				int height = 16;
+				imageListState.ImageSize = new Size(width, height);
+				imageListState.Images.Add(DrawStatusCheckMark(width, height, backColor, backColor, backColor), backColor);
+				Color baseColor = Color.FromArgb(255, Color.FromArgb(checkList.Color[index].Color));
+				Color printColor = colorDialog.Color;
+				if (baseColor != Color.Black && printColor != Color.Black)
+				{
+					backColor = Color.Black;
+				}
+				else if (baseColor != Color.White && printColor != Color.White)
+				{
+					backColor = Color.White;
+				}
+				else if (baseColor != Color.Magenta && printColor != Color.Magenta)
+				{
+					backColor = Color.Magenta;
+				}
+				else
+				{
+					backColor = Color.FromArgb(255, 1, 0, 1);
+				}
+				imageListState.Images[index + 1] = DrawStatusCheckMark(width, height, baseColor, printColor, backColor);
+				checkList.Color[index].PrintColor = (printColor.ToArgb() & 0xFFFFFF);
+				listViewCheckColor.Refresh();
+				// Only the in-memory PrintColor is changed, keeping the low 24 bits RGB without
+				// alpha.
+				lblStatus.Text = "印刷色の変更は保存されません";
+			}
+		}
+
+		private void MenuItemNameEdit_Click(object sender, EventArgs e)
+		{
+			if (listViewCheckColor.SelectedItems.Count == 1)
+			{
+				listViewCheckColor.SelectedItems[0].BeginEdit();
+			}
+		}
+
+		private void contextMenuStrip_Opened(object sender, EventArgs e)
+		{
+			bool enabled;
+			// The last list item, index Color.Count, is the no-colour row and cannot be recoloured
+			// or renamed.
+			if (listViewCheckColor.SelectedItems.Count != 1 || listViewCheckColor.SelectedItems[0].Index >= checkList.Color.Count)
+			{
+				enabled = false;
+			}
+			else
+			{
+				enabled = true;
+			}
+			MenuItemColorChange.Enabled = enabled;
+			MenuItemNameEdit.Enabled = enabled;
+		}
+
+		private void printPdf(bool preview, int align)
+		{
+			if (activePdf == null)
+			{
+				return;
+			}
+			if (string.IsNullOrEmpty(defaultFontName))
+			{
+				defaultFontName = "MS-PGothic";
+			}
+			// Output type 2 draws the checked booths and aborts when no page is made; any other
+			// value prints blank maps. Either way the pages are added to activePdf before any file
+			// is chosen.
+			if (Convert.ToInt32(grpBoxOutType.Tag) == 2)
+			{
+				if (printMapAndCircle(preview, align) < 1)
+				{
+					MessageBox.Show("出力内容がありません", "PDF出力", MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
+					return;
+				}
+			}
+			else
+			{
+				printBlankMap(preview, align);
+			}
+			string text;
+			if (preview)
+			{
+				text = Path.GetTempFileName() + ".PDF";
+			}
+			else
+			{
+				if (saveFileDialog.ShowDialog() == DialogResult.Cancel)
+				{
+					return;
+				}
+				text = saveFileDialog.FileName;
+			}
+			// An existing file is removed first: a preview temp file is deleted, and a chosen save
+			// target goes to the trash. A failure ends the export without saving.
+			if (File.Exists(text))
+			{
+				try
+				{
+					if (preview)
+					{
+						File.Delete(text);
+					}
+					else
+					{
+						CatRomSetup.goTrashbox(text);
+					}
+				}
+				catch (Exception ex)
+				{
+					MessageBox.Show("ファイル削除に失敗しました\n" + ex.Message, text, MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
+					return;
+				}
+			}
+			try
+			{
+				activePdf.SaveToFile(text);
+			}
+			catch (Exception ex2)
+			{
+				MessageBox.Show("PDFファイル保存に失敗しました\n" + ex2.Message, text, MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
+				return;
+			}
+			if (preview)
+			{
+				// The preview file is kept in tempFiles under the viewer's process id, and
+				// pdfExited is raised on the UI thread through SynchronizingObject.
+				Process process = Process.Start(text);
+				tempFiles.Add(process.Id, text);
+				process.EnableRaisingEvents = true;
+				process.SynchronizingObject = this;
+				process.Exited += pdfExited;
+			}
+		}
+
+		private int printMapAndCircle(bool preview, int align)
+		{
+			HPdfPage page;
+			int num = 0;
+			// checkList is the working set for one area; it takes the shared colour entries,
+			// overwritten with the print colour and the list view's edited name.
+			CheckList checkList = new CheckList(catrom.ActiveRom.Info);
+			CheckList checkList2 = new CheckList(catrom.ActiveRom.Info);
+			checkList.Color.Clear();
+			for (int i = 0; i < this.checkList.Color.Count; i++)
+			{
+				// The colour entries are added to the new list, not copied, so setting Color and
+				// Comment here also changes this.checkList.Color, unless c_Color is a struct.
+				checkList.Color.Add(this.checkList.Color[i]);
+				checkList.Color[i].Color = checkList.Color[i].PrintColor;
+				checkList.Color[i].Comment = listViewCheckColor.Items[i].Text;
+			}
+			for (int i = 1; i <= listBoxDay.Items.Count; i++)
+			{
+				if (!listBoxDay.GetItemChecked(i - 1))
+				{
+					continue;
+				}
+				for (int j = 0; j < listBoxBlock.Items.Count; j++)
+				{
+					if (!listBoxBlock.GetItemChecked(j))
+					{
+						continue;
+					}
+					// Sort mode 5 sorts by position; each area's character in XYOrder picks which
+					// keys (12 or 11) come first and their sign. This re-sorts the shared list
+					// once for each area, before the booths are picked out.
+					if (Convert.ToInt32(grpBoxSort.Tag) == 5)
+					{
+						this.checkList.SortKey = new int[3];
+						switch (Settings.Default.XYOrder[j])
+						{
+						case '1':
+							this.checkList.SortKey[0] = 12;
+							this.checkList.SortKey[1] = 11;
+							break;
+						case '2':
+							this.checkList.SortKey[0] = -12;
+							this.checkList.SortKey[1] = 11;
+							break;
+						case '3':
+							this.checkList.SortKey[0] = 12;
+							this.checkList.SortKey[1] = -11;
+							break;
+						case '4':
+							this.checkList.SortKey[0] = -12;
+							this.checkList.SortKey[1] = -11;
+							break;
+						case '5':
+							this.checkList.SortKey[0] = 11;
+							this.checkList.SortKey[1] = 12;
+							break;
+						case '6':
+							this.checkList.SortKey[0] = -11;
+							this.checkList.SortKey[1] = 12;
+							break;
+						case '7':
+							this.checkList.SortKey[0] = 11;
+							this.checkList.SortKey[1] = -12;
+							break;
+						case '8':
+							this.checkList.SortKey[0] = -11;
+							this.checkList.SortKey[1] = -12;
+							break;
+						}
+						this.checkList.CircleSort();
+					}
+					string text = $"{i}日目 {printAreaRect[j].areaName} のデータを抽出中";
+					lblStatus.Text = text;
+					lblStatus.Update();
+					checkList.Circle.Clear();
+					for (int num2 = 0; num2 < this.checkList.Circle.Count; num2++)
+					{
+						if (((Circle)this.checkList.Circle[num2]).Day != i - 1)
+						{
+							continue;
+						}
+						if (((Circle)this.checkList.Circle[num2]).CheckColor > 0)
+						{
+							if (!listViewCheckColor.Items[((Circle)this.checkList.Circle[num2]).CheckColor - 1].Checked)
+							{
+								continue;
+							}
+						}
+						else if (((Circle)this.checkList.Circle[num2]).CheckColor != 0 || !listViewCheckColor.Items[this.checkList.Color.Count].Checked)
+						{
+							continue;
+						}
+						int blockIndex = checkBlockIndex(num2, j);
+						if (blockIndex < 0)
+						{
+							continue;
+						}
+						// Inside the combined E123 and E456 wall areas, SpaceNo splits a booth
+						// across the three sub-pages, for example 1-36 goes to E1 and 53-88 to E3.
+						// For E456 the same ranges are in reverse order, so 53-88 goes to E4.
+						switch ((PRINT_AREA)blockIndex)
+						{
+						case PRINT_AREA.E123:
+							switch ((PRINT_AREA)j)
+							{
+							case PRINT_AREA.E1:
+								if (((Circle)this.checkList.Circle[num2]).SpaceNo >= 1 && ((Circle)this.checkList.Circle[num2]).SpaceNo <= 36)
+								{
+									break;
+								}
+								continue;
+							case PRINT_AREA.E2:
+								if (((Circle)this.checkList.Circle[num2]).SpaceNo >= 37 && ((Circle)this.checkList.Circle[num2]).SpaceNo <= 52)
+								{
+									break;
+								}
+								continue;
+							case PRINT_AREA.E3:
+								if (((Circle)this.checkList.Circle[num2]).SpaceNo >= 53 && ((Circle)this.checkList.Circle[num2]).SpaceNo <= 88)
+								{
+									break;
+								}
+								continue;
+							}
+							break;
+						case PRINT_AREA.E456:
+							switch ((PRINT_AREA)j)
+							{
+							case PRINT_AREA.E4:
+								if (((Circle)this.checkList.Circle[num2]).SpaceNo >= 53 && ((Circle)this.checkList.Circle[num2]).SpaceNo <= 88)
+								{
+									break;
+								}
+								continue;
+							case PRINT_AREA.E5:
+								if (((Circle)this.checkList.Circle[num2]).SpaceNo >= 37 && ((Circle)this.checkList.Circle[num2]).SpaceNo <= 52)
+								{
+									break;
+								}
+								continue;
+							case PRINT_AREA.E6:
+								if (((Circle)this.checkList.Circle[num2]).SpaceNo >= 1 && ((Circle)this.checkList.Circle[num2]).SpaceNo <= 36)
+								{
+									break;
+								}
+								continue;
+							}
+							break;
+						}
+						checkList.Circle.Add(this.checkList.Circle[num2]);
+					}
+					if (checkList.Circle.Count <= 0)
+					{
+						continue;
+					}
+					// checkList2 is a fixed copy of this area's booths for drawMapBase, because
+					// checkList.Circle shrinks as pages are filled.
+					checkList2.Circle.Clear();
+					checkList2.Color.Clear();
+					CheckList.c_Circle[] array = new CheckList.c_Circle[checkList.Circle.Count];
+					checkList.Circle.CopyTo(array, 0);
+					checkList2.Circle.AddRange(array);
+					CheckList.c_Color[] array2 = new CheckList.c_Color[checkList.Color.Count];
+					checkList.Color.CopyTo(array2, 0);
+					checkList2.Color.AddRange(array2);
+					DateTime now = DateTime.Now;
+					int num3 = 0;
+					int count = checkList.Circle.Count;
+					// One area can span several pages: drawCircle returns how many booths fit on
+					// this page, those are removed from the front of the working list, and the
+					// loop repeats until a page takes all that remain.
+					while (true)
+					{
+						// The status label is refreshed and the message queue pumped at most once
+						// a second, so the form stays responsive during long exports.
+						if (DateTime.Now > now)
+						{
+							lblStatus.Text = string.Format("{0}日目 {1} のデータを作成中({2}/{3}件) 計{4}枚", i, printAreaRect[j].areaName, num3, count, num);
+							lblStatus.Update();
+							Application.DoEvents();
+							now = DateTime.Now.AddSeconds(1.0);
+						}
+						activeArea = j;
+						page = newPage(activePdf);
+						float mapScale = getMapScale(activeArea);
+						PointF mapOffset = getMapOffset(activeArea, mapScale, align);
+						num++;
+						writeHeader(activePdf, page, i, activeArea);
+						mapCirclePosition.Clear();
+						PointF position = default(PointF);
+						position.X = activePage.marginLT.X + getPageMarginWidth(activeArea);
+						position.Y = activePage.marginRB.Y + getPageMarginHeight(activeArea);
+						switch ((PRINT_AREA)activeArea)
+						{
+						case PRINT_AREA.E123:
+						case PRINT_AREA.E456:
+						case PRINT_AREA.W12:
+							position.Y += (activePage.drawSize.Height - getPageMarginHeight(activeArea)) * TopBottomRatio;
+							break;
+						default:
+							position.X += (activePage.drawSize.Width - getPageMarginWidth(activeArea)) * LeftRightRatio;
+							break;
+						}
+						int num4 = drawCircle(activePdf, page, position, mapScale, checkList);
+						// When the E456 reverse option is on, areas 1, 6, 7 and 8 draw the base
+						// map in mode 2 instead of mode 0; the same rule is used in printBlankMap.
+						if (e456Reverse && (j == 1 || j == 6 || j == 7 || j == 8))
+						{
+							drawMapBase(activePdf, page, mapOffset, mapScale, i, 2, checkList2);
+						}
+						else
+						{
+							drawMapBase(activePdf, page, mapOffset, mapScale, i, 0, checkList2);
+						}
+						// This check comes before the removal so the last page leaves the list as
+						// it is; a return of 0 with booths left would never end the loop.
+						if (num4 >= checkList.Circle.Count)
+						{
+							break;
+						}
+						num3 += num4;
+						while (num4 > 0)
+						{
+							checkList.Circle.RemoveAt(0);
+							num4--;
+						}
+					}
+				}
+			}
+			lblStatus.Text = $"計{num}枚出力しました";
+			lblStatus.Update();
+			return num;
+		}
+
+		/// <summary>
+		/// Returns the booth's block index if it belongs on the page for checkArea, otherwise -1.
+		/// Grouped pages (E123, E456, W12) accept their member halls, and the sub-pages accept only
+		/// their shared wall block.
+		/// </summary>
+		private int checkBlockIndex(int checkListNo, int checkArea)
+		{
+			int blockIndex = getBlockIndex(checkListNo);
+			if (blockIndex == checkArea)
+			{
+				return blockIndex;
+			}
+			int result = -1;
+			switch ((PRINT_AREA)checkArea)
+			{
+			case PRINT_AREA.E123:
+				if (blockIndex == 3 || blockIndex == 4 || blockIndex == 5)
+				{
+					result = blockIndex;
+				}
+				break;
+			case PRINT_AREA.E456:
+				if (blockIndex == 6 || blockIndex == 7 || blockIndex == 8)
+				{
+					result = blockIndex;
+				}
+				break;
+			case PRINT_AREA.W12:
+				if (blockIndex == 9 || blockIndex == 10)
+				{
+					result = blockIndex;
+				}
+				break;
+			case PRINT_AREA.E1:
+			case PRINT_AREA.E2:
+			case PRINT_AREA.E3:
+				if (blockIndex == 0)
+				{
+					result = blockIndex;
+				}
+				break;
+			case PRINT_AREA.E4:
+			case PRINT_AREA.E5:
+			case PRINT_AREA.E6:
+				if (blockIndex == 1)
+				{
+					result = blockIndex;
+				}
+				break;
+			case PRINT_AREA.W1:
+			case PRINT_AREA.W2:
+				if (blockIndex == 2)
+				{
+					result = blockIndex;
+				}
+				break;
+			}
+			return result;
+		}
+
+		/// <summary>
+		/// Maps the booth's block to an index by the name of the first area whose Block string
+		/// contains it. Names not listed give -1, so those booths are never printed.
+		/// </summary>
+		private int getBlockIndex(int checkListNo)
+		{
+			int blockId = ((Circle)checkList.Circle[checkListNo]).BlockId;
+			string blockString = catrom.ActiveRom.Info.Area.GetBlockString(blockId);
+			for (int i = 0; i < catrom.ActiveRom.Info.Area.Area.Count; i++)
+			{
+				if (catrom.ActiveRom.Info.Area.Area[i].Block.IndexOf(blockString) >= 0)
+				{
+					switch (catrom.ActiveRom.Info.Area.Area[i].Name)
+					{
+					case "東123壁":
+						return 0;
+					case "東456壁":
+						return 1;
+					case "東1":
+						return 3;
+					case "東2":
+						return 4;
+					case "東3":
+						return 5;
+					case "東4":
+						return 6;
+					case "東5":
+						return 7;
+					case "東6":
+						return 8;
+					case "西1壁":
+					case "西1":
+						return 9;
+					case "西2壁":
+					case "西2":
+						return 10;
+					}
+				}
+			}
+			return -1;
+		}
+
+		private void printBlankMap(bool preview, int align)
+		{
+			HPdfPage page;
+			CheckList checkList = new CheckList(catrom.ActiveRom.Info);
+			checkList.Color.Clear();
+			checkList.Circle.Clear();
+			int num = 0;
+			for (int i = 1; i <= listBoxDay.Items.Count; i++)
+			{
+				if (!listBoxDay.GetItemChecked(i - 1))
+				{
+					continue;
+				}
+				for (int j = 0; j < listBoxBlock.Items.Count; j++)
+				{
+					if (!listBoxBlock.GetItemChecked(j))
+					{
+						continue;
+					}
+					num++;
+					lblStatus.Text = $"{i}日目 {printAreaRect[j].areaName} のデータを作成中 計{num}枚";
+					lblStatus.Update();
+					activeArea = j;
+					page = newPage(activePdf);
+					float mapScale = getMapScale(activeArea);
+					PointF mapOffset = getMapOffset(activeArea, mapScale, align);
+					writeHeader(activePdf, page, i, activeArea);
+					mapCirclePosition.Clear();
+					if (e456Reverse)
+					{
+						switch (j)
+						{
+						case 1:
+						case 6:
+						case 7:
+						case 8:
+							drawMapBase(activePdf, page, mapOffset, mapScale, i, 2, checkList);
+							continue;
+						}
+					}
+					drawMapBase(activePdf, page, mapOffset, mapScale, i, 0, checkList);
+				}
+			}
+			lblStatus.Text = $"計{num}枚出力しました";
+		}
+
+		private string getBaseFilename(int no)
+		{
+			return string.Format("BGMap{0}", no.ToString()) + ".txt";
+		}
+
+		/// <summary>
+		/// Reads BGMap&lt;no&gt;.txt as Shift_JIS, one tab-separated record per line, and skips
+		/// lines starting with '#'. Eleven tabs are appended so short lines still give at least 11
+		/// fields. A blank line, or any parse error, makes it return false.
+		/// </summary>
+		private bool mapBaseRead()
+		{
+			mapBaseGrapics = new List<mapBase>();
+			try
+			{
+				string baseFilename = getBaseFilename(catrom.ActiveRom.Info.No);
+				string[] array = File.ReadAllLines(baseFilename, Encoding.GetEncoding("SHIFT_JIS"));
+				for (int i = 0; i < array.Length; i++)
+				{
+					if (array[i][0] == '#')
+					{
+						continue;
+					}
+					string[] array2 = (array[i] + "\t\t\t\t\t\t\t\t\t\t\t").Split('\t');
+					mapBase item = new mapBase();
+					item.area = array2[0][0];
+					item.day = (byte)Convert.ToInt32(array2[1]);
+					item.subarea = (byte)Convert.ToInt32(array2[2]);
+					item.type = array2[3];
+					item.subtype = array2[4];
+					item.rect = default(RectangleF);
+					item.rect.X = Convert.ToSingle(array2[5]);
+					item.rect.Y = Convert.ToSingle(array2[6]);
+					// Columns 7 and 8 hold the right and bottom edges, not a size. For example
+					// X=10 and 50 gives Width 40. An empty column gives NaN.
+					if (array2[7] == "")
+					{
+						item.rect.Width = float.NaN;
+					}
+					else
+					{
+						item.rect.Width = Convert.ToSingle(array2[7]) - item.rect.X;
+					}
+					if (array2[8] == "")
+					{
+						item.rect.Height = float.NaN;
+					}
+					else
+					{
+						item.rect.Height = Convert.ToSingle(array2[8]) - item.rect.Y;
+					}
+					item.comment1 = array2[9];
+					item.comment2 = array2[10];
+					mapBaseGrapics.Add(item);
+				}
+				return true;
+			}
+			catch (Exception)
+			{
+				return false;
+			}
+		}
+
+		/// <summary>
+		/// Grouped areas fill TopBottomRatio of the usable height and the rest fill LeftRightRatio
+		/// of the width. In both cases the scale is capped so the map also fits the other side.
+		/// </summary>
+		private float getMapScale(int area)
+		{
+			float num = activePage.drawSize.Width - getPageMarginWidth(area);
+			float num2 = activePage.drawSize.Height - getPageMarginHeight(area);
+			float num3 = num / printAreaRect[area].rect.Width;
+			float num4 = num2 / printAreaRect[area].rect.Height;
+			float ratio;
+			float result;
+			switch ((PRINT_AREA)area)
+			{
+			case PRINT_AREA.E123:
+			case PRINT_AREA.E456:
+			case PRINT_AREA.W12:
+			{
+				ratio = TopBottomRatio;
+				result = num2 * ratio / printAreaRect[area].rect.Height;
+				if (result > num3)
+				{
+					result = num3;
+				}
+				break;
+			}
+			default:
+			{
+				ratio = LeftRightRatio;
+				result = num * ratio / printAreaRect[area].rect.Width;
+				if (result > num4)
+				{
+					result = num4;
+				}
+				break;
+			}
+			}
+			return result;
+		}
+
+		private PointF getMapOffset(int area, float scale, int type)
+		{
+			float num = activePage.drawSize.Width - getPageMarginWidth(area);
+			float num2 = activePage.drawSize.Height - getPageMarginHeight(area);
+			switch ((PRINT_AREA)area)
+			{
+			case PRINT_AREA.E123:
+			case PRINT_AREA.E456:
+			case PRINT_AREA.W12:
+				num2 *= TopBottomRatio;
+				break;
+			default:
+				num *= LeftRightRatio;
+				break;
+			}
+			float num3 = num - printAreaRect[area].rect.Width * scale;
+			float num4 = num2 - printAreaRect[area].rect.Height * scale;
+			PointF pointF = new PointF(0f, 0f);
+			// type is a keypad-style alignment: 1-3 left/centre/right across; 4-6 centre
+			// vertically; 7-9 offset Y 0; others use the full spare height.
+			switch (type)
+			{
+			case 1:
+			case 4:
+			case 7:
+				pointF.X = 0f;
+				break;
+			case 2:
+			case 5:
+			case 8:
+				pointF.X = num3 / 2f;
+				break;
+			case 3:
+			case 6:
+			case 9:
+				pointF.X = num3;
+				break;
+			}
+			switch (type)
+			{
+			case 4:
+			case 5:
+			case 6:
+				pointF.Y = num4 / 2f;
+				break;
+			case 7:
+			case 8:
+			case 9:
+				pointF.Y = 0f;
+				break;
+			default:
+				pointF.Y = num4;
+				break;
+			}
+			pointF.X += getPageMarginWidth(area);
+			pointF.Y += getPageMarginHeight(area);
+			pointF.X += activePage.marginLT.X;
+			// The Y base is the bottom margin, since PDF coordinates start at the bottom left.
+			pointF.Y += activePage.marginRB.Y;
+			return pointF;
+		}
+
+		private float getPageMarginHeight(int area)
+		{
+			float num = HeaderFontSize * HeadFontMargin;
+			switch ((PRINT_AREA)area)
+			{
+			case PRINT_AREA.E123:
+			case PRINT_AREA.E456:
+			case PRINT_AREA.W12:
+				num += Settings.Default.MapFrameMargin;
+				break;
+			}
+			return num;
+		}
+
+		private float getPageMarginWidth(int area)
+		{
+			switch ((PRINT_AREA)area)
+			{
+			case PRINT_AREA.E123:
+			case PRINT_AREA.E456:
+			case PRINT_AREA.W12:
+				return 0f;
+			default:
+				return Settings.Default.MapFrameMargin;
+			}
+		}
+
+		private HPdfPage newPage(HPdfDoc pdf)
+		{
+			HPdfPage hPdfPage = pdf.AddPage();
+			HPdfPageSizes size = HPdfPageSizes.HPDF_PAGE_SIZE_A4;
+			HPdfPageDirection direction = HPdfPageDirection.HPDF_PAGE_LANDSCAPE;
+			float num = 0f;
+			float num2 = 0f;
+			// The text is "size:orientation"; only "縦" gives portrait. A6 and B6 have no preset,
+			// so explicit point sizes are set and swapped for landscape.
+			string[] array = cBoxCutSize.Text.Split(':');
+			if (array.Length != 0)
+			{
+				switch (array[0])
+				{
+				case "A5":
+					size = HPdfPageSizes.HPDF_PAGE_SIZE_A5;
+					break;
+				case "A6":
+					size = HPdfPageSizes.HPDF_PAGE_SIZE_EOF;
+					num = 297.638f;
+					num2 = 419.528f;
+					break;
+				case "B4":
+					size = HPdfPageSizes.HPDF_PAGE_SIZE_B4;
+					break;
+				case "B5":
+					size = HPdfPageSizes.HPDF_PAGE_SIZE_B5;
+					break;
+				case "B6":
+					size = HPdfPageSizes.HPDF_PAGE_SIZE_EOF;
+					num = 354.3305f;
+					num2 = 498.898f;
+					break;
+				case "A3":
+					size = HPdfPageSizes.HPDF_PAGE_SIZE_A3;
+					break;
+				default:
+					size = HPdfPageSizes.HPDF_PAGE_SIZE_A4;
+					break;
+				}
+			}
+			else
+			{
+				size = HPdfPageSizes.HPDF_PAGE_SIZE_A4;
+			}
+			if (array.Length >= 2 && array[1] == "縦")
+			{
+				direction = HPdfPageDirection.HPDF_PAGE_PORTRAIT;
+			}
+			else
+			{
+				direction = HPdfPageDirection.HPDF_PAGE_LANDSCAPE;
+			}
+			if (size != HPdfPageSizes.HPDF_PAGE_SIZE_EOF)
+			{
+				hPdfPage.SetSize(size, direction);
+			}
+			else if (direction == HPdfPageDirection.HPDF_PAGE_PORTRAIT)
+			{
+				hPdfPage.SetWidth(num);
+				hPdfPage.SetHeight(num2);
+			}
+			else
+			{
+				hPdfPage.SetWidth(num2);
+				hPdfPage.SetHeight(num);
+			}
+			// The fonts are fetched again on every page so a font picked in the dialog is used;
+			// the V encoding is the vertical variant.
+			defaultFont = pdf.GetFont(defaultFontName, "90msp-RKSJ-H");
+			defaultFontV = pdf.GetFont(defaultFontName, "90ms-RKSJ-V");
+			hPdfPage.SetFontAndSize(defaultFont, 10f);
+			if (Settings.Default.LineJoinHiQuality)
+			{
+				hPdfPage.SetLineJoin(HPdfLineJoin.HPDF_ROUND_JOIN);
+				hPdfPage.SetLineCap(HPdfLineCap.HPDF_ROUND_END);
+			}
+			activePage.marginLT.Y = Settings.Default.上余白mm;
+			activePage.marginRB.Y = Settings.Default.下余白mm;
+			activePage.marginLT.X = Settings.Default.左余白mm;
+			activePage.marginRB.X = Settings.Default.右余白mm;
+			activePage.size.Width = hPdfPage.GetWidth();
+			activePage.size.Height = hPdfPage.GetHeight();
+			activePage.drawSize.Width = hPdfPage.GetWidth();
+			// drawSize is the page size minus the margins, for example A4 landscape 841.89 wide
+			// minus 10+10 gives 821.89.
+			activePage.drawSize.Width -= activePage.marginLT.X + activePage.marginRB.X;
+			activePage.drawSize.Height = hPdfPage.GetHeight();
+			activePage.drawSize.Height -= activePage.marginLT.Y + activePage.marginRB.Y;
+			return hPdfPage;
+		}
+	}
+}

@@ -1,0 +1,952 @@
+using System;
+using System.Drawing;
+using System.Windows.Forms;
+using System.Drawing.Imaging;
+using TalteLix.Catrom;
+using System.IO;
+using HPdf;
+using Microsoft.VisualBasic;
+
+namespace TalteLix.PDFOutput
+{
+    public partial class FormPrint : System.Windows.Forms.Form
+    {
+        /// <summary>
+        /// Sets the document info and creation time, which is stamped with a fixed +09:00 offset
+        /// whatever the local zone is, and then writes the header line and, optionally, the colour
+        /// legend.
+        /// </summary>
+        private void writeHeader(HPdfDoc pdf, HPdfPage page, int day, int area)
+        {
+            activePdf.SetInfoAttr(HPdfInfoType.HPDF_INFO_CREATOR, "TalteLix");
+            string str = Path.GetFileName(Application.ProductName) + " " + Application.ProductVersion;
+            activePdf.SetInfoAttr(HPdfInfoType.HPDF_INFO_AUTHOR, str);
+            str = catrom.ActiveRom.Info.Name + " マップ";
+            activePdf.SetInfoAttr(HPdfInfoType.HPDF_INFO_TITLE, str);
+            str = printAreaRect[area].areaName;
+            activePdf.SetInfoAttr(HPdfInfoType.HPDF_INFO_SUBJECT, str);
+            str = Environment.UserName;
+            activePdf.SetInfoAttr(HPdfInfoType.HPDF_INFO_PRODUCER, str);
+            DateTime now = DateTime.Now;
+            HPdfDate date = new HPdfDate();
+            date.year = now.Year;
+            date.month = now.Month;
+            date.day = now.Day;
+            date.hour = now.Hour;
+            date.minutes = now.Minute;
+            date.seconds = now.Second;
+            date.ind = '+';
+            date.off_minutes = 0;
+            date.off_hour = 9;
+            activePdf.SetInfoDateAttr(HPdfInfoType.HPDF_INFO_CREATION_DATE, date);
+
+            float x = activePage.marginLT.X;
+            float y = activePage.drawSize.Height + activePage.marginLT.Y;
+            y -= HeaderFontSize;
+
+            // day is 1-based, so the schedule is indexed with day - 1.
+            str = catrom.ActiveRom.Info.Name + "   " + string.Format("{0}日目({1:M/d dddd})", day, catrom.ActiveRom.Info.Schedule.Schedule[day - 1].Date) + "   " + printAreaRect[area].areaName;
+            page.BeginText();
+            page.SetFontAndSize(defaultFont, HeaderFontSize);
+            page.TextOut(x, y, str);
+            page.EndText();
+
+            if (!chkBoxColorNotes.Checked)
+            {
+                return;
+            }
+
+            float num4 = 10f;
+            // The legend starts after the header text plus two full-width spaces, on a 10-point
+            // line at the top margin.
+            x += page.TextWidth(str + "　　");
+            y = activePage.drawSize.Height + activePage.marginLT.Y;
+            y -= num4;
+            page.SetFontAndSize(defaultFont, num4);
+            bool flag = false;
+            for (int i = 0; i < checkList.Color.Count; i++)
+            {
+                // The list view items are assumed to line up one-to-one with checkList.Color.
+                if (listViewCheckColor.Items[i].Checked)
+                {
+                    // The separator is only written between entries, never before the first one.
+                    if (flag)
+                    {
+                        x = writeLegendText(page, " | ", System.Drawing.Color.Black, x, y);
+                    }
+                    else
+                    {
+                        flag = true;
+                    }
+                    x = writeLegendText(page, "■", System.Drawing.Color.FromArgb(0xff, System.Drawing.Color.FromArgb(checkList.Color[i].PrintColor)), x, y);
+                    x = writeLegendText(page, ":" + listViewCheckColor.Items[i].Text, System.Drawing.Color.Black, x, y);
+                }
+            }
+        }
+
+        /// <summary>
+        /// Returns the x just past the drawn text so that calls can be chained along a line.
+        /// </summary>
+        private float writeLegendText(HPdfPage page, string text, System.Drawing.Color col, float x, float y)
+        {
+            setColorFill(page, col);
+            page.BeginText();
+            page.TextOut(x, y, text);
+            page.EndText();
+            return (x + page.TextWidth(text));
+        }
+
+        private void pdfStroke(HPdfPage page, System.Drawing.Color col, float x, float y, float width, float height)
+        {
+            setColorStroke(page, col);
+            page.Rectangle(x, y, width, height);
+            page.Stroke();
+        }
+
+        private void pdfTextOut(HPdfPage page, HPdfFont font, float fontSize, float x, float y, string text)
+        {
+            page.BeginText();
+            page.SetFontAndSize(font, fontSize);
+            page.TextOut(x, y, text);
+            page.EndText();
+        }
+
+        private void pdfFill(HPdfPage page, System.Drawing.Color col, float x, float y, float width, float height)
+        {
+            setColorFill(page, col);
+            page.Rectangle(x, y, width, height);
+            page.Fill();
+        }
+
+        private void pdfClipFill(HPdfPage page, System.Drawing.Color col, float x, float y, float width, float height)
+        {
+            setColorFill(page, col);
+            page.Rectangle(x, y, width, height);
+            // The rectangle is set as the clip and also filled, so whatever is drawn until the
+            // next GRestore stays inside it.
+            page.Clip();
+            page.Fill();
+        }
+
+        private void setColorFill(HPdfPage page, System.Drawing.Color col)
+        {
+            float r = ((float)col.R) / 255f;
+            float g = ((float)col.G) / 255f;
+            float b = ((float)col.B) / 255f;
+            page.SetRGBFill(r, g, b);
+        }
+
+        private void setColorStroke(HPdfPage page, System.Drawing.Color col)
+        {
+            float r = ((float)col.R) / 255f;
+            float g = ((float)col.G) / 255f;
+            float b = ((float)col.B) / 255f;
+            page.SetRGBStroke(r, g, b);
+        }
+
+        /// <summary>
+        /// Shifts drawRect by viewPoint first and scales afterwards, so the scale also applies to
+        /// the offset. For example, X 100 with view X 40 at scale 2 gives 120.
+        /// </summary>
+        private static RectangleF GetMapRect(RectangleF drawRect, float scale, PointF viewPoint)
+        {
+            RectangleF tf = new RectangleF
+            {
+                X = drawRect.X,
+                Y = drawRect.Y,
+                Width = drawRect.Width,
+                Height = drawRect.Height
+            };
+            tf.X -= viewPoint.X;
+            tf.Y -= viewPoint.Y;
+            tf.X *= scale;
+            tf.Y *= scale;
+            tf.Width *= scale;
+            tf.Height *= scale;
+            return tf;
+        }
+
+        private RectangleF GetPageRect(RectangleF objRect, RectangleF drawRect)
+        {
+            RectangleF tf = new RectangleF
+            {
+                X = objRect.X,
+                Y = objRect.Y,
+                Width = objRect.Width,
+                Height = objRect.Height
+            };
+            // Maps a top-down rectangle into PDF bottom-up space: y is mirrored about the page
+            // middle and the height is made negative, then the result is shifted by drawRect.
+            tf.Y = (activePage.size.Height / 2f) - tf.Y;
+            tf.Y += activePage.size.Height / 2f;
+            tf.Height = -tf.Height;
+            tf.X += drawRect.X;
+            tf.Y -= activePage.size.Height - (drawRect.Y + drawRect.Height);
+            return tf;
+        }
+
+        /// <summary>
+        /// Draws the exhibitor grid for the active area starting at offset and returns how many
+        /// exhibitors it placed. The full-width areas use the "Under" matrix settings, and the rest
+        /// use the "Right" settings on the part left over after the map.
+        /// </summary>
+        private int drawCircle(HPdfDoc pdf, HPdfPage page, System.Drawing.PointF offset, float scale, CheckList outChkList)
+        {
+            int cutSize = pdfCircleDef[cBoxCutSize.Text].cutSize;
+            page.GSave();
+            RectangleF tf = new RectangleF();
+            tf.X = offset.X;
+            tf.Y = offset.Y;
+            string size = "";
+            switch ((PRINT_AREA)activeArea)
+            {
+                case PRINT_AREA.E123:
+                case PRINT_AREA.E456:
+                case PRINT_AREA.W12:
+                    tf.Width = activePage.drawSize.Width;
+                    tf.Height = (activePage.size.Height - offset.Y) - activePage.marginLT.Y;
+                    // cutSize 0 means text columns without images; 1 and 3 are picked explicitly,
+                    // and 2 or any other value falls back to the M setting.
+                    switch (cutSize)
+                    {
+                        case 0:
+                            size = Properties.Settings.Default.UnderMatrixNone;
+                            break;
+
+                        case 1:
+                            size = Properties.Settings.Default.UnderMatrixCutL;
+                            break;
+
+                        default:
+                            size = Properties.Settings.Default.UnderMatrixCutM;
+                            break;
+
+                        case 3:
+                            size = Properties.Settings.Default.UnderMatrixCutS;
+                            break;
+                    }
+                    break;
+
+                default:
+                    tf.Width = activePage.drawSize.Width * (1f - LeftRightRatio);
+                    tf.Width -= getPageMarginWidth(activeArea);
+                    tf.Height = activePage.drawSize.Height;
+                    tf.Height -= getPageMarginHeight(activeArea);
+                    switch (cutSize)
+                    {
+                        case 0:
+                            size = Properties.Settings.Default.RightMatrixNone;
+                            break;
+
+                        case 1:
+                            size = Properties.Settings.Default.RightMatrixCutL;
+                            break;
+
+                        default:
+                            size = Properties.Settings.Default.RightMatrixCutM;
+                            break;
+
+                        case 3:
+                            size = Properties.Settings.Default.RightMatrixCutS;
+                            break;
+                    }
+                    break;
+            }
+            Size matrixSize = getMatrixSize(size);
+            RectangleF baseRect = new RectangleF(tf.X, tf.Y, tf.Width, tf.Height);
+            // tf is flipped to PDF coordinates here but is not used again; drawCircleMatrix gets
+            // baseRect in top-down coordinates.
+            tf.Y = activePage.size.Height - tf.Y;
+            tf.Y -= tf.Height;
+            int num3 = drawCircleMatrix(pdf, page, baseRect, matrixSize, cutSize, outChkList);
+            page.GRestore();
+            return num3;
+        }
+
+        /// <summary>
+        /// Returns the first two ':'-separated fields plus a trailing ':' (for example "A4:縦:3,4"
+        /// gives "A4:縦:"). These act as the key that matrix entries are matched on.
+        /// </summary>
+        private string getPaperSize(string strvalue)
+        {
+            string[] strArray;
+            string str3;
+            try
+            {
+                strArray = strvalue.Split(new char[] { ':' });
+                str3 = (strArray[0] + ":" + strArray[1] + ":").Trim();
+            }
+            catch (Exception exception)
+            {
+                MessageBox.Show("定義ファイル(PdfCircle.xml)に誤りがあります : " + strvalue + "\n\n" + exception.Message, "getPaperSizeエラー", MessageBoxButtons.OK, MessageBoxIcon.Hand);
+                // Environment.Exit ends the process here, so the fallback value after it is never
+                // returned.
+                Environment.Exit(-1);
+                str3 = "5:5:";
+            }
+            return str3;
+        }
+
+        /// <summary>
+        /// matstr is a ';'-separated list of "a:b:w,h" entries. The entry whose first two fields
+        /// match the selected cut-size item supplies the grid columns and rows, and 5 by 5 is used
+        /// until a match is found.
+        /// </summary>
+        private Size getMatrixSize(string matstr)
+        {
+            string[] strArray;
+            string str3;
+            Size mingiSize;
+            string[] strArray2;
+            strArray = matstr.Split(new char[] { ';' });
+            str3 = getPaperSize(cBoxCutSize.Items[cBoxCutSize.SelectedIndex].ToString());
+            str3 = str3.Trim();
+            string paperSize = "";
+            mingiSize = new Size(5, 5);
+            foreach (string str4 in strArray)
+            {
+                paperSize = getPaperSize(str4);
+                if (paperSize != str3)
+                {
+                    continue;
+                }
+                try
+                {
+                    strArray2 = str4.Split(new char[] { ':' });
+                    strArray2 = strArray2[2].Split(new char[] { ',' });
+                    // Convert.ToSByte limits each grid dimension to -128..127 and throws past that
+                    // range, which is reported as a definition error.
+                    mingiSize.Width = Convert.ToSByte(strArray2[0]);
+                    mingiSize.Height = Convert.ToSByte(strArray2[1]);
+                }
+                catch (Exception exception)
+                {
+                    MessageBox.Show("定義ファイル(PdfCircle.xml)に誤りがあります : " + str4 + "\n\n" + exception.Message, "getMatrixSizeエラー", MessageBoxButtons.OK, MessageBoxIcon.Hand);
+                    Environment.Exit(-1);
+                }
+                break;
+            }
+            // When nothing matches, paperSize holds the last entry's key (or "" for an empty
+            // list), so this check reports the missing definition and exits.
+            if (paperSize != str3)
+            {
+                MessageBox.Show("定義ファイル(PdfCircle.xml)に誤りがあります : [" + str3 + "]の定義なし", "getMatrixSizeエラー", MessageBoxButtons.OK, MessageBoxIcon.Hand);
+                Environment.Exit(-1);
+            }
+            return mingiSize;
+        }
+
+        /// <summary>
+        /// Lays out one page of exhibitor cells as a count.Width by count.Height grid inside
+        /// baseRect and returns how many exhibitors were placed, so the caller can carry on from
+        /// there on the next page.
+        /// </summary>
+        private int drawCircleMatrix(HPdfDoc pdf, HPdfPage page, RectangleF baseRect, Size count, int iconSize, CheckList outChkList)
+        {
+            float num = baseRect.Width / ((float)count.Width);
+            float num2 = baseRect.Height / ((float)count.Height);
+            float scale = 1f;
+            RectangleF tf = new RectangleF(0f, 0f, num, num2);
+            RectangleF tf2 = new RectangleF(0f, 0f, num, num2);
+            // XYOrder holds one character per area. '1'-'4' fill rows across before moving down,
+            // and the others fill columns first; the digit also picks which axes are reversed.
+            char order = Properties.Settings.Default.XYOrder[activeArea];
+            int num12 = 0;
+            int num13 = -1;
+            int outerCount;
+            int innerCount;
+            int num9;
+            int num10;
+            switch (order)
+            {
+                case '1':
+                case '2':
+                case '3':
+                case '4':
+                    outerCount = count.Height;
+                    innerCount = count.Width;
+                    break;
+
+                default:
+                    outerCount = count.Width;
+                    innerCount = count.Height;
+                    break;
+            }
+            // Break modes keep a page to one block (1) or one check colour (2), keyed on the first
+            // remaining exhibitor. When both boxes are ticked the colour break wins, because it is
+            // set last.
+            if (chkBoxBlockBreak.Enabled && chkBoxBlockBreak.Checked)
+            {
+                num12 = 1;
+                // Circle[0] is read without a count check, so the list must hold at least one
+                // entry when a break mode is on.
+                num13 = outChkList.Circle[0].BlockId;
+            }
+            if (chkBoxColorBreak.Enabled && chkBoxColorBreak.Checked)
+            {
+                num12 = 2;
+                num13 = outChkList.Circle[0].CheckColor;
+            }
+            int index = 0;
+            int num7 = 0;
+
+            // num9 is the column and num10 the row after XYOrder is applied; case '6' and any
+            // unknown character fall through to the default mapping.
+            for (int outer = 0; outer < outerCount; outer++)
+            {
+                for (int inner = 0; inner < innerCount; inner++)
+                {
+                    int num16 = index;
+                    switch (Properties.Settings.Default.XYOrder[activeArea])
+                    {
+                        case '1':
+                            num9 = inner;
+                            num10 = outer;
+                            break;
+                        case '2':
+                            num9 = inner;
+                            num10 = (outerCount - outer) - 1;
+                            break;
+                        case '3':
+                            num9 = (innerCount - inner) - 1;
+                            num10 = outer;
+                            break;
+                        case '4':
+                            num9 = (innerCount - inner) - 1;
+                            num10 = (outerCount - outer) - 1;
+                            break;
+                        case '5':
+                            num9 = outer;
+                            num10 = inner;
+                            break;
+                        case '7':
+                            num9 = outer;
+                            num10 = (innerCount - inner) - 1;
+                            break;
+                        case '8':
+                            num9 = (outerCount - outer) - 1;
+                            num10 = (innerCount - inner) - 1;
+                            break;
+                        default:
+                            num9 = (outerCount - outer) - 1;
+                            num10 = inner;
+                            break;
+                    }
+                    tf.Y = num10 * num2;
+                    int id;
+                    // Row 0 in text mode (iconSize 0) is always the column header, so it never
+                    // takes an exhibitor and index does not move on.
+                    if ((num10 == 0) && (iconSize == 0))
+                    {
+                        id = -1;
+                    }
+                    else if (((index >= outChkList.Circle.Count) || (num16 < 0)) || 
+                        ((num12 == 1) && (num13 != outChkList.Circle[num16].BlockId)) || 
+                        ((num12 == 2) && (num13 != outChkList.Circle[num16].CheckColor)))
+                    {
+                        id = -1;
+                    }
+                    else
+                    {
+                        id = outChkList.Circle[num16].Id;
+                        if (chkBoxEquality.Checked)
+                        {
+                            int num17 = count.Width * count.Height;
+                            if (iconSize == 0)
+                            {
+                                // In text mode row 0 of each column is the header row, so one cell
+                                // per column holds no exhibitor and is taken out of the capacity.
+                                num17 -= count.Height;
+                            }
+                            // Even spread: num18 is the number of pages needed at full capacity
+                            // and num19 the number of cells used per page. For example, 25
+                            // exhibitors with 20 cells per page gives 2 pages and 13 cells per
+                            // page, so the last page is not left nearly empty.
+                            int num18 = ((outChkList.Circle.Count + num17) - 1) / num17;
+                            int num19 = ((outChkList.Circle.Count + num18) - 1) / num18;
+                            // With even spread on, cells past num19 stay blank even when
+                            // exhibitors are left, which makes the next page start earlier.
+                            if (index >= num19)
+                            {
+                                id = -1;
+                            }
+                        }
+                    }
+                    tf.X = num9 * num;
+                    tf2.X = tf.X + baseRect.X;
+                    tf2.Y = tf.Y + baseRect.Y;
+                    // PDF y grows upward from the bottom of the page, so the top-down cell offset
+                    // is flipped against the page height, then the cell height is subtracted to
+                    // get the lower-left corner.
+                    tf2.Y = activePage.size.Height - tf2.Y;
+                    tf2.Y -= tf2.Height;
+                    page.GSave();
+                    // In text mode every even row, header included, gets a grey band so alternate
+                    // rows can be told apart. The header is darker, and other rows are banded only
+                    // if they will also get a frame.
+                    if ((iconSize == 0) && ((num10 % 2) == 0))
+                    {
+                        if (num10 == 0)
+                        {
+                            pdfFill(page, System.Drawing.Color.Gray, tf2.X, tf2.Y, tf2.Width, tf2.Height);
+                        }
+                        else if (Properties.Settings.Default.BlankFrame || (id >= 0))
+                        {
+                            pdfFill(page, System.Drawing.Color.LightGray, tf2.X, tf2.Y, tf2.Width, tf2.Height);
+                        }
+                    }
+                    bool flag = false;
+                    if (Properties.Settings.Default.BlankFrame || (id >= 0))
+                    {
+                        flag = true;
+                        page.SetLineWidth(0.5f);
+                        page.SetDash(null, 0);
+                        setColorStroke(page, System.Drawing.Color.Black);
+                        page.Rectangle(tf2.X, tf2.Y, tf2.Width, tf2.Height);
+                    }
+                    if (id < 0)
+                    {
+                        if (iconSize == 0)
+                        {
+                            if (flag)
+                            {
+                                // Clip comes before Stroke so the rectangle path set above both
+                                // limits the cell text and is drawn as the frame. Clip only takes
+                                // effect when the path is ended, so Stroke is what applies it.
+                                page.Clip();
+                                page.Stroke();
+                            }
+                            if (num10 == 0)
+                            {
+                                // int.MaxValue is the id that drawCircleDetail treats as header,
+                                // and -1 is an empty framed cell.
+                                drawCircleDetail(pdf, page, scale, tf2, outChkList, int.MaxValue, num16);
+                            }
+                            else if (Properties.Settings.Default.BlankFrame || (id >= 0))
+                            {
+                                drawCircleDetail(pdf, page, scale, tf2, outChkList, -1, num16);
+                            }
+                        }
+                        else if (flag)
+                        {
+                            page.Stroke();
+                        }
+                        // Each cell's GSave is matched by a GRestore on both branches, so the clip
+                        // path does not leak into the next cell.
+                        page.GRestore();
+                    }
+                    else
+                    {
+                        page.Clip();
+                        page.Stroke();
+                        if (iconSize == 0)
+                        {
+                            drawCircleDetail(pdf, page, scale, tf2, outChkList, id, num16);
+                        }
+                        else
+                        {
+                            drawCircleData(pdf, page, scale, tf2, outChkList, id, iconSize);
+                        }
+                        page.GRestore();
+                        // The cell centre on the left edge (text) or its lower-left area (image)
+                        // is recorded per space, so that later drawing can find where each
+                        // exhibitor landed through findMapCirclePos.
+                        mapCirclePos item = new mapCirclePos
+                        {
+                            Day = outChkList.Circle[num16].Day,
+                            BlockId = outChkList.Circle[num16].BlockId,
+                            SpaceNo = outChkList.Circle[num16].SpaceNo,
+                            SpaceNoSub = outChkList.Circle[num16].SpaceNoSub
+                        };
+                        if (iconSize == 0)
+                        {
+                            switch ((PRINT_AREA)activeArea)
+                            {
+                                case PRINT_AREA.E123:
+                                case PRINT_AREA.E456:
+                                case PRINT_AREA.W12:
+                                    // Text-mode cells in the full-width areas are offset 23 points
+                                    // to the right, past the number column.
+                                    item.Position = new System.Drawing.PointF(tf2.X + 23f, tf2.Y + (tf2.Height / 2f));
+                                    mapCirclePosition.Add(item);
+                                    break;
+                                
+                                default:
+                                    item.Position = new System.Drawing.PointF(tf2.X, tf2.Y + (tf2.Height / 2f));
+                                    mapCirclePosition.Add(item);
+                                    break;
+                            }
+                        }
+                        else switch ((PRINT_AREA)activeArea)
+                        {
+                            case PRINT_AREA.E123:
+                            case PRINT_AREA.E456:
+                            case PRINT_AREA.W12:
+                                item.Position = new System.Drawing.PointF(tf2.X + (tf2.Width / 10f), tf2.Y + (tf2.Height * 0.9f));
+                                mapCirclePosition.Add(item);
+                                break;
+                            default:
+                                item.Position = new System.Drawing.PointF(tf2.X + (tf2.Width / 10f), tf2.Y + (tf2.Height * 0.9f));
+                                mapCirclePosition.Add(item);
+                                break;
+                        }
+                    }
+                    // index counts only cells that took an exhibitor, so skipped cells (header,
+                    // break mismatch, even-spread blanks) do not use up list entries.
+                    if (id >= 0)
+                    {
+                        index++;
+                    }
+                    num7++;
+                }
+            }
+            return index;
+        }
+
+        private PointF findMapCirclePos(int Day, int BlockId, int SpaceNo, int SpaceNoSub)
+        {
+            foreach (mapCirclePos pos in mapCirclePosition)
+            {
+                if ((((pos.Day == Day) && (pos.BlockId == BlockId)) && (pos.SpaceNo == SpaceNo)) && (pos.SpaceNoSub == SpaceNoSub))
+                {
+                    return pos.Position;
+                }
+            }
+            return System.Drawing.PointF.Empty;
+        }
+
+        /// <summary>
+        /// Draws one text-mode cell as columns taken from the size definition. id int.MaxValue
+        /// draws headers, a negative id leaves the columns blank, and any other id draws the
+        /// number, colour mark and formatted fields.
+        /// </summary>
+        private void drawCircleDetail(HPdfDoc pdf, HPdfPage page, float scale, RectangleF rect, CheckList outChkList, int id, int no)
+        {
+            RectangleF tf = new RectangleF();
+            float num = 1f;
+            tf.X = rect.X + num;
+            tf.Y = rect.Y + num;
+            tf.Width = rect.Width - (num * 2f);
+            tf.Height = rect.Height - (num * 2f);
+            page.SetLineWidth(0.2f * scale);
+            page.SetDash(null, 0);
+            float x = tf.X;
+            float y = tf.Y;
+            string text;
+            float num6;
+            string out2;
+            PdfCircle.SizeDefine define = pdfCircleDef[cBoxCutSize.Text];
+            float num7 = define.fontSize;
+            Color fontColor = define.fontColor;
+            int index = 0;
+            while (true)
+            {
+                if (index >= define.lines.Count)
+                {
+                    return;
+                }
+                // Columns that would start past the right edge of the cell are dropped rather than
+                // wrapped.
+                if (x > (rect.X + rect.Width))
+                {
+                    return;
+                }
+                if (index > 0)
+                {
+                    setColorStroke(page, Color.Black);
+                    page.MoveTo(x, rect.Y);
+                    page.LineTo(x, rect.Y + rect.Height);
+                    page.Stroke();
+                }
+                float num4 = !float.IsNaN(define.lines[index].fontScale) ? (num7 * define.lines[index].fontScale) : num7;
+                HPdfFont font = string.IsNullOrEmpty(define.lines[index].fontName)
+                    ? defaultFont
+                    : pdf.GetFont(pdfFonts[define.lines[index].fontName], CMapH);
+                Color color2 = (define.lines[index].fontColor != Color.Empty)
+                    ? define.lines[index].fontColor
+                    : fontColor;
+                page.SetFontAndSize(font, num4);
+                // A quarter of the width of a full-width character is used as padding on each side
+                // of a column.
+                float num8 = page.TextWidth("あ") / 4f;
+                x += num8;
+                y = tf.Y + ((tf.Height - num4) / 2f);
+                // Column width is (max+1) full-width characters halved, roughly max+1 half-width
+                // characters, and it is cut back to what is left of the cell.
+                out2 = Strings.Space(define.lines[index].max + 1).Replace(" ", "あ");
+                num6 = (page.TextWidth(out2) / 2f) - num8;
+                if ((x + num6) > (rect.X + rect.Width))
+                {
+                    num6 = (rect.X + rect.Width) - x - num8;
+                }
+                page.GSave();
+                uint num10 = 0;
+                HPdfTextAlignment alignment;
+                if (id == 0x7fffffff)
+                {
+                    text = define.lines[index].headerString;
+                    alignment = HPdfTextAlignment.HPDF_TALIGN_CENTER;
+                    setColorFill(page, color2);
+                }
+                else if (id < 0)
+                {
+                    text = "";
+                    alignment = HPdfTextAlignment.HPDF_TALIGN_CENTER;
+                }
+                else
+                {
+                    switch (index)
+                    {
+                        case 0:
+                            setColorFill(page, color2);
+                            // Column 0 shows the 1-based position in the list (no + 1), not the
+                            // exhibitor id.
+                            text = (no + 1).ToString("##0");
+                            alignment = HPdfTextAlignment.HPDF_TALIGN_RIGHT;
+                            break;
+
+                        case 1:
+                            {
+                                // CheckColor is 1-based and 0 means unchecked, which is drawn as a
+                                // white full-width space.
+                                int colorIndex = outChkList.Circle[no].CheckColor - 1;
+                                if (colorIndex < 0)
+                                {
+                                    setColorFill(page, Color.White);
+                                    text = "　";
+                                }
+                                else
+                                {
+                                    colorIndex = outChkList.Color[colorIndex].PrintColor;
+                                    setColorFill(page, System.Drawing.Color.FromArgb(0xff, System.Drawing.Color.FromArgb(colorIndex)));
+                                    text = "■";
+                                }
+                                alignment = HPdfTextAlignment.HPDF_TALIGN_CENTER;
+                                break;
+                            }
+
+                        default:
+                            setColorFill(page, color2);
+                            text = Circle.FormatString(catrom.ActiveRom.Info, catrom.ActiveRom.Circle[id], define.lines[index].formatString, false);
+                            alignment = HPdfTextAlignment.HPDF_TALIGN_LEFT;
+                            break;
+                    }
+                }
+                page.BeginText();
+                page.TextRect(x, y + (rect.Height * 0.75f), x + num6, y, text, alignment, ref num10);
+                page.EndText();
+                page.GRestore();
+                x += num6 + num8;
+                index++;
+            }
+        }
+
+        /// <summary>
+        /// Draws the cut image scaled to fit the cell height, or the width when the image would be
+        /// too wide, followed by the text lines to its right.
+        /// </summary>
+        private void drawCircleData(HPdfDoc pdf, HPdfPage page, float scale, RectangleF rect, CheckList outChkList, int id, int iconSize)
+        {
+            float num4;
+            RectangleF tf7;
+            float num7;
+            string str3;
+            Color fontColor;
+            RectangleF tf2 = new RectangleF();
+            float num = 1f;
+            tf2.X = rect.X + num;
+            tf2.Y = rect.Y + num;
+            tf2.Width = rect.Width - (num * 2f);
+            tf2.Height = rect.Height - (num * 2f);
+            if (id < 0)
+            {
+                return;
+            }
+            float num2 = 1f;
+            SizeF size = (SizeF)catrom.ActiveRom.Info.Cut.CutSize;
+            // num2 is a 1-point inset scaled by the cell-to-cut height ratio, and num3 is the
+            // final scale used for the image and for the title overlay.
+            float num3 = tf2.Height / size.Height;
+            num2 *= num3;
+            num3 = (tf2.Height - (num2 * 2f)) / size.Height;
+            size.Height = tf2.Height - (num2 * 2f);
+            size.Width *= num3;
+            if (size.Width > tf2.Width)
+            {
+                size = (SizeF)catrom.ActiveRom.Info.Cut.CutSize;
+                num3 = (tf2.Width - (num2 * 2f)) / size.Width;
+                size.Width = tf2.Width - (num2 * 2f);
+                size.Height *= num3;
+            }
+            Bitmap bitmapImage = null;
+            Bitmap bitmap2 = null;
+            bitmapImage = cutImage.GetBitmapImage(catrom.ActiveNo, id, outChkList);
+            byte[] buffer;
+            HPdfImage image;
+            if (cutHalfSize)
+            {
+                // At half size the cut is resampled to half its pixel dimensions before it is
+                // embedded, which makes the PDF smaller.
+                bitmap2 = new Bitmap(bitmapImage.Width / 2, bitmapImage.Height / 2, PixelFormat.Format24bppRgb);
+                Rectangle destRect = new Rectangle
+                {
+                    X = 0,
+                    Y = 0,
+                    Height = bitmap2.Height,
+                    Width = bitmap2.Width
+                };
+                Graphics graphics = Graphics.FromImage(bitmap2);
+                graphics.InterpolationMode = System.Drawing.Drawing2D.InterpolationMode.High;
+                graphics.DrawImage(bitmapImage, destRect);
+                switch (cutGrayscale)
+                {
+                    case 8:
+                        buffer = CircleImage.GetGrayBytes(bitmap2);
+                        image = pdf.LoadRawImageFromMem(buffer, bitmap2.Width, bitmap2.Height, HPdfColorSpace.HPDF_CS_DEVICE_GRAY, 8);
+                        break;
+
+                    case 4:
+                        buffer = CircleImage.GetGrayBytes4(bitmap2);
+                        image = pdf.LoadRawImageFromMem(buffer, bitmap2.Width, bitmap2.Height, HPdfColorSpace.HPDF_CS_DEVICE_GRAY, 4);
+                        break;
+
+                    default:
+                        buffer = CircleImage.GetBytes(bitmap2);
+                        image = pdf.LoadRawImageFromMem(buffer, bitmap2.Width, bitmap2.Height, HPdfColorSpace.HPDF_CS_DEVICE_RGB, 8);
+                        break;
+                }
+                graphics.Dispose();
+            }
+            else
+            {
+                switch (cutGrayscale)
+                {
+                    case 8:
+                        buffer = CircleImage.GetGrayBytes(bitmapImage);
+                        image = pdf.LoadRawImageFromMem(buffer, bitmapImage.Width, bitmapImage.Height, HPdfColorSpace.HPDF_CS_DEVICE_GRAY, 8);
+                        break;
+                    case 4:
+                        buffer = CircleImage.GetGrayBytes4(bitmapImage);
+                        image = pdf.LoadRawImageFromMem(buffer, bitmapImage.Width, bitmapImage.Height, HPdfColorSpace.HPDF_CS_DEVICE_GRAY, 4);
+                        break;
+
+                    default:
+                        buffer = CircleImage.GetBytes(bitmapImage);
+                        image = pdf.LoadRawImageFromMem(buffer, bitmapImage.Width, bitmapImage.Height, HPdfColorSpace.HPDF_CS_DEVICE_RGB, 8);
+                        break;
+                }
+            }
+            page.DrawImage(image, tf2.X + num2, tf2.Y + num2, size.Width, size.Height);
+            // In grayscale modes the title strip at the top-left of the cut is pasted again in
+            // colour over the grey image. Its source size is halved to match bitmap2 when half
+            // size is on.
+            if ((cutGrayscale == 4) || (cutGrayscale == 8))
+            {
+                Size size2 = new Size();
+                if (cutHalfSize)
+                {
+                    size2.Width = catrom.ActiveRom.Info.Cut.TitleSize.Width / 2;
+                    size2.Height = catrom.ActiveRom.Info.Cut.TitleSize.Height / 2;
+                }
+                else
+                {
+                    size2.Width = catrom.ActiveRom.Info.Cut.TitleSize.Width;
+                    size2.Height = catrom.ActiveRom.Info.Cut.TitleSize.Height;
+                }
+                Bitmap titleImage = new Bitmap(size2.Width, size2.Height, PixelFormat.Format24bppRgb);
+                size2.Width = (int)(catrom.ActiveRom.Info.Cut.TitleSize.Width * num3);
+                size2.Height = (int)(catrom.ActiveRom.Info.Cut.TitleSize.Height * num3);
+                Rectangle rectangle2 = new Rectangle
+                {
+                    X = 0,
+                    Y = 0,
+                    Height = titleImage.Height,
+                    Width = titleImage.Width
+                };
+                Graphics graphics2 = Graphics.FromImage(titleImage);
+                graphics2.InterpolationMode = System.Drawing.Drawing2D.InterpolationMode.High;
+                if (cutHalfSize)
+                {
+                    graphics2.DrawImage(bitmap2, rectangle2, rectangle2, GraphicsUnit.Pixel);
+                }
+                else
+                {
+                    graphics2.DrawImage(bitmapImage, rectangle2, rectangle2, GraphicsUnit.Pixel);
+                }
+                byte[] buffer3 = CircleImage.GetBytes(titleImage);
+                HPdfImage image3 = pdf.LoadRawImageFromMem(buffer3, titleImage.Width, titleImage.Height, HPdfColorSpace.HPDF_CS_DEVICE_RGB, 8);
+                // The title is placed at the top of the drawn image, since PDF y runs upward.
+                page.DrawImage(image3, tf2.X + num2, tf2.Y + (size.Height - size2.Height) + num2, size2.Width, size2.Height);
+                graphics2.Dispose();
+                titleImage.Dispose();
+            }
+            if (bitmap2 != null)
+            {
+                bitmap2.Dispose();
+            }
+            PdfCircle.SizeDefine define = pdfCircleDef[cBoxCutSize.Text];
+            if (define.lines.Count < 1)
+            {
+                return;
+            }
+            if (float.IsNaN(define.fontSize))
+            {
+                num4 = 10f;
+            }
+            else
+            {
+                num4 = define.fontSize;
+            }
+            float num5 = num4 / 2f;
+            string str2 = string.IsNullOrEmpty(define.fontName)
+                ? defaultFontName
+                : pdfFonts[define.fontName];
+            Color color2 = (define.fontColor != Color.Empty)
+                ? define.fontColor
+                : Color.Black;
+            RectangleF tf3 = new RectangleF();
+            RectangleF tf4 = new RectangleF();
+            tf3.X = (tf2.X + num5) + size.Width;
+            tf3.Y = tf2.Y;
+            tf3.Width = (tf2.Width - (num5 * 2f)) - size.Width;
+            tf3.Height = size.Height;
+            tf4.Width = tf3.Width;
+            tf4.X = tf3.X;
+            for (int i = 0; i < define.lines.Count; i++)
+            {
+                if (float.IsNaN(define.lines[i].fontScale))
+                {
+                    num7 = num4;
+                }
+                else
+                {
+                    num7 = num4 * define.lines[i].fontScale;
+                }
+                HPdfFont font2 = string.IsNullOrEmpty(define.lines[i].fontName)
+                    ? pdf.GetFont(str2, CMapH)
+                    : pdf.GetFont(pdfFonts[define.lines[i].fontName], CMapH);
+                Color color = (define.lines[i].fontColor != Color.Empty)
+                    ? define.lines[i].fontColor
+                    : color2;
+                setColorFill(page, color);
+                tf4.Y = tf3.Y + (tf2.Height - num7);
+                tf4.Height = tf3.Height;
+                str3 = define.lines[i].headerString + Circle.FormatString(catrom.ActiveRom.Info, catrom.ActiveRom.Circle[id], define.lines[i].formatString, false);
+                float num6 = drawText(page, str3, font2, num7, tf4, define.lines[i].max);
+                tf3.Y -= num6;
+                tf3.Height -= num6;
+                // Lines stop once the used height is more than the image height, so the rest are
+                // dropped.
+                if (tf3.Height < 0f)
+                {
+                    return;
+                }
+            }
+        }
+
+        private float drawText(HPdfPage page, string text, HPdfFont font, float fontSize, RectangleF drawRect, int maxLine)
+        {
+            return drawText(page, text, font, fontSize, drawRect, maxLine, 1.1f, HPdfTextAlignment.HPDF_TALIGN_LEFT);
+        }
+    }
+}
