@@ -731,13 +731,11 @@ namespace TalteLix.Catrom {
                     circle.Url = cols[i++];
                     circle.MailAddr = cols[i++];
                     circle.Description = ReplaceCharacterUCS2(cols[i++]);
-                    // Uses > rather than the >= of the SJIS version, so a final optional column is
-                    // never read.
-                    if (cols.GetUpperBound(0) > i) 
+                    if (cols.GetUpperBound(0) >= i) 
                         circle.Description2 = ReplaceCharacterUCS2(cols[i++]);
-                    if (cols.GetUpperBound(0) > i) 
+                    if (cols.GetUpperBound(0) >= i) 
                         circle.CirclemsUrl = ReplaceCharacterUCS2(cols[i++]);
-                    if (cols.GetUpperBound(0) > i )
+                    if (cols.GetUpperBound(0) >= i )
                         circle.RssUrl = ReplaceCharacterUCS2(cols[i++]);
                 }
                 catch (FormatException) {

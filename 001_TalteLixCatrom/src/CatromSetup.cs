@@ -129,9 +129,9 @@ namespace TalteLix.Catrom
 
             // Ensures a trailing separator so GetDirectoryName keeps the last folder instead of
             // stripping it as a file name.
-            if (path.Substring(path.Length - 1) != "\\")
+            if (path.Substring(path.Length - 1) != Path.DirectorySeparatorChar.ToString())
             {
-                path = path + "\\";
+                path = path + Path.DirectorySeparatorChar;
             }
             catrom.Roms[no].DataFolder = CatRom.GetDirectoryName(path);
 
@@ -198,9 +198,7 @@ namespace TalteLix.Catrom
             fpath = Path.GetFullPath(fpath + Path.DirectorySeparatorChar + ".." + Path.DirectorySeparatorChar);
             if (!string.IsNullOrEmpty(CDataSearch(fpath)))
             {
-                // Drops the first two characters of the full path, e.g. "C:\data\" becomes
-                // "\data\".
-                return fpath.Substring(2);
+                return fpath;
             }
             else
             {

@@ -126,7 +126,7 @@ namespace TalteLix.Catrom
 						}
 						//RssURL
 						if( f[17].Trim()!="" && cdrom.Circle[id].RssUrl!=f[17] ){
-							// RssUrl is only flagged as changed; the new value is not stored.
+							cdrom.Circle[id].RssUrl = f[17];
 							upDiff |= 131072;
 						}
 

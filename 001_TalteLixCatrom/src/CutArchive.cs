@@ -70,9 +70,7 @@ namespace TalteLix.Catrom
             // createzip
             try
             {
-                // OpenOrCreate does not truncate; writing a shorter archive over a longer file
-                // leaves the old tail bytes.
-                m_fs = new FileStream(FileName, System.IO.FileMode.OpenOrCreate, FileAccess.Write, FileShare.Write);
+                m_fs = new FileStream(FileName, System.IO.FileMode.Create, FileAccess.Write, FileShare.Write);
             }
             catch
             {
@@ -137,7 +135,7 @@ namespace TalteLix.Catrom
             long size = buffer.Length;
 
             // crc create
-            ICSharpCode.SharpZipLib.Checksums.Crc32 crc32 = new ICSharpCode.SharpZipLib.Checksums.Crc32();
+            ICSharpCode.SharpZipLib.Checksum.Crc32 crc32 = new ICSharpCode.SharpZipLib.Checksum.Crc32();
 
             string fil;
             if (string.IsNullOrEmpty(folder) == true)
@@ -161,7 +159,7 @@ namespace TalteLix.Catrom
             // Stored entries need CRC and sizes known before PutNextEntry; compressed size equals
             // size because nothing is compressed.
             crc32.Reset();
-            crc32.Update(buffer, 0, (int)size);
+            crc32.Update(buffer);
             entry.Crc = crc32.Value;
             entry.Size = size;
             entry.CompressedSize = size;
