@@ -42,6 +42,15 @@ namespace TalteLix.Tests
 		}
 
 		[Fact]
+		public void BracesInCircleTextStaySingle()
+		{
+			CDRom rom = Sample.Load().ActiveRom;
+			Assert.Contains(">Book {1}</bookName>", Circle.CreateXML(rom.Info, rom.Circle[0]));
+			string format = Circle.CreateFormat("{x} \\{bookName\\}");
+			Assert.Equal("{x} Book {1}", Circle.FormatString(rom.Info, rom.Circle[0], format, true));
+		}
+
+		[Fact]
 		public void SetupReadsAFolderWithoutTrailingSeparator()
 		{
 			Directory.SetCurrentDirectory(Sample.BinFolder);

@@ -178,25 +178,15 @@ namespace TalteLix.Catrom
 		}
 
 		/// <summary>
-		/// Values are inserted into an already-formatted string later passed to string.Format
-		/// again, so their braces are doubled to stay literal.
+		/// Values are string.Format arguments, never formatted again, so braces stay as they are.
 		/// </summary>
 		public static string EscapeNone(string str)
 		{
-			string s = str.Replace("{", "{{");
-			s = s.Replace("}", "}}");
-			return s;
+			return str;
 		}
-		/// <summary>
-		/// Encodes HTML first and then doubles braces; the brace doubling does not affect the
-		/// entity text.
-		/// </summary>
 		public static string EscapeHtml(string str)
 		{
-			string s = HtmlEncode(str);
-			s = s.Replace("{", "{{");
-			s = s.Replace("}", "}}");
-			return s;
+			return HtmlEncode(str);
 		}
 		public static string HtmlEncode(string str)
 		{
