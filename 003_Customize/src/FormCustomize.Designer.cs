@@ -166,6 +166,11 @@ namespace Customize
 			// 
 			this.numUpDownNumber.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Bottom | System.Windows.Forms.AnchorStyles.Left)));
 			this.numUpDownNumber.Location = new System.Drawing.Point(62, 207);
+			this.numUpDownNumber.Maximum = new decimal(new int[] {
+			255,
+			0,
+			0,
+			0});
 			this.numUpDownNumber.Name = "numUpDownNumber";
 			this.numUpDownNumber.Size = new System.Drawing.Size(100, 19);
 			this.numUpDownNumber.TabIndex = 3;

@@ -16,8 +16,6 @@ namespace CutConv
 			var cd = Path.GetFullPath(Environment.CurrentDirectory);
 			// カットデータ対象ファイル取得
 			var findFiles = Directory.GetFiles(cd, "CUT???.DAT");
-			// The wildcard match is case-insensitive on Windows, so "Cut076.DAT" also satisfies
-			// this check.
 			if (findFiles.Count() < 1)
 			{
 				writeLineAbort();
@@ -96,7 +94,7 @@ namespace CutConv
 			// range are ignored even though the earlier wildcard check accepted them.
 			for (i=99; i>=76; i--)
 			{
-				cpzFilename = string.Format("Cut{0:d3}.DAT", i);
+				cpzFilename = string.Format("CUT{0:d3}.DAT", i);
 				if (File.Exists(Path.Combine(cd, cpzFilename)))
 				{
 					// 見つかったら抜ける
@@ -113,7 +111,7 @@ namespace CutConv
 			// フルパス化
 			cpzFilename = Path.Combine(cd, cpzFilename);
 			// 解凍後フォルダ
-			var outF = ".\\CUT";
+			var outF = Path.Combine(".", "CUT");
 			extructZip(cpzFilename, outF);
 
 			// 展開後のPNGを探して処理する
@@ -167,7 +165,7 @@ namespace CutConv
 @"CiPonカットアーカイブ変換
 Usage: [圧縮率] [サイズ] 
 圧縮率は0～100までの値で、数が少ないほど高圧縮低品質。指定無しでは50
-サイズは 縦x横で指定、例として1/4サイズは89x128。 指定無しでは原寸の178x255
+サイズは 横x縦で指定、例として1/4サイズは89x128。 指定無しでは原寸の178x255
 入力ファイルはカレントフォルダの CUTxxx.DAT が対象出力ファイルはカレントフォルダの CUT フォルダに出力される");
 		}
 		public static void SaveImage(string fileName)

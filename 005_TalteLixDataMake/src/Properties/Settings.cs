@@ -1,0 +1,9 @@
+namespace TalteLix.DataMake.Properties {
+  internal sealed class Settings : global::System.Configuration.ApplicationSettingsBase {
+    private static Settings defaultInstance = ((Settings)(global::System.Configuration.ApplicationSettingsBase.Synchronized(new Settings())));
+
+    public static Settings Default {
+      get { return defaultInstance; }
+    }
+  }
+}

@@ -1,0 +1,50 @@
+using System;
+using System.Linq;
+using System.Reflection;
+using System.Windows.Forms;
+
+namespace TalteLix.Tests
+{
+	// Test helper. Runs a tool's form as the tool's Main does, in this process, so the form reads
+	// argv[1] of this process as the tool's argument, then works the form as a user would:
+	//   FormDriver.exe <catalogue folder> datamake              press 実行, then close
+	//   FormDriver.exe <config> customize [<Name>=<value> ...]   set each value, press OK
+	static class FormDriver
+	{
+		[STAThread]
+		static void Main(string[] args)
+		{
+			Form form = args[1] == "datamake" ? (Form)new TalteLix.DataMake.FormMain() : new Customize.FormCustomize();
+			form.Shown += delegate { form.BeginInvoke(new Action(() => Work(form, args))); };
+			Application.Run(form);
+		}
+
+		static T Field<T>(Form form, string name)
+		{
+			return (T)form.GetType().GetField(name, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(form);
+		}
+
+		static void Work(Form form, string[] args)
+		{
+			if (args[1] == "datamake")
+			{
+				Field<Button>(form, "btnRun").PerformClick();
+				Console.WriteLine(Field<TextBox>(form, "tbxLog").Text);
+				form.Close();
+				return;
+			}
+			ListView list = Field<ListView>(form, "listViewContig");
+			foreach (string change in args.Skip(2))
+			{
+				string[] nv = change.Split('=');
+				list.Items.Cast<ListViewItem>().First(i => i.Text == nv[0]).Selected = true;
+				CheckBox check = Field<CheckBox>(form, "checkBoxBool");
+				if (check.Visible)
+					check.Checked = bool.Parse(nv[1]);
+				else
+					Field<NumericUpDown>(form, "numUpDownNumber").Value = decimal.Parse(nv[1]);
+			}
+			Field<Button>(form, "buttonEnter").PerformClick();
+		}
+	}
+}
