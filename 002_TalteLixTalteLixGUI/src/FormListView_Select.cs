@@ -183,7 +183,7 @@ namespace TalteLix.TalteLixGUI
 		{
 			ToolStripComboBox combo = (ToolStripComboBox)sender;
 			int genreIndex = combo.SelectedIndex;
-			string genre = catrom.ActiveRom.Info.Genre.GetGenreCode(genreIndex);
+			int genre = catrom.ActiveRom.Info.Genre.GetGenreCode(genreIndex);
 
 			int idx;
 			if (listView.FocusedItem == null)

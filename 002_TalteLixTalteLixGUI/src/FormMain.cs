@@ -140,9 +140,8 @@ namespace TalteLix.TalteLixGUI
                 Environment.Exit(-1);
             }
 
-            // Key code 16 is Shift. GetKeyState returns a negative value while the key is held
-            // down.
-            if (NativeMethods.GetKeyState(16) < 0)
+            // True while Shift is held down.
+            if ((Control.ModifierKeys & Keys.Shift) != 0)
             {
                 string file;
 
@@ -252,10 +251,10 @@ namespace TalteLix.TalteLixGUI
 
             // Restores the last network check times for each target from their separate settings.
             // FormMain_FormClosing writes them back.
-            netCheckTimes.deserialize(NetCheckTime.TargetTime.CatromDataUpdate, Properties.Settings.Default.CheckTimes);
-            netCheckTimes.deserialize(NetCheckTime.TargetTime.HpChange, Properties.Settings.Default.HpUpdateTimes);
-            netCheckTimes.deserialize(NetCheckTime.TargetTime.InfoFile, Properties.Settings.Default.CirclemsUpdateTimes);
-            netCheckTimes.deserialize(NetCheckTime.TargetTime.RSS, Properties.Settings.Default.RssUpdateTimes);
+            netCheckTimes.deserialize(NetCheckTime.TargetTime.CHECK_TIME, Properties.Settings.Default.CheckTimes);
+            netCheckTimes.deserialize(NetCheckTime.TargetTime.HP_UPDATE, Properties.Settings.Default.HpUpdateTimes);
+            netCheckTimes.deserialize(NetCheckTime.TargetTime.CIRCLEMS_UPDATE, Properties.Settings.Default.CirclemsUpdateTimes);
+            netCheckTimes.deserialize(NetCheckTime.TargetTime.RSS_UPDATE, Properties.Settings.Default.RssUpdateTimes);
 
             ChecklistHistoryMenuSet();
 
@@ -478,14 +477,14 @@ namespace TalteLix.TalteLixGUI
                 Bounds = new Rectangle(fmrect.Location, fmrect.Size);
             }
 
-            Properties.Settings.Default.CheckTimes = netCheckTimes.serialize(NetCheckTime.TargetTime.CatromDataUpdate);
-            Properties.Settings.Default.HpUpdateTimes = netCheckTimes.serialize(NetCheckTime.TargetTime.HpChange);
-            Properties.Settings.Default.CirclemsUpdateTimes = netCheckTimes.serialize(NetCheckTime.TargetTime.InfoFile);
-            Properties.Settings.Default.RssUpdateTimes = netCheckTimes.serialize(NetCheckTime.TargetTime.RSS);
+            Properties.Settings.Default.CheckTimes = netCheckTimes.serialize(NetCheckTime.TargetTime.CHECK_TIME);
+            Properties.Settings.Default.HpUpdateTimes = netCheckTimes.serialize(NetCheckTime.TargetTime.HP_UPDATE);
+            Properties.Settings.Default.CirclemsUpdateTimes = netCheckTimes.serialize(NetCheckTime.TargetTime.CIRCLEMS_UPDATE);
+            Properties.Settings.Default.RssUpdateTimes = netCheckTimes.serialize(NetCheckTime.TargetTime.RSS_UPDATE);
 
             // Holding Shift while closing, or having deleted the settings, skips the save, so
             // nothing is written back to disk.
-            if (NativeMethods.GetKeyState(16) >= 0 && uninstall == false)
+            if ((Control.ModifierKeys & Keys.Shift) == 0 && uninstall == false)
             {
                 Properties.Settings.Default.Save();
             }
@@ -900,7 +899,7 @@ namespace TalteLix.TalteLixGUI
             StartupPath = Path.GetFullPath(StartupPath + Path.DirectorySeparatorChar + ".." + Path.DirectorySeparatorChar);
             if (!string.IsNullOrEmpty(CDATA_Search(StartupPath)))
             {
-                return StartupPath.Substring(2);
+                return StartupPath;
             }
 
             string cdPath = CDROM_Search();
@@ -1834,7 +1833,8 @@ namespace TalteLix.TalteLixGUI
                 FmListView.Show();
                 return;
             }
-            if (FmCheckList.Text == text)
+            // The checklist's Text follows its file, so it is found by its Name.
+            if (FmCheckList.Name == text)
             {
                 FmCheckList.Show();
                 return;
@@ -2197,7 +2197,7 @@ namespace TalteLix.TalteLixGUI
 
             System.Text.StringBuilder strbuf = new System.Text.StringBuilder();
             preDay = catrom.ActiveRom.Circle[0].Day;
-            timetxt = catrom.ActiveRom.Info.Area.GetAreaString(catrom.ActiveRom.Circle[0].BlockId, CDRom.c_Info.c_AreaInfo.AreaStringType.ShortNoResult);
+            timetxt = catrom.ActiveRom.Info.Area.GetAreaString(catrom.ActiveRom.Circle[0].BlockId, CDRom.c_Info.c_AreaInfo.AreaStringType.ShortName);
             preLoc = catrom.ActiveRom.Circle[0].BlockId;
             foreach (Circle tempcircle in catrom.ActiveRom.Circle)
             {
@@ -2207,7 +2207,7 @@ namespace TalteLix.TalteLixGUI
                 {
                     break;
                 }
-                loctxt = catrom.ActiveRom.Info.Area.GetAreaString(tempcircle.BlockId, CDRom.c_Info.c_AreaInfo.AreaStringType.ShortNoResult);
+                loctxt = catrom.ActiveRom.Info.Area.GetAreaString(tempcircle.BlockId, CDRom.c_Info.c_AreaInfo.AreaStringType.ShortName);
                 nowLoc = tempcircle.BlockId;
                 // A new day closes the current file when splitting by day. A new area closes it
                 // only when splitting by area.

@@ -183,7 +183,7 @@ namespace TalteLix.TalteLixGUI
             // ｴﾘｱ
             if (sdrName != "toolStripArea")
             {
-                this.toolStripArea.Text = cdrom.Info.Area.GetAreaString(cdrom.Circle[id].BlockId, TalteLix.Catrom.CDRom.c_Info.c_AreaInfo.AreaStringType.SimpleName);
+                this.toolStripArea.Text = cdrom.Info.Area.GetAreaString(cdrom.Circle[id].BlockId, TalteLix.Catrom.CDRom.c_Info.c_AreaInfo.AreaStringType.LongName);
             }
             // フロア
             if (sdrName != "toolStripBlock")

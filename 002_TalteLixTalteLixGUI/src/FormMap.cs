@@ -222,7 +222,7 @@ namespace TalteLix.TalteLixGUI
         {
             string area = catrom.ActiveRom.Info.Area.GetAreaString(
                                 (int)catrom.ActiveRom.Circle[id].BlockId, 
-                                CDRom.c_Info.c_AreaInfo.AreaStringType.SeriesAreaName);
+                                CDRom.c_Info.c_AreaInfo.AreaStringType.Map);
 
             // Day is zero-based in the data, while map file names carry a one-based day prefix;
             // day 0 with name X gives "1X".

@@ -51,7 +51,7 @@ namespace TalteLix.TalteLixGUI
 			// Shiftキーが押されていた場合は、
 			// スプラッシュ表示を行わない様にする
 			if (!Properties.Settings.Default.DispSplash ||
-				0 != (GetKeyState(VK_SHIFT) & 0x80))
+				(ModifierKeys & Keys.Shift) != 0)
 			{
 				// Enabled false tells the caller not to show the splash; no controls or timer
 				// exist after this return.
@@ -71,7 +71,7 @@ namespace TalteLix.TalteLixGUI
 
 			// 画像ファイルは、[DataFolder]/PDATA/0001.PNG
 			string pngFile = Properties.Settings.Default.DataFolder;
-			pngFile = Path.Combine( pngFile, @"PDATA\0001.PNG" );
+			pngFile = Path.Combine( pngFile, "PDATA", "0001.PNG" );
 
 			// 画像ファイルが無ければスプラッシュを表示しない
 			if (! File.Exists(pngFile))
