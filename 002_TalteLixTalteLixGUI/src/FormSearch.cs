@@ -20,6 +20,8 @@ namespace TalteLix.TalteLixGUI
             : base(dockParent) /* Main画面をパラメータに渡す（Dockingの設定） */
         {
             InitializeComponent();
+            // Mono's multi-column list box throws once anchoring shrinks it to no width (a narrow pane).
+            listGenre.MinimumSize = new Size(20, 20);
         }
 
         /// <summary>

@@ -58,12 +58,10 @@ namespace WeifenLuo.WinFormsUI.Docking
 			if (split == null) return ((DockPane)node).TabPages.Count == 0;
 			bool empty1 = Arrange(split.Panel1.Controls[0]);
 			bool empty2 = Arrange(split.Panel2.Controls[0]);
-			split.Panel1Collapsed = false;
-			split.Panel2Collapsed = false;
-			if (empty1 != empty2)
-			{
-				if (empty1) split.Panel1Collapsed = true; else split.Panel2Collapsed = true;
-			}
+			// Set only on a change: each set lays the split out again.
+			bool collapse1 = empty1 && !empty2, collapse2 = empty2 && !empty1;
+			if (split.Panel1Collapsed != collapse1) split.Panel1Collapsed = collapse1;
+			if (split.Panel2Collapsed != collapse2) split.Panel2Collapsed = collapse2;
 			return empty1 && empty2;
 		}
 
