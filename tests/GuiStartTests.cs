@@ -77,6 +77,10 @@ namespace TalteLix.Tests
 						Assert.Equal(new[] { "マップ", "新規チェックリスト", "検索", "サークル情報", "一覧" },
 							viewMenu.DropDownItems.Cast<ToolStripItem>().Where(m => m.Name.EndsWith("MenuItem")).Select(m => m.Text.Split('(')[0]));
 
+						// The circle view's page comes from the built-in XSLT template.
+						Circle circle = main.catrom.ActiveRom.Circle[0];
+						Assert.Contains("<td>" + circle.PenName + "</td>", main.CircleView.FormatCircle(circle));
+
 						ListViewCatrom list = (ListViewCatrom)main.MainView.Controls.Find("listView", true).Single();
 						shown = Enumerable.Range(0, list.VirtualListSize).Select(i => list.Items[i].Text).OrderBy(n => n).ToArray();
 					}

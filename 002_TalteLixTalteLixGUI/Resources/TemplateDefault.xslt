@@ -5,7 +5,6 @@
 	<xsl:template match="/root/circle">
 		<html>
 			<head>
-				<meta http-equiv="Content-Type" content="text/html; charset=utf-8"/>
 				<style>body { font-size: 9pt; margin: 4px; } th { text-align: left; vertical-align: top; white-space: nowrap; color: #666666; }</style>
 			</head>
 			<body>
