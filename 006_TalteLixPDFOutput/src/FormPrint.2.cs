@@ -228,7 +228,14 @@ namespace TalteLix.PDFOutput
 			if (preview)
 			{
 				// The preview file is kept in tempFiles under the viewer's process id, and
-				// pdfExited is raised on the UI thread through SynchronizingObject.
+				// pdfExited is raised on the UI thread through SynchronizingObject. Mono cannot
+				// start a .pdf by itself, so on Linux xdg-open opens it; as xdg-open may end before
+				// the viewer has read the file, the file is left for FormClosing to remove.
+				if (Environment.OSVersion.Platform == PlatformID.Unix)
+				{
+					tempFiles.Add(Process.Start("xdg-open", "\"" + text + "\"").Id, text);
+					return;
+				}
 				Process process = Process.Start(text);
 				tempFiles.Add(process.Id, text);
 				process.EnableRaisingEvents = true;
@@ -889,15 +896,15 @@ namespace TalteLix.PDFOutput
 				hPdfPage.SetLineJoin(HPdfLineJoin.HPDF_ROUND_JOIN);
 				hPdfPage.SetLineCap(HPdfLineCap.HPDF_ROUND_END);
 			}
-			activePage.marginLT.Y = Settings.Default.上余白mm;
-			activePage.marginRB.Y = Settings.Default.下余白mm;
-			activePage.marginLT.X = Settings.Default.左余白mm;
-			activePage.marginRB.X = Settings.Default.右余白mm;
+			activePage.marginLT.Y = Settings.Default.上余白mm * milli2point;
+			activePage.marginRB.Y = Settings.Default.下余白mm * milli2point;
+			activePage.marginLT.X = Settings.Default.左余白mm * milli2point;
+			activePage.marginRB.X = Settings.Default.右余白mm * milli2point;
 			activePage.size.Width = hPdfPage.GetWidth();
 			activePage.size.Height = hPdfPage.GetHeight();
 			activePage.drawSize.Width = hPdfPage.GetWidth();
 			// drawSize is the page size minus the margins, for example A4 landscape 841.89 wide
-			// minus 10+10 gives 821.89.
+			// minus 10 mm + 10 mm (28.35 + 28.35 points) gives 785.2.
 			activePage.drawSize.Width -= activePage.marginLT.X + activePage.marginRB.X;
 			activePage.drawSize.Height = hPdfPage.GetHeight();
 			activePage.drawSize.Height -= activePage.marginLT.Y + activePage.marginRB.Y;

@@ -64,9 +64,10 @@ namespace TalteLix.PDFOutput
             y -= num4;
             page.SetFontAndSize(defaultFont, num4);
             bool flag = false;
-            for (int i = 0; i < checkList.Color.Count; i++)
+            // The list view has one item per checkList.Color entry once a checklist is read and
+            // none before that, so a blank map without a checklist gets no legend entries.
+            for (int i = 0; i < checkList.Color.Count && i < listViewCheckColor.Items.Count; i++)
             {
-                // The list view items are assumed to line up one-to-one with checkList.Color.
                 if (listViewCheckColor.Items[i].Checked)
                 {
                     // The separator is only written between entries, never before the first one.
@@ -456,7 +457,7 @@ namespace TalteLix.PDFOutput
                             {
                                 // In text mode row 0 of each column is the header row, so one cell
                                 // per column holds no exhibitor and is taken out of the capacity.
-                                num17 -= count.Height;
+                                num17 -= count.Width;
                             }
                             // Even spread: num18 is the number of pages needed at full capacity
                             // and num19 the number of cells used per page. For example, 25

@@ -62,7 +62,7 @@ namespace TalteLix.PDFOutput {
 
 			for (int r = 0; r < catrom.ActiveRom.MapDefine.MapItem.Count; r++) {
 				// エリアが違うか
-				taisyou = catrom.ActiveRom.Info.Area.GetAreaString((int)catrom.ActiveRom.MapDefine.MapItem[r].BlockId, Catrom.CDRom.c_Info.c_AreaInfo.AreaStringType.AREA_DSP);
+				taisyou = catrom.ActiveRom.Info.Area.GetAreaString((int)catrom.ActiveRom.MapDefine.MapItem[r].BlockId, Catrom.CDRom.c_Info.c_AreaInfo.AreaStringType.Map);
 				// Items outside the page's map are skipped.
 				if (printAreaRect[area].mapName != taisyou) continue;
 
@@ -366,7 +366,7 @@ namespace TalteLix.PDFOutput {
 							}
 
 							//机が集まっている箇所を表示しきれるか確認
-							s = catrom.ActiveRom.Info.Area.GetAreaString((int)catrom.ActiveRom.MapDefine.MapItem[r].BlockId, Catrom.CDRom.c_Info.c_AreaInfo.AreaStringType.BLOCK_DSP);
+							s = catrom.ActiveRom.Info.Area.GetAreaString((int)catrom.ActiveRom.MapDefine.MapItem[r].BlockId, Catrom.CDRom.c_Info.c_AreaInfo.AreaStringType.LongName);
 							if ((Settings.Default.EconomyDeskDraw & 0x02) != 0) {
 								if (Strings.Right(s, 1) == "壁") {
 									// A block whose display name ends in the wall character counts

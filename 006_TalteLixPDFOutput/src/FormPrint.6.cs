@@ -31,7 +31,7 @@ namespace TalteLix.PDFOutput
                 m_pointList.Add(point);
                 // Areas are compared by the hash of their name, so booths whose blocks map to the
                 // same area name count as one group.
-                areaHashes.Add(this.catrom.ActiveRom.Info.Area.GetAreaString((int) current.BlockId, Catrom.CDRom.c_Info.c_AreaInfo.AreaStringType.Name).GetHashCode());
+                areaHashes.Add(this.catrom.ActiveRom.Info.Area.GetAreaString((int) current.BlockId, Catrom.CDRom.c_Info.c_AreaInfo.AreaStringType.LongName).GetHashCode());
             }
             int left;
             int top;

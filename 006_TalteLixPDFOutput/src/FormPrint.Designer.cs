@@ -3,6 +3,22 @@ namespace TalteLix.PDFOutput {
     /// PDF出力　PDF出力フォーム
     /// </summary>
     public partial class FormPrint : System.Windows.Forms.Form {
+        /// <summary>
+        /// 必要なデザイナ変数です。
+        /// </summary>
+        private System.ComponentModel.IContainer components = null;
+
+        /// <summary>
+        /// 使用中のリソースをすべてクリーンアップします。
+        /// </summary>
+        /// <param name="disposing">マネージ リソースが破棄される場合 true、破棄されない場合は false です。</param>
+        protected override void Dispose(bool disposing) {
+            if (disposing && (components != null)) {
+                components.Dispose();
+            }
+            base.Dispose(disposing);
+        }
+
         #region デザイナで生成されたコード
 
         /// <summary>
@@ -767,5 +783,61 @@ namespace TalteLix.PDFOutput {
 
         }
     #endregion
+
+        private System.Windows.Forms.Button btnClose;
+        private System.Windows.Forms.Button btnExecute;
+        private System.Windows.Forms.CheckBox chkBoxBlockBreak;
+        private System.Windows.Forms.GroupBox grpBoxSort;
+        private System.Windows.Forms.RadioButton rdoBtnMappos;
+        private System.Windows.Forms.RadioButton rdoBtnColor;
+        private System.Windows.Forms.RadioButton rdoBtnName;
+        private System.Windows.Forms.RadioButton rdoBtnBlock;
+        private System.Windows.Forms.RadioButton rdoBtnCheckList;
+        private System.Windows.Forms.ListView listViewCheckColor;
+        private System.Windows.Forms.ColumnHeader columnHeader1;
+        private System.Windows.Forms.ContextMenuStrip contextMenuStrip;
+        private System.Windows.Forms.ToolStripMenuItem MenuItemNameEdit;
+        private System.Windows.Forms.ToolStripMenuItem MenuItemColorChange;
+        private System.Windows.Forms.ImageList imageListState;
+        private System.Windows.Forms.Label lblLineUnit;
+        private System.Windows.Forms.Label lblCheckColor;
+        private System.Windows.Forms.GroupBox grpBoxPageAlign;
+        private System.Windows.Forms.RadioButton rdoPageAlign3;
+        private System.Windows.Forms.RadioButton rdoPageAlign1;
+        private System.Windows.Forms.RadioButton rdoPageAlign5;
+        private System.Windows.Forms.RadioButton rdoPageAlign9;
+        private System.Windows.Forms.RadioButton rdoPageAlign4;
+        private System.Windows.Forms.RadioButton rdoPageAlign7;
+        private System.Windows.Forms.RadioButton rdoPageAlign6;
+        private System.Windows.Forms.RadioButton rdoPageAlign2;
+        private System.Windows.Forms.RadioButton rdoPageAlign8;
+        private System.Windows.Forms.Label lblDay;
+        private System.Windows.Forms.CheckedListBox listBoxDay;
+        private System.Windows.Forms.Label lblLine;
+        private System.Windows.Forms.Label lblArea;
+        private System.Windows.Forms.CheckedListBox listBoxBlock;
+        private System.Windows.Forms.Label lblStatus;
+        private System.Windows.Forms.GroupBox grpBoxOutType;
+        private System.Windows.Forms.RadioButton rdoBtnTypeMap;
+        private System.Windows.Forms.RadioButton rdoBtnTypeBlankMap;
+        private System.Windows.Forms.Button btnPreview;
+        private System.Windows.Forms.ComboBox cBoxCheckList;
+        private System.Windows.Forms.Label lblCheckList;
+        private System.Windows.Forms.Button btnCheckList;
+        private System.Windows.Forms.SaveFileDialog saveFileDialog;
+        private System.Windows.Forms.OpenFileDialog openFileDialog;
+        private System.Windows.Forms.Panel pnlMapOption;
+        private System.Windows.Forms.ComboBox cBoxCutSize;
+        private System.Windows.Forms.Label lblCutSize;
+        private System.Windows.Forms.CheckBox chkBoxColorBreak;
+        private System.Windows.Forms.Button btnFontSelect;
+        private System.Windows.Forms.FolderBrowserDialog folderBrowserDialog;
+        private System.Windows.Forms.ColorDialog colorDialog;
+        private System.Windows.Forms.Button btnCustomize;
+        private System.Windows.Forms.CheckBox chkBoxEquality;
+        private System.Windows.Forms.CheckBox chkBoxListCirclePaint;
+        private System.Windows.Forms.CheckBox ChkBoxInnerName;
+        private System.Windows.Forms.NumericUpDown txtLine;
+        private System.Windows.Forms.CheckBox chkBoxColorNotes;
 }
 }

@@ -88,9 +88,7 @@ namespace TalteLix.PDFOutput {
 
     private void initializeFont(HPdfDoc pdf) {
       if (pdf == null) { return; }
-      string systemFontFolder = System.Environment.GetFolderPath(Environment.SpecialFolder.System);
-      string systemRootFolder = Path.GetDirectoryName(systemFontFolder);
-      string pdfFontPath = Path.Combine(systemRootFolder, "fonts" + Path.DirectorySeparatorChar);
+      string pdfFontPath = System.Environment.GetFolderPath(Environment.SpecialFolder.Fonts) + Path.DirectorySeparatorChar;
 
       // システムフォント読み込み
       if (pdfFonts == null) {

@@ -1,0 +1,246 @@
+using System;
+using System.Diagnostics;
+using System.IO;
+using System.Runtime.InteropServices;
+using System.Text;
+using System.Text.RegularExpressions;
+using System.Threading;
+using TalteLix.Catrom;
+using Xunit;
+
+namespace TalteLix.Tests
+{
+	// PDFOut.exe started as the GUI starts it (data folder and checklist .csv), its controls clicked
+	// and the save dialog filled in through the X server as a user would; the PDF read back with
+	// poppler's pdfinfo/pdftotext.
+	[Collection("catalog")]
+	public class PdfOutTests
+	{
+		// Catalogue index and check colour (0 = memo only): day 1 One, Three, "Circle, Four" (東1/東2)
+		// and Six (西1); day 2 Eight (東5) and Ten (西2). Circle Two shares One's desk, unchecked.
+		static readonly int[,] Marks = { { 0, 1 }, { 2, 2 }, { 3, 3 }, { 5, 0 }, { 7, 4 }, { 9, 1 } };
+		static readonly string[] Names = { "Circle One", "Circle Three", "Circle, Four", "Circle Six", "Circle Eight", "Circle Ten" };
+
+		static string WriteCheckList()
+		{
+			CDRom rom = Sample.Load().ActiveRom;
+			CheckList list = new CheckList(rom.Info);
+			for (int i = 0; i < Marks.GetLength(0); i++)
+			{
+				Circle c = rom.Circle[Marks[i, 0]];
+				c.CheckColor = (short)Marks[i, 1];
+				c.CheckMemo = Marks[i, 1] == 0 ? "メモ" : "";
+				list.AddCircle(c);
+			}
+			string file = Sample.TempFile(".csv");
+			Assert.True(list.WriteToFileV2(file, rom, true, null));
+			return file;
+		}
+
+		[Fact]
+		public void BlankMapHasEveryDayAndArea()
+		{
+			string pdf = Sample.TempFile(".pdf");
+			using (PdfOut app = new PdfOut(Sample.Catalog))
+			{
+				app.Click("出力(&E)");
+				app.Save(pdf);
+				// Two days by eleven areas, one page each, with the desks' space numbers only.
+				Assert.Equal(22, Pages(pdf));
+				string text = Tool("pdftotext", pdf + " -");
+				Assert.Contains("2日目(12/29 月曜日) 西2", text);
+				Assert.DoesNotContain("Circle", text);
+				// The header starts at the 10 mm left margin (28.35 points).
+				string first = Regex.Match(Tool("pdftotext", "-bbox -f 1 -l 1 " + pdf + " -"), "<word xMin=\"([0-9.]+)\"").Groups[1].Value;
+				Assert.InRange(double.Parse(first, System.Globalization.CultureInfo.InvariantCulture), 28.3, 28.4);
+			}
+			File.Delete(pdf);
+		}
+
+		[Fact]
+		public void MapShowsTheCheckedCircles()
+		{
+			string list = WriteCheckList();
+			string pdf = Sample.TempFile(".pdf");
+			using (PdfOut app = new PdfOut(Sample.Catalog, list))
+			{
+				app.Click("出力(&E)");
+				app.Save(pdf);
+				// One page per day and area holding checked circles: day 1 東123, 西12, 東1, 東2, 西1;
+				// day 2 東456, 西12, 東5, 西2. The cut cells carry place, name and pen name.
+				Assert.Equal(9, Pages(pdf));
+				string text = Tool("pdftotext", pdf + " -");
+				foreach (string name in Names) Assert.Contains(name, text);
+				Assert.DoesNotContain("Circle Two", text);
+				Assert.Contains("1日目 東Ａ-01a", text);
+				Assert.Contains("■:色1", text);
+			}
+			File.Delete(pdf);
+			File.Delete(list);
+		}
+
+		[Fact]
+		public void PreviewOfTextListSpreadOverPages()
+		{
+			string list = WriteCheckList();
+			using (PdfOut app = new PdfOut(Sample.Catalog, list))
+			{
+				// カット出力: the first entry, text only; 各ページの量を分散 on.
+				app.Click("カット出力(&K)");
+				app.Keys(0xffe9, 'k');
+				app.Keys(0xff50);
+				app.Click("各ページの量を分散(&P)");
+				app.Click("プレビュー(&V)");
+				string pdf = app.WaitForFile(app.Viewed);
+				Assert.Equal(9, Pages(pdf));
+				string text = Tool("pdftotext", pdf + " -");
+				Assert.Contains("サークル名", text);
+				foreach (string name in Names) Assert.Contains(name, text);
+				Assert.Contains("Pen Eight", text);
+			}
+			File.Delete(list);
+		}
+
+		static int Pages(string pdf)
+		{
+			return int.Parse(Regex.Match(Tool("pdfinfo", pdf), @"Pages:\s+(\d+)").Groups[1].Value);
+		}
+
+		static string Tool(string name, string args)
+		{
+			ProcessStartInfo psi = new ProcessStartInfo(name, args) { UseShellExecute = false, RedirectStandardOutput = true, StandardOutputEncoding = Encoding.UTF8 };
+			using (Process p = Process.Start(psi))
+			{
+				string output = p.StandardOutput.ReadToEnd();
+				p.WaitForExit();
+				return output;
+			}
+		}
+
+		// PDFOut.exe run with mono from bin/ under the test's X display, with its own HOME (so no
+		// saved settings leak in) and an xdg-open on PATH that keeps a copy of what it is asked to show.
+		class PdfOut : IDisposable
+		{
+			readonly Process process;
+			readonly string home = Sample.TempFile("");
+			readonly StringBuilder log = new StringBuilder();
+			public readonly string Viewed;
+
+			public PdfOut(params string[] args)
+			{
+				Directory.CreateDirectory(home);
+				Viewed = Path.Combine(home, "viewed.pdf");
+				string opener = Path.Combine(home, "xdg-open");
+				File.WriteAllText(opener, "#!/bin/sh\ncp \"$1\" \"" + Viewed + "\"\n");
+				Tool("chmod", "+x " + opener);
+				ProcessStartInfo psi = new ProcessStartInfo("mono", "PDFOut.exe \"" + string.Join("\" \"", args) + "\"")
+				{
+					WorkingDirectory = Sample.BinFolder,
+					UseShellExecute = false,
+					RedirectStandardOutput = true,
+					RedirectStandardError = true,
+				};
+				psi.EnvironmentVariables["HOME"] = home;
+				psi.EnvironmentVariables.Remove("XDG_DATA_HOME");
+				psi.EnvironmentVariables.Remove("XDG_CONFIG_HOME");
+				psi.EnvironmentVariables["PATH"] = home + ":" + Environment.GetEnvironmentVariable("PATH");
+				process = Process.Start(psi);
+				process.OutputDataReceived += (s, e) => { lock (log) log.AppendLine(e.Data); };
+				process.ErrorDataReceived += (s, e) => { lock (log) log.AppendLine(e.Data); };
+				process.BeginOutputReadLine();
+				process.BeginErrorReadLine();
+				display = XOpenDisplay(IntPtr.Zero);
+				Assert.True(display != IntPtr.Zero, "no X display");
+				WaitForWindow("PDF出力");
+				Thread.Sleep(1000);
+			}
+
+			// Clicks the middle of the control (or form) whose window carries this text.
+			public void Click(string name)
+			{
+				int[] w = WaitForWindow(name);
+				XTestFakeMotionEvent(display, -1, w[0] + w[2] / 2, w[1] + w[3] / 2, UIntPtr.Zero);
+				XFlush(display);
+				Thread.Sleep(300);
+				XTestFakeButtonEvent(display, 1, 1, UIntPtr.Zero);
+				XFlush(display);
+				Thread.Sleep(100);
+				XTestFakeButtonEvent(display, 1, 0, UIntPtr.Zero);
+				XFlush(display);
+				Thread.Sleep(300);
+			}
+
+			// Presses the keys (X keysyms) together, then lets them go.
+			public void Keys(params int[] keysyms)
+			{
+				foreach (int k in keysyms) XTestFakeKeyEvent(display, XKeysymToKeycode(display, (IntPtr)k), 1, UIntPtr.Zero);
+				for (int i = keysyms.Length - 1; i >= 0; i--) XTestFakeKeyEvent(display, XKeysymToKeycode(display, (IntPtr)keysyms[i]), 0, UIntPtr.Zero);
+				XFlush(display);
+				Thread.Sleep(100);
+			}
+
+			// Types the file name into the save dialog and presses Enter, then waits for the PDF.
+			public void Save(string file)
+			{
+				Assert.Matches("^[a-z0-9/.-]+$", file);
+				int[] w = WaitForWindow("PDFファイル保存", 120);
+				XTestFakeMotionEvent(display, -1, w[0] + 5, w[1] + 5, UIntPtr.Zero);
+				Thread.Sleep(500);
+				foreach (char c in file) Keys(c);
+				Keys(0xff0d);
+				WaitForFile(file);
+			}
+
+			public string WaitForFile(string file)
+			{
+				for (int i = 0; i < 1200; i++, Thread.Sleep(100))
+				{
+					if (File.Exists(file) && File.ReadAllText(file, Encoding.ASCII).TrimEnd().EndsWith("%%EOF")) return file;
+					Assert.False(process.HasExited, Log());
+				}
+				throw new TimeoutException(file + " not written\n" + Log());
+			}
+
+			// Absolute x, y, width, height of the first mapped window named so (xwininfo's tree).
+			int[] WaitForWindow(string name, int seconds = 60)
+			{
+				Regex line = new Regex("^\\s*(0x[0-9a-f]+) \"" + Regex.Escape(name) + "\": .*?\\s(\\d+)x(\\d+)\\+-?\\d+\\+-?\\d+\\s+\\+(-?\\d+)\\+(-?\\d+)", RegexOptions.Multiline);
+				for (int i = 0; i < seconds * 5; i++, Thread.Sleep(200))
+				{
+					Assert.False(process.HasExited, Log());
+					Match m = line.Match(Tool("xwininfo", "-root -tree"));
+					if (m.Success && Tool("xwininfo", "-id " + m.Groups[1].Value).Contains("IsViewable"))
+					{
+						Thread.Sleep(300);
+						return new[] { int.Parse(m.Groups[4].Value), int.Parse(m.Groups[5].Value), int.Parse(m.Groups[2].Value), int.Parse(m.Groups[3].Value) };
+					}
+				}
+				throw new TimeoutException("window " + name + "\n" + Log());
+			}
+
+			string Log()
+			{
+				lock (log) return log.ToString();
+			}
+
+			public void Dispose()
+			{
+				if (!process.HasExited) process.Kill();
+				process.WaitForExit();
+				// The next run must not find this one's windows.
+				for (int i = 0; i < 50 && Tool("xwininfo", "-root -tree").Contains("\"PDF出力\""); i++) Thread.Sleep(100);
+				XCloseDisplay(display);
+				Directory.Delete(home, true);
+			}
+
+			readonly IntPtr display;
+			[DllImport("libX11.so.6")] static extern IntPtr XOpenDisplay(IntPtr name);
+			[DllImport("libX11.so.6")] static extern int XCloseDisplay(IntPtr display);
+			[DllImport("libX11.so.6")] static extern int XFlush(IntPtr display);
+			[DllImport("libX11.so.6")] static extern byte XKeysymToKeycode(IntPtr display, IntPtr keysym);
+			[DllImport("libXtst.so.6")] static extern int XTestFakeMotionEvent(IntPtr display, int screen, int x, int y, UIntPtr delay);
+			[DllImport("libXtst.so.6")] static extern int XTestFakeButtonEvent(IntPtr display, uint button, int press, UIntPtr delay);
+			[DllImport("libXtst.so.6")] static extern int XTestFakeKeyEvent(IntPtr display, uint keycode, int press, UIntPtr delay);
+		}
+	}
+}
