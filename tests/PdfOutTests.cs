@@ -118,7 +118,7 @@ namespace TalteLix.Tests
 		}
 
 		// PDFOut.exe run with mono from bin/ under the test's X display, with its own HOME (so no
-		// saved settings leak in) and an xdg-open on PATH that keeps a copy of what it is asked to show.
+		// saved settings leak in) and an xdg-open on PATH that takes over the file it is asked to show.
 		class PdfOut : IDisposable
 		{
 			readonly Process process;
@@ -131,7 +131,7 @@ namespace TalteLix.Tests
 				Directory.CreateDirectory(home);
 				Viewed = Path.Combine(home, "viewed.pdf");
 				string opener = Path.Combine(home, "xdg-open");
-				File.WriteAllText(opener, "#!/bin/sh\ncp \"$1\" \"" + Viewed + "\"\n");
+				File.WriteAllText(opener, "#!/bin/sh\nmv \"$1\" \"" + Viewed + "\"\n");
 				Tool("chmod", "+x " + opener);
 				ProcessStartInfo psi = new ProcessStartInfo("mono", "PDFOut.exe \"" + string.Join("\" \"", args) + "\"")
 				{
