@@ -117,9 +117,15 @@ namespace TalteLix.TalteLixGUI
 		/// <param name="e"></param>
 		protected override void OnShown(EventArgs e)
 		{
+			// Mono's panel puts the strips in rows of its own (Join does nothing there) but takes its
+			// height from a flow of the visible strips, which hides the lower rows: there it is sized
+			// to its rows, and saved positions are not used, as the rows replace them and a strip
+			// not moved here stays where its window was made.
+			bool mono = Type.GetType("Mono.Runtime") != null;
+			if (mono) toolStripContainer.TopToolStripPanel.AutoSize = false;
 			// With no saved layout the strips are placed by hand, because a layout pass would
 			// reset these positions.
-			if (string.IsNullOrEmpty(Settings.Default.CustomToolStripSetting))
+			if (mono || string.IsNullOrEmpty(Settings.Default.CustomToolStripSetting))
 			{
 				//ツールバー調整
 				//PerformLayoutをすると以下の位置がリセットされるため、PerformLayoutができない
