@@ -76,8 +76,8 @@ namespace TalteLix.TalteLixGUI
         /// 
         public void SelectItem(int id, object sender, bool dispChangeCircle)
         {
-            // id indexes both cdrom.Circle and listView.Items directly, so it must be valid for
-            // both. The control that raised the call is never rewritten, so text the user is
+            // id indexes cdrom.Circle; the list row is looked up from it, as the list may be
+            // sorted. The control that raised the call is never rewritten, so text the user is
             // typing there is kept.
             if (this.EventRunning == true)
             {
@@ -199,8 +199,8 @@ namespace TalteLix.TalteLixGUI
             // ﾘｽﾄﾋﾞｭｰ
             if (sdrName != "listView" || this.listView.Handle != sdrHandle)
             {
-                this.listView.EnsureVisible(id);
-                this.listView.FocusedItem = this.listView.Items[id];
+                this.listView.EnsureVisible(this.listView.IdToListRow(id));
+                this.listView.FocusedItem = this.listView.Items[this.listView.IdToListRow(id)];
                 this.listView.SelectedIndices.Clear();
                 this.listView.SelectedIndices.Add(this.listView.FocusedItem.Index);
                 this.listView.Update();

@@ -1,0 +1,86 @@
+using System;
+using System.Configuration;
+using System.Drawing;
+using System.IO;
+using System.Linq;
+using System.Reflection;
+using System.Text;
+using System.Windows.Forms;
+using TalteLix.Catrom;
+using TalteLix.TalteLixGUI;
+using Xunit;
+
+namespace TalteLix.Tests
+{
+	// Browsing, the circle and map views, checking circles and checklist files, through the
+	// program's own forms.
+	[Collection("catalog")]
+	public class GuiBrowseCheckTests
+	{
+		static ListViewCatrom List(FormBase view)
+		{
+			return (ListViewCatrom)view.Controls.Find("listView", true).Single();
+		}
+
+		static T Field<T>(object o, string name)
+		{
+			return (T)o.GetType().GetField(name, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(o);
+		}
+
+		// Raises a control's event the way the user's action does (OnKeyUp, OnDoubleClick, ...).
+		static void Raise(Control c, string on, EventArgs e)
+		{
+			typeof(ListView).GetMethod(on, BindingFlags.NonPublic | BindingFlags.Instance, null, new[] { e.GetType() }, null).Invoke(c, new object[] { e });
+		}
+
+		static ToolStripItem Item(FormBase view, string strip, string item)
+		{
+			return ((ToolStrip)view.Controls.Find(strip, true).Single()).Items[item];
+		}
+
+		static void Focus(ListViewCatrom list, int id)
+		{
+			int row = list.IdToListRow(id);
+			list.FocusedItem = list.Items[row];
+			list.SelectedIndices.Clear();
+			list.SelectedIndices.Add(row);
+		}
+
+		static int[] Ids(ListViewCatrom list)
+		{
+			return Enumerable.Range(0, list.VirtualListSize).Select(list.ListRowToId).ToArray();
+		}
+
+		static int Selected(FormMain main)
+		{
+			ListViewCatrom list = List(main.MainView);
+			Assert.Single(list.SelectedIndices);
+			int id = list.ListRowToId(list.SelectedIndices[0]);
+			Assert.Equal(id, Field<int>(main.CircleView, "ActiveId"));
+			Assert.Equal(id, Field<int>(main.MapView, "ActiveCircleId"));
+			return id;
+		}
+
+		[Fact]
+		public void BrowseJumpsInTheSortedListAndTheCircleAndMapViewsFollow()
+		{
+			Gui.SampleSettings();
+			Gui.Run(main =>
+			{
+				CDRom rom = main.catrom.ActiveRom;
+				ListViewCatrom list = List(main.MainView);
+				main.MainView.SplitButton.DropDownItems[3].PerformClick();
+				Assert.Equal(View.Details, list.View);
+				Raise(list, "OnColumnClick", new ColumnClickEventArgs(5));	// サークル名
+				Assert.Equal(Enumerable.Range(0, rom.Circle.Count).OrderBy(i => rom.Circle[i].CircleName).ToArray(), Ids(list));
+
+				Item(main.MainView, "toolStrip2", "toolStripDay2").PerformClick();
+				Assert.Equal("Circle Seven", rom.Circle[Selected(main)].CircleName);
+				((ToolStripComboBox)Item(main.MainView, "toolStrip2", "toolStripBlock")).SelectedItem = "Ｆ";
+				Assert.Equal("Circle Nine", rom.Circle[Selected(main)].CircleName);
+				Focus(list, 3);
+				Assert.Equal(3, Selected(main));
+			});
+		}
+	}
+}
