@@ -30,7 +30,7 @@ namespace TalteLix.Tests
 		// Raises a control's event the way the user's action does (OnKeyUp, OnDoubleClick, ...).
 		static void Raise(Control c, string on, EventArgs e)
 		{
-			typeof(ListView).GetMethod(on, BindingFlags.NonPublic | BindingFlags.Instance, null, new[] { e.GetType() }, null).Invoke(c, new object[] { e });
+			c.GetType().GetMethod(on, BindingFlags.NonPublic | BindingFlags.Instance, null, new[] { e.GetType() }, null).Invoke(c, new object[] { e });
 		}
 
 		static ToolStripItem Item(FormBase view, string strip, string item)
@@ -80,6 +80,28 @@ namespace TalteLix.Tests
 				Assert.Equal("Circle Nine", rom.Circle[Selected(main)].CircleName);
 				Focus(list, 3);
 				Assert.Equal(3, Selected(main));
+			});
+		}
+
+		[Fact]
+		public void CircleViewShowsTheCircleAndItsMemoReachesTheChecklist()
+		{
+			Gui.SampleSettings();
+			Gui.Run(main =>
+			{
+				main.MainView.SelectItem(0, main);
+				Assert.NotNull(Field<PictureBox>(main.CircleView, "pictureBox").Image);
+				// Mono's browser keeps no page: the page it is given is checked.
+				Circle circle = main.catrom.ActiveRom.Circle[Field<int>(main.CircleView, "ActiveId")];
+				Assert.Contains("<td>Book {1}</td>", main.CircleView.FormatCircle(circle));
+
+				main.CircleView.ColorStrip.Items[1].PerformClick();
+				TextBox memo = Field<TextBox>(main.CircleView, "textBox");
+				memo.Text = "メモ {2}";
+				Raise(memo, "OnLeave", EventArgs.Empty);
+				Assert.Equal(new[] { "メモ {2}" }, main.CheckView.checkList.Circle.Select(c => c.CheckMemo));
+				Assert.EndsWith("*", main.CheckView.Text);
+				Assert.Contains("<td>メモ {2}</td>", main.CircleView.FormatCircle(circle));
 			});
 		}
 	}

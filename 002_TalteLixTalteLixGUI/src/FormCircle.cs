@@ -139,6 +139,8 @@ namespace TalteLix.TalteLixGUI
 			}
 
 			catrom.ActiveRom.Circle[ActiveId].CheckMemo = textBox.Text;
+			// The checklist holds copies: a checked circle's entry takes the memo too.
+			if (catrom.ActiveRom.Circle[ActiveId].CheckColor > 0) DockParent.CheckView.checkList.AddCircle(catrom.ActiveRom.Circle[ActiveId]);
 			
 			// With SyncMemo on, every keystroke refreshes the other lists; with it off, the
 			// refresh waits for the textBox to lose focus.
