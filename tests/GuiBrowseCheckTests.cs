@@ -104,5 +104,35 @@ namespace TalteLix.Tests
 				Assert.Contains("<td>メモ {2}</td>", main.CircleView.FormatCircle(circle));
 			});
 		}
+
+		[Fact]
+		public void MapShowsTheSheetOfTheDayAndAreaWithCheckedDesksTintedAtAnyZoom()
+		{
+			Gui.SampleSettings();
+			Gui.Run(main =>
+			{
+				CDRom rom = main.catrom.ActiveRom;
+				main.MainView.SelectItem(7, main);
+				Assert.Equal("2E456", Field<string>(main.MapView, "mapfile"));
+				TrackBar zoom = Field<ToolStripTrackBar>(main.MapView, "trackBar").TrackBarControl;
+				foreach (int percent in new[] { 100, 50 })
+				{
+					zoom.Value = percent;
+					Focus(List(main.MainView), 3);
+					main.MainView.ColorStrip.Items[2].PerformClick();	// 色3
+					main.MainView.SelectItem(0, main);
+					Assert.Equal("1E123", Field<string>(main.MapView, "mapfile"));
+					Bitmap map = (Bitmap)Field<PictureBox>(main.MapView, "pictureBox").Image;
+					Func<int, int, Color> at = (id, quarters) =>
+					{
+						Rectangle desk = rom.GetMapRectangle(id);
+						return map.GetPixel((desk.X + desk.Width * quarters / 4) * percent / 100, (desk.Y + desk.Height * quarters / 4) * percent / 100);
+					};
+					Assert.Equal(main.CheckView.checkList.Color[2].Color, at(3, 3).ToArgb() & 0xFFFFFF);
+					Color marked = at(0, 2);	// the selected desk, tinted blue
+					Assert.True(marked.B > marked.R + 100, marked.ToString());
+				}
+			});
+		}
 	}
 }

@@ -259,7 +259,6 @@ namespace TalteLix.TalteLixGUI
             }
 
             Rectangle r, rw = new Rectangle(0, 0, 0, 0);
-            float scale = this.GetScale();
 
             // Making white transparent here lets each booth tint show through the blank parts of
             // the map when the background is drawn over the tinted fill below. This changes bg_bmp
@@ -287,10 +286,9 @@ namespace TalteLix.TalteLixGUI
                 rw.Width = r.Width;
                 rw.Height = r.Height;
 
-                // The tile is sized at the current zoom, yet it is drawn back into fg_bmp at
-                // unscaled map coordinates, so fg_bmp always stays at the background's unscaled
-                // size.
-                Bitmap multi = new Bitmap(Convert.ToInt32(r.Width * scale), Convert.ToInt32(r.Height * scale), g);
+                // The tile is made at the unscaled size: fg_bmp keeps the background's unscaled
+                // size and is scaled with it when the map is drawn.
+                Bitmap multi = new Bitmap(r.Width, r.Height, g);
                 g2 = Graphics.FromImage(multi);
                 b = new SolidBrush(Color.FromArgb(255, Color.FromArgb(cl.Color[((Circle)cl.Circle[i]).CheckColor - 1].Color)));
 
@@ -298,8 +296,7 @@ namespace TalteLix.TalteLixGUI
                 g2.DrawImage(bg_bmp, new Rectangle(0, 0, multi.Width, multi.Height), r.X, r.Y, r.Width, r.Height, GraphicsUnit.Pixel);
 
                 g2 = Graphics.FromImage(fg_bmp);
-                // rw has origin 0,0 and the unscaled size, so only the top-left unscaled-size
-                // portion of the tile is copied into the booth rectangle.
+                // rw is the whole tile, copied into the booth rectangle.
                 g2.DrawImage(multi, r, rw, GraphicsUnit.Pixel);
                 multi.Dispose();
             }
