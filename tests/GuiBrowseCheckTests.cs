@@ -134,5 +134,36 @@ namespace TalteLix.Tests
 				}
 			});
 		}
+
+		[Fact]
+		public void CirclesAreCheckedByButtonMenuKeysAndDoubleClickAndTheChecklistViewListsThem()
+		{
+			Gui.SampleSettings();
+			Gui.Run(main =>
+			{
+				CDRom rom = main.catrom.ActiveRom;
+				ListViewCatrom list = List(main.MainView);
+				Focus(list, 2);
+				main.MainView.ColorStrip.Items[2].PerformClick();	// 色3
+				Focus(list, 3);
+				main.MainView.ColorContextMenu.Items["contextMenuColor5"].PerformClick();
+				Focus(list, 4);
+				Raise(list, "OnKeyUp", new KeyEventArgs(Keys.D7));
+				Focus(list, 2);
+				Raise(list, "OnKeyUp", new KeyEventArgs(Keys.Delete));
+				Focus(list, 5);
+				Raise(list, "OnDoubleClick", EventArgs.Empty);	// the colour used last, 7
+
+				Assert.Equal(new[] { 3, 4, 5 }, Ids(List(main.CheckView)).OrderBy(i => i));
+				Assert.Equal(new[] { 5, 7, 7 }, main.CheckView.checkList.Circle.OrderBy(c => c.Id).Select(c => (int)c.CheckColor));
+				Assert.Equal(new[] { 0, 5, 7, 7 }, new[] { 2, 3, 4, 5 }.Select(i => (int)rom.Circle[i].CheckColor));
+				Assert.EndsWith("*", main.CheckView.Text);
+
+				// A black check colour still draws its mark.
+				main.CheckView.checkList.Color[0].Color = 0;
+				main.CheckMarkUpdate(main.CheckView.checkList);
+				Assert.Equal(Color.Black.ToArgb(), ((Bitmap)main.ImageListState.Images[1]).GetPixel(8, 8).ToArgb());
+			});
+		}
 	}
 }

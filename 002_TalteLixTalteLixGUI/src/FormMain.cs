@@ -1140,15 +1140,15 @@ namespace TalteLix.TalteLixGUI
 
                 // Picks a transparent key colour that differs from the mark colour, so the mark is
                 // not keyed out.
-                if (c != Color.Black)
+                if (c.ToArgb() != Color.Black.ToArgb())
                 {
                     backcolor = Color.Black;
                 }
-                else if (c != Color.White)
+                else if (c.ToArgb() != Color.White.ToArgb())
                 {
                     backcolor = Color.White;
                 }
-                else if (c != Color.Magenta)
+                else if (c.ToArgb() != Color.Magenta.ToArgb())
                 {
                     backcolor = Color.Magenta;
                 }
