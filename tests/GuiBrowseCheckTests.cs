@@ -165,5 +165,70 @@ namespace TalteLix.Tests
 				Assert.Equal(Color.Black.ToArgb(), ((Bitmap)main.ImageListState.Images[1]).GetPixel(8, 8).ToArgb());
 			});
 		}
+
+		[Fact]
+		public void ChecklistFilesKeepTheCirclesAndMemosAndAnUnsavedListComesBackOnTheNextStart()
+		{
+			ApplicationSettingsBase settings = Gui.SampleSettings();
+			// Not the temp folder itself: a list read from there counts as an autosave.
+			string dir = Path.Combine(Path.GetTempPath(), "taltelix-test-" + Guid.NewGuid().ToString("N"));
+			Directory.CreateDirectory(dir);
+			string[] files = new[] { "sjis", "unicode", "ver1" }.Select(n => Path.Combine(dir, n + ".csv")).ToArray();
+			Func<FormMain, ToolStripItem[]> history = main => main.MainMenuStrip.Items.OfType<ToolStripMenuItem>().First().DropDownItems
+				.Cast<ToolStripItem>().Where(m => m.Name.StartsWith("openFile")).ToArray();
+			try
+			{
+				Gui.Run(main =>
+				{
+					CDRom rom = main.catrom.ActiveRom;
+					Focus(List(main.MainView), 3);	// "Circle, Four"
+					main.MainView.ColorStrip.Items[1].PerformClick();
+					Field<TextBox>(main.CircleView, "textBox").Text = "メモ, \"引用\"";
+					// The menus' save as Shift_JIS, as Unicode and as version 1, below their dialog.
+					Assert.True(main.SaveCheckList(false, true, files[0], 2, Encoding.GetEncoding("Shift_JIS")));
+					Assert.True(main.SaveCheckList(false, true, files[1], 2, Encoding.GetEncoding((string)settings["SaveEncoding"])));
+					Assert.True(main.SaveCheckList(false, true, files[2], 1, null));
+					Assert.Equal("ver1", main.CheckView.Text);
+					Assert.Contains("メモ", File.ReadAllText(files[0], Encoding.GetEncoding("Shift_JIS")));
+					Assert.Equal(new byte[] { 0xEF, 0xBB, 0xBF }, File.ReadAllBytes(files[1]).Take(3));
+					Assert.EndsWith(" 1", File.ReadLines(files[2], Encoding.GetEncoding("Shift_JIS")).First());
+
+					foreach (string file in files)
+					{
+						main.NewCheckList();
+						Assert.Equal(0, List(main.CheckView).VirtualListSize);
+						Assert.True(rom.Circle[3].CheckColor <= 0);
+						main.CheckView.ReadCheckList(file);
+						Assert.Equal(new[] { 3 }, Ids(List(main.CheckView)));
+						Assert.Equal(2, rom.Circle[3].CheckColor);
+						Assert.Equal("メモ, \"引用\"", rom.Circle[3].CheckMemo);
+					}
+					Assert.Equal(Enumerable.Reverse(files), main.ChecklistHistorys.Cast<string>());
+					history(main)[2].PerformClick();
+					Assert.Equal("sjis", main.CheckView.Text);
+				});
+				Gui.Run(main =>
+				{
+					// The last list is opened again, and the history is in the File menu.
+					Assert.Equal(new[] { 3 }, Ids(List(main.CheckView)));
+					Assert.Equal(new[] { "sjis.csv(&1)", "ver1.csv(&2)", "unicode.csv(&3)" }, history(main).Select(m => m.Text));
+					Focus(List(main.MainView), 5);
+					main.MainView.ColorStrip.Items[3].PerformClick();
+				});
+				Assert.NotEqual("", settings["CheckList"]);
+				settings["LastSelect"] = "LastSelect,2,-1";	// a catalogue without update ids keeps the page
+				Gui.Run(main =>
+				{
+					// The unsaved list is brought back, still unsaved, and the last selection.
+					Assert.Equal(new[] { 3, 5 }, Ids(List(main.CheckView)).OrderBy(i => i));
+					Assert.Equal("sjis*", main.CheckView.Text);
+					Assert.Equal("Circle Seven", main.catrom.ActiveRom.Circle[Selected(main)].CircleName);
+				});
+			}
+			finally
+			{
+				Directory.Delete(dir, true);
+			}
+		}
 	}
 }

@@ -696,7 +696,7 @@ namespace TalteLix.TalteLixGUI
 
             if (id_p >= 0)
             {
-                id = catrom.ActiveRom.Circle.PageCut2Id(id_p, 0);
+                id = catrom.ActiveRom.Circle.PageCut2Id(id_p, 1);
             }
             // When both values are valid, the update id wins over the page because it is applied
             // last.
