@@ -71,7 +71,9 @@ namespace TalteLix.Tests
 				ListViewCatrom list = List(main.MainView);
 				main.MainView.SplitButton.DropDownItems[3].PerformClick();
 				Assert.Equal(View.Details, list.View);
+				Assert.Equal(0, Selected(main));
 				Raise(list, "OnColumnClick", new ColumnClickEventArgs(5));	// サークル名
+				Assert.Equal(0, Selected(main));	// the selection stays on its circle
 				Assert.Equal(Enumerable.Range(0, rom.Circle.Count).OrderBy(i => rom.Circle[i].CircleName).ToArray(), Ids(list));
 
 				Item(main.MainView, "toolStrip2", "toolStripDay2").PerformClick();

@@ -1113,9 +1113,17 @@ namespace TalteLix.TalteLixGUI
                 this.columnSortkey[1] = this.columnSortkey[0];
                 this.columnSortkey[0] = SortKeyColumn;
             }
+            // The focused circle stays focused and selected through the sort.
+            int focusedId = (this.FocusedItem == null) ? -1 : this.ListRowToId(this.FocusedItem.Index);
             this.ColumnHeaderReset();
             this.ColumnSort();
             this.RedrawItems();
+            if (focusedId >= 0)
+            {
+                this.FocusedItem = this.Items[this.IdToListRow(focusedId)];
+                this.SelectedIndices.Clear();
+                this.SelectedIndices.Add(this.FocusedItem.Index);
+            }
         }
 
         public void RedrawItems()
