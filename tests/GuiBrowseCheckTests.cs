@@ -24,7 +24,9 @@ namespace TalteLix.Tests
 
 		static T Field<T>(object o, string name)
 		{
-			return (T)o.GetType().GetField(name, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(o);
+			Type t = o.GetType();
+			while (t.GetField(name, BindingFlags.NonPublic | BindingFlags.Instance) == null) t = t.BaseType;
+			return (T)t.GetField(name, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(o);
 		}
 
 		// Raises a control's event the way the user's action does (OnKeyUp, OnDoubleClick, ...).
@@ -69,6 +71,10 @@ namespace TalteLix.Tests
 			{
 				CDRom rom = main.catrom.ActiveRom;
 				ListViewCatrom list = List(main.MainView);
+				// Cut zoom: the icons are laid out at the new size.
+				int width = list.GetItemRect(0).Width;
+				Field<ToolStripTrackBar>(main.MainView, "trackBar").TrackBarControl.Value = 100;
+				Assert.InRange(list.GetItemRect(0).Width - width, 80, 100);
 				main.MainView.SplitButton.DropDownItems[3].PerformClick();
 				Assert.Equal(View.Details, list.View);
 				Assert.Equal(0, Selected(main));

@@ -16,6 +16,8 @@ namespace TalteLix.TalteLixGUI
 			// The track bar value is a percentage, e.g. 50 becomes 0.5 of the cut size.
 			float ratio = sndr.TrackBarControl.Value; ratio /= 100f;
 
+			// EndUpdate lays the icons out again at the new size (Mono's list does not on its own).
+			listView.BeginUpdate();
 			if (listView.View == View.LargeIcon)
 			{
 				DockParent.ImageListLarge.ImageSize = new Size(
@@ -28,6 +30,7 @@ namespace TalteLix.TalteLixGUI
 					Convert.ToInt32(ratio * catrom.ActiveRom.Info.Cut.CutSize.Width),
 					Convert.ToInt32(ratio * catrom.ActiveRom.Info.Cut.CutSize.Height));
 			}
+			listView.EndUpdate();
 		}
 
 		#endregion
