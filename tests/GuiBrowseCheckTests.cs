@@ -214,6 +214,15 @@ namespace TalteLix.Tests
 					Assert.Equal(Enumerable.Reverse(files), main.ChecklistHistorys.Cast<string>());
 					history(main)[2].PerformClick();
 					Assert.Equal("sjis", main.CheckView.Text);
+
+					// A file that is no checklist leaves an empty new list (its message box is closed).
+					File.WriteAllText(files[2], "no checklist");
+					main.BeginInvoke((MethodInvoker)delegate { Application.OpenForms.Cast<Form>().Last().Close(); });
+					main.CheckView.ReadCheckList(files[2]);
+					Assert.Equal(0, List(main.CheckView).VirtualListSize);
+					Assert.True(rom.Circle[3].CheckColor <= 0);
+					Assert.Equal("新規チェックリスト", main.CheckView.Text);
+					main.CheckView.ReadCheckList(files[0]);
 				});
 				Gui.Run(main =>
 				{

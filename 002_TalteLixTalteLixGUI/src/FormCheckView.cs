@@ -170,6 +170,8 @@ namespace TalteLix.TalteLixGUI
             if (!this.checkList.ReadFromFile(filename, this.catrom.ActiveRom))
             {
                 MessageBox.Show("チェックリスト読み込みに失敗しました", "エラー", MessageBoxButtons.OK, MessageBoxIcon.Hand);
+                // The list was cleared above: the views show an empty new list, not the old marks.
+                NewCheckList();
                 return;
             }
             // A checklist from a different event number is rejected and cleared, leaving the view
@@ -177,7 +179,7 @@ namespace TalteLix.TalteLixGUI
             if (this.checkList.Header.EventNo != this.catrom.ActiveRom.Info.No)
             {
                 MessageBox.Show(this.checkList.Header.EventNo + "回開催のチェックリストは読み込めません", "エラー", MessageBoxButtons.OK, MessageBoxIcon.Hand);
-                checkList.Clear();
+                NewCheckList();
                 return;
             }
             // A file in the temp directory is treated as an auto-saved copy. The title reverts to
