@@ -86,6 +86,8 @@ namespace TalteLix.Tests
 				Assert.Equal("Circle Seven", rom.Circle[Selected(main)].CircleName);
 				((ToolStripComboBox)Item(main.MainView, "toolStrip2", "toolStripBlock")).SelectedItem = "Ｆ";
 				Assert.Equal("Circle Nine", rom.Circle[Selected(main)].CircleName);
+				((ToolStripComboBox)Item(main.MainView, "toolStrip2", "toolStripGenre")).SelectedItem = "評論";
+				Assert.Equal(1, rom.Circle[Selected(main)].Day);	// the genre on the selected circle's day
 				Focus(list, 3);
 				Assert.Equal(3, Selected(main));
 			});

@@ -189,9 +189,10 @@ namespace TalteLix.TalteLixGUI
 			if (listView.FocusedItem == null)
 				idx = 0;
 			else 
-				idx = listView.FocusedItem.Index;
+				idx = listView.ListRowToId(listView.FocusedItem.Index);
 
-			// The search starts from the focused row, or row 0 when nothing is focused.
+			// The search starts from the focused circle's day, or circle 0's when nothing is
+			// focused.
 			int id = catrom.ActiveRom.Circle.GenreId2ID(genreIndex, idx);
 			if (id < 0) return;
 			DockParent.MainView.SelectItem(id, sender);
