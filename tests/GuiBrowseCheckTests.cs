@@ -63,6 +63,17 @@ namespace TalteLix.Tests
 			return id;
 		}
 
+		// Every toolbar of the list views lies inside its panel, on no other (Mono's panel hid rows).
+		static void ToolbarsShown(FormMain main)
+		{
+			foreach (FormListView view in new FormListView[] { main.MainView, main.CheckView, main.SearchView })
+			{
+				ToolStripPanel panel = Field<ToolStripContainer>(view, "toolStripContainer").TopToolStripPanel;
+				Rectangle[] strips = panel.Controls.Cast<Control>().Select(c => c.Bounds).ToArray();
+				Assert.All(strips, s => Assert.True(s.Bottom <= panel.Height && s.Right <= panel.Width && strips.Count(o => o.IntersectsWith(s)) == 1, view.Text + s));
+			}
+		}
+
 		[Fact]
 		public void BrowseJumpsInTheSortedListAndTheCircleAndMapViewsFollow()
 		{
@@ -168,6 +179,7 @@ namespace TalteLix.Tests
 				Assert.Equal(new[] { 5, 7, 7 }, main.CheckView.checkList.Circle.OrderBy(c => c.Id).Select(c => (int)c.CheckColor));
 				Assert.Equal(new[] { 0, 5, 7, 7 }, new[] { 2, 3, 4, 5 }.Select(i => (int)rom.Circle[i].CheckColor));
 				Assert.EndsWith("*", main.CheckView.Text);
+				ToolbarsShown(main);
 
 				// A black check colour still draws its mark.
 				main.CheckView.checkList.Color[0].Color = 0;
@@ -241,6 +253,7 @@ namespace TalteLix.Tests
 					// The unsaved list is brought back, still unsaved, and the last selection.
 					Assert.Equal(new[] { 3, 5 }, Ids(List(main.CheckView)).OrderBy(i => i));
 					Assert.Equal("sjis*", main.CheckView.Text);
+					ToolbarsShown(main);	// with the toolbar positions saved on close
 					Assert.Equal("Circle Seven", main.catrom.ActiveRom.Circle[Selected(main)].CircleName);
 				});
 			}
