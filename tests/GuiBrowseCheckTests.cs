@@ -63,14 +63,16 @@ namespace TalteLix.Tests
 			return id;
 		}
 
-		// Every toolbar of the list views lies inside its panel, on no other (Mono's panel hid rows).
+		// Every toolbar of the list views lies inside its panel, on no other, and the panel has no
+		// empty rows (Mono's panel hid rows, and kept rows for hidden toolbars).
 		static void ToolbarsShown(FormMain main)
 		{
 			foreach (FormListView view in new FormListView[] { main.MainView, main.CheckView, main.SearchView })
 			{
 				ToolStripPanel panel = Field<ToolStripContainer>(view, "toolStripContainer").TopToolStripPanel;
 				Rectangle[] strips = panel.Controls.Cast<Control>().Select(c => c.Bounds).ToArray();
-				Assert.All(strips, s => Assert.True(s.Bottom <= panel.Height && s.Right <= panel.Width && strips.Count(o => o.IntersectsWith(s)) == 1, view.Text + s));
+				Assert.All(strips, s => Assert.True(s.Right <= panel.Width && strips.Count(o => o.IntersectsWith(s)) == 1, view.Text + s));
+				Assert.Equal(strips.Max(s => s.Bottom), panel.Height);
 			}
 		}
 

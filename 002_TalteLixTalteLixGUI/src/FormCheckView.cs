@@ -121,10 +121,7 @@ namespace TalteLix.TalteLixGUI
             listView.InitializeData(this.catrom.ActiveNo, ListViewCatrom.DataType.CHECKLIST);
             this.toolStrip2.Visible = false;
             this.toolStrip4.Visible = false;
-            // Hidden toolbars leave the toolbar panel, where Mono still gives them room.
-            this.toolStrip2.Parent.Controls.Remove(this.toolStrip2);
-            this.toolStrip4.Parent.Controls.Remove(this.toolStrip4);
-            this.Controls.AddRange(new Control[] { this.toolStrip2, this.toolStrip4 });
+            HideToolStrips(this.toolStrip2, this.toolStrip4);
 
             base.InitializeCatromNo();
         }

@@ -140,6 +140,20 @@ namespace TalteLix.TalteLixGUI
 				ToolStripManager2.LoadSettings(this);
 			}
 		}
+		/// <summary>
+		/// Takes hidden toolbars out of the toolbar panel, where Mono still gives them a row, and
+		/// keeps them on the form.
+		/// </summary>
+		protected void HideToolStrips(params ToolStrip[] strips)
+		{
+			foreach (ToolStrip strip in strips)
+			{
+				toolStripContainer.TopToolStripPanel.Controls.Remove(strip);
+				Controls.Add(strip);
+			}
+			// Mono lays the panel out before the emptied rows shrink: it is laid out again.
+			toolStripContainer.TopToolStripPanel.PerformLayout();
+		}
 		public void RefreshListView()
 		{
 			listView.Refresh();

@@ -51,10 +51,7 @@ namespace TalteLix.TalteLixGUI
             toolStripSave.Visible = false;
             toolStrip2.Visible = false;
             toolStrip4.Visible = false;
-            // Hidden toolbars leave the toolbar panel, where Mono still gives them room.
-            toolStrip2.Parent.Controls.Remove(toolStrip2);
-            toolStrip4.Parent.Controls.Remove(toolStrip4);
-            Controls.AddRange(new Control[] { toolStrip2, toolStrip4 });
+            HideToolStrips(toolStrip2, toolStrip4);
 
             /* ジャンル項目をリストに読み込む */
             this.listGenre.Items.Clear();
