@@ -696,7 +696,7 @@ namespace TalteLix.TalteLixGUI
 
             if (id_p >= 0)
             {
-                id = catrom.ActiveRom.Circle.PageCut2Id(id_p, 0);
+                id = catrom.ActiveRom.Circle.PageCut2Id(id_p, 1);
             }
             // When both values are valid, the update id wins over the page because it is applied
             // last.
@@ -1140,15 +1140,15 @@ namespace TalteLix.TalteLixGUI
 
                 // Picks a transparent key colour that differs from the mark colour, so the mark is
                 // not keyed out.
-                if (c != Color.Black)
+                if (c.ToArgb() != Color.Black.ToArgb())
                 {
                     backcolor = Color.Black;
                 }
-                else if (c != Color.White)
+                else if (c.ToArgb() != Color.White.ToArgb())
                 {
                     backcolor = Color.White;
                 }
-                else if (c != Color.Magenta)
+                else if (c.ToArgb() != Color.Magenta.ToArgb())
                 {
                     backcolor = Color.Magenta;
                 }

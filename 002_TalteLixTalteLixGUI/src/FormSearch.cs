@@ -51,6 +51,7 @@ namespace TalteLix.TalteLixGUI
             toolStripSave.Visible = false;
             toolStrip2.Visible = false;
             toolStrip4.Visible = false;
+            HideToolStrips(toolStrip2, toolStrip4);
 
             /* ジャンル項目をリストに読み込む */
             this.listGenre.Items.Clear();
