@@ -266,6 +266,10 @@ namespace TalteLix.Catrom
         public static string StrConv(string convstring, VbStrConv convFlags)
         {
             // Locale id 0 is passed, so the conversion uses the default locale.
+            // Widening first: Mono turns half-width katakana into full-width katakana, not
+            // hiragana, when Wide and Hiragana are asked for together.
+            if ((convFlags & VbStrConv.Wide) != 0)
+                convstring = Strings.StrConv(convstring, VbStrConv.Wide, 0);
             return Strings.StrConv(convstring, convFlags, 0);
         }
     }

@@ -647,7 +647,6 @@ namespace TalteLix.TalteLixGUI
             // 
             // fileSystemWatcher
             // 
-            this.fileSystemWatcher.EnableRaisingEvents = true;
             this.fileSystemWatcher.NotifyFilter = ((System.IO.NotifyFilters)(System.IO.NotifyFilters.LastWrite));
             this.fileSystemWatcher.SynchronizingObject = this;
             this.fileSystemWatcher.Changed += new System.IO.FileSystemEventHandler(this.fileSystemWatcher_Changed);

@@ -1946,6 +1946,11 @@ namespace TalteLix.TalteLixGUI
         {
             string executablePath = Path.Combine(Path.GetDirectoryName(Application.ExecutablePath), DATA_MAKE_EXEC_NAME);
             string arg = catrom.ActiveRom.DataFolder;
+            // Quotes the folder if it contains a space, so the tool sees it as one argument.
+            if (arg.IndexOf(' ') >= 0)
+            {
+                arg = "\"" + arg + "\"";
+            }
 
             Process.Start(executablePath, arg);
         }
@@ -2050,16 +2055,16 @@ namespace TalteLix.TalteLixGUI
             string filename;
             char separator = Path.DirectorySeparatorChar;
             string separatorString = separator.ToString();
-            // Goes two folders above each config file, so the whole per-user settings folder is
-            // moved to the trash rather than one file.
+            // Goes two folders above each <company>/<product>/<version> data folder, so the whole
+            // per-user settings folder of the company is moved to the trash rather than one file.
+            // (Mono keeps the configuration's user paths elsewhere, two folders below the whole
+            // local and roaming data folders, so those paths are not used.)
             string retDir = separatorString + ".." + separatorString + "..";
 
-            filename = System.Configuration.ConfigurationManager.OpenExeConfiguration(System.Configuration.ConfigurationUserLevel.PerUserRoamingAndLocal).FilePath;
-            filename = Path.GetDirectoryName(filename) + retDir;
+            filename = Application.LocalUserAppDataPath + retDir;
             filename = Path.GetFullPath(filename);
             CatRomSetup.goTrashbox(filename);
-            filename = System.Configuration.ConfigurationManager.OpenExeConfiguration(System.Configuration.ConfigurationUserLevel.PerUserRoaming).FilePath;
-            filename = Path.GetDirectoryName(filename) + retDir;
+            filename = Application.UserAppDataPath + retDir;
             filename = Path.GetFullPath(filename);
             CatRomSetup.goTrashbox(filename);
 

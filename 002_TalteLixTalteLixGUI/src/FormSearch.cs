@@ -287,9 +287,9 @@ namespace TalteLix.TalteLixGUI
             /* リストの個数*/
             for (n = 0; n < s.Length; n++)
             {
-                // Keywords are converted with the same flags as the joined text at line 378, so
+                // Keywords are converted the same way as the joined text below, so
                 // both sides are compared in the same kana, case and width form.
-                s[n] = Strings.StrConv(s[n], flagMoru, 0);
+                s[n] = CatRomSetup.StrConv(s[n], flagMoru);
             }
 
             int v = 0;
@@ -320,7 +320,7 @@ namespace TalteLix.TalteLixGUI
             int hitcount = 0;
             int num;
             /* 検索させましょね・・・コンルンルン・・・*/
-            for (n = 0; n < catrom.ActiveRom.Circle.Count - 1; n++)
+            for (n = 0; n < catrom.ActiveRom.Circle.Count; n++)
             {
                 // The status bar is refreshed only when the clock's second changes, so a large
                 // catalogue is not repainted on every circle.

@@ -13,58 +13,19 @@ namespace TalteLix.TalteLixGUI
     /// </summary>
     internal static class NativeMethods
     {
-        public const uint SHGFI_ICON      = 0x000000100;     // get icon
-        public const uint SHGFI_LARGEICON   = 0x000000000;     // get large icon
-        public const uint SHGFI_SMALLICON   = 0x000000001;     // get small icon
-
         public const int VK_SHIFT = 0x10;
         public const int VK_CONTROL = 0x11;
-
-        /// <summary>
-        /// Sequential layout with fixed-size inline strings makes Marshal.SizeOf match the native
-        /// structure that SHGetFileInfo fills. With CharSet.Auto the 260 and 80 buffer sizes count
-        /// characters, not bytes.
-        /// </summary>
-        [StructLayout(LayoutKind.Sequential)]
-        public struct SHFILEINFO
-        {
-            public IntPtr hIcon;          // out: icon
-            public IntPtr iIcon;          // out: icon index
-            public uint dwAttributes;  // out: SFGAO_ flags
-            [MarshalAs(System.Runtime.InteropServices.UnmanagedType.ByValTStr, SizeConst = 260)]
-            public string szDisplayName; // out: display name (or path)
-            [MarshalAs(System.Runtime.InteropServices.UnmanagedType.ByValTStr, SizeConst = 80)]
-            public string szTypeName;    // out: type name
-        };
-
-        [DllImport("SHELL32.DLL", CharSet = CharSet.Auto)]
-        static extern IntPtr SHGetFileInfo(string pszPath, uint dwFileAttributes, ref SHFILEINFO psfi, uint cbSizeFileInfo, uint uFlags);
 
         [DllImport("USER32.DLL", CharSet = CharSet.Auto)]
         public static extern int GetKeyState(int nVirtKey);
 
         /// <summary>
-        /// Returns the shell icon of the entry executable. With SHGFI_ICON and no size flag, the
-        /// large icon is requested, because SHGFI_LARGEICON is zero. When SHGetFileInfo returns
-        /// zero, the stock application icon is used instead.
+        /// Returns the icon of the program's executable, or the stock application icon when the
+        /// file has none.
         /// </summary>
         public static System.Drawing.Icon GetShellIcon()
         {
-            Icon returnIcon;
-            SHFILEINFO shfi = new SHFILEINFO();
-            Assembly myAssm = Assembly.GetEntryAssembly();
-            // The size passed must be the marshalled size of the structure, so the native side
-            // knows how much it may write.
-            IntPtr sHandle = SHGetFileInfo(myAssm.Location, 0, ref shfi, (uint)System.Runtime.InteropServices.Marshal.SizeOf(shfi), SHGFI_ICON);
-            if (sHandle != System.IntPtr.Zero)
-            {
-                returnIcon = Icon.FromHandle(shfi.hIcon);
-            }
-            else
-            {
-                returnIcon = SystemIcons.Application;
-            }
-            return returnIcon;
+            return Icon.ExtractAssociatedIcon(Application.ExecutablePath) ?? SystemIcons.Application;
         }
     }
 

@@ -9,11 +9,17 @@ namespace TalteLix.Tests
 	// argv[1] of this process as the tool's argument, then works the form as a user would:
 	//   FormDriver.exe <catalogue folder> datamake              press 実行, then close
 	//   FormDriver.exe <config> customize [<Name>=<value> ...]   set each value, press OK
+	//   FormDriver.exe <test dll> gui <job>                      run GuiToolsTests.<job> (see there)
 	static class FormDriver
 	{
 		[STAThread]
 		static void Main(string[] args)
 		{
+			if (args[1] == "gui")
+			{
+				Assembly.LoadFrom(args[0]).GetType("TalteLix.Tests.GuiToolsTests").GetMethod(args[2]).Invoke(null, null);
+				return;
+			}
 			Form form = args[1] == "datamake" ? (Form)new TalteLix.DataMake.FormMain() : new Customize.FormCustomize();
 			form.Shown += delegate { form.BeginInvoke(new Action(() => Work(form, args))); };
 			Application.Run(form);
