@@ -1,7 +1,16 @@
 using System;
+using System.Configuration;
+using System.Diagnostics;
 using System.Drawing;
+using System.IO;
 using System.Linq;
+using System.Net;
+using System.Net.Sockets;
+using System.Text;
+using System.Threading;
+using System.Threading.Tasks;
 using System.Windows.Forms;
+using ICSharpCode.SharpZipLib.Zip;
 using TalteLix.Catrom;
 using TalteLix.TalteLixGUI;
 using Xunit;
@@ -29,7 +38,7 @@ namespace TalteLix.Tests
 		static void Dialogs(params Func<Form, bool>[] steps)
 		{
 			int step = 0;
-			Timer timer = new Timer { Interval = 200 };
+			var timer = new System.Windows.Forms.Timer { Interval = 200 };
 			timer.Tick += delegate
 			{
 				Form dialog = Application.OpenForms.Cast<Form>().LastOrDefault(f => f.Modal && f.Visible && f.DialogResult == DialogResult.None);
@@ -112,6 +121,288 @@ namespace TalteLix.Tests
 				}
 				Assert.Equal(0x336699, ((Bitmap)main.ImageListState.Images[2]).GetPixel(8, 8).ToArgb() & 0xFFFFFF);
 				Assert.EndsWith("*", main.CheckView.TabText);
+			});
+		}
+	
+		// Runs a job in its own process, started as FormDriver.exe from a copy of bin/ with the GUI's
+		// config: there the program's folder is its own, as when started from bin/ (it writes files
+		// beside itself, starts the other programs from there, and the About box reads the entry
+		// assembly), where in this test process it is the test host's. The copy's path holds a
+		// space. HOME is in it, so the user's settings are untouched, and PATH starts with a
+		// stand-in xdg-open that only notes what it is asked to open.
+		static void InOwnProcess(string job)
+		{
+			string root = Sample.TempFile(" gui"), bin = Path.Combine(root, "bin");
+			try
+			{
+				Copy(Sample.BinFolder, bin);
+				Copy(Sample.Catalog, Path.Combine(root, "stubs", "catalog"));
+				File.Copy(Path.Combine(bin, "TalteLix.exe.config"), Path.Combine(bin, "FormDriver.exe.config"), true);
+				// PDFOut.exe is built by its own project; any program serves to see the command line it gets.
+				File.Copy(Path.Combine(bin, "DataMake.exe"), Path.Combine(bin, "PDFOut.exe"), true);
+				string opener = Path.Combine(root, "xdg-open");
+				File.WriteAllText(opener, "#!/bin/sh\necho \"$1\" >> \"$HOME/opened\"\n");
+				Process.Start("chmod", "+x \"" + opener + "\"").WaitForExit();
+
+				ProcessStartInfo info = new ProcessStartInfo("mono", "FormDriver.exe TalteLix.Tests.dll gui " + job)
+				{
+					WorkingDirectory = bin, UseShellExecute = false, RedirectStandardError = true,
+				};
+				info.EnvironmentVariables["HOME"] = root;
+				info.EnvironmentVariables.Remove("XDG_DATA_HOME");
+				info.EnvironmentVariables.Remove("XDG_CONFIG_HOME");
+				info.EnvironmentVariables["PATH"] = root + ":" + info.EnvironmentVariables["PATH"];
+				using (Process p = Process.Start(info))
+				{
+					Task<string> error = p.StandardError.ReadToEndAsync();
+					if (!p.WaitForExit(60000)) { p.Kill(); throw new TimeoutException(job); }
+					// (A program left running by a failed job would hold stderr open.)
+					Assert.True(p.ExitCode == 0, job + "\n" + (error.Wait(5000) ? error.Result : ""));
+				}
+			}
+			finally
+			{
+				Directory.Delete(root, true);
+			}
+		}
+
+		static void Copy(string from, string to)
+		{
+			Directory.CreateDirectory(to);
+			foreach (string file in Directory.GetFiles(from))
+				File.Copy(file, Path.Combine(to, Path.GetFileName(file)));
+			foreach (string folder in Directory.GetDirectories(from))
+				Copy(folder, Path.Combine(to, Path.GetFileName(folder)));
+		}
+
+		// Lets the program work until done holds (events from other threads and processes).
+		static void WaitFor(Func<bool> done)
+		{
+			for (int i = 0; !done(); i++, Thread.Sleep(50))
+			{
+				if (i == 200) throw new TimeoutException();
+				Application.DoEvents();
+			}
+		}
+
+		// The command line (less mono) of the program that the GUI has just started, read from
+		// /proc; that program is then ended, by its id.
+		static string[] Started(string exe)
+		{
+			string self = Process.GetCurrentProcess().Id.ToString();
+			for (int i = 0; i < 100; i++, Thread.Sleep(100))
+			{
+				foreach (string proc in Directory.GetDirectories("/proc").Where(d => Path.GetFileName(d).All(char.IsDigit)))
+				{
+					string[] stat, command;
+					try
+					{
+						stat = File.ReadAllText(proc + "/stat").Split(')').Last().Split(' ');
+						command = File.ReadAllText(proc + "/cmdline").TrimEnd('\0').Split('\0');
+					}
+					catch (IOException)
+					{
+						continue;
+					}
+					if (stat[2] != self || command.Length < 2 || !command[1].EndsWith(exe)) continue;
+					Process.GetProcessById(int.Parse(Path.GetFileName(proc))).Kill();
+					return command.Skip(1).ToArray();
+				}
+			}
+			throw new TimeoutException(exe);
+		}
+
+		[Fact]
+		public void KaedeTextGoesToTheClipboardAndEpwingHtmlIsWritten()
+		{
+			InOwnProcess(nameof(Exports));
+		}
+
+		static void Exports()
+		{
+			Sample.Load();
+			Gui.SampleSettings();
+			Gui.Run(main =>
+			{
+				main.CheckView.CheckCircle(0, 2);
+				main.CheckView.checkList.Circle[0].CheckMemo = "memo {1}";
+				Dialogs(dialog =>
+				{
+					Find<TextBox>(dialog, "txtBxWish").Text = "1";
+					Find<TextBox>(dialog, "txtBxBuyer").Text = "A";
+					Find<Button>(dialog, "btnClipOut").PerformClick();
+					dialog.Close();
+					return true;
+				});
+				Menu(main, "楓一括登録用テキスト出力");
+				Assert.Equal("日,東,Ａ,01,a,Ｃｉｒｃｌｅ　Ｏｎｅ,さーくるわん,1,A,http://one.example/,Ｐｅｎ　Ｏｎｅ,ｍｅｍｏ　｛１｝\n", Clipboard.GetText());
+
+				Dialogs(Answer(DialogResult.No), Answer(DialogResult.OK));
+				Menu(main, "EPWING変換用HTML作成");
+				string html = File.ReadAllText(Path.Combine(Sample.BinFolder, "EPWING_CATROM.html"), Encoding.GetEncoding("Shift_JIS"));
+				Assert.Contains("<h1>1日目 東</h1><h2>Ａ</h2><p id=\"10001\"><dt><ruby><rb>Circle One</rb><rt>サークルワン</rt></ruby></dt>", html);
+				Assert.Contains("<dd>執筆者：Pen One<br>発行誌：Book {1}<br>補　足：first descd2 one<br></dd>", html);
+				Assert.DoesNotContain("Circle Twelve", html);	// not placed: the output ends before it
+			});
+		}
+	
+		[Fact]
+		public void NetworkUpdateAppliesTheZipServedOnLocalhost()
+		{
+			InOwnProcess(nameof(NetworkUpdate));
+		}
+
+		static void NetworkUpdate()
+		{
+			Sample.Load();
+			Gui.SampleSettings();
+			byte[] zip;
+			using (MemoryStream stream = new MemoryStream())
+			{
+				using (ZipOutputStream output = new ZipOutputStream(stream))
+				{
+					string[] fields = new string[18];
+					fields[0] = "10012";
+					fields[10] = "ペン十二";
+					fields[12] = "http://twelve.example/";
+					byte[] text = Encoding.GetEncoding("Shift_JIS").GetBytes(string.Join("\t", fields) + "\n");
+					output.PutNextEntry(new ZipEntry("UPDATE.TXT"));
+					output.Write(text, 0, text.Length);
+				}
+				zip = stream.ToArray();
+			}
+			// The sample's update address, or another port when that one is taken.
+			string url = "http://localhost:8087/";
+			HttpListener server = new HttpListener();
+			server.Prefixes.Add(url);
+			try
+			{
+				server.Start();
+			}
+			catch (Exception)
+			{
+				TcpListener free = new TcpListener(IPAddress.Loopback, 0);
+				free.Start();
+				url = "http://localhost:" + ((IPEndPoint)free.LocalEndpoint).Port + "/";
+				free.Stop();
+				server = new HttpListener();
+				server.Prefixes.Add(url);
+				server.Start();
+			}
+			Task<string> asked = Task.Run(() =>
+			{
+				HttpListenerContext context = server.GetContext();
+				context.Response.OutputStream.Write(zip, 0, zip.Length);
+				context.Response.Close();
+				return context.Request.Url.AbsolutePath;
+			});
+			Gui.Run(main =>
+			{
+				CDRom rom = main.catrom.ActiveRom;
+				Assert.Equal("http://localhost:8087/", rom.Info.Update.URL);
+				rom.Info.Update.URL = url;
+				string log = null;
+				Dialogs(dialog =>
+				{
+					Find<Button>(dialog, "btnSubmit").PerformClick();
+					return true;
+				}, dialog =>
+				{
+					if (!Find<Button>(dialog, "btnSubmit").Enabled) return false;
+					log = Find<TextBox>(dialog, "txtStatus").Text;
+					Find<Button>(dialog, "btnClose").PerformClick();
+					return true;
+				});
+				Menu(main, "ネットワーク更新");
+				Assert.Contains("更新に成功しました", log);
+				Circle circle = rom.Circle[rom.Circle.Count - 1];
+				Assert.Equal(new object[] { "ペン十二", "http://twelve.example/", "Book Twelve" }, new object[] { circle.PenName, circle.Url, circle.BookName });
+				Assert.True(circle.update < 0);	// marked as updated
+				// The zip stays beside the program, which applies it again on the next start.
+				Assert.True(File.Exists(Path.Combine(Sample.BinFolder, "CM087SJIS.ZIP")));
+			});
+			Assert.Equal("/CM087SJIS.ZIP", asked.Result);
+			server.Stop();
+		}
+	
+		[Fact]
+		public void HelpShowsAboutReadmeAndLinksAndDeletesTheUserSettings()
+		{
+			InOwnProcess(nameof(Help));
+		}
+
+		static void Help()
+		{
+			Sample.Load();
+			Gui.SampleSettings();
+			string opened = Path.Combine(Sample.Root, "opened");
+			string[] settings = { Path.Combine(Sample.Root, ".local/share/TalteLix"), Path.Combine(Sample.Root, ".config/TalteLix") };
+			string other = Path.Combine(Sample.Root, ".local/share/Other");
+			foreach (string folder in settings.Concat(new[] { other }))
+				Directory.CreateDirectory(Path.Combine(folder, "x"));
+			Gui.Run(main =>
+			{
+				string[] about = null;
+				Dialogs(dialog =>
+				{
+					about = new[] { "labelVersion", "labelUpdate" }.Select(name => Find<Label>(dialog, name).Text).ToArray();
+					about[0] += " " + Find<PictureBox>(dialog, "pictureBox1").Image.Width;
+					dialog.Close();
+					return true;
+				});
+				Menu(main, "バージョン情報");
+				Assert.Equal(new[] { Application.ProductName + " Version 0.0.0.0 32", "更新データ未使用" }, about);
+
+				// The stand-in xdg-open notes what is opened.
+				Menu(main, "READMEの表示");
+				Menu(main, "このプログラムのサポートサイト");
+				WaitFor(() => File.Exists(opened) && File.ReadAllLines(opened).Length == 2);
+				string readme = Path.Combine(Sample.BinFolder, "README.TXT");
+				Assert.Equal(new[] { readme, "http://support.example/" }, File.ReadAllLines(opened).OrderBy(l => l, StringComparer.Ordinal));
+				Assert.True(File.Exists(readme));
+
+				Dialogs(Answer(DialogResult.OK));
+				Menu(main, "ユーザ設定ファイルの削除");
+				Assert.DoesNotContain(settings, Directory.Exists);
+				Assert.True(Directory.Exists(other));
+			});
+		}
+
+		[Fact]
+		public void OtherProgramsStartWithTheirCommandLinesAndSettingsReloadAfterCustomize()
+		{
+			InOwnProcess(nameof(OtherPrograms));
+		}
+
+		static void OtherPrograms()
+		{
+			Sample.Load();
+			ApplicationSettingsBase settings = Gui.SampleSettings();
+			Gui.Run(main =>
+			{
+				CDRom rom = main.catrom.ActiveRom;
+				string bin = Sample.BinFolder;
+				Menu(main, "カットアーカイブ作成");
+				Assert.Equal(new[] { Path.Combine(bin, "DataMake.exe"), rom.DataFolder }, Started("DataMake.exe"));
+
+				main.CheckView.CheckCircle(0, 1);
+				Menu(main, "チェックリストをPDF出力");
+				string[] pdf = Started("PDFOut.exe");
+				Assert.Equal(new[] { Path.Combine(bin, "PDFOut.exe"), rom.DataFolder }, pdf.Take(2));
+				CheckList sent = new CheckList(rom.Info);
+				Assert.True(sent.ReadFromFile(pdf[2], rom));
+				Assert.Equal("Circle One", sent.Circle.Cast<Circle>().Single().CircleName);
+				WaitFor(() => !File.Exists(pdf[2]));	// removed once PDFOut has ended
+
+				// Customize gets the program's config (FormDriver's here, the GUI's copy); once it
+				// saves it (the old file kept as .bak), the settings are read again.
+				Menu(main, "カスタマイズ");
+				Assert.Equal(new[] { Path.Combine(bin, "Customize.exe"), "FormDriver.exe.config" }, Started("Customize.exe"));
+				string config = Path.Combine(bin, "FormDriver.exe.config");
+				File.Move(config, config + ".bak");
+				File.WriteAllText(config, File.ReadAllText(config + ".bak").Replace("<value>True</value>", "<value>False</value>"));
+				Assert.True((bool)settings["DispSplash"]);
+				WaitFor(() => !(bool)settings["DispSplash"]);
 			});
 		}
 	}

@@ -94,7 +94,8 @@ namespace TalteLix.TalteLixGUI
 
         /// <summary>
         /// Circle name, pen name and memo are widened to full-width, and the kana to full-width
-        /// hiragana. The clipboard is emptied first and filled only after every line passes the
+        /// hiragana; the separating commas are added after widening, so they stay half-width while
+        /// a comma inside a field turns full-width. The clipboard is emptied first and filled only after every line passes the
         /// limits, so a limit error leaves it empty.
         /// </summary>
         private void btnClipOut_Click(object sender, System.EventArgs e)
@@ -107,13 +108,13 @@ namespace TalteLix.TalteLixGUI
             // サークルスペース
             string weekSpace = Circle.CreateFormat(@"\{week\},\{areaSimpleName\},\{blockName\},\{spaceNo\},\{spaceNoSub\},");
             // サークル名
-            string circleName = Circle.CreateFormat(@"\{circleName\},");
+            string circleName = Circle.CreateFormat(@"\{circleName\}");
             // サークル名(カナ)
-            string circleKana = Circle.CreateFormat(@"\{circleKana\},");
+            string circleKana = Circle.CreateFormat(@"\{circleKana\}");
             // HP
             string hp = Circle.CreateFormat(@"\{url\},");
             // ペンネーム
-            string penName = Circle.CreateFormat(@"\{penName\},");
+            string penName = Circle.CreateFormat(@"\{penName\}");
             // メモ
             string memo = Circle.CreateFormat(@"\{memo\}");
 
@@ -132,12 +133,12 @@ namespace TalteLix.TalteLixGUI
                 }
                 c = this.checkList.Circle[i];
                 str = Circle.FormatString(info, c, weekSpace, false)
-                    + CatRomSetup.StrConv(Circle.FormatString(info, c, circleName, false), Microsoft.VisualBasic.VbStrConv.Wide)
-                    + CatRomSetup.StrConv(Circle.FormatString(info, c, circleKana, false), Microsoft.VisualBasic.VbStrConv.Wide | Microsoft.VisualBasic.VbStrConv.Hiragana)
+                    + CatRomSetup.StrConv(Circle.FormatString(info, c, circleName, false), Microsoft.VisualBasic.VbStrConv.Wide) + ","
+                    + CatRomSetup.StrConv(Circle.FormatString(info, c, circleKana, false), Microsoft.VisualBasic.VbStrConv.Wide | Microsoft.VisualBasic.VbStrConv.Hiragana) + ","
                     + this.txtBxWish.Text
                     + "," + this.txtBxBuyer.Text + ","
                     + Circle.FormatString(info, c, hp, false)
-                    + CatRomSetup.StrConv(Circle.FormatString(info, c, penName, false), Microsoft.VisualBasic.VbStrConv.Wide)
+                    + CatRomSetup.StrConv(Circle.FormatString(info, c, penName, false), Microsoft.VisualBasic.VbStrConv.Wide) + ","
                     + CatRomSetup.StrConv(Circle.FormatString(info, c, memo, false), Microsoft.VisualBasic.VbStrConv.Wide)
                     + "\n";
 

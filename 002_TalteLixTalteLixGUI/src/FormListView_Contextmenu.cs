@@ -95,7 +95,11 @@ namespace TalteLix.TalteLixGUI
 			try
 			{
 				//ブラウザを起動する
-				System.Diagnostics.Process.Start(uri.AbsoluteUri);
+				// Mono on Linux opens no address by itself: xdg-open does.
+				if (Environment.OSVersion.Platform == PlatformID.Unix)
+					System.Diagnostics.Process.Start("xdg-open", "\"" + uri.AbsoluteUri + "\"");
+				else
+					System.Diagnostics.Process.Start(uri.AbsoluteUri);
 			}
 			catch (System.ComponentModel.Win32Exception exp)
 			{

@@ -2080,7 +2080,11 @@ namespace TalteLix.TalteLixGUI
 
             try
             {
-                Process.Start(filename);
+                // Mono on Linux opens no document by itself: xdg-open does.
+                if (Environment.OSVersion.Platform == PlatformID.Unix)
+                    Process.Start("xdg-open", "\"" + filename + "\"");
+                else
+                    Process.Start(filename);
             }
             catch (System.ComponentModel.Win32Exception nee)
             {

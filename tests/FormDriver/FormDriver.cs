@@ -17,7 +17,7 @@ namespace TalteLix.Tests
 		{
 			if (args[1] == "gui")
 			{
-				Assembly.LoadFrom(args[0]).GetType("TalteLix.Tests.GuiToolsTests").GetMethod(args[2]).Invoke(null, null);
+				Assembly.LoadFrom(args[0]).GetType("TalteLix.Tests.GuiToolsTests").GetMethod(args[2], BindingFlags.Static | BindingFlags.NonPublic).Invoke(null, null);
 				return;
 			}
 			Form form = args[1] == "datamake" ? (Form)new TalteLix.DataMake.FormMain() : new Customize.FormCustomize();
