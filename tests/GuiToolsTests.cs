@@ -123,7 +123,7 @@ namespace TalteLix.Tests
 				Assert.EndsWith("*", main.CheckView.TabText);
 			});
 		}
-	
+
 		// Runs a job in its own process, started as FormDriver.exe from a copy of bin/ with the GUI's
 		// config: there the program's folder is its own, as when started from bin/ (it writes files
 		// beside itself, starts the other programs from there, and the About box reads the entry
@@ -245,7 +245,7 @@ namespace TalteLix.Tests
 				Assert.DoesNotContain("Circle Twelve", html);	// not placed: the output ends before it
 			});
 		}
-	
+
 		[Fact]
 		public void NetworkUpdateAppliesTheZipServedOnLocalhost()
 		{
@@ -324,7 +324,7 @@ namespace TalteLix.Tests
 			Assert.Equal("/CM087SJIS.ZIP", asked.Result);
 			server.Stop();
 		}
-	
+
 		[Fact]
 		public void HelpShowsAboutReadmeAndLinksAndDeletesTheUserSettings()
 		{
