@@ -99,8 +99,10 @@ namespace TalteLix.Tests
 			Gui.SampleSettings();
 			Gui.Run(main =>
 			{
+				bool shown = false;
 				Dialogs(dialog =>
 				{
+					shown = Find<Button>(dialog, "btnDispColor2").Visible;
 					Find<Button>(dialog, "btnDispColor2").BackColor = Color.FromArgb(0x33, 0x66, 0x99);
 					Find<Button>(dialog, "btnPrintColor2").BackColor = Color.FromArgb(0x65, 0x43, 0x21);
 					Find<TextBox>(dialog, "txtColor2").Text = "本命";
@@ -109,6 +111,7 @@ namespace TalteLix.Tests
 				});
 				Color button = ((Bitmap)main.MainView.ColorStrip.Items[1].Image).GetPixel(8, 8);
 				Menu(main, "設定");
+				Assert.True(shown);
 				CheckList.c_Color colour = main.CheckView.checkList.Color[1];
 				Assert.Equal(new object[] { 0x336699, 0x654321, "本命" }, new object[] { colour.Color, colour.PrintColor, colour.Comment });
 

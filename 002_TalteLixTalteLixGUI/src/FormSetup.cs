@@ -189,6 +189,8 @@ namespace TalteLix.TalteLixGUI
             // Index 0 is tabPage1, the network tab, because it was added first. Both result
             // methods must run before this, and the page's controls stay reachable through their
             // fields after removal.
+            // The colour page is selected first: Mono leaves it hidden when the selected page is removed.
+            this.tabControl.SelectedTab = this.tabPage2;
             this.Controls["tabControl"].Controls.RemoveAt(0);  // 消されないオブジェクトを削除
         }
     }
