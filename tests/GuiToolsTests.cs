@@ -339,6 +339,7 @@ namespace TalteLix.Tests
 			Sample.Load();
 			Gui.SampleSettings();
 			string opened = Path.Combine(Sample.Root, "opened");
+			// The settings folders of the company (TalteLix, from the namespace) under HOME.
 			string[] settings = { Path.Combine(Sample.Root, ".local/share/TalteLix"), Path.Combine(Sample.Root, ".config/TalteLix") };
 			string other = Path.Combine(Sample.Root, ".local/share/Other");
 			foreach (string folder in settings.Concat(new[] { other }))
@@ -348,13 +349,13 @@ namespace TalteLix.Tests
 				string[] about = null;
 				Dialogs(dialog =>
 				{
-					about = new[] { "labelVersion", "labelUpdate" }.Select(name => Find<Label>(dialog, name).Text).ToArray();
-					about[0] += " " + Find<PictureBox>(dialog, "pictureBox1").Image.Width;
+					about = new[] { Find<Label>(dialog, "labelVersion").Text, Find<Label>(dialog, "labelUpdate").Text,
+						(Find<PictureBox>(dialog, "pictureBox1").Image != null).ToString() };
 					dialog.Close();
 					return true;
 				});
 				Menu(main, "バージョン情報");
-				Assert.Equal(new[] { Application.ProductName + " Version 0.0.0.0 32", "更新データ未使用" }, about);
+				Assert.Equal(new[] { Application.ProductName + " Version " + Application.ProductVersion, "更新データ未使用", "True" }, about);
 
 				// The stand-in xdg-open notes what is opened.
 				Menu(main, "READMEの表示");

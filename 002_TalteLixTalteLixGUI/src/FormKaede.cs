@@ -95,8 +95,8 @@ namespace TalteLix.TalteLixGUI
         /// <summary>
         /// Circle name, pen name and memo are widened to full-width, and the kana to full-width
         /// hiragana; the separating commas are added after widening, so they stay half-width while
-        /// a comma inside a field turns full-width. The clipboard is emptied first and filled only after every line passes the
-        /// limits, so a limit error leaves it empty.
+        /// a comma inside a field turns full-width. The clipboard is emptied first and filled only
+        /// after every line passes the limits, so a limit error leaves it empty.
         /// </summary>
         private void btnClipOut_Click(object sender, System.EventArgs e)
         {
