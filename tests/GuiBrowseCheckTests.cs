@@ -114,6 +114,10 @@ namespace TalteLix.Tests
 			{
 				main.MainView.SelectItem(0, main);
 				Assert.NotNull(Field<PictureBox>(main.CircleView, "pictureBox").Image);
+				Clipboard.Clear();
+				Assert.False(Clipboard.ContainsImage());
+				Field<ToolStripMenuItem>(main.CircleView, "toolStripMenuItem1").PerformClick();
+				Assert.True(Clipboard.ContainsImage());
 				// Mono's browser keeps no page: the page it is given is checked.
 				Circle circle = main.catrom.ActiveRom.Circle[Field<int>(main.CircleView, "ActiveId")];
 				Assert.Contains("<td>Book {1}</td>", main.CircleView.FormatCircle(circle));

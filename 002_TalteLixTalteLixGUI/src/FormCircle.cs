@@ -67,6 +67,15 @@ namespace TalteLix.TalteLixGUI
 			SetDocument(ActiveId);
 		}
 
+		// カット画像をクリップボードへコピー
+		private void toolStripMenuItem1_Click(object sender, EventArgs e)
+		{
+			if (pictureBox.Image != null)
+			{
+				Clipboard.SetImage(pictureBox.Image);
+			}
+		}
+
 		public void SetDocument(int id)
 		{
 			if (webBrowser == null || webBrowser.IsDisposed)
@@ -403,6 +412,7 @@ namespace TalteLix.TalteLixGUI
 			this.toolStripMenuItem1.ShortcutKeyDisplayString = "Ctrl+C";
 			this.toolStripMenuItem1.Size = new Size(177, 22);
 			this.toolStripMenuItem1.Text = "コピー(&C)";
+			this.toolStripMenuItem1.Click += new EventHandler(this.toolStripMenuItem1_Click);
 			// 
 			// webBrowser
 			// 
