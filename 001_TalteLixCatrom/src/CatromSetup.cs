@@ -263,6 +263,17 @@ namespace TalteLix.Catrom
             }
         }
 
+        /// <summary>
+        /// Opens a document or an address with the system's program for it. Mono on Linux opens
+        /// neither by itself, so xdg-open does there.
+        /// </summary>
+        public static System.Diagnostics.Process ShellOpen(string target)
+        {
+            if (System.Environment.OSVersion.Platform == System.PlatformID.Unix)
+                return System.Diagnostics.Process.Start("xdg-open", "\"" + target + "\"");
+            return System.Diagnostics.Process.Start(target);
+        }
+
         public static string StrConv(string convstring, VbStrConv convFlags)
         {
             // Locale id 0 is passed, so the conversion uses the default locale.

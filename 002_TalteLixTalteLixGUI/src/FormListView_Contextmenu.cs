@@ -95,11 +95,7 @@ namespace TalteLix.TalteLixGUI
 			try
 			{
 				//ブラウザを起動する
-				// Mono on Linux opens no address by itself: xdg-open does.
-				if (Environment.OSVersion.Platform == PlatformID.Unix)
-					System.Diagnostics.Process.Start("xdg-open", "\"" + uri.AbsoluteUri + "\"");
-				else
-					System.Diagnostics.Process.Start(uri.AbsoluteUri);
+				CatRomSetup.ShellOpen(uri.AbsoluteUri);
 			}
 			catch (System.ComponentModel.Win32Exception exp)
 			{

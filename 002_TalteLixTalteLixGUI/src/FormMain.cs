@@ -2080,11 +2080,7 @@ namespace TalteLix.TalteLixGUI
 
             try
             {
-                // Mono on Linux opens no document by itself: xdg-open does.
-                if (Environment.OSVersion.Platform == PlatformID.Unix)
-                    Process.Start("xdg-open", "\"" + filename + "\"");
-                else
-                    Process.Start(filename);
+                CatRomSetup.ShellOpen(filename);
             }
             catch (System.ComponentModel.Win32Exception nee)
             {

@@ -199,8 +199,9 @@ namespace TalteLix.TalteLixGUI
             // ﾘｽﾄﾋﾞｭｰ
             if (sdrName != "listView" || this.listView.Handle != sdrHandle)
             {
-                this.listView.EnsureVisible(this.listView.IdToListRow(id));
-                this.listView.FocusedItem = this.listView.Items[this.listView.IdToListRow(id)];
+                int row = this.listView.IdToListRow(id);
+                this.listView.EnsureVisible(row);
+                this.listView.FocusedItem = this.listView.Items[row];
                 this.listView.SelectedIndices.Clear();
                 this.listView.SelectedIndices.Add(this.listView.FocusedItem.Index);
                 this.listView.Update();

@@ -228,16 +228,15 @@ namespace TalteLix.PDFOutput
 			if (preview)
 			{
 				// The preview file is kept in tempFiles under the viewer's process id, and
-				// pdfExited is raised on the UI thread through SynchronizingObject. Mono cannot
-				// start a .pdf by itself, so on Linux xdg-open opens it; as xdg-open may end before
-				// the viewer has read the file, the file is left for FormClosing to remove.
+				// pdfExited is raised on the UI thread through SynchronizingObject. On Linux
+				// xdg-open opens it and may end before the viewer has read the file, so the file is
+				// left for FormClosing to remove.
+				Process process = CatRomSetup.ShellOpen(text);
+				tempFiles.Add(process.Id, text);
 				if (Environment.OSVersion.Platform == PlatformID.Unix)
 				{
-					tempFiles.Add(Process.Start("xdg-open", "\"" + text + "\"").Id, text);
 					return;
 				}
-				Process process = Process.Start(text);
-				tempFiles.Add(process.Id, text);
 				process.EnableRaisingEvents = true;
 				process.SynchronizingObject = this;
 				process.Exited += pdfExited;
