@@ -141,8 +141,6 @@ namespace TalteLix.Tests
 				Copy(Sample.BinFolder, bin);
 				Copy(Sample.Catalog, Path.Combine(root, "stubs", "catalog"));
 				File.Copy(Path.Combine(bin, "TalteLix.exe.config"), Path.Combine(bin, "FormDriver.exe.config"), true);
-				// PDFOut.exe is built by its own project; any program serves to see the command line it gets.
-				File.Copy(Path.Combine(bin, "DataMake.exe"), Path.Combine(bin, "PDFOut.exe"), true);
 				string opener = Path.Combine(root, "xdg-open");
 				File.WriteAllText(opener, "#!/bin/sh\necho \"$1\" >> \"$HOME/opened\"\n");
 				Process.Start("chmod", "+x \"" + opener + "\"").WaitForExit();
