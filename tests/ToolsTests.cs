@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Configuration;
 using System.Diagnostics;
 using System.Drawing;
 using System.Drawing.Imaging;
@@ -105,6 +106,20 @@ namespace TalteLix.Tests
 					.ToDictionary(s => s.Attribute("name").Value, s => s.Element("value").Value);
 				Assert.Equal("False", saved["ResumeChecklist"]);
 				Assert.Equal("200", saved["LargeIconShadow"]);
+
+				// The 初期値 that 初期値に戻す writes is the GUI's own default, for every setting listed.
+				File.Copy(Path.Combine(Sample.BinFolder, "TalteLix.exe.config"), config, true);
+				string[] listed = Run(folder, driver, "TalteLix.exe.config customize", -1 & 0xFF).Split(new[] { '\n' }, StringSplitOptions.RemoveEmptyEntries);
+				SettingsPropertyCollection defaults = ((ApplicationSettingsBase)typeof(TalteLix.TalteLixGUI.FormMain).Assembly
+					.GetType("TalteLix.TalteLixGUI.Properties.Settings").GetProperty("Default").GetValue(null)).Properties;
+				Assert.Contains("ListViewZoomMax=100", listed);
+				Assert.All(listed.Select(l => l.Split(new[] { '=' }, 2)), nv =>
+				{
+					double number;
+					string expected = (string)defaults[nv[0]].DefaultValue;
+					if (double.TryParse(nv[1], out number)) Assert.True(number == double.Parse(expected), nv[0] + " " + nv[1] + " " + expected);
+					else Assert.Equal(expected, nv[1]);
+				});
 			}
 			finally
 			{

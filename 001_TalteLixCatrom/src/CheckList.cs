@@ -96,6 +96,8 @@ namespace TalteLix.Catrom
 
 		CDRom.c_Info info;
 		short recordNo = 0;
+		// 最後に読み書きしたファイルの文字コード（上書き保存で使う、nullはShift_JIS）
+		Encoding encoding = null;
 
 		public CheckList(CDRom.c_Info info)
 		{
@@ -116,6 +118,7 @@ namespace TalteLix.Catrom
 			Filename = "";
 			Header = new c_Header();
 			recordNo = 0;
+			encoding = null;
 		}
 
 		//	同じサークルがあれば色とメモを更新、無ければ複製を追加
@@ -213,7 +216,7 @@ namespace TalteLix.Catrom
 
 		bool WriteToFile(string file, CDRom rom, int version, Encoding enc)
 		{
-			if (enc == null) enc = Encoding.GetEncoding("Shift_JIS");
+			if (enc == null) enc = encoding ?? Encoding.GetEncoding("Shift_JIS");
 			StringBuilder sb = new StringBuilder();
 			sb.Append(HEADER + "," + HEADER_CATALOG + "," + HEADER_EVENT + rom.Info.No + "," + enc.WebName + "," + PROGRAM_NAME + " " + version + "\r\n");
 			foreach (c_Color c in Color)
@@ -246,6 +249,7 @@ namespace TalteLix.Catrom
 				return false;
 			}
 			Filename = file;
+			encoding = enc;
 			return true;
 		}
 
@@ -254,16 +258,15 @@ namespace TalteLix.Catrom
 			byte[] buffer = CatRom.ReadAllBytes(file);
 			if (buffer == null || buffer.Length == 0) return false;
 
-			string text;
+			Encoding enc = Encoding.GetEncoding("Shift_JIS");
+			int bom = 0;
 			if (buffer.Length >= 3 && buffer[0] == 0xEF && buffer[1] == 0xBB && buffer[2] == 0xBF)
-				text = Encoding.UTF8.GetString(buffer, 3, buffer.Length - 3);
+			{ enc = Encoding.UTF8; bom = 3; }
 			else if (buffer.Length >= 2 && buffer[0] == 0xFF && buffer[1] == 0xFE)
-				text = Encoding.Unicode.GetString(buffer, 2, buffer.Length - 2);
+			{ enc = Encoding.Unicode; bom = 2; }
 			else if (buffer.Length >= 2 && buffer[0] == 0xFE && buffer[1] == 0xFF)
-				text = Encoding.BigEndianUnicode.GetString(buffer, 2, buffer.Length - 2);
-			else
-				text = Encoding.GetEncoding("Shift_JIS").GetString(buffer);
-			text = text.TrimEnd('\x1a');
+			{ enc = Encoding.BigEndianUnicode; bom = 2; }
+			string text = enc.GetString(buffer, bom, buffer.Length - bom).TrimEnd('\x1a');
 
 			c_Header header = null;
 			List<c_Circle> circles = new List<c_Circle>();
@@ -315,6 +318,7 @@ namespace TalteLix.Catrom
 				Circle.Add(c);
 			}
 			Filename = file;
+			encoding = enc;
 			return true;
 		}
 

@@ -147,6 +147,8 @@ namespace TalteLix.TalteLixGUI
 				return;
 			}
 
+			// A typed memo marks the list unsaved at once: Mono raises no Leave towards another docked view.
+			if (catrom.ActiveRom.Circle[ActiveId].CheckMemo != textBox.Text) DockParent.CheckView.SetSaveStatus(false);
 			catrom.ActiveRom.Circle[ActiveId].CheckMemo = textBox.Text;
 			// The checklist holds copies: a checked circle's entry takes the memo too.
 			if (catrom.ActiveRom.Circle[ActiveId].CheckColor > 0) DockParent.CheckView.checkList.AddCircle(catrom.ActiveRom.Circle[ActiveId]);

@@ -103,6 +103,7 @@ namespace TalteLix.TalteLixGUI
             this.lblNoMap.TabIndex = 1;
             this.lblNoMap.Text = "マップはありません";
             this.lblNoMap.TextAlign = System.Drawing.ContentAlignment.MiddleCenter;
+            this.lblNoMap.Visible = false;
             // 
             // FormMap
             // 

@@ -196,7 +196,7 @@ namespace TalteLix.TalteLixGUI
         }
         private void GenreClear()
         {
-            foreach (int num in listGenre.CheckedIndices)
+            foreach (int num in new List<int>(System.Linq.Enumerable.Cast<int>(listGenre.CheckedIndices)))
             {
                 listGenre.SetItemChecked(num, false);
             }
@@ -225,6 +225,7 @@ namespace TalteLix.TalteLixGUI
 
             /* いちばん上に新しく検索した語句を入れる */
             this.cBoxStrings.Items.Insert(0, keyword);
+            this.cBoxStrings.Text = keyword;
 
             /* 10個以上リストがあったら、リストの最後の１つは消す。
              * 個数を増やしたかったら、この番号の値を、増やしなさい。

@@ -8,7 +8,7 @@ namespace TalteLix.Tests
 	// Test helper. Runs a tool's form as the tool's Main does, in this process, so the form reads
 	// argv[1] of this process as the tool's argument, then works the form as a user would:
 	//   FormDriver.exe <catalogue folder> datamake              press 実行, then close
-	//   FormDriver.exe <config> customize [<Name>=<value> ...]   set each value, press OK
+	//   FormDriver.exe <config> customize [<Name>=<value> ...]   list each setting's 初期値, set each value, press OK
 	//   FormDriver.exe <test dll> gui <job>                      run GuiToolsTests.<job> (see there)
 	static class FormDriver
 	{
@@ -40,6 +40,8 @@ namespace TalteLix.Tests
 				return;
 			}
 			ListView list = Field<ListView>(form, "listViewContig");
+			foreach (ListViewItem item in list.Items)
+				Console.WriteLine(item.Text + "=" + item.SubItems[3].Text);
 			foreach (string change in args.Skip(2))
 			{
 				string[] nv = change.Split('=');

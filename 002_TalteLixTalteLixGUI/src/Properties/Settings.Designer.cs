@@ -483,7 +483,7 @@ namespace TalteLix.TalteLixGUI.Properties {
         
         [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
         [global::System.Configuration.ApplicationScopedSettingAttribute()]
-        [global::System.Configuration.DefaultSettingValueAttribute("200")]
+        [global::System.Configuration.DefaultSettingValueAttribute("100")]
         public int ListViewZoomMax {
             get {
                 return ((int)(this["ListViewZoomMax"]));
@@ -492,7 +492,7 @@ namespace TalteLix.TalteLixGUI.Properties {
         
         [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
         [global::System.Configuration.ApplicationScopedSettingAttribute()]
-        [global::System.Configuration.DefaultSettingValueAttribute("0.6")]
+        [global::System.Configuration.DefaultSettingValueAttribute("0.02")]
         public float ActiveCircleColorR {
             get {
                 return ((float)(this["ActiveCircleColorR"]));
@@ -501,7 +501,7 @@ namespace TalteLix.TalteLixGUI.Properties {
         
         [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
         [global::System.Configuration.ApplicationScopedSettingAttribute()]
-        [global::System.Configuration.DefaultSettingValueAttribute("0.6")]
+        [global::System.Configuration.DefaultSettingValueAttribute("0.02")]
         public float ActiveCircleColorG {
             get {
                 return ((float)(this["ActiveCircleColorG"]));
@@ -519,7 +519,7 @@ namespace TalteLix.TalteLixGUI.Properties {
         
         [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
         [global::System.Configuration.ApplicationScopedSettingAttribute()]
-        [global::System.Configuration.DefaultSettingValueAttribute("1")]
+        [global::System.Configuration.DefaultSettingValueAttribute("0.4")]
         public float ActiveCircleColorA {
             get {
                 return ((float)(this["ActiveCircleColorA"]));
