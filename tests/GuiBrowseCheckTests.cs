@@ -86,7 +86,8 @@ namespace TalteLix.Tests
 				ListViewCatrom list = List(main.MainView);
 				// Cut zoom: the icons are laid out at the new size.
 				int width = list.GetItemRect(0).Width;
-				Field<ToolStripTrackBar>(main.MainView, "trackBar").TrackBarControl.Value = 100;
+				TrackBar zoom = Field<ToolStripTrackBar>(main.MainView, "trackBar").TrackBarControl;
+				zoom.Value = zoom.Maximum;	// 100%: the sample's cuts are 256 px high, the most an image list holds
 				Assert.InRange(list.GetItemRect(0).Width - width, 80, 100);
 				main.MainView.SplitButton.DropDownItems[3].PerformClick();
 				Assert.Equal(View.Details, list.View);
@@ -158,6 +159,7 @@ namespace TalteLix.Tests
 					Assert.Equal(main.CheckView.checkList.Color[2].Color, at(3, 3).ToArgb() & 0xFFFFFF);
 					Color marked = at(0, 2);	// the selected desk, tinted blue
 					Assert.True(marked.B > marked.R + 100, marked.ToString());
+					Assert.False(Field<Label>(main.MapView, "lblNoMap").Visible);
 				}
 			});
 		}
@@ -232,6 +234,11 @@ namespace TalteLix.Tests
 						Assert.Equal("メモ, \"引用\"", rom.Circle[3].CheckMemo);
 					}
 					Assert.Equal(Enumerable.Reverse(files), main.ChecklistHistorys.Cast<string>());
+					// 上書き保存 keeps a Unicode list in Unicode (Shift_JIS has no ♡).
+					main.CheckView.ReadCheckList(files[1]);
+					Field<TextBox>(main.CircleView, "textBox").Text = "♡";
+					Field<ToolStripMenuItem>(main, "ToolStripMenuItemSave").PerformClick();
+					Assert.Contains(",♡,", File.ReadAllText(files[1]));
 					history(main)[2].PerformClick();
 					Assert.Equal("sjis", main.CheckView.Text);
 
@@ -248,16 +255,18 @@ namespace TalteLix.Tests
 				{
 					// The last list is opened again, and the history is in the File menu.
 					Assert.Equal(new[] { 3 }, Ids(List(main.CheckView)));
-					Assert.Equal(new[] { "sjis.csv(&1)", "ver1.csv(&2)", "unicode.csv(&3)" }, history(main).Select(m => m.Text));
-					Focus(List(main.MainView), 5);
-					main.MainView.ColorStrip.Items[3].PerformClick();
+					Assert.Equal(new[] { "sjis.csv(&1)", "unicode.csv(&2)", "ver1.csv(&3)" }, history(main).Select(m => m.Text));
+					// A memo alone marks the list unsaved, with no Leave (Mono raises none towards another view).
+					Focus(List(main.MainView), 3);
+					Field<TextBox>(main.CircleView, "textBox").Text = "メモ2";
 				});
 				Assert.NotEqual("", settings["CheckList"]);
 				settings["LastSelect"] = "LastSelect,2,-1";	// a catalogue without update ids keeps the page
 				Gui.Run(main =>
 				{
 					// The unsaved list is brought back, still unsaved, and the last selection.
-					Assert.Equal(new[] { 3, 5 }, Ids(List(main.CheckView)).OrderBy(i => i));
+					Assert.Equal(new[] { 3 }, Ids(List(main.CheckView)));
+					Assert.Equal("メモ2", main.catrom.ActiveRom.Circle[3].CheckMemo);
 					Assert.Equal("sjis*", main.CheckView.Text);
 					ToolbarsShown(main);	// with the toolbar positions saved on close
 					Assert.Equal("Circle Seven", main.catrom.ActiveRom.Circle[Selected(main)].CircleName);

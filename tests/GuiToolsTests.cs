@@ -80,6 +80,18 @@ namespace TalteLix.Tests
 				Find<Button>(search, "btnSearch").PerformClick();
 				Assert.Equal(new[] { "Circle Ten", "Circle Twelve" }, Rows(main, list).OrderBy(n => n));
 				Assert.Equal(new[] { "ｔｅｎｔｈ　twelve", "TWELVE ｻｰｸﾙﾄｩｴﾙﾌﾞ" }, words.Items.Cast<string>().Take(2));
+				// A keyword taken from the history stays in the box and searches again.
+				words.SelectedIndex = 1;
+				Find<Button>(search, "btnSearch").PerformClick();
+				Find<Button>(search, "btnSearch").PerformClick();
+				Assert.Equal("TWELVE ｻｰｸﾙﾄｩｴﾙﾌﾞ", words.Text);
+				Assert.Equal(new[] { "Circle Twelve" }, Rows(main, list));
+				// クリア unticks every genre.
+				CheckedListBox genres = Find<CheckedListBox>(search, "listGenre");
+				genres.SetItemChecked(0, true);
+				genres.SetItemChecked(1, true);
+				Find<Button>(search, "btnGenreClear").PerformClick();
+				Assert.Empty(genres.CheckedIndices);
 
 				// A hit checked with colour 3 from the search view's toolbar reaches the checklist.
 				int row = Rows(main, list).ToList().IndexOf("Circle Twelve");

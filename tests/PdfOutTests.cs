@@ -38,15 +38,23 @@ namespace TalteLix.Tests
 		}
 
 		[Fact]
-		public void BlankMapHasEveryDayAndArea()
+		public void BlankMapHasEveryChosenDayAndAreaAndTheChoicesAreKeptForTheNextRun()
 		{
-			string pdf = Sample.TempFile(".pdf");
-			using (PdfOut app = new PdfOut(Sample.Catalog))
+			string pdf = Sample.TempFile(".pdf"), home = Sample.TempFile("");
+			using (PdfOut app = new PdfOut(home, new[] { Sample.Catalog }))
+			{
+				// Day 1 and the first area (東123) unticked, then 閉じる.
+				app.Click("PDF出力", 110, 101);
+				app.Click("PDF出力", 110, 153);
+				app.Click("閉じる(&X)");
+				app.WaitForExit();
+			}
+			using (PdfOut app = new PdfOut(home, new[] { Sample.Catalog }))
 			{
 				app.Click("出力(&E)");
 				app.Save(pdf);
-				// Two days by eleven areas, one page each, with the desks' space numbers only.
-				Assert.Equal(22, Pages(pdf));
+				// Two days by ten areas, one page each, with the desks' space numbers only.
+				Assert.Equal(20, Pages(pdf));
 				string text = Tool("pdftotext", pdf + " -");
 				Assert.Contains("2日目(12/29 月曜日) 西2", text);
 				Assert.DoesNotContain("Circle", text);
@@ -55,6 +63,7 @@ namespace TalteLix.Tests
 				Assert.InRange(double.Parse(first, System.Globalization.CultureInfo.InvariantCulture), 28.3, 28.4);
 			}
 			File.Delete(pdf);
+			Directory.Delete(home, true);
 		}
 
 		[Fact]
@@ -118,16 +127,24 @@ namespace TalteLix.Tests
 		}
 
 		// PDFOut.exe run with mono from bin/ under the test's X display, with its own HOME (so no
-		// saved settings leak in) and an xdg-open on PATH that takes over the file it is asked to show.
+		// saved settings leak in; a given one is kept) and an xdg-open on PATH that takes over the
+		// file it is asked to show.
 		class PdfOut : IDisposable
 		{
 			readonly Process process;
-			readonly string home = Sample.TempFile("");
+			readonly string home;
+			readonly bool ownHome;
 			readonly StringBuilder log = new StringBuilder();
 			public readonly string Viewed;
 
-			public PdfOut(params string[] args)
+			public PdfOut(params string[] args) : this(null, args)
 			{
+			}
+
+			public PdfOut(string home, string[] args)
+			{
+				ownHome = home == null;
+				home = this.home = home ?? Sample.TempFile("");
 				Directory.CreateDirectory(home);
 				Viewed = Path.Combine(home, "viewed.pdf");
 				string opener = Path.Combine(home, "xdg-open");
@@ -155,11 +172,12 @@ namespace TalteLix.Tests
 				Thread.Sleep(1000);
 			}
 
-			// Clicks the middle of the control (or form) whose window carries this text.
-			public void Click(string name)
+			// Clicks the middle of the control (or form) whose window carries this text, or the point
+			// x, y in it.
+			public void Click(string name, int x = -1, int y = -1)
 			{
 				int[] w = WaitForWindow(name);
-				XTestFakeMotionEvent(display, -1, w[0] + w[2] / 2, w[1] + w[3] / 2, UIntPtr.Zero);
+				XTestFakeMotionEvent(display, -1, w[0] + (x < 0 ? w[2] / 2 : x), w[1] + (y < 0 ? w[3] / 2 : y), UIntPtr.Zero);
 				XFlush(display);
 				Thread.Sleep(300);
 				XTestFakeButtonEvent(display, 1, 1, UIntPtr.Zero);
@@ -189,6 +207,11 @@ namespace TalteLix.Tests
 				foreach (char c in file) Keys(c);
 				Keys(0xff0d);
 				WaitForFile(file);
+			}
+
+			public void WaitForExit()
+			{
+				Assert.True(process.WaitForExit(30000), Log());
 			}
 
 			public string WaitForFile(string file)
@@ -230,7 +253,7 @@ namespace TalteLix.Tests
 				// The next run must not find this one's windows.
 				for (int i = 0; i < 50 && Tool("xwininfo", "-root -tree").Contains("\"PDF出力\""); i++) Thread.Sleep(100);
 				XCloseDisplay(display);
-				Directory.Delete(home, true);
+				if (ownHome) Directory.Delete(home, true);
 			}
 
 			readonly IntPtr display;
