@@ -15,11 +15,11 @@ namespace TalteLix.Tests
 			CatRom catrom = Sample.Load();
 			CDRom rom = catrom.ActiveRom;
 
-			Assert.Equal(12, rom.Circle.Count);
-			Assert.Equal("日月", rom.Info.Schedule.Week);
+			Assert.Equal(15, rom.Circle.Count);
+			Assert.Equal("日月火", rom.Info.Schedule.Week);
 			Assert.Equal(0, rom.Circle[0].Day);
 			Assert.Equal(1, rom.Circle[6].Day);
-			Assert.Equal(-1, rom.Circle[11].PageNo);
+			Assert.Equal(-1, rom.Circle[14].PageNo);
 			Assert.Equal("ＡＢＣＤＥＦあい", rom.Info.Area.Block);
 			// Ａ01 is shared: the second row becomes sub b.
 			Assert.Equal(rom.Circle[0].BlockId, rom.Circle[1].BlockId);
@@ -57,7 +57,7 @@ namespace TalteLix.Tests
 			CatRomSetup setup = new CatRomSetup();
 			Assert.True(setup.Read(Sample.Catalog, false));
 			Assert.Equal(Sample.Catalog, setup.catrom.ActiveRom.DataFolder);
-			Assert.Equal(12, setup.catrom.ActiveRom.Circle.Count);
+			Assert.Equal(15, setup.catrom.ActiveRom.Circle.Count);
 		}
 
 		[Fact]

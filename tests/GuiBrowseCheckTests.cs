@@ -95,6 +95,8 @@ namespace TalteLix.Tests
 				Assert.Equal(0, Selected(main));	// the selection stays on its circle
 				Assert.Equal(Enumerable.Range(0, rom.Circle.Count).OrderBy(i => rom.Circle[i].CircleName).ToArray(), Ids(list));
 
+				Item(main.MainView, "toolStrip2", "toolStripDay3").PerformClick();
+				Assert.Equal("Circle Thirteen", rom.Circle[Selected(main)].CircleName);
 				Item(main.MainView, "toolStrip2", "toolStripDay2").PerformClick();
 				Assert.Equal("Circle Seven", rom.Circle[Selected(main)].CircleName);
 				((ToolStripComboBox)Item(main.MainView, "toolStrip2", "toolStripBlock")).SelectedItem = "Ｆ";

@@ -244,6 +244,14 @@ namespace TalteLix.Tests
 				Assert.Contains("<h1>1日目 東</h1><h2>Ａ</h2><p id=\"10001\"><dt><ruby><rb>Circle One</rb><rt>サークルワン</rt></ruby></dt>", html);
 				Assert.Contains("<dd>執筆者：Pen One<br>発行誌：Book {1}<br>補　足：first descd2 one<br></dd>", html);
 				Assert.DoesNotContain("Circle Twelve", html);	// not placed: the output ends before it
+
+				// Split by day and area: every placed circle is in exactly one file.
+				foreach (string file in Directory.GetFiles(Sample.BinFolder, "EPWING_CATROM*.html")) File.Delete(file);
+				Dialogs(Answer(DialogResult.Yes), Answer(DialogResult.Yes), Answer(DialogResult.OK));
+				Menu(main, "EPWING変換用HTML作成");
+				string[] split = Directory.GetFiles(Sample.BinFolder, "EPWING_CATROM*.html").Select(f => File.ReadAllText(f, Encoding.GetEncoding("Shift_JIS"))).ToArray();
+				foreach (Circle circle in main.catrom.ActiveRom.Circle)
+					if (circle.Day >= 0) Assert.Single(split, f => f.Contains("<p id=\"" + circle.UpdateId + "\">"));
 			});
 		}
 

@@ -45,10 +45,10 @@ namespace TalteLix.Tests
 			{
 				app.Click("出力(&E)");
 				app.Save(pdf);
-				// Two days by eleven areas, one page each, with the desks' space numbers only.
-				Assert.Equal(22, Pages(pdf));
+				// Three days by eleven areas, one page each, with the desks' space numbers only.
+				Assert.Equal(33, Pages(pdf));
 				string text = Tool("pdftotext", pdf + " -");
-				Assert.Contains("2日目(12/29 月曜日) 西2", text);
+				Assert.Contains("3日目(12/30 火曜日) 西2", text);
 				Assert.DoesNotContain("Circle", text);
 				// The header starts at the 10 mm left margin (28.35 points).
 				string first = Regex.Match(Tool("pdftotext", "-bbox -f 1 -l 1 " + pdf + " -"), "<word xMin=\"([0-9.]+)\"").Groups[1].Value;
