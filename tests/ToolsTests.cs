@@ -24,15 +24,16 @@ namespace TalteLix.Tests
 			ProcessStartInfo info = new ProcessStartInfo("mono", "\"" + exe + "\" " + args)
 			{
 				WorkingDirectory = folder, UseShellExecute = false,
-				RedirectStandardOutput = true, StandardOutputEncoding = Encoding.UTF8,
+				RedirectStandardOutput = true, StandardOutputEncoding = Encoding.UTF8, RedirectStandardError = true,
 			};
 			// Mono writes the console in the C library's charset, which is ASCII when ja_JP is not installed.
 			if (utf8Console) info.EnvironmentVariables["LC_ALL"] = "C.UTF-8";
 			using (Process p = Process.Start(info))
 			{
 				var output = p.StandardOutput.ReadToEndAsync();
+				var errors = p.StandardError.ReadToEndAsync();
 				if (!p.WaitForExit(30000)) { p.Kill(); throw new TimeoutException(exe + " " + args); }
-				Assert.True(code == p.ExitCode, exe + " " + args + " exit " + p.ExitCode + "\n" + output.Result);
+				Assert.True(code == p.ExitCode, exe + " " + args + " exit " + p.ExitCode + "\n" + output.Result + errors.Result);
 				return output.Result;
 			}
 		}
