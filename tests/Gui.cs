@@ -10,12 +10,17 @@ namespace TalteLix.Tests
 	// Starts the GUI the way Program.Main does, for the GUI tests.
 	static class Gui
 	{
+		// The GUI's own settings object (Properties.Settings.Default).
+		public static ApplicationSettingsBase Settings
+		{
+			get { return (ApplicationSettingsBase)typeof(FormMain).Assembly.GetType("TalteLix.TalteLixGUI.Properties.Settings").GetProperty("Default").GetValue(null); }
+		}
+
 		// The GUI's settings at their defaults, in memory only: saving them is cancelled, so the
 		// user's own settings file is neither read for the test nor written.
 		public static ApplicationSettingsBase DefaultSettings()
 		{
-			ApplicationSettingsBase settings = (ApplicationSettingsBase)typeof(FormMain).Assembly
-				.GetType("TalteLix.TalteLixGUI.Properties.Settings").GetProperty("Default").GetValue(null);
+			ApplicationSettingsBase settings = Settings;
 			foreach (SettingsProperty p in settings.Properties)
 			{
 				if (p.Attributes[typeof(UserScopedSettingAttribute)] != null)

@@ -111,8 +111,7 @@ namespace TalteLix.Tests
 				// The 初期値 that 初期値に戻す writes is the GUI's own default, for every setting listed.
 				File.Copy(Path.Combine(Sample.BinFolder, "TalteLix.exe.config"), config, true);
 				string[] listed = Run(folder, driver, "TalteLix.exe.config customize", -1 & 0xFF).Split(new[] { '\n' }, StringSplitOptions.RemoveEmptyEntries);
-				SettingsPropertyCollection defaults = ((ApplicationSettingsBase)typeof(TalteLix.TalteLixGUI.FormMain).Assembly
-					.GetType("TalteLix.TalteLixGUI.Properties.Settings").GetProperty("Default").GetValue(null)).Properties;
+				SettingsPropertyCollection defaults = Gui.Settings.Properties;
 				Assert.Contains("ListViewZoomMax=100", listed);
 				Assert.All(listed.Select(l => l.Split(new[] { '=' }, 2)), nv =>
 				{
