@@ -7,6 +7,7 @@ using System.Linq;
 using System.Net;
 using System.Net.Sockets;
 using System.Text;
+using System.Text.RegularExpressions;
 using System.Threading;
 using System.Threading.Tasks;
 using System.Windows.Forms;
@@ -264,6 +265,12 @@ namespace TalteLix.Tests
 				string[] split = Directory.GetFiles(Sample.BinFolder, "EPWING_CATROM*.html").Select(f => File.ReadAllText(f, Encoding.GetEncoding("Shift_JIS"))).ToArray();
 				foreach (Circle circle in main.catrom.ActiveRom.Circle)
 					if (circle.Day >= 0) Assert.Single(split, f => f.Contains("<p id=\"" + circle.UpdateId + "\">"));
+				// Each file's headings once.
+				foreach (string file in split)
+				{
+					string[] headings = Regex.Matches(file, "<h[12]>[^<]*</h[12]>").Cast<Match>().Select(m => m.Value).ToArray();
+					Assert.Equal(headings.Distinct(), headings);
+				}
 			});
 		}
 

@@ -38,7 +38,7 @@ namespace TalteLix.Tests
 		}
 
 		[Fact]
-		public void BlankMapHasEveryChosenDayAndAreaAndTheChoicesAreKeptForTheNextRun()
+		public void BlankMapHasEveryChosenDayAndAreaAndTheChoicesOutliveAnErrorStart()
 		{
 			string pdf = Sample.TempFile(".pdf"), home = Sample.TempFile("");
 			using (PdfOut app = new PdfOut(home, new[] { Sample.Catalog }))
@@ -47,6 +47,12 @@ namespace TalteLix.Tests
 				app.Click("PDF出力", 110, 101);
 				app.Click("PDF出力", 110, 153);
 				app.Click("閉じる(&X)");
+				app.WaitForExit();
+			}
+			// A start on a missing folder ends on its error box before the lists are filled.
+			using (PdfOut app = new PdfOut(home, new[] { "/no/such/folder" }, "エラー"))
+			{
+				app.Click("OK");
 				app.WaitForExit();
 			}
 			using (PdfOut app = new PdfOut(home, new[] { Sample.Catalog }))
@@ -89,6 +95,31 @@ namespace TalteLix.Tests
 		}
 
 		[Fact]
+		public void ChoicesMadeBeforeWritingAPdfAreKept()
+		{
+			string list = WriteCheckList();
+			string pdf = Sample.TempFile(".pdf"), home = Sample.TempFile("");
+			using (PdfOut app = new PdfOut(home, new[] { Sample.Catalog, list }))
+			{
+				app.Click("チェック色凡例(&H)");
+				app.Click("出力(&E)");
+				app.Save(pdf);
+				File.Delete(pdf);
+				app.Click("閉じる(&X)");
+				app.WaitForExit();
+			}
+			using (PdfOut app = new PdfOut(home, new[] { Sample.Catalog, list }))
+			{
+				app.Click("出力(&E)");
+				app.Save(pdf);
+				Assert.DoesNotContain("■:色1", Tool("pdftotext", pdf + " -"));
+			}
+			File.Delete(pdf);
+			File.Delete(list);
+			Directory.Delete(home, true);
+		}
+
+		[Fact]
 		public void PreviewOfTextListSpreadOverPages()
 		{
 			string list = WriteCheckList();
@@ -106,6 +137,7 @@ namespace TalteLix.Tests
 				Assert.Contains("サークル名", text);
 				foreach (string name in Names) Assert.Contains(name, text);
 				Assert.Contains("Pen Eight", text);
+				Assert.Contains("2日目西い04a", text);
 			}
 			File.Delete(list);
 		}
@@ -141,7 +173,7 @@ namespace TalteLix.Tests
 			{
 			}
 
-			public PdfOut(string home, string[] args)
+			public PdfOut(string home, string[] args, string window = "PDF出力")
 			{
 				ownHome = home == null;
 				home = this.home = home ?? Sample.TempFile("");
@@ -168,7 +200,7 @@ namespace TalteLix.Tests
 				process.BeginErrorReadLine();
 				display = XOpenDisplay(IntPtr.Zero);
 				Assert.True(display != IntPtr.Zero, "no X display");
-				WaitForWindow("PDF出力");
+				WaitForWindow(window);
 				Thread.Sleep(1000);
 			}
 

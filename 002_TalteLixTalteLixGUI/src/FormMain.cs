@@ -2240,13 +2240,16 @@ namespace TalteLix.TalteLixGUI
                     }
                     strbuf.Append("<h2>" + catrom.ActiveRom.Info.Area.GetBlockString(tempcircle.BlockId) + "</h2>");
                 }
-                if ((timetxt != loctxt) && locFlag == false)
+                else
                 {
-                    strbuf.Append("<h1>" + (nowDay + 1).ToString() + "日目 " + loctxt + "</h1>");
-                }
-                if (preLoc != nowLoc)
-                {
-                    strbuf.Append("<h2>" + catrom.ActiveRom.Info.Area.GetBlockString(tempcircle.BlockId) + "</h2>");
+                    if ((timetxt != loctxt) && locFlag == false)
+                    {
+                        strbuf.Append("<h1>" + (nowDay + 1).ToString() + "日目 " + loctxt + "</h1>");
+                    }
+                    if (preLoc != nowLoc)
+                    {
+                        strbuf.Append("<h2>" + catrom.ActiveRom.Info.Area.GetBlockString(tempcircle.BlockId) + "</h2>");
+                    }
                 }
                 strbuf.Append(Circle.FormatString(catrom.ActiveRom.Info, tempcircle, LBL, true));
                 strbuf.Append(Circle.FormatString(catrom.ActiveRom.Info, tempcircle, TUR, true));

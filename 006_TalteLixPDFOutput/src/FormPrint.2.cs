@@ -18,6 +18,11 @@ namespace TalteLix.PDFOutput
 		/// </summary>
 		private void FormPrint_FormClosed(object sender, FormClosedEventArgs e)
 		{
+			// A start that ended on an error before the area list was filled leaves the saved settings alone.
+			if (listBoxBlock.Items.Count == 0)
+			{
+				return;
+			}
 			Settings.Default.ListBoxDay = "";
 			int num = 0;
 			while (num < listBoxDay.Items.Count)

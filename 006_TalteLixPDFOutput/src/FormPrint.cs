@@ -483,7 +483,8 @@ namespace TalteLix.PDFOutput {
         isPreview = true;
       }
 
-      // 実効設定値を再読み込み
+      // 実効設定値を再読み込み (画面で変えたユーザー設定は先に保存する)
+      Settings.Default.Save();
       Settings.Default.Reload();
       setSettingsDefault();
 
