@@ -104,5 +104,105 @@ namespace TalteLix.Tests
 				File.Delete(file);
 			}
 		}
+
+		[Fact]
+		public void ReloadingTheDefinitionKeepsOneWeekdayPerDay()
+		{
+			CDRom rom = Sample.Load().ActiveRom;
+			rom.InitializeXml(rom.Xml.OuterXml);
+			Assert.Equal("日月火", rom.Info.Schedule.Week);
+		}
+
+		[Fact]
+		public void UnicodeRowsWithoutGridColumnsLoad()
+		{
+			CDRom rom = Sample.Load().ActiveRom;
+			CDRom.c_Circle list = new CDRom.c_Circle();
+			string row = "3\t1\t日\t東\tA\t07\t100\tU\tu\tp\tb\t\t\td\r\n";
+			byte[] text = Encoding.Unicode.GetBytes("\uFEFF" + row);
+			Assert.True(list.ReadFromBuffer(text, rom.Info));
+			Assert.Equal("d", list[0].Description);
+		}
+
+		[Fact]
+		public void MapRectangleOfTopBottomLayoutsAndOfNoMap()
+		{
+			CDRom rom = Sample.Load().ActiveRom;
+			CDRom.c_MapDefine map = new CDRom.c_MapDefine();
+			Assert.Equal(new Rectangle(), map.GetRectangle(rom, 0));
+
+			// Ａ01 at (40,60) on a 20x20 desk: layout 2 puts a on top, layout 4 puts a below.
+			CDRom.c_MapDefine.c_MapItem item = new CDRom.c_MapDefine.c_MapItem();
+			item.BlockId = rom.Circle[0].BlockId;
+			item.SpaceNo = 1;
+			item.XPos = 40;
+			item.YPos = 60;
+			item.Layout = 2;
+			map.MapItem.Add(item);
+			Assert.Equal(new Rectangle(40, 60, 20, 10), map.GetRectangle(rom, 0));
+			Assert.Equal(new Rectangle(40, 71, 20, 10), map.GetRectangle(rom, 1));
+			item.Layout = 4;
+			Assert.Equal(new Rectangle(40, 71, 20, 10), map.GetRectangle(rom, 0));
+			Assert.Equal(new Rectangle(40, 60, 20, 10), map.GetRectangle(rom, 1));
+		}
+
+		[Fact]
+		public void MissingBrokenOrEmptyDefinitionFilesAreReported()
+		{
+			string file = Sample.TempFile(".xml");
+			try
+			{
+				Assert.NotEqual("", new CatRom(file).ErrorMessage);
+
+				File.WriteAllText(file, "<ComicMarket><Info><No>87</No></Info>");
+				CatRom broken = new CatRom();
+				Assert.False(broken.Initialize(file));
+				Assert.NotEqual("", broken.ErrorMessage);
+
+				File.WriteAllText(file, "<ComicMarket></ComicMarket>");
+				Assert.NotEqual("", new CatRom(file).ErrorMessage);
+			}
+			finally
+			{
+				File.Delete(file);
+			}
+		}
+
+		[Fact]
+		public void CheckWaitsTheMinimumSpanThenChecksAgain()
+		{
+			string page = Sample.TempFile(".html");
+			File.WriteAllText(page, "<html></html>");
+			try
+			{
+				Circle circle = new Circle();
+				circle.Id = 3;
+				circle.Url = new System.Uri(page).AbsoluteUri;
+				NetCheckTime times = new NetCheckTime();
+				times.setTime(NetCheckTime.TargetTime.CHECK_TIME, 3, System.DateTime.Now.AddHours(-1));
+				Assert.True(times.check(circle));
+				Assert.False(times.check(circle));
+			}
+			finally
+			{
+				File.Delete(page);
+			}
+		}
+
+		[Fact]
+		public void FourBitCopyKeepsColoursOpaqueAndInPlace()
+		{
+			// Twenty reds: black and the next fifteen fill the palette, the last four take the nearest entry.
+			using (Bitmap src = new Bitmap(20, 1, System.Drawing.Imaging.PixelFormat.Format24bppRgb))
+			{
+				for (int x = 0; x < 20; x++) src.SetPixel(x, 0, Color.FromArgb(x * 12, 0, 0));
+				using (Bitmap dst = CircleImage.PixelFormat24To4(src))
+				{
+					Assert.Equal(Color.FromArgb(255, 12, 0, 0).ToArgb(), dst.GetPixel(1, 0).ToArgb());
+					Assert.Equal(Color.FromArgb(255, 180, 0, 0).ToArgb(), dst.GetPixel(15, 0).ToArgb());
+					Assert.Equal(Color.FromArgb(255, 180, 0, 0).ToArgb(), dst.GetPixel(19, 0).ToArgb());
+				}
+			}
+		}
 	}
 }

@@ -145,6 +145,8 @@ namespace TalteLix.Tests
 				CatromUpdate update = new CatromUpdate(rom);
 				update.Execfile = Path.Combine(dir, "TalteLix.exe");
 				Assert.Equal("", update.dataUpdate());
+				// The archive is let go, so the next download can replace it.
+				using (File.Open(Path.Combine(dir, "CM087SJIS.ZIP"), FileMode.Open, FileAccess.ReadWrite, FileShare.None)) { }
 				Assert.Equal("New Pen", rom.Circle[2].PenName);
 				Assert.Equal("http://three.example/rss", rom.Circle[2].RssUrl);
 				Assert.Equal("1", Circle.UpdateCheck(rom.Circle[2], 17));

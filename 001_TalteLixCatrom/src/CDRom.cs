@@ -102,6 +102,7 @@ namespace TalteLix.Catrom {
             // At most three schedule entries are read; XPath indexes are 1-based, hence i + 1.
             path = "/Info/ScheduleInfo/Schedule";
             this.Info.Schedule.Schedule.Clear();
+            this.Info.Schedule.Week = "";
             for ( int i = 0; i < 3; i++ ) {
                 int year, month, day;
                 c_Info.c_ScheduleInfo.c_Schedule sched = new c_Info.c_ScheduleInfo.c_Schedule();

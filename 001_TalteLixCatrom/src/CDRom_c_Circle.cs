@@ -528,7 +528,7 @@ namespace TalteLix.Catrom {
                     if (cols.GetUpperBound(0) >= i) 
                         circle.CirclemsUrl  = cols[i++];
                     if (cols.GetUpperBound(0) >= i ) 
-                        circle.RssUrl = ReplaceCharacterSJIS(cols[i++]);
+                        circle.RssUrl = cols[i++];
                 }
                 catch (FormatException) {
                     return null;
@@ -622,7 +622,8 @@ namespace TalteLix.Catrom {
                 circle.Id = this.CircleText.Count;
                 int i = 0;
                 try {
-                    // Unicode rows have no leading grid columns; X and Y come last instead.
+                    // Unicode rows have no leading grid columns; X and Y come last instead, and
+                    // only in sixteen-column rows.
                     if ( !Int16.TryParse( cols[i++], out circle.PageNo ) ) {
                         circle.PageNo = -1;
                     }
@@ -664,8 +665,10 @@ namespace TalteLix.Catrom {
                     circle.Url = cols[i++];
                     circle.MailAddr = cols[i++];
                     circle.Description = ReplaceCharacterUCS2(cols[i++]);
-                    circle.X = Convert.ToInt32( cols[i++] );
-                    circle.Y = Convert.ToInt32( cols[i++] );
+                    if ( cols.Length == 16 ) {
+                        circle.X = Convert.ToInt32( cols[i++] );
+                        circle.Y = Convert.ToInt32( cols[i++] );
+                    }
                 }
                 catch ( FormatException ) {
                     return null;
@@ -734,9 +737,9 @@ namespace TalteLix.Catrom {
                     if (cols.GetUpperBound(0) >= i) 
                         circle.Description2 = ReplaceCharacterUCS2(cols[i++]);
                     if (cols.GetUpperBound(0) >= i) 
-                        circle.CirclemsUrl = ReplaceCharacterUCS2(cols[i++]);
+                        circle.CirclemsUrl = cols[i++];
                     if (cols.GetUpperBound(0) >= i )
-                        circle.RssUrl = ReplaceCharacterUCS2(cols[i++]);
+                        circle.RssUrl = cols[i++];
                 }
                 catch (FormatException) {
                     return null;

@@ -68,7 +68,8 @@ namespace TalteLix.Catrom {
 				int blockid = ctrm.Circle[id].BlockId;
 				int spaceno = ctrm.Circle[id].SpaceNo;
 				// The search starts near id / 2 because each space holds two circles, then wraps
-				// around the whole list. This throws when there are no items.
+				// around the whole list. With no items there is nothing to find.
+				if ( this.MapItem.Count <= 0 ) return -1;
 				int index = ( id / 2 ) % this.MapItem.Count;
 				for ( int i = 0; i < this.MapItem.Count; i++ ) {
 					if ( this.MapItem[index].BlockId == blockid && this.MapItem[index].SpaceNo == spaceno )
@@ -102,7 +103,7 @@ namespace TalteLix.Catrom {
 					//列の配置が2列（２、４）の場合
 					rect.Width = ctrm.Info.Desk.Width;
 					rect.Height = ctrm.Info.Desk.Height / 2;
-					if ( ( MapItem[midx].Layout == 2 && ctrm.Circle[id].SpaceNoSub == 0 ) || ( MapItem[midx].Layout == 4 && ctrm.Circle[id].SpaceNoSub == 1 ) )
+					if ( ( MapItem[midx].Layout == 2 && ctrm.Circle[id].SpaceNoSub == 1 ) || ( MapItem[midx].Layout == 4 && ctrm.Circle[id].SpaceNoSub == 0 ) )
 						rect.Y += rect.Height + 1;
 				}
 				return rect;

@@ -723,7 +723,7 @@ namespace TalteLix.Catrom
 		}
 		public CatRom(string CatromXmlFile)
 		{
-			Initialize(CatromXmlFile);
+			if (!Initialize(CatromXmlFile)) return;
 
 			//	とりあえず最新の版のアクティブにする
 			ActiveNo = Roms.Length - 1;
@@ -867,9 +867,13 @@ namespace TalteLix.Catrom
 				//	配列を返す時は SelectNodes([xpath])
 				XmlNodeList xnlist
 					= m_Xml.SelectNodes("/ComicMarket/Info/No/text()");
-				// With no Info/No entries, loading still counts as success and Roms stays unset.
+				// With no Info/No entries the document is dropped, so Initialize reports it as an
+				// invalid definition file.
 				if (xnlist.Count <= 0)
+				{
+					m_Xml = null;
 					return true;
+				}
 
 				Roms = new CDRom[xnlist.Count];
 				for (int i = 0; i < xnlist.Count; i++)
@@ -888,12 +892,10 @@ namespace TalteLix.Catrom
 				}
 				retf = true;
 			}
-			catch (IOException e)
+			catch (Exception e)
 			{
 				m_Xml = null;
 				string exeptionStr = e.GetType().ToString();
-				// Only IOException is caught here, so the Xml branch and the general branch are
-				// not reached by this catch.
 				if (exeptionStr.Length > 9 && exeptionStr.Substring(0, 9) == "System.IO")
 				{
 					errmsg = filename + "の読み込みに失敗しました";

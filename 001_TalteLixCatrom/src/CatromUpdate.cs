@@ -161,6 +161,7 @@ namespace TalteLix.Catrom
 			}
 
 			MemoryStream strm = ReadFile( zipf, "UPDATE.TXT", ref updateDateTime );
+			zipf.Close();
 			if( strm == null ){
 				return false;
 			}
@@ -233,6 +234,7 @@ namespace TalteLix.Catrom
 				}
 			}
 			catch{
+				stream.Close();
 				return null;
 			}
 

@@ -330,11 +330,21 @@ namespace TalteLix.Catrom
                     return i;
                 }
             }
-            // When every slot is used, the last entry is overwritten. Pixels already mapped to
-            // that index then take on the new colour.
-            i = pal.Length - 1;
-            pal[i] = c;
-            return i;
+            // When every slot is used, the nearest colour in the palette is taken.
+            int n = 0;
+            int dmin = int.MaxValue;
+            for (i = 0; i < pal.Length; i++)
+            {
+                int dr = (int)((pal[i] >> 16) & 0xFF) - r;
+                int dg = (int)((pal[i] >> 8) & 0xFF) - g;
+                int db = (int)(pal[i] & 0xFF) - b;
+                if (dr * dr + dg * dg + db * db < dmin)
+                {
+                    dmin = dr * dr + dg * dg + db * db;
+                    n = i;
+                }
+            }
+            return n;
         }
 
         /// <summary>
@@ -434,12 +444,12 @@ namespace TalteLix.Catrom
             {
                 for (x = 0; x < width; x++)
                 {
-                    // The weights are applied to the bytes in memory order, which is B,G,R, and
+                    // The bytes are B,G,R in memory, so the red weight goes to the third byte;
                     // the result is truncated to a byte.
                     ret[q++] = (byte)(
-                                    0.29891F * srcArray[p + 0] +
+                                    0.29891F * srcArray[p + 2] +
                                     0.58661F * srcArray[p + 1] +
-                                    0.11448F * srcArray[p + 2]
+                                    0.11448F * srcArray[p + 0]
                                     );
                     p += 3;
                 }
@@ -499,9 +509,9 @@ namespace TalteLix.Catrom
                     if (flag == 0)
                     {
                         ret[q] = (byte)(
-                                        0.29891F * srcArray[p + 0] +
+                                        0.29891F * srcArray[p + 2] +
                                         0.58661F * srcArray[p + 1] +
-                                        0.11448F * srcArray[p + 2]
+                                        0.11448F * srcArray[p + 0]
                                         );
                         // Only the top 4 bits of the first pixel's gray value are kept, in the
                         // high nibble.
@@ -511,9 +521,9 @@ namespace TalteLix.Catrom
                     else
                     {
                         v = (byte)(
-                            0.29891F * srcArray[p + 0] +
+                            0.29891F * srcArray[p + 2] +
                             0.58661F * srcArray[p + 1] +
-                            0.11448F * srcArray[p + 2]
+                            0.11448F * srcArray[p + 0]
                             );
                         // The second pixel's top 4 bits go into the low nibble of the same byte.
                         v = (byte)(v >> 4);
@@ -606,7 +616,7 @@ namespace TalteLix.Catrom
                 for (x = 0; x < width; x++)
                 {
                     //パレットから近似色を探し、格納
-                    colorIndex = (byte)GetPalletIndex(pl, srcArray[p + 0], srcArray[p + 1], srcArray[p + 2]);
+                    colorIndex = (byte)GetPalletIndex(pl, srcArray[p + 2], srcArray[p + 1], srcArray[p + 0]);
 
                     //置き換える色を保持
                     switch (x % 2)
@@ -636,8 +646,8 @@ namespace TalteLix.Catrom
             color = pal.Entries;
             for (i = 0; i < pal.Entries.Length; i++)
             {
-                // Only the low 24 bits of each stored value are passed to Color.FromArgb.
-                color[i] = Color.FromArgb((int)(0x00FFFFFF & pl[i]));
+                // The stored value is passed whole, so used slots keep their full alpha.
+                color[i] = Color.FromArgb((int)pl[i]);
             }
             // The palette must be assigned back through the property. Editing the Entries array
             // alone does not change the bitmap.

@@ -64,6 +64,7 @@ namespace TalteLix.Catrom
 
         public bool WriteOpen(string FileName)
         {
+            Close();
             m_fs = null;
             m_zos = null;
             errmsg = "";
@@ -226,6 +227,7 @@ namespace TalteLix.Catrom
             catch
             {
                 errmsg = "read error";
+                strm.Close();
                 return null;
             }
 

@@ -156,12 +156,10 @@ namespace TalteLix.Catrom
 			// 前回調査時刻が記録されていたら、現在時刻と比較する
 			if (t != DateTime.MinValue) {
 				DateTime timeNow = System.DateTime.Now;
-				// AddSeconds returns a new value that is discarded here, so timeNow stays the
-				// current time.
-				timeNow.AddSeconds(-1 * checkMinimumSpan);
+				timeNow = timeNow.AddSeconds(-1 * checkMinimumSpan);
 
-				// 指定された時間が現在時刻より以前を指していたら、falseを返して終了
-				if (timeNow > t) return false;
+				// 前回調査時刻が最短チェック時間内を指していたら、falseを返して終了
+				if (timeNow < t) return false;
 			}
 
 			// 時刻更新の記録
