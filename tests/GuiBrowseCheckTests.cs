@@ -106,15 +106,29 @@ namespace TalteLix.Tests
 				Assert.Equal(1, rom.Circle[Selected(main)].Day);	// the genre on the selected circle's day
 				Focus(list, 3);
 				Assert.Equal(3, Selected(main));
+				// A typed page with no cut 1, whose next page has none either, leaves the selection.
+				Item(main.MainView, "toolStrip2", "toolStripPage").Text = "5";
+				ToolStripItem next = Item(main.MainView, "toolStrip2", "toolStripPageAfter");
+				next.Enabled = true;	// the sample is too short for it: it wants a circle 36 places on
+				next.PerformClick();
+				Assert.Equal(3, Selected(main));
 			});
 		}
 
 		[Fact]
 		public void CircleViewShowsTheCircleAndItsMemoReachesTheChecklist()
 		{
-			Gui.SampleSettings();
+			ApplicationSettingsBase settings = Gui.SampleSettings();
+			settings["SyncMemo"] = true;
 			Gui.Run(main =>
 			{
+				// Showing a circle's memo is no edit: the list stays saved.
+				main.catrom.ActiveRom.Circle[3].CheckMemo = "メモ";
+				main.MainView.SelectItem(3, main);
+				Assert.Equal("メモ", Field<TextBox>(main.CircleView, "textBox").Text);
+				Assert.Equal("新規チェックリスト", main.CheckView.Text);
+				settings["SyncMemo"] = false;
+
 				main.MainView.SelectItem(0, main);
 				Assert.NotNull(Field<PictureBox>(main.CircleView, "pictureBox").Image);
 				Clipboard.Clear();
@@ -162,6 +176,17 @@ namespace TalteLix.Tests
 					Color marked = at(0, 2);	// the selected desk, tinted blue
 					Assert.True(marked.B > marked.R + 100, marked.ToString());
 					Assert.False(Field<Label>(main.MapView, "lblNoMap").Visible);
+				}
+				// A checked desk with no place on the map sheet is left untinted.
+				rom.MapDefine.MapItem.RemoveAt(rom.MapDefine.GetItemIndex(rom, 2));
+				Focus(List(main.MainView), 2);
+				main.MainView.ColorStrip.Items[2].PerformClick();
+				Assert.Equal(new[] { 2, 3 }, Ids(List(main.CheckView)).OrderBy(i => i));
+				// A map that has shown no desk yet takes a zoom.
+				using (FormMap map = new FormMap(main))
+				{
+					map.InitializeData(main.catrom);
+					Field<ToolStripTrackBar>(map, "trackBar").TrackBarControl.Value = 150;
 				}
 			});
 		}

@@ -59,7 +59,7 @@ namespace TalteLix.TalteLixGUI
 		public void RefreshCircle()
 		{
 			// ActiveId stays -1 until SetDocument runs, so nothing is shown before a selection.
-			if (catrom == null || catrom.ActiveRom == null || ActiveId < 0 || ActiveId > catrom.ActiveRom.Circle.Count)
+			if (catrom == null || catrom.ActiveRom == null || ActiveId < 0 || ActiveId >= catrom.ActiveRom.Circle.Count)
 			{
 				return;
 			}
@@ -72,7 +72,7 @@ namespace TalteLix.TalteLixGUI
 		{
 			if (pictureBox.Image != null)
 			{
-				Clipboard.SetImage(pictureBox.Image);
+				Clipboard.SetImage(new Bitmap(pictureBox.Image));
 			}
 		}
 
@@ -94,6 +94,7 @@ namespace TalteLix.TalteLixGUI
 			// カット画像を表示する
 			Bitmap original = DockParent.Cutimage.GetBitmapImage(catrom.ActiveNo, id, DockParent.CheckView.checkList);
 			// A copy is shown so the panel does not hold the bitmap returned by Cutimage.
+			if (pictureBox.Image != null) pictureBox.Image.Dispose();
 			pictureBox.Image = new Bitmap(original);
 
 			// 色付きボタンを押した直後のリフレッシュをOFFにする
@@ -147,8 +148,10 @@ namespace TalteLix.TalteLixGUI
 				return;
 			}
 
+			// Filling the box with the shown circle's memo is no edit.
+			if (catrom.ActiveRom.Circle[ActiveId].CheckMemo == textBox.Text) return;
 			// A typed memo marks the list unsaved at once: Mono raises no Leave towards another docked view.
-			if (catrom.ActiveRom.Circle[ActiveId].CheckMemo != textBox.Text) DockParent.CheckView.SetSaveStatus(false);
+			DockParent.CheckView.SetSaveStatus(false);
 			catrom.ActiveRom.Circle[ActiveId].CheckMemo = textBox.Text;
 			// The checklist holds copies: a checked circle's entry takes the memo too.
 			if (catrom.ActiveRom.Circle[ActiveId].CheckColor > 0) DockParent.CheckView.checkList.AddCircle(catrom.ActiveRom.Circle[ActiveId]);
@@ -269,6 +272,7 @@ namespace TalteLix.TalteLixGUI
 			g.InterpolationMode = InterpolationMode.High;
 			g.DrawImage(original, 0, 0, width, height);
 			g.Dispose();
+			if (pictureBox.Image != null) pictureBox.Image.Dispose();
 			pictureBox.Image = resized;
 		}
 

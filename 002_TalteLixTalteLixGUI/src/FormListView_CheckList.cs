@@ -71,7 +71,7 @@ namespace TalteLix.TalteLixGUI
 		/// </summary>
 		public void ListViewRefresh()
 		{
-			listView.Update();
+			listView.Refresh();
 		}
 		private void listView_DoubleClick(object sender, EventArgs e)
 		{

@@ -69,12 +69,12 @@ namespace TalteLix.TalteLixGUI
 		private string makeSearchUrl(string request1, string request2)
 		{
 			string request = "";
-			if (!string.IsNullOrEmpty(request1)) request = Uri.EscapeUriString(request1);
+			if (!string.IsNullOrEmpty(request1)) request = Uri.EscapeDataString(request1);
 			if (!string.IsNullOrEmpty(request2))
 			{
 				// Both terms are joined with "+", e.g. a name and pen name give "name+pen".
 				if (!string.IsNullOrEmpty(request)) request += "+";
-				request += Uri.EscapeUriString(request2);
+				request += Uri.EscapeDataString(request2);
 			}
 
 			// SearchUrl is a format string whose {0} receives the escaped query.

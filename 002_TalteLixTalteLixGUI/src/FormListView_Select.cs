@@ -121,6 +121,7 @@ namespace TalteLix.TalteLixGUI
 				int add = direction < 0 ? -1 : 1;
 				//現在のCUTの先頭までを見つける
 				int id0 = catrom.ActiveRom.Circle.PageCut2Id(Page, 1), id1 = id0;
+				if (id0 < 0) return;
 				for (int i = 0; i < 36; i++)
 				{
 					id1 += add;

@@ -101,8 +101,8 @@ namespace TalteLix.TalteLixGUI
                 DrawMapFG();
                 this.UpdateCheckList = false;
             }
-            // DrawMapBG leaves bg_bmp unchanged when neither a PNG nor a BMP exists, so both
-            // layers may still be null here.
+            // DrawMapBG leaves bg_bmp null when neither a PNG nor a BMP exists, so either layer
+            // may be null here.
             if ((bg_bmp == null) || (fg_bmp == null))
             {
                 return;
@@ -139,6 +139,7 @@ namespace TalteLix.TalteLixGUI
             // The crosshair is drawn after scaling because it works in zoomed pixel coordinates
             // and must stay one pixel wide at every zoom.
             DrawMapLine(id, bmp);
+            if (this.pictureBox.Image != null) this.pictureBox.Image.Dispose();
             this.pictureBox.Image = bmp;
             // viewPoint is set by DrawMapLine just above, so the scroll jumps to the marked booth
             // on each render.
@@ -283,6 +284,11 @@ namespace TalteLix.TalteLixGUI
                 }
 
                 r = catrom.ActiveRom.GetMapRectangle(((Circle)cl.Circle[i]).Id);
+                // A booth with no map position has no tile to tint.
+                if ((r.Width == 0) || (r.Height == 0))
+                {
+                    continue;
+                }
                 rw.Width = r.Width;
                 rw.Height = r.Height;
 
@@ -327,12 +333,15 @@ namespace TalteLix.TalteLixGUI
 
             path = System.IO.Path.Combine(driveData, path);
 
-            // PNG is preferred; BMP is the fallback, and with neither present nothing is loaded.
+            // PNG is preferred; BMP is the fallback, and with neither present nothing is loaded
+            // and the previous map is not shown under the new name.
             if (System.IO.File.Exists(path + ".PNG") == false)
             {
                 path = path + ".BMP";
                 if (System.IO.File.Exists(path) == false)
                 {
+                    bg_bmp = null;
+                    this.pictureBox.Image = null;
                     return;
                 }
             }
@@ -362,7 +371,7 @@ namespace TalteLix.TalteLixGUI
             {
                 // ジャンルを重ねるモードの場合
                 g2.DrawImage(genre_bmp, 0, 0, genre_bmp.Width, genre_bmp.Height);
-                g2.DrawImage(orig_bmp, 0, 0, orig_bmp.Width, genre_bmp.Height);
+                g2.DrawImage(orig_bmp, 0, 0, orig_bmp.Width, orig_bmp.Height);
 
                 genre_bmp.Dispose();
                 orig_bmp.Dispose();
@@ -380,7 +389,7 @@ namespace TalteLix.TalteLixGUI
             ToolStripTrackBar bar = (ToolStripTrackBar)sender;
             this.toolStripMapZoom.Text = bar.TrackBarControl.Value.ToString("0") + "%";
 
-            SetDocument(ActiveCircleId);
+            if (ActiveCircleId >= 0) SetDocument(ActiveCircleId);
         }
 
         private void pictureBox_MouseUp(object sender, System.Windows.Forms.MouseEventArgs e)

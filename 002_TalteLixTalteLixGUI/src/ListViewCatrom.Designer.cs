@@ -40,6 +40,7 @@ namespace TalteLix.TalteLixGUI
             this.UseCompatibleStateImageBehavior = false;
             this.View = System.Windows.Forms.View.Details;
             this.VirtualMode = true;
+            this.ResumeLayout(false);
         }
 
         #endregion

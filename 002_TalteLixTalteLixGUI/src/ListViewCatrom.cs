@@ -860,6 +860,8 @@ namespace TalteLix.TalteLixGUI
                         sb = new SolidBrush(borderPen.Color);
                         gra.FillRectangle(sb, shadowR);
                         gra.DrawRectangle(borderPen, shadowR);
+                        sb.Dispose();
+                        borderPen.Dispose();
                     }
 
                     gra.InterpolationMode = System.Drawing.Drawing2D.InterpolationMode.High;
@@ -894,6 +896,7 @@ namespace TalteLix.TalteLixGUI
 
                         sb = new SolidBrush(SystemColors.Window);
                         gra.FillRectangle(sb, DestR);
+                        sb.Dispose();
                         sb = new SolidBrush(SystemColors.WindowText);
                         if (this.ListViewAntiAlias) { gra.TextRenderingHint = System.Drawing.Text.TextRenderingHint.AntiAlias; }
                         string strPosiLarge;
@@ -912,6 +915,7 @@ namespace TalteLix.TalteLixGUI
                                     + circleId.SpaceNo.ToString("00") + "ab".Substring((int)circleId.SpaceNoSub, 1) + "\n";
                         }
                         gra.DrawString(strPosiLarge, this.Font, sb, DestR, sf);
+                        sb.Dispose();
                     }
 
                     DestR.X = e.Bounds.X;
@@ -923,10 +927,12 @@ namespace TalteLix.TalteLixGUI
                     DestR.Height *= 2;
                     sb = new SolidBrush(SystemColors.Window);
                     gra.FillRectangle(sb, DestR);
+                    sb.Dispose();
                     sb = new SolidBrush(SystemColors.WindowText);
                     if (this.ListViewAntiAlias) { gra.TextRenderingHint = System.Drawing.Text.TextRenderingHint.AntiAlias; }
                     sf.Alignment = StringAlignment.Center;
                     gra.DrawString(circleId.CircleName + "\n" + circleId.PenName, this.Font, sb, DestR, sf);
+                    sb.Dispose();
                     break;
 
                 #endregion
@@ -976,6 +982,7 @@ namespace TalteLix.TalteLixGUI
                     // A one-line band in the button face colour sits behind the first text line,
                     // which is the location.
                     gra.FillRectangle(sb, new Rectangle(DestR.X, DestR.Y, DestR.Width, Math.Abs(this.Font.Height)));
+                    sb.Dispose();
 
                     //右パネル情報文字列生成
                     //--タブスト.テーション調節文字列(Detailsと見た目合わせる)
@@ -1004,11 +1011,13 @@ namespace TalteLix.TalteLixGUI
                     sb = new SolidBrush(SystemColors.WindowText);
                     if (this.ListViewAntiAlias) { gra.TextRenderingHint = System.Drawing.Text.TextRenderingHint.AntiAlias; }
                     gra.DrawString(strPosi, this.Font, sb, DestR, sf);
+                    sb.Dispose();
                     break;
 
                 #endregion
             }
             ia.Dispose();
+            sf.Dispose();
         }
 
         /// <summary>
@@ -1096,7 +1105,7 @@ namespace TalteLix.TalteLixGUI
         private void listViewColumnClick(object sender, ColumnClickEventArgs e)
         {
             // 空白列、URL列以降はソートしない
-            if (e.Column > 7 || e.Column == 1) { return; }
+            if (e.Column > 8 || e.Column == 1) { return; }
 
             // Converts the 0-based column index to the 1-based sort key. Keeping 0 free lets it
             // mean "no key".
