@@ -319,6 +319,7 @@ namespace TalteLix.Tests
 			}
 			Task<string> asked = Task.Run(() =>
 			{
+				server.GetContext();	// the first download gets no answer and is stopped
 				HttpListenerContext context = server.GetContext();
 				context.Response.OutputStream.Write(zip, 0, zip.Length);
 				context.Response.Close();
@@ -330,8 +331,21 @@ namespace TalteLix.Tests
 				Assert.Equal("http://localhost:8087/", rom.Info.Update.URL);
 				rom.Info.Update.URL = url;
 				string log = null;
+				bool restartable = true;
 				Dialogs(dialog =>
 				{
+					Find<Button>(dialog, "btnSubmit").PerformClick();
+					return true;
+				}, dialog =>
+				{
+					// Start stays off after stop until the cancelled download has completed.
+					Find<Button>(dialog, "btnStop").PerformClick();
+					restartable = Find<Button>(dialog, "btnSubmit").Enabled;
+					return true;
+				}, dialog =>
+				{
+					// Once completed, the cancelled download's outcome is the newest entry of the log.
+					if (Find<TextBox>(dialog, "txtStatus").Text.Split('\r')[0].EndsWith("キャンセルします")) return false;
 					Find<Button>(dialog, "btnSubmit").PerformClick();
 					return true;
 				}, dialog =>
@@ -342,6 +356,7 @@ namespace TalteLix.Tests
 					return true;
 				});
 				Menu(main, "ネットワーク更新");
+				Assert.False(restartable);
 				Assert.Contains("更新に成功しました", log);
 				Circle circle = rom.Circle[rom.Circle.Count - 1];
 				Assert.Equal(new object[] { "ペン十二", "http://twelve.example/", "Book Twelve" }, new object[] { circle.PenName, circle.Url, circle.BookName });
@@ -351,6 +366,147 @@ namespace TalteLix.Tests
 			});
 			Assert.Equal("/CM087SJIS.ZIP", asked.Result);
 			server.Stop();
+		}
+
+		[Fact]
+		public void NetworkChecklistDialogListsFtpNamesAndUploadsOverHttp()
+		{
+			InOwnProcess(nameof(NetworkChecklist));
+		}
+
+		// A loopback FTP server of the few commands a listing takes; NLST and LIST send the
+		// given text, or are refused when it is null.
+		static int Ftp(string nlst, string list)
+		{
+			TcpListener control = new TcpListener(IPAddress.Loopback, 0);
+			control.Start();
+			Task.Run(() =>
+			{
+				while (true)
+				{
+					TcpClient client = control.AcceptTcpClient();
+					Task.Run(() =>
+					{
+						StreamReader input = new StreamReader(client.GetStream());
+						StreamWriter output = new StreamWriter(client.GetStream()) { AutoFlush = true, NewLine = "\r\n" };
+						TcpListener data = null;
+						output.WriteLine("220 ready");
+						for (string line; (line = input.ReadLine()) != null; )
+						{
+							string command = line.Split(' ')[0], text = command == "NLST" ? nlst : list;
+							if (command == "USER") output.WriteLine("331 password");
+							else if (command == "PASS") output.WriteLine("230 in");
+							else if (command == "PWD") output.WriteLine("257 \"/\"");
+							else if (command == "CWD") output.WriteLine("250 ok");
+							else if (command == "QUIT") break;
+							else if (command == "PASV")
+							{
+								data = new TcpListener(IPAddress.Loopback, 0);
+								data.Start();
+								int port = ((IPEndPoint)data.LocalEndpoint).Port;
+								output.WriteLine("227 Entering Passive Mode (127,0,0,1," + port / 256 + "," + port % 256 + ")");
+							}
+							else if ((command == "NLST" || command == "LIST") && text != null)
+							{
+								output.WriteLine("150 sending");
+								using (TcpClient connection = data.AcceptTcpClient())
+									connection.GetStream().Write(Encoding.ASCII.GetBytes(text), 0, text.Length);
+								output.WriteLine("226 done");
+							}
+							else output.WriteLine(command == "LIST" ? "550 refused" : "200 ok");
+						}
+						client.Close();
+					});
+				}
+			});
+			return ((IPEndPoint)control.LocalEndpoint).Port;
+		}
+
+		static void NetworkChecklist()
+		{
+			Sample.Load();
+			ApplicationSettingsBase settings = Gui.SampleSettings();
+			Gui.Run(main =>
+			{
+				// FTP lists end their lines in CR LF; the link has no LIST line ending in its name.
+				settings["PostAddress"] = "ftp://127.0.0.1:" + Ftp("a.csv\r\nlink\r\nb.csv\r\n",
+					"-rw-r--r-- 1 u g 9 Jan 1 00:00 a.csv\r\nlrwxrwxrwx 1 u g 5 Jan 1 00:00 link -> a.csv\r\n-rw-r--r-- 1 u g 9 Jan 1 00:00 b.csv\r\n") + "/";
+				string[] names = null;
+				Dialogs(dialog =>
+				{
+					ListBox files = Find<ListBox>(dialog, "listBoxFiles");
+					names = Enumerable.Range(0, files.Items.Count).Select(i => { files.SelectedIndex = i; return Find<TextBox>(dialog, "textBoxFilename").Text; }).ToArray();
+					dialog.Close();
+					return true;
+				});
+				new WebIOForm { accessPassword = "pw" }.ShowDialog();
+				Assert.Equal(new[] { "a.csv", "link", "b.csv" }, names);
+
+				// A refused LIST is logged and leaves only Cancel.
+				settings["PostAddress"] = "ftp://127.0.0.1:" + Ftp("a.csv\r\n", null) + "/";
+				string log = null;
+				bool submit = true;
+				Dialogs(dialog =>
+				{
+					log = Find<TextBox>(dialog, "textBoxWebLog").Text;
+					submit = Find<Button>(dialog, "buttonSubmit").Enabled;
+					dialog.Close();
+					return true;
+				});
+				new WebIOForm { accessPassword = "pw" }.ShowDialog();
+				Assert.Contains("ファイル一覧を取得できません", log);
+				Assert.False(submit);
+
+				// Save mode uploads the local file, which stays.
+				TcpListener free = new TcpListener(IPAddress.Loopback, 0);
+				free.Start();
+				string url = "http://localhost:" + ((IPEndPoint)free.LocalEndpoint).Port + "/";
+				free.Stop();
+				HttpListener server = new HttpListener();
+				server.Prefixes.Add(url);
+				server.Start();
+				Task<string> sent = Task.Run(() =>
+				{
+					HttpListenerContext context = server.GetContext();
+					string body = new StreamReader(context.Request.InputStream).ReadToEnd();
+					context.Response.Close();
+					return context.Request.Url.AbsolutePath + " " + body;
+				});
+				settings["PostAddress"] = url;
+				File.WriteAllText("c77.csv", "Header,ComicMarketCD-ROMCatalog");
+				Dialogs(dialog =>
+				{
+					Find<Button>(dialog, "buttonSubmit").PerformClick();
+					dialog.Close();
+					return true;
+				});
+				new WebIOForm { openFile = "c77.csv" }.ShowDialog();
+				Assert.True(sent.Wait(10000));
+				Assert.StartsWith("/c77.csv ", sent.Result);
+				Assert.Contains("Header,ComicMarketCD-ROMCatalog", sent.Result);
+				Assert.True(File.Exists("c77.csv"));
+				server.Stop();
+			});
+		}
+
+		[Fact]
+		public void ExitFromTheMenuKeepsTheChecklistAndTheLayout()
+		{
+			InOwnProcess(nameof(ExitMenu));
+		}
+
+		static void ExitMenu()
+		{
+			Sample.Load();
+			ApplicationSettingsBase settings = Gui.SampleSettings();
+			Gui.Run(main =>
+			{
+				main.CheckView.CheckCircle(0, 1);
+				Menu(main, "終了");
+			});
+			// FormClosing has kept the unsaved checklist and the layout in the settings.
+			Assert.Contains("Circle One", (string)settings["CheckList"]);
+			Assert.Contains("FormMap,マップ", (string)settings["DockSetting"]);
 		}
 
 		[Fact]

@@ -143,9 +143,9 @@ namespace TalteLix.TalteLixGUI
                     + "\n";
 
                 count++;
-                // The count rises before this test, so the error fires on the 1000th matching
-                // circle and at most 999 lines pass.
-                if (count >= 1000)
+                // The count rises before this test, so the error fires on the 1001st matching
+                // circle and at most 1000 lines pass.
+                if (count > 1000)
                 {
                     System.Windows.Forms.MessageBox.Show("最大件数は1000件までです。", "楓出力エラー", System.Windows.Forms.MessageBoxButtons.OK, System.Windows.Forms.MessageBoxIcon.Error);
                     return;

@@ -1220,8 +1220,8 @@ namespace TalteLix.TalteLixGUI
         # region 標準メニュー
         private void MenuExit_Click(object sender, System.EventArgs e)
         {
-            // Exits the process directly rather than closing the form.
-            Environment.Exit(-1);
+            // Closes the form, so FormMain_FormClosing stores the layout, the checklist and the settings.
+            Close();
         }
 
         private void MenuVersion_Click(object sender, System.EventArgs e)

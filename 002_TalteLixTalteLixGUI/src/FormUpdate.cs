@@ -188,9 +188,9 @@ namespace TalteLix.TalteLixGUI {
 			AddLog("ダウンロードをキャンセルします");
 
 			//コントロールの使用可否を設定  
+			// Start and close stay disabled until DownloadCompleted reports the cancellation, as
+			// the client is busy until then.
 			btnStop.Enabled = false;
-			btnSubmit.Enabled = true;
-			btnClose.Enabled = true;
 
 			//ダウンロードを中断  
 			downloadClient.CancelAsync(); 

@@ -229,8 +229,9 @@ namespace TalteLix.TalteLixGUI
             this.labelTitle.Text = description + " " + ProName;
             this.labelVersion.Text = ProName + " Version " + version;
 
-            // DateTime.MinValue means no update data has been applied.
-            if (Catrom.ActiveRom.UpdateDateTime == DateTime.MinValue)
+            // DateTime.MinValue means no update data has been applied; with no catalogue or no active
+            // ROM there is none either.
+            if (Catrom == null || Catrom.ActiveRom == null || Catrom.ActiveRom.UpdateDateTime == DateTime.MinValue)
             {
                 this.labelUpdate.Text = "更新データ未使用";
             }

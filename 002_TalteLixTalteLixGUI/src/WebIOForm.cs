@@ -193,29 +193,37 @@ namespace TalteLix.TalteLixGUI
 
             //ファイル名一覧取得ここから。この際に改行は削除しておく
             fileNames = new List<string>();
-            // Lines end in "\r\n" on most servers, so splitting on '\n' leaves a trailing '\r' on
-            // each name and an empty last entry.
-            fileNames.AddRange(fileListString.Split('\n'));
+            // Lines end in "\r\n" on most servers, or in '\n'; empty entries are dropped.
+            fileNames.AddRange(fileListString.Split(new string[] { "\r\n", "\n" }, StringSplitOptions.RemoveEmptyEntries));
 
             //ファイル情報の一覧もとっておく（ファイル名だけでは日付が分からないので）
             var reqInfo = WebRequest.Create(uri);
             reqInfo.Credentials = new NetworkCredential(accessUsername, accessPassword);
-            // This second request runs outside the try block, so a failure here propagates out of
-            // the Shown handler instead of being logged.
+            // A failure of this second request is logged and disables the form, as for NLST.
             reqInfo.Method = "LIST"; //LISTの方が感じはいいけどLinux形式を取るので解析難しい
-            using (var res = reqInfo.GetResponse())
+            try
             {
-                StreamReader reader = new StreamReader(res.GetResponseStream());
-                fileListString = reader.ReadToEnd();
-                reader.Close();
+                using (var res = reqInfo.GetResponse())
+                {
+                    StreamReader reader = new StreamReader(res.GetResponseStream());
+                    fileListString = reader.ReadToEnd();
+                    reader.Close();
+                }
+            }
+            catch (Exception ex)
+            {
+                this.textBoxWebLog.Text += "・エラー発生、ファイル一覧を取得できません\r\n" + ex.Message;
+                this.DisableForm();
+                return;
             }
 
             List<string> fileInfo = new List<string>();
-            fileInfo.AddRange(fileListString.Split('\n'));
+            fileInfo.AddRange(fileListString.Split(new string[] { "\r\n", "\n" }, StringSplitOptions.RemoveEmptyEntries));
 
             //ファイル情報一覧からファイル名一覧と一致するやつを適当に抜き出す
             foreach (string fileName in fileNames)
             {
+                bool found = false;
                 foreach (string fileInfoString in fileInfo)
                 {
                     //便宜上、ファイル名の先頭に半角スペースを付けて比べている
@@ -228,12 +236,13 @@ namespace TalteLix.TalteLixGUI
                         // removal safe inside the foreach.
                         fileInfo.Remove(fileInfoString);//ここはリストボックス入力後じゃないと削除できない
 
-                        // List rows are added in NLST order only when a match is found. A name
-                        // with no match shifts every later row, so list index and fileNames index
-                        // can diverge.
+                        // List rows are added in NLST order. A name with no match gets a row of its
+                        // own below, so list index and fileNames index stay the same.
+                        found = true;
                         break;//fileInfoのループを1度抜ければ同一ファイル名だと判定されるので、fileInfoのループを抜ける
                     }
                 }
+                if (!found) this.listBoxFiles.Items.Add(fileName);
             }
         }
 
@@ -276,9 +285,9 @@ namespace TalteLix.TalteLixGUI
             uri += this.textBoxFilename.Text;
             // The remote name is also used as the local path, relative to the current directory.
             string localFile = this.textBoxFilename.Text;
-            // The local file is passed to goTrashbox before both download and upload, so in Save
-            // mode the upload below reads localFile after that call.
-            CatRomSetup.goTrashbox(localFile);
+            // Before a download the old local file goes to the trash; in Save mode the upload below
+            // reads it, so it stays.
+            if (mode == "Open") CatRomSetup.goTrashbox(localFile);
 
             switch (mode)
             {
