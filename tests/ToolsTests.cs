@@ -76,6 +76,21 @@ namespace TalteLix.Tests
 					Assert.True(cut.GetPixel(20, 120).GetBrightness() > 0.9f);
 				}
 				read.Close();
+
+				// The iPhone files, with 実行 pressed again while the database is made: one database, built once.
+				// The sample has no genre maps (GDATA), so each day's plain map stands in for its genre map.
+				string catalog = Path.Combine(folder, "catalog");
+				foreach (string file in Directory.GetFiles(Sample.Catalog, "*", SearchOption.AllDirectories))
+				{
+					string copy = catalog + file.Substring(Sample.Catalog.Length);
+					Directory.CreateDirectory(Path.GetDirectoryName(copy));
+					File.Copy(file, copy);
+					if (Path.GetFileName(file).StartsWith("LDATA")) File.Copy(file, Path.Combine(Path.GetDirectoryName(copy), "G" + Path.GetFileName(file).Substring(1)));
+				}
+				Run(folder, Path.Combine(folder, "FormDriver.exe"), "\"" + catalog + "\" datamake iphone", 0);
+				using (ZipFile zip = new ZipFile(archive))
+				using (StreamReader db = new StreamReader(zip.GetInputStream(zip.GetEntry("C87.DB")), Encoding.UTF8))
+					Assert.Contains(rom.Circle[0].CircleName, db.ReadToEnd());
 			}
 			finally
 			{

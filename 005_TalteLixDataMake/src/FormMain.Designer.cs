@@ -121,7 +121,7 @@ namespace TalteLix.DataMake {
       // lblLog
       // 
       this.lblLog.AutoSize = true;
-      this.lblLog.Location = new System.Drawing.Point(-2, 20);
+      this.lblLog.Location = new System.Drawing.Point(12, 64);
       this.lblLog.Name = "lblLog";
       this.lblLog.Size = new System.Drawing.Size(122, 12);
       this.lblLog.TabIndex = 6;
@@ -147,7 +147,6 @@ namespace TalteLix.DataMake {
       // groupBoxTarger
       // 
       this.groupBoxTarger.Controls.Add(this.radioButtonIPhone);
-      this.groupBoxTarger.Controls.Add(this.lblLog);
       this.groupBoxTarger.Controls.Add(this.radioButtonWin);
       this.groupBoxTarger.Location = new System.Drawing.Point(12, 39);
       this.groupBoxTarger.Name = "groupBoxTarger";
@@ -187,6 +186,7 @@ namespace TalteLix.DataMake {
       this.AutoScaleMode = System.Windows.Forms.AutoScaleMode.Font;
       this.ClientSize = new System.Drawing.Size(397, 283);
       this.Controls.Add(this.groupBoxTarger);
+      this.Controls.Add(this.lblLog);
       this.Controls.Add(this.btnRun);
       this.Controls.Add(this.statusStrip);
       this.Controls.Add(this.tbxLog);

@@ -338,7 +338,9 @@ namespace TalteLix.DataMake {
       if (radioButtonIPhone.Checked == true) {
         dbfile = GetIPhoneDBFilename();
         AddLog("iPhone用Zipファイル " + dbfile + " を作成します");
+        btnRun.Enabled = false;
         createDB(dbfile);
+        btnRun.Enabled = true;
       }
 
       btnRun.Text = "中断(&A)";
@@ -360,13 +362,13 @@ namespace TalteLix.DataMake {
       // 画像データを作成する
       DataMake(dbfile);
 
-      if (File.Exists(outfile)) {
-        // 一時ファイルを目的のファイル名で保存する
+      if (File.Exists(outfile) && lpstop == false) {
+        // 一時ファイルを目的のファイル名で保存する (中断したときは元のファイルを残す)
         catrom.ActiveRom.CutArchive.fileName = saveFile(GetOutputFilename(), "DAT", "データファイル (*.DAT)|*.DAT|全てのファイル (*.*)|*.*");
       }
 
       // iPhone用ファイルのサイズを表示する
-      if (radioButtonIPhone.Checked == true) {
+      if (radioButtonIPhone.Checked == true && File.Exists(catrom.ActiveRom.CutArchive.fileName)) {
         FileInfo fi = new FileInfo(catrom.ActiveRom.CutArchive.fileName);
 
         long size = (fi.Length / 1024 + 512) / 1024;
@@ -407,6 +409,7 @@ namespace TalteLix.DataMake {
         }
         catch (IOException IOException1) {
           MessageBox.Show(IOException1.Message);
+          return "";
         }
       }
 
@@ -498,6 +501,10 @@ namespace TalteLix.DataMake {
           }
         }
       }
+
+      if (pagebmp1 != null) pagebmp1.Dispose();
+      if (cutbmp1 != null) cutbmp1.Dispose();
+      if (newbmp1 != null) newbmp1.Dispose();
 
       // データベースの格納
       if (dbfile != "" && File.Exists(dbfile) == true) {

@@ -8,6 +8,7 @@ namespace TalteLix.Tests
 	// Test helper. Runs a tool's form as the tool's Main does, in this process, so the form reads
 	// argv[1] of this process as the tool's argument, then works the form as a user would:
 	//   FormDriver.exe <catalogue folder> datamake              press 実行, then close
+	//   FormDriver.exe <catalogue folder> datamake iphone       the same for the iPhone files, pressing 実行 again while the database is made
 	//   FormDriver.exe <config> customize [<Name>=<value> ...]   list each setting's 初期値, set each value, press OK
 	//   FormDriver.exe <test dll> gui <job>                      run GuiToolsTests.<job> (see there)
 	static class FormDriver
@@ -21,7 +22,8 @@ namespace TalteLix.Tests
 				return;
 			}
 			Form form = args[1] == "datamake" ? (Form)new TalteLix.DataMake.FormMain() : new Customize.FormCustomize();
-			form.Shown += delegate { form.BeginInvoke(new Action(() => Work(form, args))); };
+			// Mono keeps an error of a BeginInvoke for EndInvoke, which no one calls: the driver ends with it instead.
+			form.Shown += delegate { form.BeginInvoke(new Action(() => { try { Work(form, args); } catch (Exception e) { Console.Error.WriteLine(e); Environment.Exit(1); } })); };
 			Application.Run(form);
 		}
 
@@ -34,7 +36,13 @@ namespace TalteLix.Tests
 		{
 			if (args[1] == "datamake")
 			{
-				Field<Button>(form, "btnRun").PerformClick();
+				Button run = Field<Button>(form, "btnRun");
+				if (args.Length > 2)
+				{
+					Field<RadioButton>(form, "radioButtonIPhone").Checked = true;
+					form.BeginInvoke(new Action(run.PerformClick));
+				}
+				run.PerformClick();
 				Console.WriteLine(Field<TextBox>(form, "tbxLog").Text);
 				form.Close();
 				return;
