@@ -31,13 +31,14 @@ namespace Customize
 				return;
 			try {
 				// Until this line the field holds the reference file's path; from here on it holds
-				// that file's whole text, read as Shift_JIS, and every other method reads it as
-				// text.
+				// that file's whole text, read as Shift_JIS, or "" when it cannot be read, and every
+				// other method reads it as text.
 				referenceFile = File.ReadAllText(referenceFile, System.Text.Encoding.GetEncoding("Shift_JIS"));
 			} catch(Exception exp) {
 				MessageBox.Show("ファイル(" + referenceFile + ")読み込み失敗\n\n" + exp.Message, 
 						"カスタマイズ画面エラー", 
 						MessageBoxButtons.OK, MessageBoxIcon.Error);
+				referenceFile = "";
 			}
 		}
 
@@ -195,7 +196,8 @@ namespace Customize
 
 		/// <summary>
 		/// Lists settings in four columns: 0 name, 1 current value, 2 changed value ("" means
-		/// unchanged), 3 default. Column 2 is the only thing the save step reads.
+		/// unchanged, unless the text box cleared the value: the text box keeps its change in the
+		/// column's Tag), 3 default. Column 2 is the only thing the save step reads.
 		/// </summary>
 		public void initConfig(string conffile)
 		{
@@ -297,6 +299,9 @@ namespace Customize
 			// index lands one past the marker.
 			p2 += bl.Length + 1;
 			int p3 = referenceFile.IndexOf("\n", p2 + 1);
+			// The last line of the text may have no line end: the default then runs to the end.
+			if (p3 < 0)
+				p3 = referenceFile.Length + 1;
 			string defval = Microsoft.VisualBasic.Strings.Mid(referenceFile, p2, p3-p2).Trim();
 			return defval;
 		}
@@ -339,7 +344,7 @@ namespace Customize
 			int changeCount = 0;
 			foreach (ListViewItem item in listViewContig.Items) {
 				string chgval = item.SubItems[2].Text;
-				if (String.IsNullOrEmpty(chgval))
+				if (String.IsNullOrEmpty(chgval) && item.SubItems[2].Tag == null)
 					continue;
 				changeCount++;
 				IEnumerable<XElement> targets = settingElement.Elements("setting").Where(settings => settings.Attribute("name").Value == item.Text);
@@ -354,7 +359,8 @@ namespace Customize
 				Environment.Exit(-1);
 
 			// Order matters: the old backup goes to the recycle bin, the current file is renamed
-			// to .bak, then the edited document is written under the original name.
+			// to .bak, then the edited document is written under the original name. Without the
+			// backup nothing is written and the form stays open.
 			string backup = configFile + ".bak";
 			if (File.Exists(backup)) {
 				try {
@@ -372,6 +378,7 @@ namespace Customize
 			} catch(Exception exp) {
 				MessageBox.Show("既存設定(" + backup + ")のファイル名変更が失敗 : " + exp.Message, 
 						"カスタマイズ画面エラー", MessageBoxButtons.OK, MessageBoxIcon.Error);
+				return;
 			}
 			try {
 				confXml.Save(configFile);
@@ -516,9 +523,11 @@ namespace Customize
 				return;
 			if (val == setting.SubItems[1].Text) {
 				setting.SubItems[2].Text = "";
+				setting.SubItems[2].Tag = null;
 				return;
 			}
 			setting.SubItems[2].Text = val;
+			setting.SubItems[2].Tag = val;
 		}
 
 		void buttonReset_Click(object sender, EventArgs e)
@@ -527,6 +536,7 @@ namespace Customize
 				return;
 			ListViewItem setting = listViewContig.SelectedItems[0];
 			setting.SubItems[2].Text = "";
+			setting.SubItems[2].Tag = null;
 			// Deselecting and reselecting fires SelectedIndexChanged again, so the editor reloads
 			// with the new column 2 value.
 			setting.Selected = false;
