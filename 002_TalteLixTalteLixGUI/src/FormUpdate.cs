@@ -191,6 +191,8 @@ namespace TalteLix.TalteLixGUI {
 			// Start and close stay disabled until DownloadCompleted reports the cancellation, as
 			// the client is busy until then.
 			btnStop.Enabled = false;
+			btnSubmit.Enabled = false;
+			btnClose.Enabled = false;
 
 			//ダウンロードを中断  
 			downloadClient.CancelAsync(); 
