@@ -1,11 +1,18 @@
 using System;
 using System.Diagnostics;
+using System.Drawing;
+using System.Globalization;
 using System.IO;
+using System.Linq;
+using System.Reflection;
 using System.Runtime.InteropServices;
+using System.Runtime.Serialization;
 using System.Text;
 using System.Text.RegularExpressions;
 using System.Threading;
+using HPdf;
 using TalteLix.Catrom;
+using TalteLix.PDFOutput;
 using Xunit;
 
 namespace TalteLix.Tests
@@ -142,6 +149,103 @@ namespace TalteLix.Tests
 			File.Delete(list);
 		}
 
+		// With desk outlines merged (DeskLineOptimize, turned on in a copy of bin/) the maps look as
+		// with single outlines: the blank maps of every day and area (some hold no desk on a day),
+		// and the maps of 西12 alone (its two days one after the other, each desk after a checked
+		// circle's line).
+		[Fact]
+		public void MergedDeskOutlinesLookAsSingleOnes()
+		{
+			string list = WriteCheckList(), bin = Sample.TempFile("");
+			Directory.CreateDirectory(bin);
+			foreach (string file in Directory.GetFiles(Sample.BinFolder)) File.Copy(file, Path.Combine(bin, Path.GetFileName(file)));
+			string config = Path.Combine(bin, "PDFOut.exe.config");
+			File.WriteAllText(config, Regex.Replace(File.ReadAllText(config), "(\"DeskLineOptimize\"[^<]*<value>)False", "${1}True"));
+			byte[][] single = Maps(Sample.BinFolder, list), merged = Maps(bin, list);
+			Assert.Equal(35, single.Length);
+			Assert.Equal(single.Length, merged.Length);
+			for (int i = 0; i < single.Length; i++) Assert.True(single[i].SequenceEqual(merged[i]), "page " + (i + 1));
+			Directory.Delete(bin, true);
+			File.Delete(list);
+		}
+
+		// The blank maps (every day and area), then the maps of 西12 alone, their pages rendered grey
+		// at 50 dpi.
+		static byte[][] Maps(string bin, string list)
+		{
+			string pdf = Sample.TempFile(".pdf");
+			using (PdfOut app = new PdfOut(null, new[] { Sample.Catalog, list }, bin: bin))
+			{
+				app.Click("白地図");
+				app.Click("出力(&E)");
+				app.Save(pdf);
+				byte[][] blank = Render(pdf);
+				File.Delete(pdf);
+				app.Click("マップ");
+				for (int k = 0; k < 11; k++)
+				{
+					if (k != 2) app.Click("PDF出力", 110, 153 + 12 * k);
+				}
+				app.Click("出力(&E)");
+				app.Save(pdf);
+				byte[][] map = Render(pdf);
+				File.Delete(pdf);
+				return blank.Concat(map).ToArray();
+			}
+		}
+
+		static byte[][] Render(string pdf)
+		{
+			Tool("pdftoppm", "-r 50 -gray " + pdf + " " + pdf);
+			string[] files = Directory.GetFiles(Path.GetDirectoryName(pdf), Path.GetFileName(pdf) + "-*.pgm").OrderBy(f => f).ToArray();
+			byte[][] pages = files.Select(File.ReadAllBytes).ToArray();
+			foreach (string file in files) File.Delete(file);
+			return pages;
+		}
+
+		// The cell layouts read a second time (the same file) give the same cells.
+		[Fact]
+		public void CellLayoutsReadTwice()
+		{
+			PdfCircle layouts = new PdfCircle();
+			Assert.True(layouts.init(Sample.BinFolder));
+			Assert.True(layouts.init(Sample.BinFolder));
+			Assert.Equal(3, layouts["A4:横:中サイズカット"].lines.Count);
+		}
+
+		// drawText and drawTextV on a page of their own, at font size 10 and leading 10: a box two
+		// lines high (or two columns wide) or a limit of two lines shows two lines; later columns of
+		// full-width text hold as many characters as the first; a short centred column sits in the
+		// middle of its box.
+		[Fact]
+		public void TextKeepsToItsBox()
+		{
+			string pdf = Sample.TempFile(".pdf");
+			HPdfDoc doc = new HPdfDoc();
+			doc.UseJPEncodings();
+			doc.UseJPFonts();
+			HPdfPage page = doc.AddPage();
+			object form = FormatterServices.GetUninitializedObject(typeof(FormPrint));
+			Action<string, string, string, float, float, float, int, HPdfTextAlignment> draw = (name, text, cmap, x, width, height, maxLine, align) =>
+				typeof(FormPrint).GetMethod(name, BindingFlags.NonPublic | BindingFlags.Instance, null,
+					new[] { typeof(HPdfPage), typeof(string), typeof(HPdfFont), typeof(float), typeof(RectangleF), typeof(int), typeof(float), typeof(HPdfTextAlignment) }, null)
+				.Invoke(form, new object[] { page, text, doc.GetFont("MS-Gothic", cmap), 10f, new RectangleF(x, 700, width, height), maxLine, 1f, align });
+			draw("drawText", "Alpha\nBravo\nCharlie", "90msp-RKSJ-H", 50, 100, 25, 0, HPdfTextAlignment.HPDF_TALIGN_LEFT);
+			draw("drawText", "Delta\nEcho\nFoxtrot", "90msp-RKSJ-H", 200, 100, 100, 2, HPdfTextAlignment.HPDF_TALIGN_LEFT);
+			draw("drawTextV", "あいうえおかきくけ", "90ms-RKSJ-V", 350, 20, 30, 0, HPdfTextAlignment.HPDF_TALIGN_LEFT);
+			draw("drawTextV", "さし", "90ms-RKSJ-V", 450, 10, 60, 0, HPdfTextAlignment.HPDF_TALIGN_CENTER);
+			doc.SaveToFile(pdf);
+			string text = Tool("pdftotext", "-bbox " + pdf + " -");
+			File.Delete(pdf);
+			foreach (string shown in new[] { "Alpha", "Bravo", "Delta", "Echo", "あ", "う", "え", "か" }) Assert.Contains(shown, text);
+			foreach (string hidden in new[] { "Charlie", "Foxtrot", "き" }) Assert.DoesNotContain(hidden, text);
+			// The column's box runs 700 down to 640 points from the page's foot (842 points), so its
+			// middle is 172 points from the top.
+			Match sa = Regex.Match(text, "yMin=\"([0-9.]+)\" xMax=\"[0-9.]+\" yMax=\"([0-9.]+)\">さ");
+			Assert.True(sa.Success, text);
+			Assert.InRange((double.Parse(sa.Groups[1].Value, CultureInfo.InvariantCulture) + double.Parse(sa.Groups[2].Value, CultureInfo.InvariantCulture)) / 2, 160, 184);
+		}
+
 		static int Pages(string pdf)
 		{
 			return int.Parse(Regex.Match(Tool("pdfinfo", pdf), @"Pages:\s+(\d+)").Groups[1].Value);
@@ -158,9 +262,9 @@ namespace TalteLix.Tests
 			}
 		}
 
-		// PDFOut.exe run with mono from bin/ under the test's X display, with its own HOME (so no
-		// saved settings leak in; a given one is kept) and an xdg-open on PATH that takes over the
-		// file it is asked to show.
+		// PDFOut.exe run with mono from bin/ (or a copy of it) under the test's X display, with its
+		// own HOME (so no saved settings leak in; a given one is kept) and an xdg-open on PATH that
+		// takes over the file it is asked to show.
 		class PdfOut : IDisposable
 		{
 			readonly Process process;
@@ -173,7 +277,7 @@ namespace TalteLix.Tests
 			{
 			}
 
-			public PdfOut(string home, string[] args, string window = "PDF出力")
+			public PdfOut(string home, string[] args, string window = "PDF出力", string bin = null)
 			{
 				ownHome = home == null;
 				home = this.home = home ?? Sample.TempFile("");
@@ -184,7 +288,7 @@ namespace TalteLix.Tests
 				Tool("chmod", "+x " + opener);
 				ProcessStartInfo psi = new ProcessStartInfo("mono", "PDFOut.exe \"" + string.Join("\" \"", args) + "\"")
 				{
-					WorkingDirectory = Sample.BinFolder,
+					WorkingDirectory = bin ?? Sample.BinFolder,
 					UseShellExecute = false,
 					RedirectStandardOutput = true,
 					RedirectStandardError = true,

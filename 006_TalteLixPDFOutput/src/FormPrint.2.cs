@@ -190,7 +190,9 @@ namespace TalteLix.PDFOutput
 			string text;
 			if (preview)
 			{
-				text = Path.GetTempFileName() + ".PDF";
+				text = Path.GetTempFileName();
+				File.Delete(text);
+				text += ".PDF";
 			}
 			else
 			{
@@ -235,8 +237,13 @@ namespace TalteLix.PDFOutput
 				// The preview file is kept in tempFiles under the viewer's process id, and
 				// pdfExited is raised on the UI thread through SynchronizingObject. On Linux
 				// xdg-open opens it and may end before the viewer has read the file, so the file is
-				// left for FormClosing to remove.
+				// left for FormClosing to remove. A viewer already running may take the file
+				// without a new process; then no process comes back and the file is left.
 				Process process = CatRomSetup.ShellOpen(text);
+				if (process == null)
+				{
+					return;
+				}
 				tempFiles.Add(process.Id, text);
 				if (Environment.OSVersion.Platform == PlatformID.Unix)
 				{
@@ -252,16 +259,15 @@ namespace TalteLix.PDFOutput
 		{
 			HPdfPage page;
 			int num = 0;
-			// checkList is the working set for one area; it takes the shared colour entries,
-			// overwritten with the print colour and the list view's edited name.
+			// checkList is the working set for one area; it takes copies of the colour entries,
+			// set to the print colour and the list view's edited name.
 			CheckList checkList = new CheckList(catrom.ActiveRom.Info);
 			CheckList checkList2 = new CheckList(catrom.ActiveRom.Info);
 			checkList.Color.Clear();
 			for (int i = 0; i < this.checkList.Color.Count; i++)
 			{
-				// The colour entries are added to the new list, not copied, so setting Color and
-				// Comment here also changes this.checkList.Color, unless c_Color is a struct.
-				checkList.Color.Add(this.checkList.Color[i]);
+				// Copies, so setting Color and Comment here leaves this.checkList.Color as it is.
+				checkList.Color.Add(new CheckList.c_Color { PrintColor = this.checkList.Color[i].PrintColor, ColorNo = this.checkList.Color[i].ColorNo });
 				checkList.Color[i].Color = checkList.Color[i].PrintColor;
 				checkList.Color[i].Comment = listViewCheckColor.Items[i].Text;
 			}

@@ -2,6 +2,7 @@ namespace TalteLix.PDFOutput {
 	using System;
 	using System.Drawing;
 	using System.Collections.Generic;
+	using System.Linq;
 	using Microsoft.VisualBasic;
 	using System.Windows.Forms;
 	using HPdf;
@@ -333,9 +334,9 @@ namespace TalteLix.PDFOutput {
 									page.SetHorizontalScalling(100);
 									} break;
 							}
-							// At most two circles per desk are drawn, one for each half.
-							if (chkSerial >= 2) break;
 						}
+						// At most two circles per desk are drawn, one for each half.
+						if (chkSerial >= 2) break;
 					}
 
 					if (Settings.Default.DeskLineOptimize) {
@@ -402,15 +403,23 @@ namespace TalteLix.PDFOutput {
 				}
 			}
 
-			if (Settings.Default.DeskLineOptimize) {
-				//最適化前の情報をキャッシュしておく
-				if (deskCacheArea == area) {
+			// An area with no desk on that day has no outlines to merge.
+			if (Settings.Default.DeskLineOptimize && optimizeDray.Count > 0) {
+				//机の枠線の幅 (チェック色の線の後)
+				setColorStroke(page, Color.Black);
+				page.SetLineWidth(0.3f * scale);
+				page.SetDash(null, 0);
+				//最適化前の情報をキャッシュしておく (同じ机の並びの時だけ使う)
+				if (deskCacheArea == area && optimizeDray.SequenceEqual(deskCacheDesks)) {
+					foreach (RectangleF d in deskSingleCache) {
+						page.Rectangle(d.X, d.Y, d.Width, d.Height);
+						page.Stroke();
+					}
 					deskLineDraw(page, deskDrawCache);
 				} else {
 					// Both the merge tolerance and the neighbour window come from the first desk:
-					// tolerance is 1/100 of its width, and the window is 1.5 desk sizes. This
-					// needs at least one gathered desk, because optimizeDray[0] fails when the
-					// list is empty.
+					// tolerance is 1/100 of its width, and the window is 1.5 desk sizes.
+					deskSingleCache.Clear();
 					double merge = System.Math.Abs(optimizeDray[0].Width / 100);	// 重複誤差
 					List<RectangleF> deskDray = new List<RectangleF>();	// 修正後作図データ
 					float fLeft, fTop, fRight, fBottom;
@@ -465,6 +474,7 @@ namespace TalteLix.PDFOutput {
 							// 他にもとなり合う数が少ないので、これだけで作図
 							page.Rectangle(optimizeDray[k].X, optimizeDray[k].Y, optimizeDray[k].Width, optimizeDray[k].Height);
 							page.Stroke();
+							deskSingleCache.Add(optimizeDray[k]);
 						} else {
 							// まとめるための削除座標リスト
 							fLeft = optimizeDray[k].X;
@@ -570,6 +580,7 @@ namespace TalteLix.PDFOutput {
 					}
 
 					deskCacheArea = area;
+					deskCacheDesks = optimizeDray;
 					deskLineDraw(page, deskDrawCache);
 				}
 			}

@@ -58,9 +58,11 @@ namespace TalteLix.PDFOutput {
     private List<mapBase> mapBaseGrapics;
     // 日付×ブロックの配置表、初回参照時に作成
     private bool[,] blockTable = null;
-    // 机の枠線の最適化結果と、その出力範囲(-1は未作成)
+    // 机の枠線の最適化結果と、その出力範囲(-1は未作成)・元の机の並び・単独で引いた机
     private int deskCacheArea = -1;
     private List<RectangleF> deskDrawCache = new List<RectangleF>();
+    private List<RectangleF> deskCacheDesks = new List<RectangleF>();
+    private List<RectangleF> deskSingleCache = new List<RectangleF>();
 
     [DllImport("gdi32.dll")]
     private static extern uint GetOutlineTextMetrics(IntPtr hdc, uint cbData, IntPtr lpOTM);

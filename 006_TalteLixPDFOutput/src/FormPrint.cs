@@ -430,6 +430,7 @@ namespace TalteLix.PDFOutput {
       // 大きさ取得
       uint uiSize = GetOutlineTextMetrics(hFont, 0, IntPtr.Zero);
       if (uiSize == 0) {
+        g.ReleaseHdc(hFont);
         return null;
       }
 
@@ -442,20 +443,21 @@ namespace TalteLix.PDFOutput {
               typeof(OutlineTextMetric));
 
           string familyName = Marshal.PtrToStringUni(
-              new IntPtr((int)pOtm + otm.otmpFamilyName));
+              new IntPtr(pOtm.ToInt64() + otm.otmpFamilyName));
           string faceName = Marshal.PtrToStringUni(
-              new IntPtr((int)pOtm + otm.otmpFaceName));
+              new IntPtr(pOtm.ToInt64() + otm.otmpFaceName));
           string styleName = Marshal.PtrToStringUni(
-              new IntPtr((int)pOtm + otm.otmpStyleName));
+              new IntPtr(pOtm.ToInt64() + otm.otmpStyleName));
           string fullName = Marshal.PtrToStringUni(
-              new IntPtr((int)pOtm + otm.otmpFullName));
+              new IntPtr(pOtm.ToInt64() + otm.otmpFullName));
           // バイナリデータとして保存
           byte[] bb = new byte[uiSize];
           Marshal.Copy(pOtm, bb, 0, (int)uiSize);
-          File.WriteAllBytes(@"d:\dump.bin", bb);
+          File.WriteAllBytes(Path.Combine(Path.GetTempPath(), "dump.bin"), bb);
         }
       } finally {
         Marshal.FreeCoTaskMem(pOtm);
+        g.ReleaseHdc(hFont);
       }
       return null;
     }
@@ -666,7 +668,8 @@ namespace TalteLix.PDFOutput {
     /// <summary>
     /// Iterates over a copy because entries are removed from tempFiles inside the loop. Keys are
     /// process ids; a file is deleted only once its viewer has exited, or GetProcessById throws
-    /// ArgumentException because the process is already gone.
+    /// ArgumentException because the process is already gone. A file that another viewer still
+    /// holds open stays in tempFiles, so FormClosing asks before leaving it.
     /// </summary>
     private void tempFileCreanUp() {
       Process targetProcess;
@@ -683,7 +686,11 @@ namespace TalteLix.PDFOutput {
           preProcesssExisted = true;
         }
         if (preProcesssExisted) {
-          File.Delete(tempFiles[id]);
+          try {
+            File.Delete(tempFiles[id]);
+          } catch (IOException) {
+            continue;
+          }
           tempFiles.Remove(id);
         }
       }

@@ -55,8 +55,8 @@ namespace TalteLix.PDFOutput {
 
         /// <summary>
         /// Returns false when the folder is missing, the file fails to load, or the root element is
-        /// absent. Columns without a Type are skipped. The size list is replaced on each call, but
-        /// sizeIndex keeps its old keys.
+        /// absent. Columns without a Type are skipped. The size list and sizeIndex are replaced on
+        /// each call.
         /// </summary>
         public bool init(string filepath) {
             if(string.IsNullOrEmpty(filepath)) { return false; }
@@ -71,6 +71,7 @@ namespace TalteLix.PDFOutput {
             // The list is created before the root check, so on that failure path size is empty
             // rather than null.
             size = new List<SizeDefine> ();
+            sizeIndex.Clear();
             XElement root = this.pdfCircleDef.Element(RootName);
             if (root == null) { return false; }
             foreach (XElement pdfCircleColumn in root.Elements("Column")) {

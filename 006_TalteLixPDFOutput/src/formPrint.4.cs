@@ -59,9 +59,9 @@ namespace TalteLix.PDFOutput
 			page.ShowText(temp);
 			
 			int i;
-			// The first line is already drawn, so up to lineCount + 1 lines can appear. i ends one
+			// The first line is already drawn, so at most lineCount - 1 more follow. i ends one
 			// past the loop count, which equals the number of lines shown.
-			for(i = 1; !string.IsNullOrEmpty(strText) && i <= lineCount; i++)
+			for(i = 1; !string.IsNullOrEmpty(strText) && i < lineCount; i++)
 			{
 				width = page.MeasureText(strText, drawRect.Width, false);
 				temp = stringCut(strText, (int)width).TrimEnd(crlfs);
@@ -119,7 +119,7 @@ namespace TalteLix.PDFOutput
 					}
 					break;
 				case HPdfTextAlignment.HPDF_TALIGN_CENTER:
-					posLine += drawRect.Height - (width * page.GetTextLeading() / 2);
+					posLine -= (Math.Abs(drawRect.Height) - (temp.Length * page.GetTextLeading())) / 2;
 					break;
 				default:
 					break;
@@ -128,9 +128,9 @@ namespace TalteLix.PDFOutput
 			page.TextOut(posBase, posLine, temp);
 			
 			int i;
-			for(i = 1; !string.IsNullOrEmpty(strText) && i <= lineCount; i++)
+			for(i = 1; !string.IsNullOrEmpty(strText) && i < lineCount; i++)
 			{
-				temp = stringCut(strText, width);
+				temp = Strings.Left(strText, Math.Abs(width));
 				strText = Strings.Mid(strText, temp.Length + 1);
 				// Each further column steps one leading to the left.
 				posBase -= page.GetTextLeading();
@@ -139,7 +139,7 @@ namespace TalteLix.PDFOutput
 
 			page.EndText();
 			
-			return page.GetCharSpace() * i;
+			return page.GetTextLeading() * i;
 			
 		}
 		
