@@ -309,13 +309,7 @@ namespace TalteLix.Tests
 			}
 			catch (Exception)
 			{
-				TcpListener free = new TcpListener(IPAddress.Loopback, 0);
-				free.Start();
-				url = "http://localhost:" + ((IPEndPoint)free.LocalEndpoint).Port + "/";
-				free.Stop();
-				server = new HttpListener();
-				server.Prefixes.Add(url);
-				server.Start();
+				server = FreeServer(out url);
 			}
 			Task<string> asked = Task.Run(() =>
 			{
@@ -372,6 +366,19 @@ namespace TalteLix.Tests
 		public void NetworkChecklistDialogListsFtpNamesAndUploadsOverHttp()
 		{
 			InOwnProcess(nameof(NetworkChecklist));
+		}
+
+		// An HTTP server on a free loopback port, whose address url takes.
+		static HttpListener FreeServer(out string url)
+		{
+			TcpListener free = new TcpListener(IPAddress.Loopback, 0);
+			free.Start();
+			url = "http://localhost:" + ((IPEndPoint)free.LocalEndpoint).Port + "/";
+			free.Stop();
+			HttpListener server = new HttpListener();
+			server.Prefixes.Add(url);
+			server.Start();
+			return server;
 		}
 
 		// A loopback FTP server of the few commands a listing takes; NLST and LIST send the
@@ -458,13 +465,8 @@ namespace TalteLix.Tests
 				Assert.False(submit);
 
 				// Save mode uploads the local file, which stays.
-				TcpListener free = new TcpListener(IPAddress.Loopback, 0);
-				free.Start();
-				string url = "http://localhost:" + ((IPEndPoint)free.LocalEndpoint).Port + "/";
-				free.Stop();
-				HttpListener server = new HttpListener();
-				server.Prefixes.Add(url);
-				server.Start();
+				string url;
+				HttpListener server = FreeServer(out url);
 				Task<string> sent = Task.Run(() =>
 				{
 					HttpListenerContext context = server.GetContext();

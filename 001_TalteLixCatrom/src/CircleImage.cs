@@ -338,9 +338,10 @@ namespace TalteLix.Catrom
                 int dr = (int)((pal[i] >> 16) & 0xFF) - r;
                 int dg = (int)((pal[i] >> 8) & 0xFF) - g;
                 int db = (int)(pal[i] & 0xFF) - b;
-                if (dr * dr + dg * dg + db * db < dmin)
+                int d = dr * dr + dg * dg + db * db;
+                if (d < dmin)
                 {
-                    dmin = dr * dr + dg * dg + db * db;
+                    dmin = d;
                     n = i;
                 }
             }
