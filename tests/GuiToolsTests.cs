@@ -487,6 +487,31 @@ namespace TalteLix.Tests
 				Assert.StartsWith("/c77.csv ", sent.Result);
 				Assert.Contains("Header,ComicMarketCD-ROMCatalog", sent.Result);
 				Assert.True(File.Exists("c77.csv"));
+
+				// Open mode: a failed download keeps the local file, a good one replaces it.
+				Task.Run(() =>
+				{
+					foreach (int status in new[] { 404, 200 })
+					{
+						HttpListenerContext context = server.GetContext();
+						context.Response.StatusCode = status;
+						context.Response.OutputStream.Write(Encoding.ASCII.GetBytes("Header,New"), 0, 10);
+						context.Response.Close();
+					}
+				});
+				string kept = null;
+				Dialogs(dialog =>
+				{
+					Find<TextBox>(dialog, "textBoxFilename").Text = "c77.csv";
+					Find<Button>(dialog, "buttonSubmit").PerformClick();
+					kept = File.Exists("c77.csv") ? File.ReadAllText("c77.csv") : "";
+					Find<Button>(dialog, "buttonSubmit").PerformClick();
+					return true;
+				});
+				WebIOForm open = new WebIOForm();
+				Assert.Equal(DialogResult.OK, open.ShowDialog());
+				Assert.Equal("Header,ComicMarketCD-ROMCatalog", kept);
+				Assert.Equal("Header,New", File.ReadAllText(open.openFile));
 				server.Stop();
 			});
 		}

@@ -285,18 +285,15 @@ namespace TalteLix.TalteLixGUI
             uri += this.textBoxFilename.Text;
             // The remote name is also used as the local path, relative to the current directory.
             string localFile = this.textBoxFilename.Text;
-            // Before a download the old local file goes to the trash; in Save mode the upload below
-            // reads it, so it stays.
-            if (mode == "Open") CatRomSetup.goTrashbox(localFile);
 
             switch (mode)
             {
                 case "Open":
-
+                    byte[] data;
                     //エラー処理ここから
                     try
                     {
-                        httpWebClient.DownloadFile(uri, localFile);
+                        data = httpWebClient.DownloadData(uri);
                     }
                     catch (Exception ex)
                     {
@@ -307,8 +304,12 @@ namespace TalteLix.TalteLixGUI
                     {
                         httpWebClient.Dispose();
                     }
-                    // Only a successful download hands the local path back through openFile with
-                    // DialogResult OK. A failed one keeps the dialog open with the error logged.
+                    // Only a successful download sends the old local file to the trash, writes the new
+                    // one and hands its path back through openFile with DialogResult OK. A failed one
+                    // keeps the dialog open with the error logged and the local file as it was. In
+                    // Save mode the upload below reads the local file, so it stays.
+                    CatRomSetup.goTrashbox(localFile);
+                    File.WriteAllBytes(localFile, data);
                     this.openFile = localFile;
                     this.DialogResult = DialogResult.OK;
                     Close();
