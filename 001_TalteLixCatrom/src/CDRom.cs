@@ -65,18 +65,18 @@ namespace TalteLix.Catrom {
             this.Info.No = (sbyte) this.GetXMLValueInt( "/Info/No" );
             this.Info.Name = this.GetXMLValueStr( "/Info/Name" );
             path = "/Info/Path/";
-            // The Str2 readers return null for a missing node, so these paths become null rather
+            // The StrOrNull readers return null for a missing node, so these paths become null rather
             // than keeping the defaults in c_Path and c_Update.
-            this.Info.Path.DB = this.GetXMLValueStr2( path + "DB" );
-            this.Info.Path.CData = this.GetXMLValueStr2( path + "CData" );
-            this.Info.Path.UData = this.GetXMLValueStr2( path + "UData" );
-            this.Info.Path.PData = this.GetXMLValueStr2( path + "PData" );
-            this.Info.Path.MData = this.GetXMLValueStr2( path + "MData" );
-            this.Info.Path.JData = this.GetXMLValueStr2( path + "JData" );
-            this.Info.Path.Archive = this.GetXMLValueStr2( path + "Archive" );
+            this.Info.Path.DB = this.GetXMLValueStrOrNull( path + "DB" );
+            this.Info.Path.CData = this.GetXMLValueStrOrNull( path + "CData" );
+            this.Info.Path.UData = this.GetXMLValueStrOrNull( path + "UData" );
+            this.Info.Path.PData = this.GetXMLValueStrOrNull( path + "PData" );
+            this.Info.Path.MData = this.GetXMLValueStrOrNull( path + "MData" );
+            this.Info.Path.JData = this.GetXMLValueStrOrNull( path + "JData" );
+            this.Info.Path.Archive = this.GetXMLValueStrOrNull( path + "Archive" );
             path = "/Info/Update/";
-            this.Info.Update.URL = this.GetXMLValueStr2( path + "URL" );
-            this.Info.Update.Filename = this.GetXMLValueStr2( path + "Filename" );
+            this.Info.Update.URL = this.GetXMLValueStrOrNull( path + "URL" );
+            this.Info.Update.Filename = this.GetXMLValueStrOrNull( path + "Filename" );
             path = "/Info/Cut/";
             size.Width = this.GetXMLValueInt( path + "CutSize/Width" );
             size.Height = this.GetXMLValueInt( path + "CutSize/Height" );
@@ -198,7 +198,7 @@ namespace TalteLix.Catrom {
             }
         }
         /// <summary>
-        /// Returns an empty string when the node is absent, unlike GetXMLValue2, which returns
+        /// Returns an empty string when the node is absent, unlike GetXMLValueOrNull, which returns
         /// null.
         /// </summary>
         private string GetXMLValue( string path ) {
@@ -211,7 +211,7 @@ namespace TalteLix.Catrom {
             }
             return str;
         }
-        private string GetXMLValue2( string path ) {
+        private string GetXMLValueOrNull( string path ) {
             try {
                 XmlNode node = this.Xml.SelectSingleNode( path );
                 if ( node == null ) return null;
@@ -224,8 +224,8 @@ namespace TalteLix.Catrom {
         private string GetXMLValueStr( string path ) {
             return this.GetXMLValue( path );
         }
-        private string GetXMLValueStr2( string path ) {
-            return this.GetXMLValue2( path );
+        private string GetXMLValueStrOrNull( string path ) {
+            return this.GetXMLValueOrNull( path );
         }
         /// <summary>
         /// Missing, empty, "-" and unparsable values all read as 0, so callers cannot tell them
