@@ -57,7 +57,6 @@ namespace TalteLix.Catrom {
             Size size = new Size();
             Point pt = new Point();
             Rectangle rect = new Rectangle();
-            DateTime dt;
             string path;
 
             // The number is cast to sbyte, so values above 127 wrap to negative; ZipFilename and
@@ -115,8 +114,7 @@ namespace TalteLix.Catrom {
                 // An impossible date keeps the default date of the schedule object, but the entry
                 // is still added and still contributes a weekday letter.
                 try {
-                    dt = new DateTime( year, month, day );
-                    sched.Date = dt;
+                    sched.Date = new DateTime( year, month, day );
                 }
                 catch ( ArgumentException ) {
                 }
@@ -275,10 +273,7 @@ namespace TalteLix.Catrom {
         /// <param name="id">サークルID</param>
         /// <returns>配置図上の座標</returns>
         public Rectangle GetMapRectangleMapDefine( int id ) {
-            Rectangle rect = new Rectangle();
-
-            rect = this.MapDefine.GetRectangle( this, id );
-            return rect;
+            return this.MapDefine.GetRectangle( this, id );
         }
         /// <summary>
         /// CDATAにて連番で出力された配置図より、配置図サークルの座標を取得する。
@@ -330,10 +325,10 @@ namespace TalteLix.Catrom {
         /// </summary>
         public static Encoding selectEncoding( byte[] buffer ) {
             // Needs at least two bytes; a shorter buffer throws here.
-            if ( buffer[0] == ( byte )0xFF && buffer[1] == ( byte )0xFE ) {
+            if ( buffer[0] == 0xFF && buffer[1] == 0xFE ) {
                 return Encoding.Unicode;
             }
-            if ( buffer[0] == ( byte )0xFE && buffer[1] == ( byte )0xFF ) {
+            if ( buffer[0] == 0xFE && buffer[1] == 0xFF ) {
                 return Encoding.BigEndianUnicode;
             }
             // Without a UTF-16 byte order mark the data is treated as Shift_JIS.
