@@ -158,9 +158,9 @@ namespace TalteLix.Catrom {
             /// </summary>
             /// <param name="st">配列の開始位置を示す値</param>
             /// <param name="ed">配列の終了位置を示す値</param>
-            /// <param name="dt">ページIDと配置ページを結合したもの</param>
+            /// <param name="key">ページIDと配置ページを結合したもの</param>
             /// <returns>探索した配列の中の位置</returns>
-            public int PageCutBSearch( int st, int ed, int dt ) {
+            public int PageCutBSearch( int st, int ed, int key ) {
                 // Like all callers, this assumes CircleText is sorted by the page and cut key.
                 int m;
                 int csort;
@@ -173,10 +173,10 @@ namespace TalteLix.Catrom {
                     if ( csort < 0 ) {
                         ed = m - 1;
                     }
-                    else if ( csort > dt ) {
+                    else if ( csort > key ) {
                         ed = m - 1;
                     }
-                    else if ( csort < dt ) {
+                    else if ( csort < key ) {
                         st = m + 1;
                     }
                     else {
@@ -256,9 +256,9 @@ namespace TalteLix.Catrom {
                     if ( dblock.Count() <= 0 )
                         return -1;
                 }
-                float checkvalue = 0;
-                int minday = -1;
-                int minblock = -1;
+                float bestShare = 0;
+                int bestDay = -1;
+                int bestBlock = -1;
                 // A block made up only of this genre wins at once; otherwise the block with the
                 // highest share of the genre is chosen. For example, 6 of 8 circles gives 0.75.
                 foreach ( var circleBlock in dblock ) {
@@ -280,17 +280,17 @@ namespace TalteLix.Catrom {
                         k++;
                         return k;
                     }
-                    float cval = ( float )gcnum / ( float )cnum;
-                    if ( cval > checkvalue ) {
-                        checkvalue = cval;
-                        minday = circleBlock.Day;
-                        minblock = circleBlock.BlockId;
+                    float share = ( float )gcnum / ( float )cnum;
+                    if ( share > bestShare ) {
+                        bestShare = share;
+                        bestDay = circleBlock.Day;
+                        bestBlock = circleBlock.BlockId;
                     }
                 }
-                if ( checkvalue > 0 ) {
+                if ( bestShare > 0 ) {
                     // First circle of this genre in the chosen block, by Id.
-                    var min = CircleText.Where( circles => circles.Day == minday &&
-                                                            circles.BlockId == minblock &&
+                    var min = CircleText.Where( circles => circles.Day == bestDay &&
+                                                            circles.BlockId == bestBlock &&
                                                             circles.GenreId == genreId )
                                         .OrderBy( circles => circles.Id )
                                         .Select( circles => circles.Id ).First();
@@ -540,23 +540,23 @@ namespace TalteLix.Catrom {
                 // circle with the same UpdateId rather than a new circle. Only non-empty fields
                 // overwrite, and a changed description is appended after a marker.
                 if (string.IsNullOrEmpty(cols[3])) {
-                    int newcirid = -1;
+                    int existingIndex = -1;
                     for (int j = 0; j < this.CircleText.Count; j++) {
                         if (this.CircleText[j].UpdateId == circle.UpdateId) {
-                            newcirid = j;
+                            existingIndex = j;
                             break;
                         }
                     }
                     // An update whose UpdateId matches nothing is discarded, but it is still
                     // returned, so the caller's subspace tracking sees it.
-                    if (newcirid >= 0) {
-                        if (!string.IsNullOrEmpty(circle.PenName)) this.CircleText[newcirid].PenName = circle.PenName;
-                        if (!string.IsNullOrEmpty(circle.BookName)) this.CircleText[newcirid].BookName = circle.BookName;
-                        if (!string.IsNullOrEmpty(circle.Url)) this.CircleText[newcirid].Url = circle.Url;
-                        if (!string.IsNullOrEmpty(circle.MailAddr)) this.CircleText[newcirid].MailAddr = circle.MailAddr;
+                    if (existingIndex >= 0) {
+                        if (!string.IsNullOrEmpty(circle.PenName)) this.CircleText[existingIndex].PenName = circle.PenName;
+                        if (!string.IsNullOrEmpty(circle.BookName)) this.CircleText[existingIndex].BookName = circle.BookName;
+                        if (!string.IsNullOrEmpty(circle.Url)) this.CircleText[existingIndex].Url = circle.Url;
+                        if (!string.IsNullOrEmpty(circle.MailAddr)) this.CircleText[existingIndex].MailAddr = circle.MailAddr;
                         if (!string.IsNullOrEmpty(circle.Description) &&
-                            circle.Description != this.CircleText[newcirid].Description) 
-                            this.CircleText[newcirid].Description += "【Update】\n" + circle.Description;
+                            circle.Description != this.CircleText[existingIndex].Description) 
+                            this.CircleText[existingIndex].Description += "【Update】\n" + circle.Description;
                     }
                 }
                 else {
@@ -566,16 +566,16 @@ namespace TalteLix.Catrom {
             }
             public string ReplaceCharacterSJIS(string sjisstr) {
                 if (!this.ConvertUnicodeChar) return sjisstr;
-                string str1 = sjisstr.Replace("仝", new string('♡', 1));
-                str1 = str1.Replace("^2", new string('²', 1));
-                str1 = str1.Replace("＾2", new string('²', 1));
-                str1 = str1.Replace("^２", new string('²', 1));
-                str1 = str1.Replace("＾２", new string('²', 1));
-                str1 = str1.Replace("_2", new string('₂', 1));
-                str1 = str1.Replace("＿2", new string('₂', 1));
-                str1 = str1.Replace("_２", new string('₂', 1));
-                str1 = str1.Replace("＿２", new string('₂', 1));
-                return str1.Replace("~", "～");
+                string str = sjisstr.Replace("仝", new string('♡', 1));
+                str = str.Replace("^2", new string('²', 1));
+                str = str.Replace("＾2", new string('²', 1));
+                str = str.Replace("^２", new string('²', 1));
+                str = str.Replace("＾２", new string('²', 1));
+                str = str.Replace("_2", new string('₂', 1));
+                str = str.Replace("＿2", new string('₂', 1));
+                str = str.Replace("_２", new string('₂', 1));
+                str = str.Replace("＿２", new string('₂', 1));
+                return str.Replace("~", "～");
             }
             /// <summary>
             /// CData（Unicode型）のカンマ区切りデータを取得し、サークルデータに格納する。
@@ -751,8 +751,8 @@ namespace TalteLix.Catrom {
                 return circle;
             }
             //変換できない文字をReplace（ユニコード）
-            public string ReplaceCharacterUCS2(string str1) {
-                return str1.Replace("~", "～");
+            public string ReplaceCharacterUCS2(string str) {
+                return str.Replace("~", "～");
             }
             /// <summary>
             /// サークルのデータ件数
