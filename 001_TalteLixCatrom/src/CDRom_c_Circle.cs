@@ -262,14 +262,12 @@ namespace TalteLix.Catrom {
                 // A block made up only of this genre wins at once; otherwise the block with the
                 // highest share of the genre is chosen. For example, 6 of 8 circles gives 0.75.
                 foreach ( var circleBlock in dblock ) {
-                    var wnum = CircleText.Where( circles => circles.BlockId == circleBlock.BlockId &&
-                                                            circles.Day == circleBlock.Day );
-                    var cnum = wnum.Count();
+                    var cnum = CircleText.Where( circles => circles.BlockId == circleBlock.BlockId &&
+                                                            circles.Day == circleBlock.Day ).Count();
 
-                    var wgnum = CircleText.Where( circles => circles.BlockId == circleBlock.BlockId &&
+                    var gcnum = CircleText.Where( circles => circles.BlockId == circleBlock.BlockId &&
                                                     circles.Day == circleBlock.Day &&
-                                                    circles.GenreId == genreId );
-                    var gcnum = wgnum.Count();
+                                                    circles.GenreId == genreId ).Count();
 
                     if ( gcnum == cnum ) {
                         // Steps back from the block's first circle while the genre still matches,
@@ -280,7 +278,7 @@ namespace TalteLix.Catrom {
                         k++;
                         return k;
                     }
-                    float share = ( float )gcnum / ( float )cnum;
+                    float share = ( float )gcnum / cnum;
                     if ( share > bestShare ) {
                         bestShare = share;
                         bestDay = circleBlock.Day;
@@ -289,12 +287,11 @@ namespace TalteLix.Catrom {
                 }
                 if ( bestShare > 0 ) {
                     // First circle of this genre in the chosen block, by Id.
-                    var min = CircleText.Where( circles => circles.Day == bestDay &&
+                    return CircleText.Where( circles => circles.Day == bestDay &&
                                                             circles.BlockId == bestBlock &&
                                                             circles.GenreId == genreId )
                                         .OrderBy( circles => circles.Id )
                                         .Select( circles => circles.Id ).First();
-                    return min;
                 }
                 return -1;
             }
@@ -566,15 +563,15 @@ namespace TalteLix.Catrom {
             }
             public string ReplaceCharacterSJIS(string sjisstr) {
                 if (!this.ConvertUnicodeChar) return sjisstr;
-                string str = sjisstr.Replace("仝", new string('♡', 1));
-                str = str.Replace("^2", new string('²', 1));
-                str = str.Replace("＾2", new string('²', 1));
-                str = str.Replace("^２", new string('²', 1));
-                str = str.Replace("＾２", new string('²', 1));
-                str = str.Replace("_2", new string('₂', 1));
-                str = str.Replace("＿2", new string('₂', 1));
-                str = str.Replace("_２", new string('₂', 1));
-                str = str.Replace("＿２", new string('₂', 1));
+                string str = sjisstr.Replace("仝", "♡");
+                str = str.Replace("^2", "²");
+                str = str.Replace("＾2", "²");
+                str = str.Replace("^２", "²");
+                str = str.Replace("＾２", "²");
+                str = str.Replace("_2", "₂");
+                str = str.Replace("＿2", "₂");
+                str = str.Replace("_２", "₂");
+                str = str.Replace("＿２", "₂");
                 return str.Replace("~", "～");
             }
             /// <summary>
