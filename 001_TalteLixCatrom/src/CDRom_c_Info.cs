@@ -108,8 +108,7 @@ namespace TalteLix.Catrom {
                     int ofsy = (cut - 1) / 6;
                     ofsx = ofsx * this.CutSize.Width;
                     ofsy = ofsy * this.CutSize.Height;
-                    Rectangle rect = new Rectangle( this.Pos.X + this.Offset.X + ofsx, this.Pos.Y + this.Offset.Y + ofsy, this.CutSize.Width, this.CutSize.Height );
-                    return rect;
+                    return new Rectangle( this.Pos.X + this.Offset.X + ofsx, this.Pos.Y + this.Offset.Y + ofsy, this.CutSize.Width, this.CutSize.Height );
                 }
             }
             public class c_ScheduleInfo {
