@@ -87,8 +87,8 @@ namespace TalteLix.Catrom {
 
 				int midx=GetItemIndex(ctrm, id);
 				if ( midx < 0 ) return rect;
-				rect.X = (int)MapItem[midx].XPos;
-				rect.Y = (int)MapItem[midx].YPos;
+				rect.X = MapItem[midx].XPos;
+				rect.Y = MapItem[midx].YPos;
 				// Odd layouts split a desk into left and right halves, even layouts into top and
 				// bottom halves; SpaceNoSub, together with the layout number, decides which half
 				// gets the +1 offset.
