@@ -241,9 +241,9 @@ namespace TalteLix.Catrom
 
 			// CreateXML returns "" only when catromInfo is null, which was rejected above, so
 			// LoadXml gets a full document.
-			string x = CreateXML(catromInfo, ccl);
+			string xml = CreateXML(catromInfo, ccl);
 			XmlDocument doc = new XmlDocument();
-			doc.LoadXml(x);
+			doc.LoadXml(xml);
 			Stream s = new MemoryStream(Encoding.UTF8.GetBytes(circleXSLT));
 			XmlTextReader xslreader = new XmlTextReader(s);
 			// With the resolver cleared, the stylesheet cannot pull in external entities or
@@ -653,8 +653,8 @@ namespace TalteLix.Catrom
 						// embedded "" pairs and stray quotes stay in the column.
 						if (insquot && nowpos < buffer.Length)
 						{
-							char now2 = buffer[nowpos];
-							switch (now2)
+							char next = buffer[nowpos];
+							switch (next)
 							{
 								case '\n':
 								case '\r':
@@ -796,9 +796,9 @@ namespace TalteLix.Catrom
 			string path = System.IO.Directory.GetCurrentDirectory();
 			try
 			{
-				string[] retstrs = Directory.GetFiles(path, XMLFILE_NAME);
-				if (retstrs != null && retstrs.Length > 0)
-					return Path.GetFileName(retstrs[0]);
+				string[] files = Directory.GetFiles(path, XMLFILE_NAME);
+				if (files != null && files.Length > 0)
+					return Path.GetFileName(files[0]);
 				//	カレントで見つからないと、上位ディレクトリを探す
 				for (int i = 0; i < 10; i++)
 				{
@@ -829,8 +829,8 @@ namespace TalteLix.Catrom
 		{
 			if (xmlnode.HasChildNodes)
 			{
-				foreach (XmlNode chiledn in xmlnode.ChildNodes)
-					TrimXMLValue(chiledn);
+				foreach (XmlNode child in xmlnode.ChildNodes)
+					TrimXMLValue(child);
 			}
 			else
 			{
@@ -895,12 +895,12 @@ namespace TalteLix.Catrom
 			catch (Exception e)
 			{
 				m_Xml = null;
-				string exeptionStr = e.GetType().ToString();
-				if (exeptionStr.Length > 9 && exeptionStr.Substring(0, 9) == "System.IO")
+				string exceptionType = e.GetType().ToString();
+				if (exceptionType.Length > 9 && exceptionType.Substring(0, 9) == "System.IO")
 				{
 					errmsg = filename + "の読み込みに失敗しました";
 				}
-				else if (exeptionStr.Length > 10 && exeptionStr.Substring(0, 10) == "System.Xml")
+				else if (exceptionType.Length > 10 && exceptionType.Substring(0, 10) == "System.Xml")
 				{
 					errmsg = filename + "の読み込みでエラーが発生しました";
 				}
@@ -917,19 +917,19 @@ namespace TalteLix.Catrom
 			get
 			{
 				//	仕方ないので、合わせて作る
-				string head = "<?xml version=\"1.0\" encoding=\"Shift_JIS\"?>\n\r\n\r";
-				head += "<ComicMarket>\n\r\n\r";
+				string xml = "<?xml version=\"1.0\" encoding=\"Shift_JIS\"?>\n\r\n\r";
+				xml += "<ComicMarket>\n\r\n\r";
 
-				XmlDocument tempd = new XmlDocument();
+				XmlDocument doc = new XmlDocument();
 
 				foreach (CDRom r in Roms)
-					head += r.Xml.InnerXml;
+					xml += r.Xml.InnerXml;
 
-				head += "</ComicMarket>\n\r\n\r";
+				xml += "</ComicMarket>\n\r\n\r";
 
-				tempd.LoadXml(head);
+				doc.LoadXml(xml);
 
-				return tempd;
+				return doc;
 			}
 		}
 
