@@ -885,9 +885,7 @@ namespace TalteLix.Catrom
 					Roms[i] = new CDRom();
 					if (xn != null)
 					{
-						string inner = "";
-						inner += "<Info>" + xn.InnerXml + "</Info>";
-						Roms[i].InitializeXml(inner);
+						Roms[i].InitializeXml("<Info>" + xn.InnerXml + "</Info>");
 					}
 				}
 				retf = true;
