@@ -139,8 +139,8 @@ namespace TalteLix.Catrom
 
             // The map file is always taken from the CData folder, even when the listing was read
             // from UData.
-            string catpath = Path.Combine(catrom.Roms[no].DataFolder, catrom.Roms[no].Info.Path.CData);
-            string cmapfilepath = Path.Combine(catpath, "C" + catrom.Roms[no].Info.No + "MAP.TXT");
+            string cdataPath = Path.Combine(catrom.Roms[no].DataFolder, catrom.Roms[no].Info.Path.CData);
+            string cmapfilepath = Path.Combine(cdataPath, "C" + catrom.Roms[no].Info.No + "MAP.TXT");
             catrom.Roms[no].MapDefine.Initialize(cmapfilepath, catrom.Roms[no].Info);
             return true;
         }
@@ -161,15 +161,15 @@ namespace TalteLix.Catrom
 
         string CDRomSearch()
         {
-            DriveInfo[] info = DriveInfo.GetDrives();
+            DriveInfo[] drives = DriveInfo.GetDrives();
 
-            foreach (var dinfo in info)
+            foreach (var drive in drives)
             {
-                if (dinfo.DriveType == DriveType.CDRom && dinfo.IsReady)
+                if (drive.DriveType == DriveType.CDRom && drive.IsReady)
                 {
-                    if (dinfo.VolumeLabel.Length >= 5 && dinfo.VolumeLabel.Substring(0, 3) == "CCC")
+                    if (drive.VolumeLabel.Length >= 5 && drive.VolumeLabel.Substring(0, 3) == "CCC")
                     {
-                        string name = dinfo.VolumeLabel.Substring(3, 2);
+                        string name = drive.VolumeLabel.Substring(3, 2);
                         int no = 0;
                         if (int.TryParse(name, out no))
                         {
@@ -177,7 +177,7 @@ namespace TalteLix.Catrom
                             {
                                 // Returns the two digits from label "CCCnn..." followed by the
                                 // drive root, the same packed form CDataSearch returns.
-                                return name + dinfo.Name;
+                                return name + drive.Name;
                             }
                             else
                             {
@@ -218,7 +218,7 @@ namespace TalteLix.Catrom
                 return false;
             }
 
-            CutArchive ca = new CutArchive();
+            CutArchive archive = new CutArchive();
             string searchAppFpath = Application.ExecutablePath;
             // Walks up parent by parent until GetFullPath of ".." no longer changes the path, i.e.
             // the root; the program's own folder is not tried.
@@ -226,19 +226,19 @@ namespace TalteLix.Catrom
             {
                 searchAppFpath = Path.GetFullPath(searchAppFpath + Path.DirectorySeparatorChar + ".." + Path.DirectorySeparatorChar);
                 string archiveFilepath = Path.Combine(searchAppFpath, cdrom.ZipFilename);
-                if (ca.Open(archiveFilepath))
+                if (archive.Open(archiveFilepath))
                 {
-                    cdrom.CutArchive = ca;
+                    cdrom.CutArchive = archive;
                     return true;
                 }
             }
 
             // Falls back to the archive folder inside the data folder when no ancestor holds the
             // archive.
-            string mapfolder = Path.Combine(cdrom.DataFolder, cdrom.Info.Path.Archive);
-            string mapfilepath = Path.Combine(mapfolder, cdrom.ZipFilename);
-            if (!ca.Open(mapfilepath)) return false;
-            cdrom.CutArchive = ca;
+            string archiveFolder = Path.Combine(cdrom.DataFolder, cdrom.Info.Path.Archive);
+            string archivePath = Path.Combine(archiveFolder, cdrom.ZipFilename);
+            if (!archive.Open(archivePath)) return false;
+            cdrom.CutArchive = archive;
             return true;
         }
 
