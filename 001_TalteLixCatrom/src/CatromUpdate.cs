@@ -60,73 +60,73 @@ namespace TalteLix.Catrom
 		/// a non-numeric first field or an id the catalog does not map are skipped silently.
 		/// </summary>
 		public string dataUpdate(){
-			string ret="";
+			string updateText="";
 			string zipfile = getLocalFile();
 			if( !File.Exists(zipfile) ){
 				return "ZIPファイルがありません";
 			}
 
 			// 中身
-			if( !getUpdateZip( zipfile, ref ret ) ){
+			if( !getUpdateZip( zipfile, ref updateText ) ){
 				return "ZIPファイルが壊れています";
 			}
-			if( ret.Trim().Length < 1 ){
+			if( updateText.Trim().Length < 1 ){
 				return "更新ファイルの中身がありません";
 			}
-			string[] lines = ret.Split( '\n' );
+			string[] lines = updateText.Split( '\n' );
 			if( lines.Length < 1 ){
 				return "更新ファイルの中身がありません";
 			}
-			foreach( string l in lines ){
-				if( l == "" ){
+			foreach( string line in lines ){
+				if( line == "" ){
 					continue;
 				}
-				string[] f = l.Split( '\t' );
-				if( f.Length < 18 ){
+				string[] fields = line.Split( '\t' );
+				if( fields.Length < 18 ){
 					continue;
 				}
 				int upid;
-				if( int.TryParse( f[0], out upid ) ){
+				if( int.TryParse( fields[0], out upid ) ){
 				//ここから先はIDチェックOK
 					int id = cdrom.UpdateId2Id( upid );
 					if( id >= 0 ){
 						int upDiff = 0;
 						//PenName
-						if( f[10].Trim()!="" && cdrom.Circle[id].PenName!=f[10] ){
-							cdrom.Circle[id].PenName = f[10];
+						if( fields[10].Trim()!="" && cdrom.Circle[id].PenName!=fields[10] ){
+							cdrom.Circle[id].PenName = fields[10];
 							upDiff |= 1024;
 						}
 						//BookName
-						if( f[11].Trim()!="" && cdrom.Circle[id].BookName!=f[11] ){
-							cdrom.Circle[id].BookName = f[11];
+						if( fields[11].Trim()!="" && cdrom.Circle[id].BookName!=fields[11] ){
+							cdrom.Circle[id].BookName = fields[11];
 							upDiff |= 2048;
 						}
 						//HP
-						if( f[12].Trim()!="" && cdrom.Circle[id].Url!=f[12] ){
-							cdrom.Circle[id].Url = f[12];
+						if( fields[12].Trim()!="" && cdrom.Circle[id].Url!=fields[12] ){
+							cdrom.Circle[id].Url = fields[12];
 							upDiff |= 4096;
 						}
 						//Mail
-						if( f[13].Trim()!="" && cdrom.Circle[id].MailAddr!=f[13] ){
-							cdrom.Circle[id].MailAddr = f[13];
+						if( fields[13].Trim()!="" && cdrom.Circle[id].MailAddr!=fields[13] ){
+							cdrom.Circle[id].MailAddr = fields[13];
 							upDiff |= 8192;
 						}
 						//Description2
-						if( f[15].Trim() != "" ){
+						if( fields[15].Trim() != "" ){
 							if( cdrom.Circle[id].Description2=="" ||
-								cdrom.Circle[id].Description2!=f[15] ){
-								cdrom.Circle[id].Description2 = f[15];
+								cdrom.Circle[id].Description2!=fields[15] ){
+								cdrom.Circle[id].Description2 = fields[15];
 								upDiff |= 32768;
 							}
 						}
 						//Circlems
-						if( f[16].Trim()!="" && cdrom.Circle[id].CirclemsUrl!=f[16] ){
-							cdrom.Circle[id].CirclemsUrl = f[16];
+						if( fields[16].Trim()!="" && cdrom.Circle[id].CirclemsUrl!=fields[16] ){
+							cdrom.Circle[id].CirclemsUrl = fields[16];
 							upDiff |= 65536;
 						}
 						//RssURL
-						if( f[17].Trim()!="" && cdrom.Circle[id].RssUrl!=f[17] ){
-							cdrom.Circle[id].RssUrl = f[17];
+						if( fields[17].Trim()!="" && cdrom.Circle[id].RssUrl!=fields[17] ){
+							cdrom.Circle[id].RssUrl = fields[17];
 							upDiff |= 131072;
 						}
 
@@ -178,13 +178,13 @@ namespace TalteLix.Catrom
 
 			// 文字コード変換
  			System.Text.Decoder dcd = System.Text.Encoding.GetEncoding( "Shift_JIS" ).GetDecoder();
-			bool flag = true;
+			bool completed = true;
 			int bytesUsed;
 			int charsUsed	= 0;
 			// Two chars per byte leaves ample room, since Shift_JIS never yields more chars than
 			// bytes.
 			char[] data = new char[ readBytes.Length * 2 ];
-			dcd.Convert( readBytes, 0, readBytes.Length, data, 0, data.Length, true, out bytesUsed, out charsUsed, out flag );
+			dcd.Convert( readBytes, 0, readBytes.Length, data, 0, data.Length, true, out bytesUsed, out charsUsed, out completed );
 			rbuf = new string(data, 0, charsUsed);
 
 			return true;
