@@ -169,7 +169,7 @@ namespace TalteLix.Catrom
 			byte[] readBytes = new byte[ strm.Length ];
 			try{
 				strm.Position = 0;
-				strm.Read( readBytes, 0, Convert.ToInt32(readBytes.Length) );
+				strm.Read( readBytes, 0, readBytes.Length );
 			}
 			catch( System.IO.IOException ){
 				return false;
