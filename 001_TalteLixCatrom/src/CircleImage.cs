@@ -149,33 +149,33 @@ namespace TalteLix.Catrom
                 return ret;
             }
 
-            Bitmap bmp3;
+            Bitmap titleBmp;
             if (grph == null)
             {
-                bmp3 = new Bitmap(m_catrom.ActiveRom.Info.Cut.TitleSize.Height, m_catrom.ActiveRom.Info.Cut.TitleSize.Height, PixelFormat.Format24bppRgb);
+                titleBmp = new Bitmap(m_catrom.ActiveRom.Info.Cut.TitleSize.Height, m_catrom.ActiveRom.Info.Cut.TitleSize.Height, PixelFormat.Format24bppRgb);
             }
             else
             {
-                bmp3 = new Bitmap(m_catrom.ActiveRom.Info.Cut.TitleSize.Height, m_catrom.ActiveRom.Info.Cut.TitleSize.Height, grph);
+                titleBmp = new Bitmap(m_catrom.ActiveRom.Info.Cut.TitleSize.Height, m_catrom.ActiveRom.Info.Cut.TitleSize.Height, grph);
             }
-            g = Graphics.FromImage(bmp3);
+            g = Graphics.FromImage(titleBmp);
             // The title area is a square with sides of TitleSize.Height, copied from the top-left
             // corner of the cut.
-            g.DrawImage(bmp, new Rectangle(0, 0, bmp3.Width, bmp3.Height), new Rectangle(0, 0, bmp3.Width, bmp3.Height), GraphicsUnit.Pixel);
+            g.DrawImage(bmp, new Rectangle(0, 0, titleBmp.Width, titleBmp.Height), new Rectangle(0, 0, titleBmp.Width, titleBmp.Height), GraphicsUnit.Pixel);
 
             g = Graphics.FromImage(ret);
             brs = new SolidBrush(Color.FromArgb(255, Color.FromArgb(checkList.Color[(m_catrom.ActiveRom.Circle[id].CheckColor - 1)].Color)));
-            g.FillRectangle(brs, 0, 0, bmp3.Width, bmp3.Height);
+            g.FillRectangle(brs, 0, 0, titleBmp.Width, titleBmp.Height);
             ImageAttributes attr = new ImageAttributes();
             // Pixels from 127,127,127 up to white are drawn as transparent. The check colour
             // filled underneath shows through them, and only darker pixels such as text stay
             // visible.
             attr.SetColorKey(Color.FromArgb(127, 127, 127), Color.FromArgb(255, 255, 255));
-            g.DrawImage(bmp3, new Rectangle(0, 0, bmp3.Width, bmp3.Height),
-                                                0, 0, bmp3.Width, bmp3.Height, GraphicsUnit.Pixel, attr);
+            g.DrawImage(titleBmp, new Rectangle(0, 0, titleBmp.Width, titleBmp.Height),
+                                                0, 0, titleBmp.Width, titleBmp.Height, GraphicsUnit.Pixel, attr);
             g.Dispose();
             brs.Dispose();
-            bmp3.Dispose();
+            titleBmp.Dispose();
 
             return ret;
         }
@@ -308,7 +308,7 @@ namespace TalteLix.Catrom
         /// </summary>
         /// <param name="pal">パレット配列</param>
         /// <returns>近似色インデックス</returns>
-        public static int GetPalletIndex(uint[] pal, byte r, byte g, byte b)
+        public static int GetPaletteIndex(uint[] pal, byte r, byte g, byte b)
         {
             int i;
             uint c;
@@ -486,7 +486,7 @@ namespace TalteLix.Catrom
             int p;
             int q;
             int v;
-            int flag;
+            int lowNibble;
 
             width = src.Width;
             height = src.Height;
@@ -502,12 +502,12 @@ namespace TalteLix.Catrom
             // allocated.
             ret = new byte[((width / 2) + 1) * 2 * height];
             Marshal.Copy(srcPtr, srcArray, 0, widthByte * src.Height);
-            p = 0; q = 0; flag = 0;
+            p = 0; q = 0; lowNibble = 0;
             for (y = 0; y < height; y++)
             {
                 for (x = 0; x < width; x++)
                 {
-                    if (flag == 0)
+                    if (lowNibble == 0)
                     {
                         ret[q] = (byte)(
                                         0.29891F * srcArray[p + 2] +
@@ -517,7 +517,7 @@ namespace TalteLix.Catrom
                         // Only the top 4 bits of the first pixel's gray value are kept, in the
                         // high nibble.
                         ret[q] = (byte)(ret[q] & 0xF0);
-                        flag = 1;
+                        lowNibble = 1;
                     }
                     else
                     {
@@ -530,16 +530,16 @@ namespace TalteLix.Catrom
                         v = (byte)(v >> 4);
                         v = (byte)(v & 0x0F);
                         ret[q] = (byte)(ret[q] | v);
-                        flag = 0;
+                        lowNibble = 0;
                         q++;
                     }
                     p += 3;
                 }
                 // With an odd width, the last byte of the row holds just one pixel, so the index
                 // moves on to start the next row on a fresh byte.
-                if (flag == 1)
+                if (lowNibble == 1)
                 {
-                    flag = 0;
+                    lowNibble = 0;
                     q++;
                 }
                 p += widthOffset;
@@ -566,7 +566,7 @@ namespace TalteLix.Catrom
             int y;
             int x;
             BitmapData srcData;
-            BitmapData dsrData;
+            BitmapData dstData;
             IntPtr srcPtr;
             IntPtr dstPtr;
             int widthByteSrc;
@@ -587,9 +587,9 @@ namespace TalteLix.Catrom
             height = src.Height;
             rect = new Rectangle(0, 0, src.Width, src.Height);
             srcData = src.LockBits(rect, ImageLockMode.ReadOnly, src.PixelFormat);
-            dsrData = bi.LockBits(rect, ImageLockMode.ReadWrite, bi.PixelFormat);
+            dstData = bi.LockBits(rect, ImageLockMode.ReadWrite, bi.PixelFormat);
             srcPtr = srcData.Scan0;
-            dstPtr = dsrData.Scan0;
+            dstPtr = dstData.Scan0;
             widthByteSrc = (((((src.Width * 3) + 3) / 4)) * 4);
             // Each 4bpp row is rounded up to a multiple of 4 bytes, 8 pixels per 4 bytes. For
             // example, width 10 gives ((10+7)/8)*4 = 8 bytes.
@@ -604,7 +604,7 @@ namespace TalteLix.Catrom
             //Format4bppIndexedのカラーパレット情報を取得
             pal = bi.Palette;
             pl = new uint[pal.Entries.Length];
-            // Slot 0 starts as opaque black, so GetPalletIndex treats it as used and black always
+            // Slot 0 starts as opaque black, so GetPaletteIndex treats it as used and black always
             // maps to index 0.
             pl[0] = 0XFF000000;
 
@@ -617,7 +617,7 @@ namespace TalteLix.Catrom
                 for (x = 0; x < width; x++)
                 {
                     //パレットから近似色を探し、格納
-                    colorIndex = (byte)GetPalletIndex(pl, srcArray[p + 2], srcArray[p + 1], srcArray[p + 0]);
+                    colorIndex = (byte)GetPaletteIndex(pl, srcArray[p + 2], srcArray[p + 1], srcArray[p + 0]);
 
                     //置き換える色を保持
                     switch (x % 2)
@@ -655,7 +655,7 @@ namespace TalteLix.Catrom
             bi.Palette = pal;
 
             src.UnlockBits(srcData);
-            bi.UnlockBits(dsrData);
+            bi.UnlockBits(dstData);
 
             return bi;
         }
