@@ -527,8 +527,8 @@ namespace TalteLix.Catrom
                             0.11448F * srcArray[p + 0]
                             );
                         // The second pixel's top 4 bits go into the low nibble of the same byte.
-                        v = (byte)(v >> 4);
-                        v = (byte)(v & 0x0F);
+                        v = v >> 4;
+                        v = v & 0x0F;
                         ret[q] = (byte)(ret[q] | v);
                         lowNibble = 0;
                         q++;
