@@ -138,24 +138,24 @@ namespace TalteLix.Catrom
             // crc create
             ICSharpCode.SharpZipLib.Checksum.Crc32 crc32 = new ICSharpCode.SharpZipLib.Checksum.Crc32();
 
-            string fil;
+            string entryName;
             if (string.IsNullOrEmpty(folder) == true)
             {
-                fil  = filename;
+                entryName  = filename;
             }
             else
             {
-                fil  = folder ;
+                entryName  = folder ;
                 // Entry names use "/" as separator; it is appended only when the folder lacks one,
                 // so "cuts" and "cuts/" give the same name.
                 if (folder.Substring(folder.Length -1,1) != "/")
                 {
-                    fil  =  fil  +  "/" ;
+                    entryName  =  entryName  +  "/" ;
                 }
-                fil  =  fil  +  filename;
+                entryName  =  entryName  +  filename;
             }
                 
-            ZipEntry entry = new ZipEntry(fil);
+            ZipEntry entry = new ZipEntry(entryName);
 
             // Stored entries need CRC and sizes known before PutNextEntry; compressed size equals
             // size because nothing is compressed.
@@ -216,12 +216,12 @@ namespace TalteLix.Catrom
                 byte[] buf;
                 buf = new byte[65536];
 
-                int wpos;
+                int count;
                 // Copies in 64 KB chunks until Read returns 0; the returned stream's position is
                 // at the end, so callers must rewind before reading.
-                while ((wpos = strm.Read(buf, 0, buf.Length)) > 0)
+                while ((count = strm.Read(buf, 0, buf.Length)) > 0)
                 {
-                    mem.Write(buf, 0, wpos);
+                    mem.Write(buf, 0, count);
                 }
             }
             catch
