@@ -213,8 +213,7 @@ namespace TalteLix.Catrom
             MemoryStream mem = new MemoryStream(65536);
             try
             {
-                byte[] buf;
-                buf = new byte[65536];
+                byte[] buf = new byte[65536];
 
                 int count;
                 // Copies in 64 KB chunks until Read returns 0; the returned stream's position is
