@@ -30,11 +30,6 @@ namespace TalteLix.Catrom
 		public const int checkMinimumSpan = 300;
 
 		/// <summary>
-		/// 1秒あたりのTick数
-		/// </summary>
-		public const long nanoToSecond = 10000000;
-
-		/// <summary>
 		/// 各サークルごとの時刻を管理する配列です。
 		/// </summary>
 		public Dictionary<int, int>[] timeArray;
@@ -61,7 +56,7 @@ namespace TalteLix.Catrom
 			DateTime b = new DateTime(1980, 1, 1);
 			// Times are kept as whole seconds since 1980-01-01 so that they fit in an int. For
 			// example, 2000-01-01 00:00:00 is stored as 631152000.
-			baseTime = b.Ticks / nanoToSecond;
+			baseTime = b.Ticks / TimeSpan.TicksPerSecond;
 		}
 
 		#endregion
@@ -223,7 +218,7 @@ namespace TalteLix.Catrom
 
 			n = timeArray[t][id];
 			n += baseTime;
-			n *= nanoToSecond;
+			n *= TimeSpan.TicksPerSecond;
 			// This reverses setTime, so stored seconds plus baseTime, multiplied by ten million,
 			// give ticks with sub-second precision lost.
 			DateTime ret = new DateTime(n);
@@ -266,7 +261,7 @@ namespace TalteLix.Catrom
 			}
 
 			long val = setTime.Ticks;
-			val /= nanoToSecond;
+			val /= TimeSpan.TicksPerSecond;
 			val -= baseTime;
 
 			// 内部の型がintなので変換してやる
