@@ -83,14 +83,14 @@ namespace TalteLix.Catrom
 			// then cleared instead of being kept partly loaded.
 			try {
 				// カンマで分割
-				string[] keyValue = serialStr.Split(',');
+				string[] pairs = serialStr.Split(',');
 
 				// idと時刻を取り出して格納する
-				foreach(string m in keyValue ) {
-					if( m != "" ){
-						string[] s = m.Split('=');
-						int key = Convert.ToInt32(s[0]);
-						int val = Convert.ToInt32(s[1]);
+				foreach(string pair in pairs ) {
+					if( pair != "" ){
+						string[] kv = pair.Split('=');
+						int key = Convert.ToInt32(kv[0]);
+						int val = Convert.ToInt32(kv[1]);
 						timeArray[t].Add(key, val);
 					}
 				}
@@ -143,18 +143,18 @@ namespace TalteLix.Catrom
 		/// <param name="circleData">チェック対象のサークルです。</param>
 		/// <returns>調査を行ったら、true.行わなかったらfalse.</returns>
 		public bool check(Circle circleData) {
-			DateTime t = getTime(TargetTime.CHECK_TIME, circleData.Id);
+			DateTime lastCheck = getTime(TargetTime.CHECK_TIME, circleData.Id);
 
 			//どれもURLがなかったら時間制限関係ないね
 			if( circleData.Url=="" && circleData.CirclemsUrl=="" && circleData.RssUrl=="" ) return false;
 
 			// 前回調査時刻が記録されていたら、現在時刻と比較する
-			if (t != DateTime.MinValue) {
+			if (lastCheck != DateTime.MinValue) {
 				DateTime timeNow = System.DateTime.Now;
 				timeNow = timeNow.AddSeconds(-1 * checkMinimumSpan);
 
 				// 前回調査時刻が最短チェック時間内を指していたら、falseを返して終了
-				if (timeNow < t) return false;
+				if (timeNow < lastCheck) return false;
 			}
 
 			// 時刻更新の記録
@@ -250,17 +250,17 @@ namespace TalteLix.Catrom
 		/// </summary>
 		/// <param name="target">設定対象です。</param>
 		/// <param name="id">設定したいサークルのIDです。</param>
-		/// <param name="setTime">設定したい時刻です。</param>
-		public void setTime(TargetTime target, int id, DateTime setTime) {
+		/// <param name="time">設定したい時刻です。</param>
+		public void setTime(TargetTime target, int id, DateTime time) {
 			int t = (int)target;
 
 			//時刻なしにされてたら削除する
-			if( setTime==DateTime.MinValue ){
+			if( time==DateTime.MinValue ){
 				timeArray[t].Remove(id);
 				return;
 			}
 
-			long val = setTime.Ticks;
+			long val = time.Ticks;
 			val /= TimeSpan.TicksPerSecond;
 			val -= baseTime;
 
