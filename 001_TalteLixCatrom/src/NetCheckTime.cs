@@ -118,7 +118,7 @@ namespace TalteLix.Catrom
 			foreach (int key in timeArray[t].Keys) {
 					// The format is "id=seconds" pairs joined by commas, for example
 					// "12=631152000,15=631152300", which deserialize reads back.
-					sb.Append(","+key.ToString("0") + "=" + ((int)timeArray[t][key]).ToString("0"));
+					sb.Append(","+key.ToString("0") + "=" + timeArray[t][key].ToString("0"));
 			}
 
 			// 先頭の「,」を削除しておく
@@ -196,8 +196,7 @@ namespace TalteLix.Catrom
 						// The "r" pattern covers the RFC 1123 form servers send, such as "Sun, 06
 						// Nov 1994 08:49:37 GMT". An unparseable header throws instead of
 						// returning MinValue.
-						DateTime tmp = DateTime.ParseExact(webRes.Headers[el], formatArray, System.Globalization.DateTimeFormatInfo.InvariantInfo, System.Globalization.DateTimeStyles.None);
-						return tmp;
+						return DateTime.ParseExact(webRes.Headers[el], formatArray, System.Globalization.DateTimeFormatInfo.InvariantInfo, System.Globalization.DateTimeStyles.None);
 					}
 				}
 			}
@@ -221,8 +220,7 @@ namespace TalteLix.Catrom
 			n *= TimeSpan.TicksPerSecond;
 			// This reverses setTime, so stored seconds plus baseTime, multiplied by ten million,
 			// give ticks with sub-second precision lost.
-			DateTime ret = new DateTime(n);
-			return ret;
+			return new DateTime(n);
 		}
 
 		/// <summary>
