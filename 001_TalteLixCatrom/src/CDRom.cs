@@ -57,7 +57,6 @@ namespace TalteLix.Catrom {
             Size size = new Size();
             Point pt = new Point();
             Rectangle rect = new Rectangle();
-            DateTime dt;
             string path;
 
             // The number is cast to sbyte, so values above 127 wrap to negative; ZipFilename and
@@ -65,18 +64,18 @@ namespace TalteLix.Catrom {
             this.Info.No = (sbyte) this.GetXMLValueInt( "/Info/No" );
             this.Info.Name = this.GetXMLValueStr( "/Info/Name" );
             path = "/Info/Path/";
-            // The Str2 readers return null for a missing node, so these paths become null rather
+            // The StrOrNull readers return null for a missing node, so these paths become null rather
             // than keeping the defaults in c_Path and c_Update.
-            this.Info.Path.DB = this.GetXMLValueStr2( path + "DB" );
-            this.Info.Path.CData = this.GetXMLValueStr2( path + "CData" );
-            this.Info.Path.UData = this.GetXMLValueStr2( path + "UData" );
-            this.Info.Path.PData = this.GetXMLValueStr2( path + "PData" );
-            this.Info.Path.MData = this.GetXMLValueStr2( path + "MData" );
-            this.Info.Path.JData = this.GetXMLValueStr2( path + "JData" );
-            this.Info.Path.Archive = this.GetXMLValueStr2( path + "Archive" );
+            this.Info.Path.DB = this.GetXMLValueStrOrNull( path + "DB" );
+            this.Info.Path.CData = this.GetXMLValueStrOrNull( path + "CData" );
+            this.Info.Path.UData = this.GetXMLValueStrOrNull( path + "UData" );
+            this.Info.Path.PData = this.GetXMLValueStrOrNull( path + "PData" );
+            this.Info.Path.MData = this.GetXMLValueStrOrNull( path + "MData" );
+            this.Info.Path.JData = this.GetXMLValueStrOrNull( path + "JData" );
+            this.Info.Path.Archive = this.GetXMLValueStrOrNull( path + "Archive" );
             path = "/Info/Update/";
-            this.Info.Update.URL = this.GetXMLValueStr2( path + "URL" );
-            this.Info.Update.Filename = this.GetXMLValueStr2( path + "Filename" );
+            this.Info.Update.URL = this.GetXMLValueStrOrNull( path + "URL" );
+            this.Info.Update.Filename = this.GetXMLValueStrOrNull( path + "Filename" );
             path = "/Info/Cut/";
             size.Width = this.GetXMLValueInt( path + "CutSize/Width" );
             size.Height = this.GetXMLValueInt( path + "CutSize/Height" );
@@ -115,8 +114,7 @@ namespace TalteLix.Catrom {
                 // An impossible date keeps the default date of the schedule object, but the entry
                 // is still added and still contributes a weekday letter.
                 try {
-                    dt = new DateTime( year, month, day );
-                    sched.Date = dt;
+                    sched.Date = new DateTime( year, month, day );
                 }
                 catch ( ArgumentException ) {
                 }
@@ -198,7 +196,7 @@ namespace TalteLix.Catrom {
             }
         }
         /// <summary>
-        /// Returns an empty string when the node is absent, unlike GetXMLValue2, which returns
+        /// Returns an empty string when the node is absent, unlike GetXMLValueOrNull, which returns
         /// null.
         /// </summary>
         private string GetXMLValue( string path ) {
@@ -211,7 +209,7 @@ namespace TalteLix.Catrom {
             }
             return str;
         }
-        private string GetXMLValue2( string path ) {
+        private string GetXMLValueOrNull( string path ) {
             try {
                 XmlNode node = this.Xml.SelectSingleNode( path );
                 if ( node == null ) return null;
@@ -224,8 +222,8 @@ namespace TalteLix.Catrom {
         private string GetXMLValueStr( string path ) {
             return this.GetXMLValue( path );
         }
-        private string GetXMLValueStr2( string path ) {
-            return this.GetXMLValue2( path );
+        private string GetXMLValueStrOrNull( string path ) {
+            return this.GetXMLValueOrNull( path );
         }
         /// <summary>
         /// Missing, empty, "-" and unparsable values all read as 0, so callers cannot tell them
@@ -275,10 +273,7 @@ namespace TalteLix.Catrom {
         /// <param name="id">サークルID</param>
         /// <returns>配置図上の座標</returns>
         public Rectangle GetMapRectangleMapDefine( int id ) {
-            Rectangle rect = new Rectangle();
-
-            rect = this.MapDefine.GetRectangle( this, id );
-            return rect;
+            return this.MapDefine.GetRectangle( this, id );
         }
         /// <summary>
         /// CDATAにて連番で出力された配置図より、配置図サークルの座標を取得する。
@@ -330,10 +325,10 @@ namespace TalteLix.Catrom {
         /// </summary>
         public static Encoding selectEncoding( byte[] buffer ) {
             // Needs at least two bytes; a shorter buffer throws here.
-            if ( buffer[0] == ( byte )0xFF && buffer[1] == ( byte )0xFE ) {
+            if ( buffer[0] == 0xFF && buffer[1] == 0xFE ) {
                 return Encoding.Unicode;
             }
-            if ( buffer[0] == ( byte )0xFE && buffer[1] == ( byte )0xFF ) {
+            if ( buffer[0] == 0xFE && buffer[1] == 0xFF ) {
                 return Encoding.BigEndianUnicode;
             }
             // Without a UTF-16 byte order mark the data is treated as Shift_JIS.

@@ -30,11 +30,6 @@ namespace TalteLix.Catrom
 		public const int checkMinimumSpan = 300;
 
 		/// <summary>
-		/// 1秒あたりのTick数
-		/// </summary>
-		public const long nanoToSecond = 10000000;
-
-		/// <summary>
 		/// 各サークルごとの時刻を管理する配列です。
 		/// </summary>
 		public Dictionary<int, int>[] timeArray;
@@ -61,7 +56,7 @@ namespace TalteLix.Catrom
 			DateTime b = new DateTime(1980, 1, 1);
 			// Times are kept as whole seconds since 1980-01-01 so that they fit in an int. For
 			// example, 2000-01-01 00:00:00 is stored as 631152000.
-			baseTime = b.Ticks / nanoToSecond;
+			baseTime = b.Ticks / TimeSpan.TicksPerSecond;
 		}
 
 		#endregion
@@ -88,14 +83,14 @@ namespace TalteLix.Catrom
 			// then cleared instead of being kept partly loaded.
 			try {
 				// カンマで分割
-				string[] keyValue = serialStr.Split(',');
+				string[] pairs = serialStr.Split(',');
 
 				// idと時刻を取り出して格納する
-				foreach(string m in keyValue ) {
-					if( m != "" ){
-						string[] s = m.Split('=');
-						int key = Convert.ToInt32(s[0]);
-						int val = Convert.ToInt32(s[1]);
+				foreach(string pair in pairs ) {
+					if( pair != "" ){
+						string[] kv = pair.Split('=');
+						int key = Convert.ToInt32(kv[0]);
+						int val = Convert.ToInt32(kv[1]);
 						timeArray[t].Add(key, val);
 					}
 				}
@@ -123,7 +118,7 @@ namespace TalteLix.Catrom
 			foreach (int key in timeArray[t].Keys) {
 					// The format is "id=seconds" pairs joined by commas, for example
 					// "12=631152000,15=631152300", which deserialize reads back.
-					sb.Append(","+key.ToString("0") + "=" + ((int)timeArray[t][key]).ToString("0"));
+					sb.Append(","+key.ToString("0") + "=" + timeArray[t][key].ToString("0"));
 			}
 
 			// 先頭の「,」を削除しておく
@@ -148,18 +143,18 @@ namespace TalteLix.Catrom
 		/// <param name="circleData">チェック対象のサークルです。</param>
 		/// <returns>調査を行ったら、true.行わなかったらfalse.</returns>
 		public bool check(Circle circleData) {
-			DateTime t = getTime(TargetTime.CHECK_TIME, circleData.Id);
+			DateTime lastCheck = getTime(TargetTime.CHECK_TIME, circleData.Id);
 
 			//どれもURLがなかったら時間制限関係ないね
 			if( circleData.Url=="" && circleData.CirclemsUrl=="" && circleData.RssUrl=="" ) return false;
 
 			// 前回調査時刻が記録されていたら、現在時刻と比較する
-			if (t != DateTime.MinValue) {
+			if (lastCheck != DateTime.MinValue) {
 				DateTime timeNow = System.DateTime.Now;
 				timeNow = timeNow.AddSeconds(-1 * checkMinimumSpan);
 
 				// 前回調査時刻が最短チェック時間内を指していたら、falseを返して終了
-				if (timeNow < t) return false;
+				if (timeNow < lastCheck) return false;
 			}
 
 			// 時刻更新の記録
@@ -201,8 +196,7 @@ namespace TalteLix.Catrom
 						// The "r" pattern covers the RFC 1123 form servers send, such as "Sun, 06
 						// Nov 1994 08:49:37 GMT". An unparseable header throws instead of
 						// returning MinValue.
-						DateTime tmp = DateTime.ParseExact(webRes.Headers[el], formatArray, System.Globalization.DateTimeFormatInfo.InvariantInfo, System.Globalization.DateTimeStyles.None);
-						return tmp;
+						return DateTime.ParseExact(webRes.Headers[el], formatArray, System.Globalization.DateTimeFormatInfo.InvariantInfo, System.Globalization.DateTimeStyles.None);
 					}
 				}
 			}
@@ -223,11 +217,10 @@ namespace TalteLix.Catrom
 
 			n = timeArray[t][id];
 			n += baseTime;
-			n *= nanoToSecond;
+			n *= TimeSpan.TicksPerSecond;
 			// This reverses setTime, so stored seconds plus baseTime, multiplied by ten million,
 			// give ticks with sub-second precision lost.
-			DateTime ret = new DateTime(n);
-			return ret;
+			return new DateTime(n);
 		}
 
 		/// <summary>
@@ -255,18 +248,18 @@ namespace TalteLix.Catrom
 		/// </summary>
 		/// <param name="target">設定対象です。</param>
 		/// <param name="id">設定したいサークルのIDです。</param>
-		/// <param name="setTime">設定したい時刻です。</param>
-		public void setTime(TargetTime target, int id, DateTime setTime) {
+		/// <param name="time">設定したい時刻です。</param>
+		public void setTime(TargetTime target, int id, DateTime time) {
 			int t = (int)target;
 
 			//時刻なしにされてたら削除する
-			if( setTime==DateTime.MinValue ){
+			if( time==DateTime.MinValue ){
 				timeArray[t].Remove(id);
 				return;
 			}
 
-			long val = setTime.Ticks;
-			val /= nanoToSecond;
+			long val = time.Ticks;
+			val /= TimeSpan.TicksPerSecond;
 			val -= baseTime;
 
 			// 内部の型がintなので変換してやる
