@@ -80,7 +80,7 @@ namespace TalteLix.TalteLixGUI
         private ToolStripSeparator toolStripSeparator7;
         private ToolStripMenuItem ToolStripMenuItemCustmize;
         private System.IO.FileSystemWatcher fileSystemWatcher;
-        private ToolStripMenuItem ToolStripMenuItemEpwint;
+        private ToolStripMenuItem ToolStripMenuItemEpwing;
         private ToolStripMenuItem ToolStripMenuItemSaveUnicode;
         private ToolStripMenuItem ToolStripMenuItemWebSave;
         private ToolStripMenuItem ToolStripMenuItemWebOpen;
@@ -226,7 +226,7 @@ namespace TalteLix.TalteLixGUI
             this.ToolStripMenuItemNetworkUpdate = new System.Windows.Forms.ToolStripMenuItem();
             this.toolStripSeparator7 = new System.Windows.Forms.ToolStripSeparator();
             this.ToolStripMenuItemKaede = new System.Windows.Forms.ToolStripMenuItem();
-            this.ToolStripMenuItemEpwint = new System.Windows.Forms.ToolStripMenuItem();
+            this.ToolStripMenuItemEpwing = new System.Windows.Forms.ToolStripMenuItem();
             this.ヘルプHToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
             this.ToolStripMenuItemReadme = new System.Windows.Forms.ToolStripMenuItem();
             this.ToolStripMenuItemOpenCreator = new System.Windows.Forms.ToolStripMenuItem();
@@ -457,7 +457,7 @@ namespace TalteLix.TalteLixGUI
             this.ToolStripMenuItemNetworkUpdate,
             this.toolStripSeparator7,
             this.ToolStripMenuItemKaede,
-            this.ToolStripMenuItemEpwint});
+            this.ToolStripMenuItemEpwing});
             this.ツールTToolStripMenuItem.Name = "ツールTToolStripMenuItem";
             this.ツールTToolStripMenuItem.Size = new System.Drawing.Size(74, 22);
             this.ツールTToolStripMenuItem.Text = "ツール(&T)";
@@ -481,12 +481,12 @@ namespace TalteLix.TalteLixGUI
             this.ToolStripMenuItemKaede.Text = "楓一括登録用テキスト出力(&K)...";
             this.ToolStripMenuItemKaede.Click += new System.EventHandler(this.MenuKaede_Click);
             // 
-            // ToolStripMenuItemEpwint
+            // ToolStripMenuItemEpwing
             // 
-            this.ToolStripMenuItemEpwint.Name = "ToolStripMenuItemEpwint";
-            this.ToolStripMenuItemEpwint.Size = new System.Drawing.Size(250, 22);
-            this.ToolStripMenuItemEpwint.Text = "EPWING変換用HTML作成(&E)...";
-            this.ToolStripMenuItemEpwint.Click += new System.EventHandler(this.MenuEpwing_Click);
+            this.ToolStripMenuItemEpwing.Name = "ToolStripMenuItemEpwing";
+            this.ToolStripMenuItemEpwing.Size = new System.Drawing.Size(250, 22);
+            this.ToolStripMenuItemEpwing.Text = "EPWING変換用HTML作成(&E)...";
+            this.ToolStripMenuItemEpwing.Click += new System.EventHandler(this.MenuEpwing_Click);
             // 
             // ヘルプHToolStripMenuItem
             // 
