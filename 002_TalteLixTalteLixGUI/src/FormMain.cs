@@ -48,11 +48,11 @@ namespace TalteLix.TalteLixGUI
         /// Window bounds saved while minimized or maximized. They are restored when the window
         /// returns to Normal and when the form closes.
         /// </summary>
-        private Rectangle fmrect;
+        private Rectangle normalBounds;
         /// <summary>
         /// True while the window is not in the Normal state.
         /// </summary>
-        private bool fone;
+        private bool notNormalState;
 
         /// <summary>
         /// The splash form is optional. Every use of beginForm checks it for null.
@@ -474,7 +474,7 @@ namespace TalteLix.TalteLixGUI
             if (WindowState != FormWindowState.Normal)
             {
                 WindowState = FormWindowState.Normal;
-                Bounds = new Rectangle(fmrect.Location, fmrect.Size);
+                Bounds = new Rectangle(normalBounds.Location, normalBounds.Size);
             }
 
             Properties.Settings.Default.CheckTimes = netCheckTimes.serialize(NetCheckTime.TargetTime.CHECK_TIME);
@@ -729,19 +729,19 @@ namespace TalteLix.TalteLixGUI
         {
             if (WindowState == FormWindowState.Normal)
             {
-                if (fone)
+                if (notNormalState)
                 {
                     Application.Idle += new System.EventHandler(FormSizeNormal);
-                    fone = false;
+                    notNormalState = false;
                 }
             }
             else
             {
-                if (!fone)
+                if (!notNormalState)
                 {
-                    fmrect = new Rectangle(RestoreBounds.Location, RestoreBounds.Size);
+                    normalBounds = new Rectangle(RestoreBounds.Location, RestoreBounds.Size);
                 }
-                fone = true;
+                notNormalState = true;
             }
         }
 
@@ -750,9 +750,9 @@ namespace TalteLix.TalteLixGUI
         /// </summary>
         private void FormSizeNormal(object sender, System.EventArgs e)
         {
-            fone = false;
+            notNormalState = false;
             Application.Idle -= new System.EventHandler(FormSizeNormal);
-            Bounds = new Rectangle(fmrect.Location, fmrect.Size);
+            Bounds = new Rectangle(normalBounds.Location, normalBounds.Size);
         }
         #endregion
         # endregion
@@ -1999,10 +1999,10 @@ namespace TalteLix.TalteLixGUI
             proc.SynchronizingObject = this;
             // Keyed by process id, so the file can be deleted once that PDF process ends.
             tempFiles.Add(proc.Id, TemporaryFilename);
-            proc.Exited += checkListExited;
+            proc.Exited += pdfOutputExited;
         }
         Dictionary<int, string> tempFiles = new Dictionary<int, string>();
-        private void checkListExited(Object sender, EventArgs e)
+        private void pdfOutputExited(Object sender, EventArgs e)
         {
             // Waits a second after exit, presumably so the PDF tool releases the file before it is
             // deleted.
