@@ -1395,19 +1395,19 @@ namespace TalteLix.TalteLixGUI
             wrebrush = new SolidBrush(forcolor);
             g.FillRectangle(wrebrush, 3, 3, strCacheImage.Width - 6,
                 strCacheImage.Height - 6);
-            int[] hls = ColotToHLS(forcolor);
-            hls[2] = hls[2] * 2;
-            hls[2] = hls[2] / 3;
-            Color gc = HLSToColor(hls);
+            int[] hsl = ColorToHSL(forcolor);
+            hsl[2] = hsl[2] * 2;
+            hsl[2] = hsl[2] / 3;
+            Color gc = HSLToColor(hsl);
 
-            hls = ColotToHLS(forcolor);
-            hls[2] = hls[2] * 3;
-            hls[2] = hls[2] / 2;
-            if (hls[2] > 255)
+            hsl = ColorToHSL(forcolor);
+            hsl[2] = hsl[2] * 3;
+            hsl[2] = hsl[2] / 2;
+            if (hsl[2] > 255)
             {
-                hls[2] = 255;
+                hsl[2] = 255;
             }
-            Color wc = HLSToColor(hls);
+            Color wc = HSLToColor(hsl);
             if (ReverseBump)
             {
                 Color wrc = wc;
@@ -1438,18 +1438,16 @@ namespace TalteLix.TalteLixGUI
             return strCacheImage;
         }
 
-        private static Color HLSToColor(int[] inpHLS)
+        private static Color HSLToColor(int[] inpHSL)
         {
-            Color HLSToColorRet;
             int rr;
             int gg;
             int bb;
-            HSLToRGB(inpHLS[0], inpHLS[1], inpHLS[2], out rr, out gg, out bb);
-            HLSToColorRet = Color.FromArgb(255, rr, gg, bb);
-            return HLSToColorRet;
+            HSLToRGB(inpHSL[0], inpHSL[1], inpHSL[2], out rr, out gg, out bb);
+            return Color.FromArgb(255, rr, gg, bb);
         }
 
-        private static int[] ColotToHLS(Color col)
+        private static int[] ColorToHSL(Color col)
         {
             int[] c = new int[3];
             RGBToHSL(col.R, col.G, col.B, out c[0], out c[1], out c[2]);
