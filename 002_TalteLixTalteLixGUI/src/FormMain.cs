@@ -1087,27 +1087,27 @@ namespace TalteLix.TalteLixGUI
 
         private Bitmap DrawCircleCutDummy(int Width, int Height)
         {
-            Bitmap strCacheImage = new Bitmap(Width, Height, PixelFormat.Format24bppRgb);
+            Bitmap image = new Bitmap(Width, Height, PixelFormat.Format24bppRgb);
 
             #region 描画エリア取得
-            Graphics g = Graphics.FromImage(strCacheImage);
-            Brush wrebrush;
-            wrebrush = new SolidBrush(Color.Magenta);
-            g.FillRectangle(wrebrush, 0, 0, strCacheImage.Width, strCacheImage.Height);
-            wrebrush.Dispose();
-            wrebrush = new SolidBrush(Color.Gainsboro);
-            g.FillRectangle(wrebrush, 1, 1, strCacheImage.Width - 2, strCacheImage.Height - 2);
-            wrebrush.Dispose();
-            Pen wp = new Pen(Color.Black);
-            g.DrawRectangle(wp, 0, 0, strCacheImage.Width, strCacheImage.Height);
-            wp.Dispose();
-            wrebrush = new SolidBrush(Color.Red);
-            g.DrawString("NO DATA", this.Font, wrebrush, new Point(0, (strCacheImage.Height - this.Font.Height) / 2));
-            wrebrush.Dispose();
+            Graphics g = Graphics.FromImage(image);
+            Brush brush;
+            brush = new SolidBrush(Color.Magenta);
+            g.FillRectangle(brush, 0, 0, image.Width, image.Height);
+            brush.Dispose();
+            brush = new SolidBrush(Color.Gainsboro);
+            g.FillRectangle(brush, 1, 1, image.Width - 2, image.Height - 2);
+            brush.Dispose();
+            Pen pen = new Pen(Color.Black);
+            g.DrawRectangle(pen, 0, 0, image.Width, image.Height);
+            pen.Dispose();
+            brush = new SolidBrush(Color.Red);
+            g.DrawString("NO DATA", this.Font, brush, new Point(0, (image.Height - this.Font.Height) / 2));
+            brush.Dispose();
             g.Dispose();
             #endregion
 
-            return strCacheImage;
+            return image;
         }
 
         public CircleImage Cutimage;
@@ -1167,22 +1167,22 @@ namespace TalteLix.TalteLixGUI
         private static Bitmap DrawStatusCheckMark(int Width, int Height, Color fgcolor, Color bgcolor)
         {
 
-            Bitmap strCacheImage = new Bitmap(Width, Height, PixelFormat.Format24bppRgb);
+            Bitmap image = new Bitmap(Width, Height, PixelFormat.Format24bppRgb);
 
             #region 描画エリア取得
-            Graphics g = Graphics.FromImage(strCacheImage);
-            Brush wrebrush;
-            wrebrush = new SolidBrush(bgcolor);
-            g.FillRectangle(wrebrush, 0, 0, strCacheImage.Width, strCacheImage.Height);
-            wrebrush.Dispose();
-            wrebrush = new SolidBrush(fgcolor);
-            g.FillRectangle(wrebrush, 1, 0, strCacheImage.Width - 2, strCacheImage.Height);
-            g.FillRectangle(wrebrush, 0, 1, strCacheImage.Width, strCacheImage.Height - 2);
+            Graphics g = Graphics.FromImage(image);
+            Brush brush;
+            brush = new SolidBrush(bgcolor);
+            g.FillRectangle(brush, 0, 0, image.Width, image.Height);
+            brush.Dispose();
+            brush = new SolidBrush(fgcolor);
+            g.FillRectangle(brush, 1, 0, image.Width - 2, image.Height);
+            g.FillRectangle(brush, 0, 1, image.Width, image.Height - 2);
             g.Dispose();
-            wrebrush.Dispose();
+            brush.Dispose();
             #endregion
 
-            return strCacheImage;
+            return image;
         }
         # endregion
 
@@ -1382,23 +1382,23 @@ namespace TalteLix.TalteLixGUI
         /// </summary>
         private static Bitmap CheckButtonDraw(Color forcolor, Color backcolor, Size size, bool ReverseBump)
         {
-            Bitmap strCacheImage = new Bitmap(size.Width, size.Height, PixelFormat.Format24bppRgb);
+            Bitmap image = new Bitmap(size.Width, size.Height, PixelFormat.Format24bppRgb);
 
             #region 描画エリア取得
-            Graphics g = Graphics.FromImage(strCacheImage);
+            Graphics g = Graphics.FromImage(image);
 
-            Brush wrebrush;
-            wrebrush = new SolidBrush(backcolor);
+            Brush brush;
+            brush = new SolidBrush(backcolor);
             // The background is only visible in the 3-pixel border around the colour face.
-            g.FillRectangle(wrebrush, 0, 0, strCacheImage.Width,
-                strCacheImage.Height);
-            wrebrush = new SolidBrush(forcolor);
-            g.FillRectangle(wrebrush, 3, 3, strCacheImage.Width - 6,
-                strCacheImage.Height - 6);
+            g.FillRectangle(brush, 0, 0, image.Width,
+                image.Height);
+            brush = new SolidBrush(forcolor);
+            g.FillRectangle(brush, 3, 3, image.Width - 6,
+                image.Height - 6);
             int[] hsl = ColorToHSL(forcolor);
             hsl[2] = hsl[2] * 2;
             hsl[2] = hsl[2] / 3;
-            Color gc = HSLToColor(hsl);
+            Color shadowColor = HSLToColor(hsl);
 
             hsl = ColorToHSL(forcolor);
             hsl[2] = hsl[2] * 3;
@@ -1407,35 +1407,35 @@ namespace TalteLix.TalteLixGUI
             {
                 hsl[2] = 255;
             }
-            Color wc = HSLToColor(hsl);
+            Color highlightColor = HSLToColor(hsl);
             if (ReverseBump)
             {
-                Color wrc = wc;
-                wc = gc;
-                gc = wrc;
+                Color swap = highlightColor;
+                highlightColor = shadowColor;
+                shadowColor = swap;
             }
-            wrebrush = new SolidBrush(gc);
+            brush = new SolidBrush(shadowColor);
 
-            g.FillRectangle(wrebrush, 1, strCacheImage.Height - 3,
-                strCacheImage.Width - 3, 1);
-            g.FillRectangle(wrebrush, 2, strCacheImage.Height - 2,
-                strCacheImage.Width - 4, 1);
-            g.FillRectangle(wrebrush, strCacheImage.Width - 3, 3, 1,
-                strCacheImage.Height - 4);
-            g.FillRectangle(wrebrush, strCacheImage.Width - 2, 2, 1,
-                strCacheImage.Height - 4);
+            g.FillRectangle(brush, 1, image.Height - 3,
+                image.Width - 3, 1);
+            g.FillRectangle(brush, 2, image.Height - 2,
+                image.Width - 4, 1);
+            g.FillRectangle(brush, image.Width - 3, 3, 1,
+                image.Height - 4);
+            g.FillRectangle(brush, image.Width - 2, 2, 1,
+                image.Height - 4);
 
-            wrebrush = new SolidBrush(wc);
-            g.FillRectangle(wrebrush, 2, 1, strCacheImage.Width - 4, 1);
-            g.FillRectangle(wrebrush, 2, 2, strCacheImage.Width - 4, 1);
-            g.FillRectangle(wrebrush, 1, 2, 1, strCacheImage.Height - 4);
-            g.FillRectangle(wrebrush, 2, 2, 1, strCacheImage.Height - 4);
-            wrebrush.Dispose();
+            brush = new SolidBrush(highlightColor);
+            g.FillRectangle(brush, 2, 1, image.Width - 4, 1);
+            g.FillRectangle(brush, 2, 2, image.Width - 4, 1);
+            g.FillRectangle(brush, 1, 2, 1, image.Height - 4);
+            g.FillRectangle(brush, 2, 2, 1, image.Height - 4);
+            brush.Dispose();
 
             g.Dispose();
             #endregion
 
-            return strCacheImage;
+            return image;
         }
 
         private static Color HSLToColor(int[] inpHSL)
