@@ -293,7 +293,7 @@ namespace TalteLix.TalteLixGUI
             // it, so the entries and then the new separator sit before Exit.
             index -= 1;
 
-            ToolStripMenuItem item2;
+            ToolStripMenuItem historyItem;
             int i = 1;
 
             foreach (string openfile in ChecklistHistorys)
@@ -301,12 +301,12 @@ namespace TalteLix.TalteLixGUI
                 string fname = Path.GetFileName(openfile);
                 // The ampersand makes the 1-based position the access key. The Tag holds the same
                 // number for MenuHistory_Click.
-                item2 = new ToolStripMenuItem(fname + "(&" + i.ToString() + ")");
-                item2.Name = "openFile" + i.ToString();
-                item2.Tag = i;
-                item2.Click += new System.EventHandler(MenuHistory_Click);
+                historyItem = new ToolStripMenuItem(fname + "(&" + i.ToString() + ")");
+                historyItem.Name = "openFile" + i.ToString();
+                historyItem.Tag = i;
+                historyItem.Click += new System.EventHandler(MenuHistory_Click);
 
-                ファイルFToolStripMenuItem.DropDownItems.Insert(index + i, item2);
+                ファイルFToolStripMenuItem.DropDownItems.Insert(index + i, historyItem);
                 i++;
             }
 
@@ -423,20 +423,20 @@ namespace TalteLix.TalteLixGUI
 
             // An unsaved checklist is kept as Shift_JIS text in the CheckList setting.
             // ReadAutoSaveCheckList reloads it on the next start.
-            string temp2 = Path.GetTempFileName();
-            string layout2 = "";
+            string checkListTemp = Path.GetTempFileName();
+            string checkListText = "";
 
             //カラー情報の修正に対応するため、常にV2形式で保存する
             Encoding encode;
             encode = Encoding.GetEncoding("Shift_JIS");
             if (!FmCheckList.Saved)
             {
-                FmCheckList.checkList.WriteToFileV2(temp2, catrom.ActiveRom, true, encode);
-                layout2 += File.ReadAllText(temp2, encode);
+                FmCheckList.checkList.WriteToFileV2(checkListTemp, catrom.ActiveRom, true, encode);
+                checkListText += File.ReadAllText(checkListTemp, encode);
                 // A 0x1A character is appended after the file text.
-                layout2 += (char)0x1a;
-                File.Delete(temp2);
-                Properties.Settings.Default.CheckList = layout2;
+                checkListText += (char)0x1a;
+                File.Delete(checkListTemp);
+                Properties.Settings.Default.CheckList = checkListText;
             }
             else
             {
@@ -826,22 +826,22 @@ namespace TalteLix.TalteLixGUI
             {
                 return "";
             }
-            int id;
+            int eventNo;
             // Characters 1 and 2 of the file name are the event number. Callers depend on this
             // two-character prefix and strip it with Substring(2).
-            if (!int.TryParse(Path.GetFileName(files[0]).Substring(1, 2), out id))
+            if (!int.TryParse(Path.GetFileName(files[0]).Substring(1, 2), out eventNo))
             {
-                id = 0;
+                eventNo = 0;
                 return "";
             }
 
-            if (id >= catrom.Roms[0].Info.No && id <= catrom.Roms[catrom.Roms.Length - 1].Info.No)
+            if (eventNo >= catrom.Roms[0].Info.No && eventNo <= catrom.Roms[catrom.Roms.Length - 1].Info.No)
             {
                 return Path.GetFileName(files[0]).Substring(1, 2) + fpath;
             }
             else
             {
-                MessageBox.Show("現在の定義ファイル(catrom.xml)では、" + catrom.Roms[0].Info.No.ToString() + "～" + catrom.Roms[catrom.Roms.Length - 1].Info.No.ToString() + "の開催に対応しています\n指定された" + id.ToString() + "回に対応していませんので、最新の定義ファイル(catrom.xml)を入手してください", "情報", MessageBoxButtons.OK, MessageBoxIcon.Error);
+                MessageBox.Show("現在の定義ファイル(catrom.xml)では、" + catrom.Roms[0].Info.No.ToString() + "～" + catrom.Roms[catrom.Roms.Length - 1].Info.No.ToString() + "の開催に対応しています\n指定された" + eventNo.ToString() + "回に対応していませんので、最新の定義ファイル(catrom.xml)を入手してください", "情報", MessageBoxButtons.OK, MessageBoxIcon.Error);
             }
             return "";
         }
@@ -865,13 +865,13 @@ namespace TalteLix.TalteLixGUI
                         //VolumeLabelがCCC開頭か，長さは適切か，番号は適切か
                         if ((Drive.VolumeLabel.Length >= 5) && (Drive.VolumeLabel.Substring(0, 3) == "CCC"))
                         {
-                            string st = Drive.VolumeLabel.Substring(3, 2);
-                            int gc;
-                            if (int.TryParse(st, out gc))
+                            string eventNoText = Drive.VolumeLabel.Substring(3, 2);
+                            int eventNo;
+                            if (int.TryParse(eventNoText, out eventNo))
                             {
-                                if (gc >= catrom.Roms[0].Info.No && gc <= catrom.Roms[catrom.Roms.Length - 1].Info.No)
+                                if (eventNo >= catrom.Roms[0].Info.No && eventNo <= catrom.Roms[catrom.Roms.Length - 1].Info.No)
                                 {
-                                    return st + Drive.Name;
+                                    return eventNoText + Drive.Name;
                                 }
                                 else
                                 {
@@ -1194,9 +1194,9 @@ namespace TalteLix.TalteLixGUI
         /// </summary>
         private void MenuHistory_Click(object sender, System.EventArgs e)
         {
-            ToolStripMenuItem findItem = (ToolStripMenuItem)sender;
+            ToolStripMenuItem clickedItem = (ToolStripMenuItem)sender;
 
-            int openfileIndex = (int)findItem.Tag;
+            int openfileIndex = (int)clickedItem.Tag;
             if (openfileIndex <= 0 || openfileIndex > checklistHistorys.Count)
             {
                 return;
@@ -1276,28 +1276,28 @@ namespace TalteLix.TalteLixGUI
         public void ChangeColorToolbarButton(ToolStrip baseStrip, ToolStrip contextMenu, int ColorIndex)
         {
             Color col;
-            string buttonIndex;
-            ToolStripButton mnu;
-            ToolStripMenuItem tmnu;
+            string itemName;
+            ToolStripButton button;
+            ToolStripMenuItem menuItem;
 
-            buttonIndex = "toolStripColor" + (ColorIndex + 1);
-            mnu = (ToolStripButton)baseStrip.Items[buttonIndex];
+            itemName = "toolStripColor" + (ColorIndex + 1);
+            button = (ToolStripButton)baseStrip.Items[itemName];
             col = Color.FromArgb(255, Color.FromArgb(FmCheckList.checkList.Color[ColorIndex].Color));
             // Black is the transparent key of the button image, so a black colour switches the key
             // to magenta to stay visible.
             if (col.ToArgb() == Color.Black.ToArgb())
             {
-                mnu.ImageTransparentColor = Color.Magenta;
+                button.ImageTransparentColor = Color.Magenta;
             }
             else
             {
-                mnu.ImageTransparentColor = Color.Black;
+                button.ImageTransparentColor = Color.Black;
             }
-            mnu.Image = CheckButtonDraw(col, Color.Black, mnu.Size, false);
+            button.Image = CheckButtonDraw(col, Color.Black, button.Size, false);
             // コンテキストメニューにもチェック色を反映
-            buttonIndex = "contextMenuColor" + (ColorIndex + 1);
-            tmnu = (ToolStripMenuItem)contextMenu.Items[buttonIndex];
-            tmnu.Image = mnu.Image;
+            itemName = "contextMenuColor" + (ColorIndex + 1);
+            menuItem = (ToolStripMenuItem)contextMenu.Items[itemName];
+            menuItem.Image = button.Image;
         }
 
         public void CheckColorToolbar()
@@ -1330,47 +1330,47 @@ namespace TalteLix.TalteLixGUI
         {
             Color col;
 
-            ToolStripButton[] wrkBars = new ToolStripButton[(DefaultColor.Length / 12)];
-            ToolStripMenuItem[] wrkmenu = new ToolStripMenuItem[(DefaultColor.Length / 12)];
+            ToolStripButton[] buttons = new ToolStripButton[(DefaultColor.Length / 12)];
+            ToolStripMenuItem[] menuItems = new ToolStripMenuItem[(DefaultColor.Length / 12)];
 
             int i;
-            for (i = 0; i < wrkBars.Length; i++)
+            for (i = 0; i < buttons.Length; i++)
             {
-                wrkBars[i] = new ToolStripButton();
-                wrkBars[i].DisplayStyle = ToolStripItemDisplayStyle.Image;
-                wrkBars[i].Name = "toolStripColor" + (i + 1);
-                wrkBars[i].Size = new Size(16, 16);
-                wrkBars[i].ToolTipText = "チェック色" + (i + 1);
+                buttons[i] = new ToolStripButton();
+                buttons[i].DisplayStyle = ToolStripItemDisplayStyle.Image;
+                buttons[i].Name = "toolStripColor" + (i + 1);
+                buttons[i].Size = new Size(16, 16);
+                buttons[i].ToolTipText = "チェック色" + (i + 1);
 
                 col = Color.FromArgb(Convert.ToInt32("FF" + DefaultColor.Substring(6 * i, 6), 16 /*16進数*/));
                 if (col.ToArgb() == Color.Black.ToArgb())
                 {
-                    wrkBars[i].ImageTransparentColor = Color.Magenta;
+                    buttons[i].ImageTransparentColor = Color.Magenta;
                 }
                 else
                 {
-                    wrkBars[i].ImageTransparentColor = Color.Black;
+                    buttons[i].ImageTransparentColor = Color.Black;
                 }
-                wrkBars[i].Image = CheckButtonDraw(col, Color.Black, wrkBars[i].Size, false);
-                wrkBars[i].Tag = (i + 1).ToString();
+                buttons[i].Image = CheckButtonDraw(col, Color.Black, buttons[i].Size, false);
+                buttons[i].Tag = (i + 1).ToString();
 
-                wrkmenu[i] = new ToolStripMenuItem();
-                wrkmenu[i].Name = "contextMenuColor" + (i + 1);
-                wrkmenu[i].Text = "色" + (i + 1) + "でチェック(&" + (i + 1) + ")";
-                wrkmenu[i].Tag = (i + 1).ToString();
-                wrkmenu[i].Image = wrkBars[i].Image;
+                menuItems[i] = new ToolStripMenuItem();
+                menuItems[i].Name = "contextMenuColor" + (i + 1);
+                menuItems[i].Text = "色" + (i + 1) + "でチェック(&" + (i + 1) + ")";
+                menuItems[i].Tag = (i + 1).ToString();
+                menuItems[i].Image = buttons[i].Image;
 
-                wrkBars[i].Click += new System.EventHandler(clickEvent.Invoke);
-                wrkmenu[i].Click += new System.EventHandler(clickEvent.Invoke);
+                buttons[i].Click += new System.EventHandler(clickEvent.Invoke);
+                menuItems[i].Click += new System.EventHandler(clickEvent.Invoke);
             }
 
             #region ビジビリティ操作
-            baseStrip.Items.AddRange(wrkBars);
-            for (i = 0; i < wrkmenu.Length; i++)
+            baseStrip.Items.AddRange(buttons);
+            for (i = 0; i < menuItems.Length; i++)
             {
                 // Inserting at 0 in reverse order puts the colour items at the top of the menu in
                 // ascending order.
-                contextMenu.Items.Insert(0, wrkmenu[wrkmenu.Length - i - 1]);
+                contextMenu.Items.Insert(0, menuItems[menuItems.Length - i - 1]);
             }
             #endregion
         }
@@ -1643,10 +1643,10 @@ namespace TalteLix.TalteLixGUI
         {
             if (!FmCheckList.Saved)
             {
-                DialogResult Rseult;
-                Rseult = MessageBox.Show("チェックリストが保存されていません\n\n保存しますか?",
+                DialogResult result;
+                result = MessageBox.Show("チェックリストが保存されていません\n\n保存しますか?",
                     "確認", MessageBoxButtons.YesNoCancel, MessageBoxIcon.Question);
-                switch (Rseult)
+                switch (result)
                 {
                     case DialogResult.Yes:
                         bool Ret = false;
@@ -1821,33 +1821,33 @@ namespace TalteLix.TalteLixGUI
         private void ViewChange_Click(object sender, System.EventArgs e)
         {
             ToolStripMenuItem clickedMenu = (ToolStripMenuItem)sender;
-            string text;
+            string viewName;
             // The view is found by the menu text before "(", which AddViewMenuItem builds from the
             // form name.
-            text = clickedMenu.Text.Split('(')[0];
+            viewName = clickedMenu.Text.Split('(')[0];
 
-            if (FmListView.Text == text)
+            if (FmListView.Text == viewName)
             {
                 FmListView.Show();
                 return;
             }
             // The checklist's Text follows its file, so it is found by its Name.
-            if (FmCheckList.Name == text)
+            if (FmCheckList.Name == viewName)
             {
                 FmCheckList.Show();
                 return;
             }
-            if (FmMap.Text == text)
+            if (FmMap.Text == viewName)
             {
                 FmMap.Show();
                 return;
             }
-            if (FmSearch.Text == text)
+            if (FmSearch.Text == viewName)
             {
                 FmSearch.Show();
                 return;
             }
-            if (FmCircle.Text == text)
+            if (FmCircle.Text == viewName)
             {
                 FmCircle.Show();
                 return;
@@ -2017,8 +2017,8 @@ namespace TalteLix.TalteLixGUI
         {
             Process proc;
             bool delFlag;
-            Dictionary<int, string> wrkDict = new Dictionary<int, string>(tempFiles);
-            foreach (int key in wrkDict.Keys)
+            Dictionary<int, string> snapshot = new Dictionary<int, string>(tempFiles);
+            foreach (int key in snapshot.Keys)
             {
                 delFlag = false;
                 try
@@ -2050,7 +2050,7 @@ namespace TalteLix.TalteLixGUI
 
         private void MenuUninstall_Click(object sender, EventArgs e)
         {
-            string filename;
+            string folder;
             char separator = Path.DirectorySeparatorChar;
             string separatorString = separator.ToString();
             // Goes two folders above each <company>/<product>/<version> data folder, so the whole
@@ -2059,12 +2059,12 @@ namespace TalteLix.TalteLixGUI
             // local and roaming data folders, so those paths are not used.)
             string retDir = separatorString + ".." + separatorString + "..";
 
-            filename = Application.LocalUserAppDataPath + retDir;
-            filename = Path.GetFullPath(filename);
-            CatRomSetup.goTrashbox(filename);
-            filename = Application.UserAppDataPath + retDir;
-            filename = Path.GetFullPath(filename);
-            CatRomSetup.goTrashbox(filename);
+            folder = Application.LocalUserAppDataPath + retDir;
+            folder = Path.GetFullPath(folder);
+            CatRomSetup.goTrashbox(folder);
+            folder = Application.UserAppDataPath + retDir;
+            folder = Path.GetFullPath(folder);
+            CatRomSetup.goTrashbox(folder);
 
             MessageBox.Show("ユーザ設定ファイルを、ごみ箱へ移動しました", "設定ファイルの削除", MessageBoxButtons.OK, MessageBoxIcon.Warning);
             // Stops the settings and toolbar state from being written back at close.
@@ -2080,9 +2080,9 @@ namespace TalteLix.TalteLixGUI
             {
                 CatRomSetup.ShellOpen(filename);
             }
-            catch (System.ComponentModel.Win32Exception nee)
+            catch (System.ComponentModel.Win32Exception ex)
             {
-                MessageBox.Show(nee.Message + "\n" + filename, "SubProcess Error");
+                MessageBox.Show(ex.Message + "\n" + filename, "SubProcess Error");
             }
         }
 
@@ -2091,10 +2091,10 @@ namespace TalteLix.TalteLixGUI
         #region ツールメニュー
         private void MenuUpdate_Click(object sender, EventArgs e)
         {
-            FormUpdate wrkForm = new FormUpdate();
-            wrkForm.Catrom = catrom;
+            FormUpdate updateForm = new FormUpdate();
+            updateForm.Catrom = catrom;
 
-            if (wrkForm.ShowDialog() == DialogResult.OK)
+            if (updateForm.ShowDialog() == DialogResult.OK)
             {
                 MainView.RefreshListView();
                 CheckView.RefreshListView();
@@ -2148,7 +2148,7 @@ namespace TalteLix.TalteLixGUI
 
             int nowDay = -1, preDay = -1;
             int nowLoc = -1, preLoc = -1;
-            string timetxt = "", loctxt = "";
+            string preLoctxt = "", loctxt = "";
             string epwingFile;
             int prePage, nextPage;
 
@@ -2194,13 +2194,13 @@ namespace TalteLix.TalteLixGUI
             }
 
             //最終日取得
-            int loopId;
+            int lastDayId;
             // Finds the last circle with a positive Day. This assumes at least one exists.
-            for (loopId = catrom.ActiveRom.Circle.Count - 1; catrom.ActiveRom.Circle[loopId].Day <= 0; loopId--) ;
+            for (lastDayId = catrom.ActiveRom.Circle.Count - 1; catrom.ActiveRom.Circle[lastDayId].Day <= 0; lastDayId--) ;
 
             System.Text.StringBuilder strbuf = new System.Text.StringBuilder();
             preDay = catrom.ActiveRom.Circle[0].Day;
-            timetxt = catrom.ActiveRom.Info.Area.GetAreaString(catrom.ActiveRom.Circle[0].BlockId, CDRom.c_Info.c_AreaInfo.AreaStringType.ShortName);
+            preLoctxt = catrom.ActiveRom.Info.Area.GetAreaString(catrom.ActiveRom.Circle[0].BlockId, CDRom.c_Info.c_AreaInfo.AreaStringType.ShortName);
             preLoc = catrom.ActiveRom.Circle[0].BlockId;
             foreach (Circle tempcircle in catrom.ActiveRom.Circle)
             {
@@ -2217,15 +2217,15 @@ namespace TalteLix.TalteLixGUI
                 if (((preDay != nowDay) && (dayFlag != false)))
                 {
                     strbuf.Append(LASTTYPE);
-                    EPWingSave(epwingFile, preDay, timetxt, strbuf.ToString());
+                    EPWingSave(epwingFile, preDay, preLoctxt, strbuf.ToString());
                     strbuf.Length = 0;
                 }
-                else if ((timetxt != loctxt) == true)
+                else if ((preLoctxt != loctxt) == true)
                 {
                     if (locFlag)
                     {
                         strbuf.Append(LASTTYPE);
-                        EPWingSave(epwingFile, preDay, timetxt, strbuf.ToString());
+                        EPWingSave(epwingFile, preDay, preLoctxt, strbuf.ToString());
                         strbuf.Length = 0;
                     }
                 }
@@ -2240,7 +2240,7 @@ namespace TalteLix.TalteLixGUI
                 }
                 else
                 {
-                    if ((timetxt != loctxt) && locFlag == false)
+                    if ((preLoctxt != loctxt) && locFlag == false)
                     {
                         strbuf.Append("<h1>" + (nowDay + 1).ToString() + "日目 " + loctxt + "</h1>");
                     }
@@ -2257,41 +2257,41 @@ namespace TalteLix.TalteLixGUI
                 //前へ
                 if (tempcircle.PageNo <= catrom.ActiveRom.Circle[0].PageNo)
                 {
-                    int ptemp = catrom.ActiveRom.Circle[loopId].Id;
+                    int ptemp = catrom.ActiveRom.Circle[lastDayId].Id;
                     for (; catrom.ActiveRom.Circle[ptemp - 1].PageNo == catrom.ActiveRom.Circle[ptemp].PageNo; ptemp--) ;
                     prePage = catrom.ActiveRom.Circle[ptemp].UpdateId;
                 }
                 else
                 {
-                    int wkPage;
-                    wkPage = tempcircle.Id;
-                    for (; tempcircle.PageNo == catrom.ActiveRom.Circle[wkPage].PageNo; wkPage--) ;
-                    for (; wkPage > 0 && catrom.ActiveRom.Circle[wkPage - 1].PageNo == catrom.ActiveRom.Circle[wkPage].PageNo; wkPage--) ;
-                    prePage = catrom.ActiveRom.Circle[wkPage].UpdateId;
+                    int circleId;
+                    circleId = tempcircle.Id;
+                    for (; tempcircle.PageNo == catrom.ActiveRom.Circle[circleId].PageNo; circleId--) ;
+                    for (; circleId > 0 && catrom.ActiveRom.Circle[circleId - 1].PageNo == catrom.ActiveRom.Circle[circleId].PageNo; circleId--) ;
+                    prePage = catrom.ActiveRom.Circle[circleId].UpdateId;
                 }
                 //次へ
-                if (tempcircle.PageNo >= catrom.ActiveRom.Circle[loopId].PageNo)
+                if (tempcircle.PageNo >= catrom.ActiveRom.Circle[lastDayId].PageNo)
                 {
                     nextPage = catrom.ActiveRom.Circle[0].UpdateId;
                 }
                 else
                 {
-                    int wkPage;
-                    wkPage = tempcircle.Id;
-                    for (; tempcircle.PageNo == catrom.ActiveRom.Circle[wkPage].PageNo; wkPage++) ;
-                    nextPage = catrom.ActiveRom.Circle[wkPage].UpdateId;
+                    int circleId;
+                    circleId = tempcircle.Id;
+                    for (; tempcircle.PageNo == catrom.ActiveRom.Circle[circleId].PageNo; circleId++) ;
+                    nextPage = catrom.ActiveRom.Circle[circleId].UpdateId;
                 }
                 strbuf.Append(string.Format(PAG, prePage, nextPage));
                 strbuf.Append(Circle.FormatString(catrom.ActiveRom.Info, tempcircle, DAT, true));
                 strbuf.Append("<br><br>");
                 preDay = nowDay;
-                timetxt = loctxt;
+                preLoctxt = loctxt;
                 preLoc = nowLoc;
             }
             if (strbuf.Length > 0)
             {
                 strbuf.Append(LASTTYPE);
-                EPWingSave(epwingFile, preDay, timetxt, strbuf.ToString());
+                EPWingSave(epwingFile, preDay, preLoctxt, strbuf.ToString());
             }
 
             MessageBox.Show(Path.GetDirectoryName(Application.ExecutablePath) + " にEPWING形式HTMLを作成しました", "EPWING変換", MessageBoxButtons.OK, MessageBoxIcon.Information);
