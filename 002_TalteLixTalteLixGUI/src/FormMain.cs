@@ -670,8 +670,7 @@ namespace TalteLix.TalteLixGUI
             {
                 id_p = -1;
                 id_u = -1;
-                string LastSelect = Properties.Settings.Default.LastSelect;
-                string[] LastSelects = LastSelect.Split(',');
+                string[] LastSelects = Properties.Settings.Default.LastSelect.Split(',');
                 for (int j = 0; j < LastSelects.Length; j++)
                 {
                     switch (j)
@@ -1360,8 +1359,8 @@ namespace TalteLix.TalteLixGUI
                 menuItems[i].Tag = (i + 1).ToString();
                 menuItems[i].Image = buttons[i].Image;
 
-                buttons[i].Click += new System.EventHandler(clickEvent.Invoke);
-                menuItems[i].Click += new System.EventHandler(clickEvent.Invoke);
+                buttons[i].Click += clickEvent;
+                menuItems[i].Click += clickEvent;
             }
 
             #region ビジビリティ操作
@@ -2051,8 +2050,7 @@ namespace TalteLix.TalteLixGUI
         private void MenuUninstall_Click(object sender, EventArgs e)
         {
             string folder;
-            char separator = Path.DirectorySeparatorChar;
-            string separatorString = separator.ToString();
+            string separatorString = Path.DirectorySeparatorChar.ToString();
             // Goes two folders above each <company>/<product>/<version> data folder, so the whole
             // per-user settings folder of the company is moved to the trash rather than one file.
             // (Mono keeps the configuration's user paths elsewhere, two folders below the whole
@@ -2319,7 +2317,7 @@ namespace TalteLix.TalteLixGUI
             WebIOForm dlgWebIO = new WebIOForm();
             dlgWebIO.openFile = "c77.csv";
 
-            DialogResult retDlg = dlgWebIO.ShowDialog();
+            dlgWebIO.ShowDialog();
         }
 
         private void MenuOpenUrl_Click(object sender, EventArgs e)
