@@ -2212,13 +2212,13 @@ namespace TalteLix.TalteLixGUI
                 nowLoc = tempcircle.BlockId;
                 // A new day closes the current file when splitting by day. A new area closes it
                 // only when splitting by area.
-                if (((preDay != nowDay) && (dayFlag != false)))
+                if (preDay != nowDay && dayFlag)
                 {
                     strbuf.Append(LASTTYPE);
                     EPWingSave(epwingFile, preDay, preLoctxt, strbuf.ToString());
                     strbuf.Length = 0;
                 }
-                else if ((preLoctxt != loctxt) == true)
+                else if (preLoctxt != loctxt)
                 {
                     if (locFlag)
                     {
