@@ -773,7 +773,7 @@ namespace TalteLix.TalteLixGUI
         private void DrawCricleItem(object sender, DrawListViewItemEventArgs e)
         {
             // Every owner-drawn item fetches its cut-out image afresh through CutImage.
-            Catrom.Circle circleId = this.ListRowToCircleData(e.ItemIndex);
+            Catrom.Circle circleData = this.ListRowToCircleData(e.ItemIndex);
             System.Drawing.Imaging.ColorMatrix cm = null;
 
             // With HideSelection on, focus is read from the draw state flags; otherwise it is read
@@ -792,7 +792,7 @@ namespace TalteLix.TalteLixGUI
 
 
             //画像をビットマップから取得
-            int ID = circleId.Id;
+            int ID = circleData.Id;
 
             Bitmap SrcImage;
             using (Graphics g = this.CreateGraphics())
@@ -900,7 +900,7 @@ namespace TalteLix.TalteLixGUI
                         sb = new SolidBrush(SystemColors.WindowText);
                         if (this.ListViewAntiAlias) { gra.TextRenderingHint = System.Drawing.Text.TextRenderingHint.AntiAlias; }
                         string strPosiLarge;
-                        if (circleId.PageNo <= 0 || circleId.CutIndex <= 0)
+                        if (circleData.PageNo <= 0 || circleData.CutIndex <= 0)
                         {
                             // Entries without a page or cut show this two-line text instead of a
                             // location.
@@ -908,11 +908,11 @@ namespace TalteLix.TalteLixGUI
                         }
                         else
                         {
-                            strPosiLarge = (this.catrom.ActiveRom.Info.Area).GetAreaString((int)circleId.BlockId, global::TalteLix.Catrom.CDRom.c_Info.c_AreaInfo.AreaStringType.ShortName);
-                            strPosiLarge = this.catrom.ActiveRom.Info.Schedule.GetDayString((int)circleId.Day) + "曜\n"
+                            strPosiLarge = (this.catrom.ActiveRom.Info.Area).GetAreaString((int)circleData.BlockId, global::TalteLix.Catrom.CDRom.c_Info.c_AreaInfo.AreaStringType.ShortName);
+                            strPosiLarge = this.catrom.ActiveRom.Info.Schedule.GetDayString((int)circleData.Day) + "曜\n"
                                     + strPosiLarge + "\n"
-                                    + this.catrom.ActiveRom.Info.Area.Block.Substring((int)circleId.BlockId, 1) + "\n"
-                                    + circleId.SpaceNo.ToString("00") + "ab".Substring((int)circleId.SpaceNoSub, 1) + "\n";
+                                    + this.catrom.ActiveRom.Info.Area.Block.Substring((int)circleData.BlockId, 1) + "\n"
+                                    + circleData.SpaceNo.ToString("00") + "ab".Substring((int)circleData.SpaceNoSub, 1) + "\n";
                         }
                         gra.DrawString(strPosiLarge, this.Font, sb, DestR, sf);
                         sb.Dispose();
@@ -931,7 +931,7 @@ namespace TalteLix.TalteLixGUI
                     sb = new SolidBrush(SystemColors.WindowText);
                     if (this.ListViewAntiAlias) { gra.TextRenderingHint = System.Drawing.Text.TextRenderingHint.AntiAlias; }
                     sf.Alignment = StringAlignment.Center;
-                    gra.DrawString(circleId.CircleName + "\n" + circleId.PenName, this.Font, sb, DestR, sf);
+                    gra.DrawString(circleData.CircleName + "\n" + circleData.PenName, this.Font, sb, DestR, sf);
                     sb.Dispose();
                     break;
 
@@ -992,19 +992,19 @@ namespace TalteLix.TalteLixGUI
                     string strPosi;
                     // Uses the same no-location rule as the Details view. Entries without a page
                     // or cut are shown as not placed.
-                    if (circleId.PageNo <= 0 || circleId.CutIndex <= 0)
+                    if (circleData.PageNo <= 0 || circleData.CutIndex <= 0)
                     { strPosi = "抽選漏れ\n"; }
                     else
                     {
-                        strPosi = this.catrom.ActiveRom.Info.Schedule.GetDayString((int)circleId.Day)
-                                + this.catrom.ActiveRom.Info.Area.Block.Substring((int)circleId.BlockId, 1)
-                                + circleId.SpaceNo.ToString("00")
-                                + ("ab".Substring((int)circleId.SpaceNoSub, 1)) + "\n";
+                        strPosi = this.catrom.ActiveRom.Info.Schedule.GetDayString((int)circleData.Day)
+                                + this.catrom.ActiveRom.Info.Area.Block.Substring((int)circleData.BlockId, 1)
+                                + circleData.SpaceNo.ToString("00")
+                                + ("ab".Substring((int)circleData.SpaceNoSub, 1)) + "\n";
                     }
 
-                    strPosi = strPosi + circleId.CircleName + "(" + circleId.CircleKana + ")\n";
-                    strPosi = strPosi + circleId.PenName + "\n";
-                    strPosi = strPosi + circleId.BookName + "\n";
+                    strPosi = strPosi + circleData.CircleName + "(" + circleData.CircleKana + ")\n";
+                    strPosi = strPosi + circleData.PenName + "\n";
+                    strPosi = strPosi + circleData.BookName + "\n";
 
                     //右パネル情報文字列描写
                     sf.SetTabStops(0f, tabstops);//タブストップ設定
