@@ -290,8 +290,7 @@ namespace TalteLix.TalteLixGUI
             int itemCount = 0;
             this.viewType = datatype;
 
-            Catrom.CDRom CatromDrive = this.catrom.Roms[no];
-            int comiketNo = CatromDrive.Info.No;
+            int comiketNo = this.catrom.Roms[no].Info.No;
             this.ListItems.Clear();
             // Sort keys are loaded before the rows are sorted and the header marker is placed.
             this.SetColumnSortKey(datatype);
@@ -760,8 +759,7 @@ namespace TalteLix.TalteLixGUI
             // Listeners are notified only after the control is shown again.
             if (this.viewChanged != null)
             {
-                EventArgs ex = new EventArgs();
-                this.viewChanged(this, ex);
+                this.viewChanged(this, new EventArgs());
             }
         }
 
@@ -792,11 +790,9 @@ namespace TalteLix.TalteLixGUI
 
 
             //画像をビットマップから取得
-            int ID = circleData.Id;
-
             Bitmap SrcImage;
             using (Graphics g = this.CreateGraphics())
-            { SrcImage = CutImage.GetBitmapImage(this.catrom.ActiveNo, ID, this.checkList, g); }
+            { SrcImage = CutImage.GetBitmapImage(this.catrom.ActiveNo, circleData.Id, this.checkList, g); }
 
             Rectangle DestR = new Rectangle();//書き込み先座標情報
 
@@ -1154,8 +1150,7 @@ namespace TalteLix.TalteLixGUI
         /// </summary>
         private int CompareColumnHeader(ListItem item1, ListItem item2)
         {
-            int result;
-            result = this.CompareColumn(item1, item2, this.columnSortkey[0]);
+            int result = this.CompareColumn(item1, item2, this.columnSortkey[0]);
             if (result == 0 && this.columnSortkey[1] != 0)
             {
                 result = this.CompareColumn(item1, item2, this.columnSortkey[1]);
