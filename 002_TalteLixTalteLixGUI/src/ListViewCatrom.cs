@@ -465,12 +465,12 @@ namespace TalteLix.TalteLixGUI
         {
             // Times equal to DateTime.MinValue mean no time was recorded, and their lines are left
             // out.
-            DateTime dt = netCheckTimes.getTime(global::TalteLix.Catrom.NetCheckTime.TargetTime.CHECK_TIME, circleData.Id);
+            DateTime dt = netCheckTimes.getTime(TalteLix.Catrom.NetCheckTime.TargetTime.CHECK_TIME, circleData.Id);
             string tipsText = dt.ToString("MM/dd(ddd) HH:mm") + " にチェックした結果\n"
                 + "--------------------------------------------------\n";
             if (circleData.Url != "")
             {
-                dt = netCheckTimes.getTime(global::TalteLix.Catrom.NetCheckTime.TargetTime.HP_UPDATE, circleData.Id);
+                dt = netCheckTimes.getTime(TalteLix.Catrom.NetCheckTime.TargetTime.HP_UPDATE, circleData.Id);
                 if (dt != DateTime.MinValue)
                 {
                     tipsText += "       HP情報更新時間: " + dt.ToString("yyyy/MM/dd(ddd) HH:mm") + "\n";
@@ -478,7 +478,7 @@ namespace TalteLix.TalteLixGUI
             }
             if (circleData.CirclemsUrl != "")
             {
-                dt = netCheckTimes.getTime(global::TalteLix.Catrom.NetCheckTime.TargetTime.CIRCLEMS_UPDATE, circleData.Id);
+                dt = netCheckTimes.getTime(TalteLix.Catrom.NetCheckTime.TargetTime.CIRCLEMS_UPDATE, circleData.Id);
                 if (dt != DateTime.MinValue)
                 {
                     tipsText += "Circle.ms情報更新時間: " + dt.ToString("yyyy/MM/dd(ddd) HH:mm") + "\n";
@@ -486,7 +486,7 @@ namespace TalteLix.TalteLixGUI
             }
             if (circleData.RssUrl != "")
             {
-                dt = netCheckTimes.getTime(global::TalteLix.Catrom.NetCheckTime.TargetTime.RSS_UPDATE, circleData.Id);
+                dt = netCheckTimes.getTime(TalteLix.Catrom.NetCheckTime.TargetTime.RSS_UPDATE, circleData.Id);
                 if (dt != DateTime.MinValue)
                 {
                     tipsText += "      RSS情報更新時間: " + dt.ToString("yyyy/MM/dd(ddd) HH:mm") + "\n";
@@ -904,7 +904,7 @@ namespace TalteLix.TalteLixGUI
                         }
                         else
                         {
-                            strPosiLarge = (this.catrom.ActiveRom.Info.Area).GetAreaString((int)circleData.BlockId, global::TalteLix.Catrom.CDRom.c_Info.c_AreaInfo.AreaStringType.ShortName);
+                            strPosiLarge = (this.catrom.ActiveRom.Info.Area).GetAreaString((int)circleData.BlockId, TalteLix.Catrom.CDRom.c_Info.c_AreaInfo.AreaStringType.ShortName);
                             strPosiLarge = this.catrom.ActiveRom.Info.Schedule.GetDayString((int)circleData.Day) + "曜\n"
                                     + strPosiLarge + "\n"
                                     + this.catrom.ActiveRom.Info.Area.Block.Substring((int)circleData.BlockId, 1) + "\n"
