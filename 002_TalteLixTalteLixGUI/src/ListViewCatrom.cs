@@ -566,10 +566,10 @@ namespace TalteLix.TalteLixGUI
                 // The location is built as the first character of the day, the block letter, a
                 // two-digit space number and "a" or "b". For example: a day string's first char,
                 // then block, then "07", then "a".
-                s[i++] = (this.catrom.ActiveRom.Info.Schedule.GetDayString((int)circleData.Day)).Substring(0, 1)	//1～2
-                    + this.catrom.ActiveRom.Info.Area.GetBlockString((int)circleData.BlockId)				//a～z
+                s[i++] = (this.catrom.ActiveRom.Info.Schedule.GetDayString(circleData.Day)).Substring(0, 1)	//1～2
+                    + this.catrom.ActiveRom.Info.Area.GetBlockString(circleData.BlockId)				//a～z
                     + circleData.SpaceNo.ToString("00")													//01～50
-                    + ("ab".Substring((int)circleData.SpaceNoSub, 1));									//a ｂ
+                    + ("ab".Substring(circleData.SpaceNoSub, 1));									//a ｂ
             }
             else
             {
@@ -587,23 +587,23 @@ namespace TalteLix.TalteLixGUI
             s[i++] = (circleData.RssUrl != "") ? "有" : "";
 
             // s[12] - s[13]
-            s[i++] = this.catrom.ActiveRom.Info.Genre.GetGenreName((int)circleData.GenreId);
+            s[i++] = this.catrom.ActiveRom.Info.Genre.GetGenreName(circleData.GenreId);
             if (circleData.Description2 != "")
             {
                 // The supplementary text and the memo are cut to 200 characters.
-                s[i++] = Strings.Left((string)(circleData.Description + " ⇒ " + circleData.Description2), 200);
+                s[i++] = Strings.Left(circleData.Description + " ⇒ " + circleData.Description2, 200);
             }
             else
             {
-                s[i++] = Strings.Left((string)(circleData.Description), 200);
+                s[i++] = Strings.Left(circleData.Description, 200);
             }
-            s[i++] = Strings.Left((string)(circleData.Check.Memo), 200);
+            s[i++] = Strings.Left(circleData.Check.Memo, 200);
 
             e.Item = new ListViewItem();
             e.Item.Text = s[0];//1番目の文字列はスペースの為使って置く。（シーケンス番号と同列に起きたいから）
             e.Item.SubItems.AddRange(s);//2番目からバインドしていく。
             // CheckColor is used directly as the index into the state image list.
-            e.Item.StateImageIndex = (int)circleData.CheckColor;
+            e.Item.StateImageIndex = circleData.CheckColor;
 
         }
         /// <summary>
@@ -904,11 +904,11 @@ namespace TalteLix.TalteLixGUI
                         }
                         else
                         {
-                            strPosiLarge = (this.catrom.ActiveRom.Info.Area).GetAreaString((int)circleData.BlockId, TalteLix.Catrom.CDRom.c_Info.c_AreaInfo.AreaStringType.ShortName);
-                            strPosiLarge = this.catrom.ActiveRom.Info.Schedule.GetDayString((int)circleData.Day) + "曜\n"
+                            strPosiLarge = (this.catrom.ActiveRom.Info.Area).GetAreaString(circleData.BlockId, TalteLix.Catrom.CDRom.c_Info.c_AreaInfo.AreaStringType.ShortName);
+                            strPosiLarge = this.catrom.ActiveRom.Info.Schedule.GetDayString(circleData.Day) + "曜\n"
                                     + strPosiLarge + "\n"
-                                    + this.catrom.ActiveRom.Info.Area.Block.Substring((int)circleData.BlockId, 1) + "\n"
-                                    + circleData.SpaceNo.ToString("00") + "ab".Substring((int)circleData.SpaceNoSub, 1) + "\n";
+                                    + this.catrom.ActiveRom.Info.Area.Block.Substring(circleData.BlockId, 1) + "\n"
+                                    + circleData.SpaceNo.ToString("00") + "ab".Substring(circleData.SpaceNoSub, 1) + "\n";
                         }
                         gra.DrawString(strPosiLarge, this.Font, sb, DestR, sf);
                         sb.Dispose();
@@ -992,10 +992,10 @@ namespace TalteLix.TalteLixGUI
                     { strPosi = "抽選漏れ\n"; }
                     else
                     {
-                        strPosi = this.catrom.ActiveRom.Info.Schedule.GetDayString((int)circleData.Day)
-                                + this.catrom.ActiveRom.Info.Area.Block.Substring((int)circleData.BlockId, 1)
+                        strPosi = this.catrom.ActiveRom.Info.Schedule.GetDayString(circleData.Day)
+                                + this.catrom.ActiveRom.Info.Area.Block.Substring(circleData.BlockId, 1)
                                 + circleData.SpaceNo.ToString("00")
-                                + ("ab".Substring((int)circleData.SpaceNoSub, 1)) + "\n";
+                                + ("ab".Substring(circleData.SpaceNoSub, 1)) + "\n";
                     }
 
                     strPosi = strPosi + circleData.CircleName + "(" + circleData.CircleKana + ")\n";
@@ -1067,8 +1067,8 @@ namespace TalteLix.TalteLixGUI
                 {
                     // Strips the marker left by a previous call. Without this, markers would stack
                     // up on repeated sorts.
-                    if (Strings.Left((string)this.Columns[i].Text, 1) == "▼"
-                       || Strings.Left((string)this.Columns[i].Text, 1) == "▲")
+                    if (Strings.Left(this.Columns[i].Text, 1) == "▼"
+                       || Strings.Left(this.Columns[i].Text, 1) == "▲")
                     {
                         //先頭のソート記号を取り除く。
                         this.Columns[i].Text = this.Columns[i].Text.Substring(1);
@@ -1318,8 +1318,8 @@ namespace TalteLix.TalteLixGUI
             ListItem data = new ListItem();
             // Keeps the entry's own ComiketNo, so the checklist can mix catalogs and sort them as
             // groups.
-            data.ComiketNo = ((Catrom.Circle)checkList.Circle[checkListNo]).ComiketNo;
-            data.Id = ((Catrom.Circle)checkList.Circle[checkListNo]).Id;
+            data.ComiketNo = checkList.Circle[checkListNo].ComiketNo;
+            data.Id = checkList.Circle[checkListNo].Id;
             ListItems.Add(data);
 
             // The virtual size follows the item count so that retrieval never asks for a missing
