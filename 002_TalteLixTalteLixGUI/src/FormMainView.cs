@@ -91,10 +91,10 @@ namespace TalteLix.TalteLixGUI
             // ToolStripItem, which has no window handle, so Zero stands in for it. Every other
             // sender must be a Control, or the cast throws.
             String typeStr = sender.GetType().ToString();
-            string[] windowStr = typeStr.Split('.');
-            string sdrWindow;
-            sdrWindow = windowStr[windowStr.GetLength(0) - 1];
-            if (sdrWindow.Length >= 9 && sdrWindow.Substring(0, 9) == "ToolStrip")
+            string[] typeNameParts = typeStr.Split('.');
+            string sdrTypeName;
+            sdrTypeName = typeNameParts[typeNameParts.GetLength(0) - 1];
+            if (sdrTypeName.Length >= 9 && sdrTypeName.Substring(0, 9) == "ToolStrip")
             {
                 sdrName = ((ToolStripItem)sender).Name;
                 sdrHandle = System.IntPtr.Zero;
