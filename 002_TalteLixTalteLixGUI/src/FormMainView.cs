@@ -90,10 +90,8 @@ namespace TalteLix.TalteLixGUI
             // A sender whose short type name starts with "ToolStrip" is treated as a
             // ToolStripItem, which has no window handle, so Zero stands in for it. Every other
             // sender must be a Control, or the cast throws.
-            String typeStr = sender.GetType().ToString();
-            string[] typeNameParts = typeStr.Split('.');
-            string sdrTypeName;
-            sdrTypeName = typeNameParts[typeNameParts.GetLength(0) - 1];
+            string[] typeNameParts = sender.GetType().ToString().Split('.');
+            string sdrTypeName = typeNameParts[typeNameParts.GetLength(0) - 1];
             if (sdrTypeName.Length >= 9 && sdrTypeName.Substring(0, 9) == "ToolStrip")
             {
                 sdrName = ((ToolStripItem)sender).Name;
