@@ -48,11 +48,11 @@ namespace TalteLix.TalteLixGUI
         /// Window bounds saved while minimized or maximized. They are restored when the window
         /// returns to Normal and when the form closes.
         /// </summary>
-        private Rectangle fmrect;
+        private Rectangle normalBounds;
         /// <summary>
         /// True while the window is not in the Normal state.
         /// </summary>
-        private bool fone;
+        private bool notNormalState;
 
         /// <summary>
         /// The splash form is optional. Every use of beginForm checks it for null.
@@ -293,7 +293,7 @@ namespace TalteLix.TalteLixGUI
             // it, so the entries and then the new separator sit before Exit.
             index -= 1;
 
-            ToolStripMenuItem item2;
+            ToolStripMenuItem historyItem;
             int i = 1;
 
             foreach (string openfile in ChecklistHistorys)
@@ -301,12 +301,12 @@ namespace TalteLix.TalteLixGUI
                 string fname = Path.GetFileName(openfile);
                 // The ampersand makes the 1-based position the access key. The Tag holds the same
                 // number for MenuHistory_Click.
-                item2 = new ToolStripMenuItem(fname + "(&" + i.ToString() + ")");
-                item2.Name = "openFile" + i.ToString();
-                item2.Tag = i;
-                item2.Click += new System.EventHandler(MenuHistory_Click);
+                historyItem = new ToolStripMenuItem(fname + "(&" + i.ToString() + ")");
+                historyItem.Name = "openFile" + i.ToString();
+                historyItem.Tag = i;
+                historyItem.Click += new System.EventHandler(MenuHistory_Click);
 
-                ファイルFToolStripMenuItem.DropDownItems.Insert(index + i, item2);
+                ファイルFToolStripMenuItem.DropDownItems.Insert(index + i, historyItem);
                 i++;
             }
 
@@ -423,20 +423,20 @@ namespace TalteLix.TalteLixGUI
 
             // An unsaved checklist is kept as Shift_JIS text in the CheckList setting.
             // ReadAutoSaveCheckList reloads it on the next start.
-            string temp2 = Path.GetTempFileName();
-            string layout2 = "";
+            string checkListTemp = Path.GetTempFileName();
+            string checkListText = "";
 
             //カラー情報の修正に対応するため、常にV2形式で保存する
             Encoding encode;
             encode = Encoding.GetEncoding("Shift_JIS");
             if (!FmCheckList.Saved)
             {
-                FmCheckList.checkList.WriteToFileV2(temp2, catrom.ActiveRom, true, encode);
-                layout2 += File.ReadAllText(temp2, encode);
+                FmCheckList.checkList.WriteToFileV2(checkListTemp, catrom.ActiveRom, true, encode);
+                checkListText += File.ReadAllText(checkListTemp, encode);
                 // A 0x1A character is appended after the file text.
-                layout2 += (char)0x1a;
-                File.Delete(temp2);
-                Properties.Settings.Default.CheckList = layout2;
+                checkListText += (char)0x1a;
+                File.Delete(checkListTemp);
+                Properties.Settings.Default.CheckList = checkListText;
             }
             else
             {
@@ -474,7 +474,7 @@ namespace TalteLix.TalteLixGUI
             if (WindowState != FormWindowState.Normal)
             {
                 WindowState = FormWindowState.Normal;
-                Bounds = new Rectangle(fmrect.Location, fmrect.Size);
+                Bounds = new Rectangle(normalBounds.Location, normalBounds.Size);
             }
 
             Properties.Settings.Default.CheckTimes = netCheckTimes.serialize(NetCheckTime.TargetTime.CHECK_TIME);
@@ -670,8 +670,7 @@ namespace TalteLix.TalteLixGUI
             {
                 id_p = -1;
                 id_u = -1;
-                string LastSelect = Properties.Settings.Default.LastSelect;
-                string[] LastSelects = LastSelect.Split(',');
+                string[] LastSelects = Properties.Settings.Default.LastSelect.Split(',');
                 for (int j = 0; j < LastSelects.Length; j++)
                 {
                     switch (j)
@@ -729,19 +728,19 @@ namespace TalteLix.TalteLixGUI
         {
             if (WindowState == FormWindowState.Normal)
             {
-                if (fone)
+                if (notNormalState)
                 {
                     Application.Idle += new System.EventHandler(FormSizeNormal);
-                    fone = false;
+                    notNormalState = false;
                 }
             }
             else
             {
-                if (!fone)
+                if (!notNormalState)
                 {
-                    fmrect = new Rectangle(RestoreBounds.Location, RestoreBounds.Size);
+                    normalBounds = new Rectangle(RestoreBounds.Location, RestoreBounds.Size);
                 }
-                fone = true;
+                notNormalState = true;
             }
         }
 
@@ -750,9 +749,9 @@ namespace TalteLix.TalteLixGUI
         /// </summary>
         private void FormSizeNormal(object sender, System.EventArgs e)
         {
-            fone = false;
+            notNormalState = false;
             Application.Idle -= new System.EventHandler(FormSizeNormal);
-            Bounds = new Rectangle(fmrect.Location, fmrect.Size);
+            Bounds = new Rectangle(normalBounds.Location, normalBounds.Size);
         }
         #endregion
         # endregion
@@ -826,22 +825,22 @@ namespace TalteLix.TalteLixGUI
             {
                 return "";
             }
-            int id;
+            int eventNo;
             // Characters 1 and 2 of the file name are the event number. Callers depend on this
             // two-character prefix and strip it with Substring(2).
-            if (!int.TryParse(Path.GetFileName(files[0]).Substring(1, 2), out id))
+            if (!int.TryParse(Path.GetFileName(files[0]).Substring(1, 2), out eventNo))
             {
-                id = 0;
+                eventNo = 0;
                 return "";
             }
 
-            if (id >= catrom.Roms[0].Info.No && id <= catrom.Roms[catrom.Roms.Length - 1].Info.No)
+            if (eventNo >= catrom.Roms[0].Info.No && eventNo <= catrom.Roms[catrom.Roms.Length - 1].Info.No)
             {
                 return Path.GetFileName(files[0]).Substring(1, 2) + fpath;
             }
             else
             {
-                MessageBox.Show("現在の定義ファイル(catrom.xml)では、" + catrom.Roms[0].Info.No.ToString() + "～" + catrom.Roms[catrom.Roms.Length - 1].Info.No.ToString() + "の開催に対応しています\n指定された" + id.ToString() + "回に対応していませんので、最新の定義ファイル(catrom.xml)を入手してください", "情報", MessageBoxButtons.OK, MessageBoxIcon.Error);
+                MessageBox.Show("現在の定義ファイル(catrom.xml)では、" + catrom.Roms[0].Info.No.ToString() + "～" + catrom.Roms[catrom.Roms.Length - 1].Info.No.ToString() + "の開催に対応しています\n指定された" + eventNo.ToString() + "回に対応していませんので、最新の定義ファイル(catrom.xml)を入手してください", "情報", MessageBoxButtons.OK, MessageBoxIcon.Error);
             }
             return "";
         }
@@ -865,13 +864,13 @@ namespace TalteLix.TalteLixGUI
                         //VolumeLabelがCCC開頭か，長さは適切か，番号は適切か
                         if ((Drive.VolumeLabel.Length >= 5) && (Drive.VolumeLabel.Substring(0, 3) == "CCC"))
                         {
-                            string st = Drive.VolumeLabel.Substring(3, 2);
-                            int gc;
-                            if (int.TryParse(st, out gc))
+                            string eventNoText = Drive.VolumeLabel.Substring(3, 2);
+                            int eventNo;
+                            if (int.TryParse(eventNoText, out eventNo))
                             {
-                                if (gc >= catrom.Roms[0].Info.No && gc <= catrom.Roms[catrom.Roms.Length - 1].Info.No)
+                                if (eventNo >= catrom.Roms[0].Info.No && eventNo <= catrom.Roms[catrom.Roms.Length - 1].Info.No)
                                 {
-                                    return st + Drive.Name;
+                                    return eventNoText + Drive.Name;
                                 }
                                 else
                                 {
@@ -1087,27 +1086,27 @@ namespace TalteLix.TalteLixGUI
 
         private Bitmap DrawCircleCutDummy(int Width, int Height)
         {
-            Bitmap strCacheImage = new Bitmap(Width, Height, PixelFormat.Format24bppRgb);
+            Bitmap image = new Bitmap(Width, Height, PixelFormat.Format24bppRgb);
 
             #region 描画エリア取得
-            Graphics g = Graphics.FromImage(strCacheImage);
-            Brush wrebrush;
-            wrebrush = new SolidBrush(Color.Magenta);
-            g.FillRectangle(wrebrush, 0, 0, strCacheImage.Width, strCacheImage.Height);
-            wrebrush.Dispose();
-            wrebrush = new SolidBrush(Color.Gainsboro);
-            g.FillRectangle(wrebrush, 1, 1, strCacheImage.Width - 2, strCacheImage.Height - 2);
-            wrebrush.Dispose();
-            Pen wp = new Pen(Color.Black);
-            g.DrawRectangle(wp, 0, 0, strCacheImage.Width, strCacheImage.Height);
-            wp.Dispose();
-            wrebrush = new SolidBrush(Color.Red);
-            g.DrawString("NO DATA", this.Font, wrebrush, new Point(0, (strCacheImage.Height - this.Font.Height) / 2));
-            wrebrush.Dispose();
+            Graphics g = Graphics.FromImage(image);
+            Brush brush;
+            brush = new SolidBrush(Color.Magenta);
+            g.FillRectangle(brush, 0, 0, image.Width, image.Height);
+            brush.Dispose();
+            brush = new SolidBrush(Color.Gainsboro);
+            g.FillRectangle(brush, 1, 1, image.Width - 2, image.Height - 2);
+            brush.Dispose();
+            Pen pen = new Pen(Color.Black);
+            g.DrawRectangle(pen, 0, 0, image.Width, image.Height);
+            pen.Dispose();
+            brush = new SolidBrush(Color.Red);
+            g.DrawString("NO DATA", this.Font, brush, new Point(0, (image.Height - this.Font.Height) / 2));
+            brush.Dispose();
             g.Dispose();
             #endregion
 
-            return strCacheImage;
+            return image;
         }
 
         public CircleImage Cutimage;
@@ -1167,22 +1166,22 @@ namespace TalteLix.TalteLixGUI
         private static Bitmap DrawStatusCheckMark(int Width, int Height, Color fgcolor, Color bgcolor)
         {
 
-            Bitmap strCacheImage = new Bitmap(Width, Height, PixelFormat.Format24bppRgb);
+            Bitmap image = new Bitmap(Width, Height, PixelFormat.Format24bppRgb);
 
             #region 描画エリア取得
-            Graphics g = Graphics.FromImage(strCacheImage);
-            Brush wrebrush;
-            wrebrush = new SolidBrush(bgcolor);
-            g.FillRectangle(wrebrush, 0, 0, strCacheImage.Width, strCacheImage.Height);
-            wrebrush.Dispose();
-            wrebrush = new SolidBrush(fgcolor);
-            g.FillRectangle(wrebrush, 1, 0, strCacheImage.Width - 2, strCacheImage.Height);
-            g.FillRectangle(wrebrush, 0, 1, strCacheImage.Width, strCacheImage.Height - 2);
+            Graphics g = Graphics.FromImage(image);
+            Brush brush;
+            brush = new SolidBrush(bgcolor);
+            g.FillRectangle(brush, 0, 0, image.Width, image.Height);
+            brush.Dispose();
+            brush = new SolidBrush(fgcolor);
+            g.FillRectangle(brush, 1, 0, image.Width - 2, image.Height);
+            g.FillRectangle(brush, 0, 1, image.Width, image.Height - 2);
             g.Dispose();
-            wrebrush.Dispose();
+            brush.Dispose();
             #endregion
 
-            return strCacheImage;
+            return image;
         }
         # endregion
 
@@ -1194,9 +1193,9 @@ namespace TalteLix.TalteLixGUI
         /// </summary>
         private void MenuHistory_Click(object sender, System.EventArgs e)
         {
-            ToolStripMenuItem findItem = (ToolStripMenuItem)sender;
+            ToolStripMenuItem clickedItem = (ToolStripMenuItem)sender;
 
-            int openfileIndex = (int)findItem.Tag;
+            int openfileIndex = (int)clickedItem.Tag;
             if (openfileIndex <= 0 || openfileIndex > checklistHistorys.Count)
             {
                 return;
@@ -1276,28 +1275,28 @@ namespace TalteLix.TalteLixGUI
         public void ChangeColorToolbarButton(ToolStrip baseStrip, ToolStrip contextMenu, int ColorIndex)
         {
             Color col;
-            string buttonIndex;
-            ToolStripButton mnu;
-            ToolStripMenuItem tmnu;
+            string itemName;
+            ToolStripButton button;
+            ToolStripMenuItem menuItem;
 
-            buttonIndex = "toolStripColor" + (ColorIndex + 1);
-            mnu = (ToolStripButton)baseStrip.Items[buttonIndex];
+            itemName = "toolStripColor" + (ColorIndex + 1);
+            button = (ToolStripButton)baseStrip.Items[itemName];
             col = Color.FromArgb(255, Color.FromArgb(FmCheckList.checkList.Color[ColorIndex].Color));
             // Black is the transparent key of the button image, so a black colour switches the key
             // to magenta to stay visible.
             if (col.ToArgb() == Color.Black.ToArgb())
             {
-                mnu.ImageTransparentColor = Color.Magenta;
+                button.ImageTransparentColor = Color.Magenta;
             }
             else
             {
-                mnu.ImageTransparentColor = Color.Black;
+                button.ImageTransparentColor = Color.Black;
             }
-            mnu.Image = CheckButtonDraw(col, Color.Black, mnu.Size, false);
+            button.Image = CheckButtonDraw(col, Color.Black, button.Size, false);
             // コンテキストメニューにもチェック色を反映
-            buttonIndex = "contextMenuColor" + (ColorIndex + 1);
-            tmnu = (ToolStripMenuItem)contextMenu.Items[buttonIndex];
-            tmnu.Image = mnu.Image;
+            itemName = "contextMenuColor" + (ColorIndex + 1);
+            menuItem = (ToolStripMenuItem)contextMenu.Items[itemName];
+            menuItem.Image = button.Image;
         }
 
         public void CheckColorToolbar()
@@ -1330,47 +1329,47 @@ namespace TalteLix.TalteLixGUI
         {
             Color col;
 
-            ToolStripButton[] wrkBars = new ToolStripButton[(DefaultColor.Length / 12)];
-            ToolStripMenuItem[] wrkmenu = new ToolStripMenuItem[(DefaultColor.Length / 12)];
+            ToolStripButton[] buttons = new ToolStripButton[(DefaultColor.Length / 12)];
+            ToolStripMenuItem[] menuItems = new ToolStripMenuItem[(DefaultColor.Length / 12)];
 
             int i;
-            for (i = 0; i < wrkBars.Length; i++)
+            for (i = 0; i < buttons.Length; i++)
             {
-                wrkBars[i] = new ToolStripButton();
-                wrkBars[i].DisplayStyle = ToolStripItemDisplayStyle.Image;
-                wrkBars[i].Name = "toolStripColor" + (i + 1);
-                wrkBars[i].Size = new Size(16, 16);
-                wrkBars[i].ToolTipText = "チェック色" + (i + 1);
+                buttons[i] = new ToolStripButton();
+                buttons[i].DisplayStyle = ToolStripItemDisplayStyle.Image;
+                buttons[i].Name = "toolStripColor" + (i + 1);
+                buttons[i].Size = new Size(16, 16);
+                buttons[i].ToolTipText = "チェック色" + (i + 1);
 
                 col = Color.FromArgb(Convert.ToInt32("FF" + DefaultColor.Substring(6 * i, 6), 16 /*16進数*/));
                 if (col.ToArgb() == Color.Black.ToArgb())
                 {
-                    wrkBars[i].ImageTransparentColor = Color.Magenta;
+                    buttons[i].ImageTransparentColor = Color.Magenta;
                 }
                 else
                 {
-                    wrkBars[i].ImageTransparentColor = Color.Black;
+                    buttons[i].ImageTransparentColor = Color.Black;
                 }
-                wrkBars[i].Image = CheckButtonDraw(col, Color.Black, wrkBars[i].Size, false);
-                wrkBars[i].Tag = (i + 1).ToString();
+                buttons[i].Image = CheckButtonDraw(col, Color.Black, buttons[i].Size, false);
+                buttons[i].Tag = (i + 1).ToString();
 
-                wrkmenu[i] = new ToolStripMenuItem();
-                wrkmenu[i].Name = "contextMenuColor" + (i + 1);
-                wrkmenu[i].Text = "色" + (i + 1) + "でチェック(&" + (i + 1) + ")";
-                wrkmenu[i].Tag = (i + 1).ToString();
-                wrkmenu[i].Image = wrkBars[i].Image;
+                menuItems[i] = new ToolStripMenuItem();
+                menuItems[i].Name = "contextMenuColor" + (i + 1);
+                menuItems[i].Text = "色" + (i + 1) + "でチェック(&" + (i + 1) + ")";
+                menuItems[i].Tag = (i + 1).ToString();
+                menuItems[i].Image = buttons[i].Image;
 
-                wrkBars[i].Click += new System.EventHandler(clickEvent.Invoke);
-                wrkmenu[i].Click += new System.EventHandler(clickEvent.Invoke);
+                buttons[i].Click += clickEvent;
+                menuItems[i].Click += clickEvent;
             }
 
             #region ビジビリティ操作
-            baseStrip.Items.AddRange(wrkBars);
-            for (i = 0; i < wrkmenu.Length; i++)
+            baseStrip.Items.AddRange(buttons);
+            for (i = 0; i < menuItems.Length; i++)
             {
                 // Inserting at 0 in reverse order puts the colour items at the top of the menu in
                 // ascending order.
-                contextMenu.Items.Insert(0, wrkmenu[wrkmenu.Length - i - 1]);
+                contextMenu.Items.Insert(0, menuItems[menuItems.Length - i - 1]);
             }
             #endregion
         }
@@ -1382,74 +1381,72 @@ namespace TalteLix.TalteLixGUI
         /// </summary>
         private static Bitmap CheckButtonDraw(Color forcolor, Color backcolor, Size size, bool ReverseBump)
         {
-            Bitmap strCacheImage = new Bitmap(size.Width, size.Height, PixelFormat.Format24bppRgb);
+            Bitmap image = new Bitmap(size.Width, size.Height, PixelFormat.Format24bppRgb);
 
             #region 描画エリア取得
-            Graphics g = Graphics.FromImage(strCacheImage);
+            Graphics g = Graphics.FromImage(image);
 
-            Brush wrebrush;
-            wrebrush = new SolidBrush(backcolor);
+            Brush brush;
+            brush = new SolidBrush(backcolor);
             // The background is only visible in the 3-pixel border around the colour face.
-            g.FillRectangle(wrebrush, 0, 0, strCacheImage.Width,
-                strCacheImage.Height);
-            wrebrush = new SolidBrush(forcolor);
-            g.FillRectangle(wrebrush, 3, 3, strCacheImage.Width - 6,
-                strCacheImage.Height - 6);
-            int[] hls = ColotToHLS(forcolor);
-            hls[2] = hls[2] * 2;
-            hls[2] = hls[2] / 3;
-            Color gc = HLSToColor(hls);
+            g.FillRectangle(brush, 0, 0, image.Width,
+                image.Height);
+            brush = new SolidBrush(forcolor);
+            g.FillRectangle(brush, 3, 3, image.Width - 6,
+                image.Height - 6);
+            int[] hsl = ColorToHSL(forcolor);
+            hsl[2] = hsl[2] * 2;
+            hsl[2] = hsl[2] / 3;
+            Color shadowColor = HSLToColor(hsl);
 
-            hls = ColotToHLS(forcolor);
-            hls[2] = hls[2] * 3;
-            hls[2] = hls[2] / 2;
-            if (hls[2] > 255)
+            hsl = ColorToHSL(forcolor);
+            hsl[2] = hsl[2] * 3;
+            hsl[2] = hsl[2] / 2;
+            if (hsl[2] > 255)
             {
-                hls[2] = 255;
+                hsl[2] = 255;
             }
-            Color wc = HLSToColor(hls);
+            Color highlightColor = HSLToColor(hsl);
             if (ReverseBump)
             {
-                Color wrc = wc;
-                wc = gc;
-                gc = wrc;
+                Color swap = highlightColor;
+                highlightColor = shadowColor;
+                shadowColor = swap;
             }
-            wrebrush = new SolidBrush(gc);
+            brush = new SolidBrush(shadowColor);
 
-            g.FillRectangle(wrebrush, 1, strCacheImage.Height - 3,
-                strCacheImage.Width - 3, 1);
-            g.FillRectangle(wrebrush, 2, strCacheImage.Height - 2,
-                strCacheImage.Width - 4, 1);
-            g.FillRectangle(wrebrush, strCacheImage.Width - 3, 3, 1,
-                strCacheImage.Height - 4);
-            g.FillRectangle(wrebrush, strCacheImage.Width - 2, 2, 1,
-                strCacheImage.Height - 4);
+            g.FillRectangle(brush, 1, image.Height - 3,
+                image.Width - 3, 1);
+            g.FillRectangle(brush, 2, image.Height - 2,
+                image.Width - 4, 1);
+            g.FillRectangle(brush, image.Width - 3, 3, 1,
+                image.Height - 4);
+            g.FillRectangle(brush, image.Width - 2, 2, 1,
+                image.Height - 4);
 
-            wrebrush = new SolidBrush(wc);
-            g.FillRectangle(wrebrush, 2, 1, strCacheImage.Width - 4, 1);
-            g.FillRectangle(wrebrush, 2, 2, strCacheImage.Width - 4, 1);
-            g.FillRectangle(wrebrush, 1, 2, 1, strCacheImage.Height - 4);
-            g.FillRectangle(wrebrush, 2, 2, 1, strCacheImage.Height - 4);
-            wrebrush.Dispose();
+            brush = new SolidBrush(highlightColor);
+            g.FillRectangle(brush, 2, 1, image.Width - 4, 1);
+            g.FillRectangle(brush, 2, 2, image.Width - 4, 1);
+            g.FillRectangle(brush, 1, 2, 1, image.Height - 4);
+            g.FillRectangle(brush, 2, 2, 1, image.Height - 4);
+            brush.Dispose();
 
             g.Dispose();
             #endregion
 
-            return strCacheImage;
+            return image;
         }
 
-        private static Color HLSToColor(int[] inpHLS)
+        private static Color HSLToColor(int[] inpHSL)
         {
-            Color HLSToColorRet;
             int rr;
             int gg;
             int bb;
-            HSLToRGB(inpHLS[0], inpHLS[1], inpHLS[2], out rr, out gg, out bb);
-            HLSToColorRet = Color.FromArgb(255, rr, gg, bb);
-            return HLSToColorRet;
+            HSLToRGB(inpHSL[0], inpHSL[1], inpHSL[2], out rr, out gg, out bb);
+            return Color.FromArgb(255, rr, gg, bb);
         }
 
-        private static int[] ColotToHLS(Color col)
+        private static int[] ColorToHSL(Color col)
         {
             int[] c = new int[3];
             RGBToHSL(col.R, col.G, col.B, out c[0], out c[1], out c[2]);
@@ -1645,10 +1642,10 @@ namespace TalteLix.TalteLixGUI
         {
             if (!FmCheckList.Saved)
             {
-                DialogResult Rseult;
-                Rseult = MessageBox.Show("チェックリストが保存されていません\n\n保存しますか?",
+                DialogResult result;
+                result = MessageBox.Show("チェックリストが保存されていません\n\n保存しますか?",
                     "確認", MessageBoxButtons.YesNoCancel, MessageBoxIcon.Question);
-                switch (Rseult)
+                switch (result)
                 {
                     case DialogResult.Yes:
                         bool Ret = false;
@@ -1823,33 +1820,33 @@ namespace TalteLix.TalteLixGUI
         private void ViewChange_Click(object sender, System.EventArgs e)
         {
             ToolStripMenuItem clickedMenu = (ToolStripMenuItem)sender;
-            string text;
+            string viewName;
             // The view is found by the menu text before "(", which AddViewMenuItem builds from the
             // form name.
-            text = clickedMenu.Text.Split('(')[0];
+            viewName = clickedMenu.Text.Split('(')[0];
 
-            if (FmListView.Text == text)
+            if (FmListView.Text == viewName)
             {
                 FmListView.Show();
                 return;
             }
             // The checklist's Text follows its file, so it is found by its Name.
-            if (FmCheckList.Name == text)
+            if (FmCheckList.Name == viewName)
             {
                 FmCheckList.Show();
                 return;
             }
-            if (FmMap.Text == text)
+            if (FmMap.Text == viewName)
             {
                 FmMap.Show();
                 return;
             }
-            if (FmSearch.Text == text)
+            if (FmSearch.Text == viewName)
             {
                 FmSearch.Show();
                 return;
             }
-            if (FmCircle.Text == text)
+            if (FmCircle.Text == viewName)
             {
                 FmCircle.Show();
                 return;
@@ -1999,10 +1996,10 @@ namespace TalteLix.TalteLixGUI
             proc.SynchronizingObject = this;
             // Keyed by process id, so the file can be deleted once that PDF process ends.
             tempFiles.Add(proc.Id, TemporaryFilename);
-            proc.Exited += checkListExited;
+            proc.Exited += pdfOutputExited;
         }
         Dictionary<int, string> tempFiles = new Dictionary<int, string>();
-        private void checkListExited(Object sender, EventArgs e)
+        private void pdfOutputExited(Object sender, EventArgs e)
         {
             // Waits a second after exit, presumably so the PDF tool releases the file before it is
             // deleted.
@@ -2019,8 +2016,8 @@ namespace TalteLix.TalteLixGUI
         {
             Process proc;
             bool delFlag;
-            Dictionary<int, string> wrkDict = new Dictionary<int, string>(tempFiles);
-            foreach (int key in wrkDict.Keys)
+            Dictionary<int, string> snapshot = new Dictionary<int, string>(tempFiles);
+            foreach (int key in snapshot.Keys)
             {
                 delFlag = false;
                 try
@@ -2052,21 +2049,20 @@ namespace TalteLix.TalteLixGUI
 
         private void MenuUninstall_Click(object sender, EventArgs e)
         {
-            string filename;
-            char separator = Path.DirectorySeparatorChar;
-            string separatorString = separator.ToString();
+            string folder;
+            string separatorString = Path.DirectorySeparatorChar.ToString();
             // Goes two folders above each <company>/<product>/<version> data folder, so the whole
             // per-user settings folder of the company is moved to the trash rather than one file.
             // (Mono keeps the configuration's user paths elsewhere, two folders below the whole
             // local and roaming data folders, so those paths are not used.)
             string retDir = separatorString + ".." + separatorString + "..";
 
-            filename = Application.LocalUserAppDataPath + retDir;
-            filename = Path.GetFullPath(filename);
-            CatRomSetup.goTrashbox(filename);
-            filename = Application.UserAppDataPath + retDir;
-            filename = Path.GetFullPath(filename);
-            CatRomSetup.goTrashbox(filename);
+            folder = Application.LocalUserAppDataPath + retDir;
+            folder = Path.GetFullPath(folder);
+            CatRomSetup.goTrashbox(folder);
+            folder = Application.UserAppDataPath + retDir;
+            folder = Path.GetFullPath(folder);
+            CatRomSetup.goTrashbox(folder);
 
             MessageBox.Show("ユーザ設定ファイルを、ごみ箱へ移動しました", "設定ファイルの削除", MessageBoxButtons.OK, MessageBoxIcon.Warning);
             // Stops the settings and toolbar state from being written back at close.
@@ -2082,9 +2078,9 @@ namespace TalteLix.TalteLixGUI
             {
                 CatRomSetup.ShellOpen(filename);
             }
-            catch (System.ComponentModel.Win32Exception nee)
+            catch (System.ComponentModel.Win32Exception ex)
             {
-                MessageBox.Show(nee.Message + "\n" + filename, "SubProcess Error");
+                MessageBox.Show(ex.Message + "\n" + filename, "SubProcess Error");
             }
         }
 
@@ -2093,10 +2089,10 @@ namespace TalteLix.TalteLixGUI
         #region ツールメニュー
         private void MenuUpdate_Click(object sender, EventArgs e)
         {
-            FormUpdate wrkForm = new FormUpdate();
-            wrkForm.Catrom = catrom;
+            FormUpdate updateForm = new FormUpdate();
+            updateForm.Catrom = catrom;
 
-            if (wrkForm.ShowDialog() == DialogResult.OK)
+            if (updateForm.ShowDialog() == DialogResult.OK)
             {
                 MainView.RefreshListView();
                 CheckView.RefreshListView();
@@ -2150,7 +2146,7 @@ namespace TalteLix.TalteLixGUI
 
             int nowDay = -1, preDay = -1;
             int nowLoc = -1, preLoc = -1;
-            string timetxt = "", loctxt = "";
+            string preLoctxt = "", loctxt = "";
             string epwingFile;
             int prePage, nextPage;
 
@@ -2196,13 +2192,13 @@ namespace TalteLix.TalteLixGUI
             }
 
             //最終日取得
-            int loopId;
+            int lastDayId;
             // Finds the last circle with a positive Day. This assumes at least one exists.
-            for (loopId = catrom.ActiveRom.Circle.Count - 1; catrom.ActiveRom.Circle[loopId].Day <= 0; loopId--) ;
+            for (lastDayId = catrom.ActiveRom.Circle.Count - 1; catrom.ActiveRom.Circle[lastDayId].Day <= 0; lastDayId--) ;
 
             System.Text.StringBuilder strbuf = new System.Text.StringBuilder();
             preDay = catrom.ActiveRom.Circle[0].Day;
-            timetxt = catrom.ActiveRom.Info.Area.GetAreaString(catrom.ActiveRom.Circle[0].BlockId, CDRom.c_Info.c_AreaInfo.AreaStringType.ShortName);
+            preLoctxt = catrom.ActiveRom.Info.Area.GetAreaString(catrom.ActiveRom.Circle[0].BlockId, CDRom.c_Info.c_AreaInfo.AreaStringType.ShortName);
             preLoc = catrom.ActiveRom.Circle[0].BlockId;
             foreach (Circle tempcircle in catrom.ActiveRom.Circle)
             {
@@ -2216,18 +2212,18 @@ namespace TalteLix.TalteLixGUI
                 nowLoc = tempcircle.BlockId;
                 // A new day closes the current file when splitting by day. A new area closes it
                 // only when splitting by area.
-                if (((preDay != nowDay) && (dayFlag != false)))
+                if (preDay != nowDay && dayFlag)
                 {
                     strbuf.Append(LASTTYPE);
-                    EPWingSave(epwingFile, preDay, timetxt, strbuf.ToString());
+                    EPWingSave(epwingFile, preDay, preLoctxt, strbuf.ToString());
                     strbuf.Length = 0;
                 }
-                else if ((timetxt != loctxt) == true)
+                else if (preLoctxt != loctxt)
                 {
                     if (locFlag)
                     {
                         strbuf.Append(LASTTYPE);
-                        EPWingSave(epwingFile, preDay, timetxt, strbuf.ToString());
+                        EPWingSave(epwingFile, preDay, preLoctxt, strbuf.ToString());
                         strbuf.Length = 0;
                     }
                 }
@@ -2242,7 +2238,7 @@ namespace TalteLix.TalteLixGUI
                 }
                 else
                 {
-                    if ((timetxt != loctxt) && locFlag == false)
+                    if ((preLoctxt != loctxt) && locFlag == false)
                     {
                         strbuf.Append("<h1>" + (nowDay + 1).ToString() + "日目 " + loctxt + "</h1>");
                     }
@@ -2259,41 +2255,41 @@ namespace TalteLix.TalteLixGUI
                 //前へ
                 if (tempcircle.PageNo <= catrom.ActiveRom.Circle[0].PageNo)
                 {
-                    int ptemp = catrom.ActiveRom.Circle[loopId].Id;
+                    int ptemp = catrom.ActiveRom.Circle[lastDayId].Id;
                     for (; catrom.ActiveRom.Circle[ptemp - 1].PageNo == catrom.ActiveRom.Circle[ptemp].PageNo; ptemp--) ;
                     prePage = catrom.ActiveRom.Circle[ptemp].UpdateId;
                 }
                 else
                 {
-                    int wkPage;
-                    wkPage = tempcircle.Id;
-                    for (; tempcircle.PageNo == catrom.ActiveRom.Circle[wkPage].PageNo; wkPage--) ;
-                    for (; wkPage > 0 && catrom.ActiveRom.Circle[wkPage - 1].PageNo == catrom.ActiveRom.Circle[wkPage].PageNo; wkPage--) ;
-                    prePage = catrom.ActiveRom.Circle[wkPage].UpdateId;
+                    int circleId;
+                    circleId = tempcircle.Id;
+                    for (; tempcircle.PageNo == catrom.ActiveRom.Circle[circleId].PageNo; circleId--) ;
+                    for (; circleId > 0 && catrom.ActiveRom.Circle[circleId - 1].PageNo == catrom.ActiveRom.Circle[circleId].PageNo; circleId--) ;
+                    prePage = catrom.ActiveRom.Circle[circleId].UpdateId;
                 }
                 //次へ
-                if (tempcircle.PageNo >= catrom.ActiveRom.Circle[loopId].PageNo)
+                if (tempcircle.PageNo >= catrom.ActiveRom.Circle[lastDayId].PageNo)
                 {
                     nextPage = catrom.ActiveRom.Circle[0].UpdateId;
                 }
                 else
                 {
-                    int wkPage;
-                    wkPage = tempcircle.Id;
-                    for (; tempcircle.PageNo == catrom.ActiveRom.Circle[wkPage].PageNo; wkPage++) ;
-                    nextPage = catrom.ActiveRom.Circle[wkPage].UpdateId;
+                    int circleId;
+                    circleId = tempcircle.Id;
+                    for (; tempcircle.PageNo == catrom.ActiveRom.Circle[circleId].PageNo; circleId++) ;
+                    nextPage = catrom.ActiveRom.Circle[circleId].UpdateId;
                 }
                 strbuf.Append(string.Format(PAG, prePage, nextPage));
                 strbuf.Append(Circle.FormatString(catrom.ActiveRom.Info, tempcircle, DAT, true));
                 strbuf.Append("<br><br>");
                 preDay = nowDay;
-                timetxt = loctxt;
+                preLoctxt = loctxt;
                 preLoc = nowLoc;
             }
             if (strbuf.Length > 0)
             {
                 strbuf.Append(LASTTYPE);
-                EPWingSave(epwingFile, preDay, timetxt, strbuf.ToString());
+                EPWingSave(epwingFile, preDay, preLoctxt, strbuf.ToString());
             }
 
             MessageBox.Show(Path.GetDirectoryName(Application.ExecutablePath) + " にEPWING形式HTMLを作成しました", "EPWING変換", MessageBoxButtons.OK, MessageBoxIcon.Information);
@@ -2321,7 +2317,7 @@ namespace TalteLix.TalteLixGUI
             WebIOForm dlgWebIO = new WebIOForm();
             dlgWebIO.openFile = "c77.csv";
 
-            DialogResult retDlg = dlgWebIO.ShowDialog();
+            dlgWebIO.ShowDialog();
         }
 
         private void MenuOpenUrl_Click(object sender, EventArgs e)

@@ -290,8 +290,7 @@ namespace TalteLix.TalteLixGUI
             int itemCount = 0;
             this.viewType = datatype;
 
-            Catrom.CDRom CatromDrive = this.catrom.Roms[no];
-            int comiketNo = CatromDrive.Info.No;
+            int comiketNo = this.catrom.Roms[no].Info.No;
             this.ListItems.Clear();
             // Sort keys are loaded before the rows are sorted and the header marker is placed.
             this.SetColumnSortKey(datatype);
@@ -466,12 +465,12 @@ namespace TalteLix.TalteLixGUI
         {
             // Times equal to DateTime.MinValue mean no time was recorded, and their lines are left
             // out.
-            DateTime dt = netCheckTimes.getTime(global::TalteLix.Catrom.NetCheckTime.TargetTime.CHECK_TIME, circleData.Id);
+            DateTime dt = netCheckTimes.getTime(TalteLix.Catrom.NetCheckTime.TargetTime.CHECK_TIME, circleData.Id);
             string tipsText = dt.ToString("MM/dd(ddd) HH:mm") + " にチェックした結果\n"
                 + "--------------------------------------------------\n";
             if (circleData.Url != "")
             {
-                dt = netCheckTimes.getTime(global::TalteLix.Catrom.NetCheckTime.TargetTime.HP_UPDATE, circleData.Id);
+                dt = netCheckTimes.getTime(TalteLix.Catrom.NetCheckTime.TargetTime.HP_UPDATE, circleData.Id);
                 if (dt != DateTime.MinValue)
                 {
                     tipsText += "       HP情報更新時間: " + dt.ToString("yyyy/MM/dd(ddd) HH:mm") + "\n";
@@ -479,7 +478,7 @@ namespace TalteLix.TalteLixGUI
             }
             if (circleData.CirclemsUrl != "")
             {
-                dt = netCheckTimes.getTime(global::TalteLix.Catrom.NetCheckTime.TargetTime.CIRCLEMS_UPDATE, circleData.Id);
+                dt = netCheckTimes.getTime(TalteLix.Catrom.NetCheckTime.TargetTime.CIRCLEMS_UPDATE, circleData.Id);
                 if (dt != DateTime.MinValue)
                 {
                     tipsText += "Circle.ms情報更新時間: " + dt.ToString("yyyy/MM/dd(ddd) HH:mm") + "\n";
@@ -487,7 +486,7 @@ namespace TalteLix.TalteLixGUI
             }
             if (circleData.RssUrl != "")
             {
-                dt = netCheckTimes.getTime(global::TalteLix.Catrom.NetCheckTime.TargetTime.RSS_UPDATE, circleData.Id);
+                dt = netCheckTimes.getTime(TalteLix.Catrom.NetCheckTime.TargetTime.RSS_UPDATE, circleData.Id);
                 if (dt != DateTime.MinValue)
                 {
                     tipsText += "      RSS情報更新時間: " + dt.ToString("yyyy/MM/dd(ddd) HH:mm") + "\n";
@@ -567,10 +566,10 @@ namespace TalteLix.TalteLixGUI
                 // The location is built as the first character of the day, the block letter, a
                 // two-digit space number and "a" or "b". For example: a day string's first char,
                 // then block, then "07", then "a".
-                s[i++] = (this.catrom.ActiveRom.Info.Schedule.GetDayString((int)circleData.Day)).Substring(0, 1)	//1～2
-                    + this.catrom.ActiveRom.Info.Area.GetBlockString((int)circleData.BlockId)				//a～z
+                s[i++] = (this.catrom.ActiveRom.Info.Schedule.GetDayString(circleData.Day)).Substring(0, 1)	//1～2
+                    + this.catrom.ActiveRom.Info.Area.GetBlockString(circleData.BlockId)				//a～z
                     + circleData.SpaceNo.ToString("00")													//01～50
-                    + ("ab".Substring((int)circleData.SpaceNoSub, 1));									//a ｂ
+                    + ("ab".Substring(circleData.SpaceNoSub, 1));									//a ｂ
             }
             else
             {
@@ -588,23 +587,23 @@ namespace TalteLix.TalteLixGUI
             s[i++] = (circleData.RssUrl != "") ? "有" : "";
 
             // s[12] - s[13]
-            s[i++] = this.catrom.ActiveRom.Info.Genre.GetGenreName((int)circleData.GenreId);
+            s[i++] = this.catrom.ActiveRom.Info.Genre.GetGenreName(circleData.GenreId);
             if (circleData.Description2 != "")
             {
                 // The supplementary text and the memo are cut to 200 characters.
-                s[i++] = Strings.Left((string)(circleData.Description + " ⇒ " + circleData.Description2), 200);
+                s[i++] = Strings.Left(circleData.Description + " ⇒ " + circleData.Description2, 200);
             }
             else
             {
-                s[i++] = Strings.Left((string)(circleData.Description), 200);
+                s[i++] = Strings.Left(circleData.Description, 200);
             }
-            s[i++] = Strings.Left((string)(circleData.Check.Memo), 200);
+            s[i++] = Strings.Left(circleData.Check.Memo, 200);
 
             e.Item = new ListViewItem();
             e.Item.Text = s[0];//1番目の文字列はスペースの為使って置く。（シーケンス番号と同列に起きたいから）
             e.Item.SubItems.AddRange(s);//2番目からバインドしていく。
             // CheckColor is used directly as the index into the state image list.
-            e.Item.StateImageIndex = (int)circleData.CheckColor;
+            e.Item.StateImageIndex = circleData.CheckColor;
 
         }
         /// <summary>
@@ -760,8 +759,7 @@ namespace TalteLix.TalteLixGUI
             // Listeners are notified only after the control is shown again.
             if (this.viewChanged != null)
             {
-                EventArgs ex = new EventArgs();
-                this.viewChanged(this, ex);
+                this.viewChanged(this, new EventArgs());
             }
         }
 
@@ -773,7 +771,7 @@ namespace TalteLix.TalteLixGUI
         private void DrawCricleItem(object sender, DrawListViewItemEventArgs e)
         {
             // Every owner-drawn item fetches its cut-out image afresh through CutImage.
-            Catrom.Circle circleId = this.ListRowToCircleData(e.ItemIndex);
+            Catrom.Circle circleData = this.ListRowToCircleData(e.ItemIndex);
             System.Drawing.Imaging.ColorMatrix cm = null;
 
             // With HideSelection on, focus is read from the draw state flags; otherwise it is read
@@ -792,11 +790,9 @@ namespace TalteLix.TalteLixGUI
 
 
             //画像をビットマップから取得
-            int ID = circleId.Id;
-
             Bitmap SrcImage;
             using (Graphics g = this.CreateGraphics())
-            { SrcImage = CutImage.GetBitmapImage(this.catrom.ActiveNo, ID, this.checkList, g); }
+            { SrcImage = CutImage.GetBitmapImage(this.catrom.ActiveNo, circleData.Id, this.checkList, g); }
 
             Rectangle DestR = new Rectangle();//書き込み先座標情報
 
@@ -900,7 +896,7 @@ namespace TalteLix.TalteLixGUI
                         sb = new SolidBrush(SystemColors.WindowText);
                         if (this.ListViewAntiAlias) { gra.TextRenderingHint = System.Drawing.Text.TextRenderingHint.AntiAlias; }
                         string strPosiLarge;
-                        if (circleId.PageNo <= 0 || circleId.CutIndex <= 0)
+                        if (circleData.PageNo <= 0 || circleData.CutIndex <= 0)
                         {
                             // Entries without a page or cut show this two-line text instead of a
                             // location.
@@ -908,11 +904,11 @@ namespace TalteLix.TalteLixGUI
                         }
                         else
                         {
-                            strPosiLarge = (this.catrom.ActiveRom.Info.Area).GetAreaString((int)circleId.BlockId, global::TalteLix.Catrom.CDRom.c_Info.c_AreaInfo.AreaStringType.ShortName);
-                            strPosiLarge = this.catrom.ActiveRom.Info.Schedule.GetDayString((int)circleId.Day) + "曜\n"
+                            strPosiLarge = (this.catrom.ActiveRom.Info.Area).GetAreaString(circleData.BlockId, TalteLix.Catrom.CDRom.c_Info.c_AreaInfo.AreaStringType.ShortName);
+                            strPosiLarge = this.catrom.ActiveRom.Info.Schedule.GetDayString(circleData.Day) + "曜\n"
                                     + strPosiLarge + "\n"
-                                    + this.catrom.ActiveRom.Info.Area.Block.Substring((int)circleId.BlockId, 1) + "\n"
-                                    + circleId.SpaceNo.ToString("00") + "ab".Substring((int)circleId.SpaceNoSub, 1) + "\n";
+                                    + this.catrom.ActiveRom.Info.Area.Block.Substring(circleData.BlockId, 1) + "\n"
+                                    + circleData.SpaceNo.ToString("00") + "ab".Substring(circleData.SpaceNoSub, 1) + "\n";
                         }
                         gra.DrawString(strPosiLarge, this.Font, sb, DestR, sf);
                         sb.Dispose();
@@ -931,7 +927,7 @@ namespace TalteLix.TalteLixGUI
                     sb = new SolidBrush(SystemColors.WindowText);
                     if (this.ListViewAntiAlias) { gra.TextRenderingHint = System.Drawing.Text.TextRenderingHint.AntiAlias; }
                     sf.Alignment = StringAlignment.Center;
-                    gra.DrawString(circleId.CircleName + "\n" + circleId.PenName, this.Font, sb, DestR, sf);
+                    gra.DrawString(circleData.CircleName + "\n" + circleData.PenName, this.Font, sb, DestR, sf);
                     sb.Dispose();
                     break;
 
@@ -992,19 +988,19 @@ namespace TalteLix.TalteLixGUI
                     string strPosi;
                     // Uses the same no-location rule as the Details view. Entries without a page
                     // or cut are shown as not placed.
-                    if (circleId.PageNo <= 0 || circleId.CutIndex <= 0)
+                    if (circleData.PageNo <= 0 || circleData.CutIndex <= 0)
                     { strPosi = "抽選漏れ\n"; }
                     else
                     {
-                        strPosi = this.catrom.ActiveRom.Info.Schedule.GetDayString((int)circleId.Day)
-                                + this.catrom.ActiveRom.Info.Area.Block.Substring((int)circleId.BlockId, 1)
-                                + circleId.SpaceNo.ToString("00")
-                                + ("ab".Substring((int)circleId.SpaceNoSub, 1)) + "\n";
+                        strPosi = this.catrom.ActiveRom.Info.Schedule.GetDayString(circleData.Day)
+                                + this.catrom.ActiveRom.Info.Area.Block.Substring(circleData.BlockId, 1)
+                                + circleData.SpaceNo.ToString("00")
+                                + ("ab".Substring(circleData.SpaceNoSub, 1)) + "\n";
                     }
 
-                    strPosi = strPosi + circleId.CircleName + "(" + circleId.CircleKana + ")\n";
-                    strPosi = strPosi + circleId.PenName + "\n";
-                    strPosi = strPosi + circleId.BookName + "\n";
+                    strPosi = strPosi + circleData.CircleName + "(" + circleData.CircleKana + ")\n";
+                    strPosi = strPosi + circleData.PenName + "\n";
+                    strPosi = strPosi + circleData.BookName + "\n";
 
                     //右パネル情報文字列描写
                     sf.SetTabStops(0f, tabstops);//タブストップ設定
@@ -1071,8 +1067,8 @@ namespace TalteLix.TalteLixGUI
                 {
                     // Strips the marker left by a previous call. Without this, markers would stack
                     // up on repeated sorts.
-                    if (Strings.Left((string)this.Columns[i].Text, 1) == "▼"
-                       || Strings.Left((string)this.Columns[i].Text, 1) == "▲")
+                    if (Strings.Left(this.Columns[i].Text, 1) == "▼"
+                       || Strings.Left(this.Columns[i].Text, 1) == "▲")
                     {
                         //先頭のソート記号を取り除く。
                         this.Columns[i].Text = this.Columns[i].Text.Substring(1);
@@ -1154,8 +1150,7 @@ namespace TalteLix.TalteLixGUI
         /// </summary>
         private int CompareColumnHeader(ListItem item1, ListItem item2)
         {
-            int result;
-            result = this.CompareColumn(item1, item2, this.columnSortkey[0]);
+            int result = this.CompareColumn(item1, item2, this.columnSortkey[0]);
             if (result == 0 && this.columnSortkey[1] != 0)
             {
                 result = this.CompareColumn(item1, item2, this.columnSortkey[1]);
@@ -1323,8 +1318,8 @@ namespace TalteLix.TalteLixGUI
             ListItem data = new ListItem();
             // Keeps the entry's own ComiketNo, so the checklist can mix catalogs and sort them as
             // groups.
-            data.ComiketNo = ((Catrom.Circle)checkList.Circle[checkListNo]).ComiketNo;
-            data.Id = ((Catrom.Circle)checkList.Circle[checkListNo]).Id;
+            data.ComiketNo = checkList.Circle[checkListNo].ComiketNo;
+            data.Id = checkList.Circle[checkListNo].Id;
             ListItems.Add(data);
 
             // The virtual size follows the item count so that retrieval never asks for a missing
