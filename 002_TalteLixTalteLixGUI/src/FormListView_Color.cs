@@ -20,14 +20,14 @@ namespace TalteLix.TalteLixGUI
 			int colorIndex = 0;
 			// The sender's type is told apart by its short type name; other sender types keep
 			// colour 0.
-			string[] splitstr = sender.GetType().ToString().Split('.');
-			string complementstr = splitstr[splitstr.GetLength(0) - 1];
-			if (complementstr == "ToolStripButton")
+			string[] typeNameParts = sender.GetType().ToString().Split('.');
+			string typeName = typeNameParts[typeNameParts.Length - 1];
+			if (typeName == "ToolStripButton")
 			{
 				ToolStripButton button = (ToolStripButton)sender;
 				colorIndex = System.Convert.ToInt32(button.Tag);
 			}
-			if (complementstr == "ToolStripMenuItem")
+			if (typeName == "ToolStripMenuItem")
 			{
 				colorIndex = System.Convert.ToInt32(((ToolStripMenuItem)sender).Tag);
 			}
