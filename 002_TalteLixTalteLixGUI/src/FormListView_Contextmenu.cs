@@ -78,8 +78,7 @@ namespace TalteLix.TalteLixGUI
 			}
 
 			// SearchUrl is a format string whose {0} receives the escaped query.
-			string retUrl = string.Format(DockParent.SearchUrl, request);
-			return retUrl;
+			return string.Format(DockParent.SearchUrl, request);
 		}
 		/// <summary>
 		/// ブラウザを起動する
@@ -108,15 +107,15 @@ namespace TalteLix.TalteLixGUI
 			if (listView.FocusedItem == null) return;
 			int id = listView.ListRowToId(listView.FocusedItem.Index);
 
-			ToolStripMenuItem z;
+			ToolStripMenuItem colorItem;
 			for (int i = 0; i < this.ColorStrip.Items.Count; i++)
 			{
 				// Colour menu items are looked up as contextMenuColor1, 2 and so on; the first
 				// missing one ends the loop.
-				z = (ToolStripMenuItem)contextMenu.Items["contextMenuColor" + (i + 1).ToString()];
-				if (z == null) break;
-				if ((i + 1) == catrom.ActiveRom.Circle[id].CheckColor) z.Checked = true;
-				else z.Checked = false;
+				colorItem = (ToolStripMenuItem)contextMenu.Items["contextMenuColor" + (i + 1).ToString()];
+				if (colorItem == null) break;
+				if ((i + 1) == catrom.ActiveRom.Circle[id].CheckColor) colorItem.Checked = true;
+				else colorItem.Checked = false;
 			}
 			if (string.IsNullOrEmpty(catrom.ActiveRom.Circle[id].Url))
 				contextMenu.Items["menuItemBrowser"].Enabled = false;
