@@ -11,10 +11,10 @@ namespace TalteLix.TalteLixGUI
 
 		private void trackBar_ValueChanged(object sender, EventArgs e)
 		{
-			ToolStripTrackBar sndr = (ToolStripTrackBar)sender;
-			toolStripCutSize.Text = sndr.TrackBarControl.Value.ToString("0") + "%";
+			ToolStripTrackBar bar = (ToolStripTrackBar)sender;
+			toolStripCutSize.Text = bar.TrackBarControl.Value.ToString("0") + "%";
 			// The track bar value is a percentage, e.g. 50 becomes 0.5 of the cut size.
-			float ratio = sndr.TrackBarControl.Value; ratio /= 100f;
+			float ratio = bar.TrackBarControl.Value; ratio /= 100f;
 
 			// EndUpdate lays the icons out again at the new size (Mono's list does not on its own).
 			listView.BeginUpdate();
