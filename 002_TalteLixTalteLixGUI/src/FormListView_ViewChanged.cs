@@ -16,15 +16,15 @@ namespace TalteLix.TalteLixGUI
 				float cut;
 				if (listView.View == View.LargeIcon)
 				{
-					cut = (float)this.DockParent.ImageListLarge.ImageSize.Width;
+					cut = this.DockParent.ImageListLarge.ImageSize.Width;
 				}
 				else
 				{
-					cut = (float)this.DockParent.ImageListSmall.ImageSize.Width;
+					cut = this.DockParent.ImageListSmall.ImageSize.Width;
 				}
 				// Converts the current image width back to a percent of the cut width, e.g. 100 of
 				// 200 gives 50.
-				cut /= (float)catrom.ActiveRom.Info.Cut.CutSize.Width;
+				cut /= catrom.ActiveRom.Info.Cut.CutSize.Width;
 				cut *= 100f;
 				trackBar.TrackBarControl.Value = Convert.ToInt32(cut);
 			}
