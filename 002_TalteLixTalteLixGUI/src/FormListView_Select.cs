@@ -77,15 +77,15 @@ namespace TalteLix.TalteLixGUI
 		/// <param name="e"></param>
 		private void toolStripPage_Leave(object sender, EventArgs e)
 		{
-			int Page = 0;
-			if (int.TryParse(toolStripPage.Text, out Page) == false)
+			int page = 0;
+			if (int.TryParse(toolStripPage.Text, out page) == false)
 			{
 				toolStripPage.Text = "";
 				return;
 			}
 			// Jumps to the first cut of the typed page; an unknown page leaves the selection as it
 			// is.
-			int id = catrom.ActiveRom.Circle.PageCut2Id(Page, 1);
+			int id = catrom.ActiveRom.Circle.PageCut2Id(page, 1);
 			if (id < 0) return;
 			DockParent.MainView.SelectItem(id, sender);
 		}
@@ -105,22 +105,21 @@ namespace TalteLix.TalteLixGUI
 			ToolStripButton button = (ToolStripButton)sender;
 			int direction = System.Convert.ToInt32(button.Tag);
 
-			int Page = 0;
-			if (int.TryParse(toolStripPage.Text, out Page) == false)
+			int page = 0;
+			if (int.TryParse(toolStripPage.Text, out page) == false)
 			{
 				toolStripPage.Text = "";
 				return;
 			}
 
-			int Page1 = Page + direction;
-			int id = catrom.ActiveRom.Circle.PageCut2Id(Page1, 1);
+			int id = catrom.ActiveRom.Circle.PageCut2Id(page + direction, 1);
 			// When the neighbouring page has no cut 1, this walks at most 36 entries from the
 			// current page's first cut until the page number changes.
 			if (id < 0)
 			{
 				int add = direction < 0 ? -1 : 1;
 				//現在のCUTの先頭までを見つける
-				int id0 = catrom.ActiveRom.Circle.PageCut2Id(Page, 1), id1 = id0;
+				int id0 = catrom.ActiveRom.Circle.PageCut2Id(page, 1), id1 = id0;
 				if (id0 < 0) return;
 				for (int i = 0; i < 36; i++)
 				{
@@ -186,15 +185,15 @@ namespace TalteLix.TalteLixGUI
 			int genreIndex = combo.SelectedIndex;
 			int genre = catrom.ActiveRom.Info.Genre.GetGenreCode(genreIndex);
 
-			int idx;
+			int startId;
 			if (listView.FocusedItem == null)
-				idx = 0;
+				startId = 0;
 			else 
-				idx = listView.ListRowToId(listView.FocusedItem.Index);
+				startId = listView.ListRowToId(listView.FocusedItem.Index);
 
 			// The search starts from the focused circle's day, or circle 0's when nothing is
 			// focused.
-			int id = catrom.ActiveRom.Circle.GenreId2ID(genreIndex, idx);
+			int id = catrom.ActiveRom.Circle.GenreId2ID(genreIndex, startId);
 			if (id < 0) return;
 			DockParent.MainView.SelectItem(id, sender);
 
