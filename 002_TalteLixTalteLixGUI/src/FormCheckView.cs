@@ -142,11 +142,11 @@ namespace TalteLix.TalteLixGUI
             for (int i = this.checkList.Circle.Count - 1; i >= 0; i--)
             {
                 // The checklist entry Id is used directly as an index into the catalog circles.
-                this.catrom.ActiveRom.Circle[((Circle)this.checkList.Circle[i]).Id].CheckColor = ((Circle)this.checkList.Circle[i]).CheckColor;
-                this.catrom.ActiveRom.Circle[((Circle)this.checkList.Circle[i]).Id].CheckMemo = ((Circle)this.checkList.Circle[i]).CheckMemo;
-                if (((Circle)this.checkList.Circle[i]).CheckColor < 1)
+                this.catrom.ActiveRom.Circle[this.checkList.Circle[i].Id].CheckColor = this.checkList.Circle[i].CheckColor;
+                this.catrom.ActiveRom.Circle[this.checkList.Circle[i].Id].CheckMemo = this.checkList.Circle[i].CheckMemo;
+                if (this.checkList.Circle[i].CheckColor < 1)
                 {
-                    this.checkList.RemoveCircle(((Circle)this.checkList.Circle[i]).Id);
+                    this.checkList.RemoveCircle(this.checkList.Circle[i].Id);
                 }
             }
             listView.ResetCheckList();
@@ -209,8 +209,7 @@ namespace TalteLix.TalteLixGUI
 
         public void setWindowTitle(string filename)
         {
-            string updateTxtName = Path.GetFileNameWithoutExtension(filename);
-            this.Text = updateTxtName;
+            this.Text = Path.GetFileNameWithoutExtension(filename);
         }
 
         public void NewCheckList()
@@ -272,23 +271,23 @@ namespace TalteLix.TalteLixGUI
             this.DockParent.CheckColorToolbar();
 
             // 行選択の位置退避
-            int circlecutNoBackup;
+            int focusedId;
             // The focused row is remembered by circle Id, not row index, because re-sorting moves
             // rows.
             if (checkList.Circle.Count > 0)
             {
-                circlecutNoBackup = -1;
+                focusedId = -1;
                 if (listView.FocusedItem != null)
                 {
-                    circlecutNoBackup = listView.ListRowToId(listView.FocusedItem.Index);
+                    focusedId = listView.ListRowToId(listView.FocusedItem.Index);
                 }
                 listView.ResetCheckList();
                 listView.ColumnSort();
                 listView.RedrawItems();
 
                 // 行選択の位置を復活
-                if (circlecutNoBackup < 0) { return; }
-                int listrowIndex = listView.IdToListRow(circlecutNoBackup);
+                if (focusedId < 0) { return; }
+                int listrowIndex = listView.IdToListRow(focusedId);
                 // The circle may have left the list, e.g. when unchecked, so there is nothing to
                 // refocus.
                 if (listrowIndex < 0) { return; }
