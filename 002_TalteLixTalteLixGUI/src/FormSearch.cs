@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.ComponentModel;
 using System.Drawing;
+using System.Linq;
 using System.Text;
 using System.Windows.Forms;
 
@@ -196,9 +197,9 @@ namespace TalteLix.TalteLixGUI
         }
         private void GenreClear()
         {
-            foreach (int num in new List<int>(System.Linq.Enumerable.Cast<int>(listGenre.CheckedIndices)))
+            foreach (int index in new List<int>(listGenre.CheckedIndices.Cast<int>()))
             {
-                listGenre.SetItemChecked(num, false);
+                listGenre.SetItemChecked(index, false);
             }
         }
 
@@ -243,84 +244,84 @@ namespace TalteLix.TalteLixGUI
             // Day filter bits: days 1 to 3 use bits 0 to 2, which are tested against c.Day, so a
             // c.Day of 0 means day 1. Circles not placed on the floor map (c.Day of -1 or less)
             // use bit 16 instead. All four days checked gives 0x10007.
-            int j = 0;
+            int dayMask = 0;
 
             /* ０日目にチェックマークの入っちょるけ、
-             * ０日目も j の変数に記憶しとくの(°ω°) */
+             * ０日目も dayMask の変数に記憶しとくの(°ω°) */
             if (this.cBoxDay0.Checked)
-                j += 1 << 16;
+                dayMask += 1 << 16;
 
             /* １日目にチェックマークの入っちょるけ、
-             * １日目も j の変数に記憶しとくの(°ω°) */
+             * １日目も dayMask の変数に記憶しとくの(°ω°) */
             if (this.cBoxDay1.Checked)
-                j += 1 << 0;
+                dayMask += 1 << 0;
 
             /* ２日目(ry */
             if (this.cBoxDay2.Checked)
-                j += 1 << 1;
+                dayMask += 1 << 1;
 
             /* ３日目(ry */
             if (this.cBoxDay3.Checked)
-                j += 1 << 2;
+                dayMask += 1 << 2;
 
             /* カタカナ・ひらがな、大文字・小文字、全角・半角
              * 無視ツールが何だか分からないので、調べる */
-            VbStrConv flagMoru = VbStrConv.None;
+            VbStrConv convFlags = VbStrConv.None;
 
             /* 「ひらがな」を無視ツールがオンにくるだのん！ */
             if (Settings.Default.FindSameHiragana)
-                flagMoru |= VbStrConv.Hiragana;
+                convFlags |= VbStrConv.Hiragana;
 
             /* 「大文字・小文字」を(ry */
             if (Settings.Default.FindSameCase)
-                flagMoru |= VbStrConv.Uppercase;
+                convFlags |= VbStrConv.Uppercase;
 
             /* 「全角・半角」を(ry */
             if (Settings.Default.FindSameWide)
-                flagMoru |= VbStrConv.Wide;
+                convFlags |= VbStrConv.Wide;
 
             /* 文字列の切片(sekihen)
              * いわゆるリストだのん！
              * 全角半角でキーワードを区切るでやんの
              * */
-            string[] s = this.splitWords(keyword);
+            string[] keywords = this.splitWords(keyword);
 
             int n;
             /* リストの個数*/
-            for (n = 0; n < s.Length; n++)
+            for (n = 0; n < keywords.Length; n++)
             {
                 // Keywords are converted the same way as the joined text below, so
                 // both sides are compared in the same kana, case and width form.
-                s[n] = CatRomSetup.StrConv(s[n], flagMoru);
+                keywords[n] = CatRomSetup.StrConv(keywords[n], convFlags);
             }
 
-            int v = 0;
+            int fieldMask = 0;
 
             /* 検索対象にチェックがあるやつをビットで記憶する */
-            if (this.cBoxCircleName.Checked) v += 1 << 0;	// サークル名
-            if (this.cBoxCircleKana.Checked) v += 1 << 1;	// サークル名かな
-            if (this.cBoxPenName.Checked) v += 1 << 2;	// 執筆者
-            if (this.cBoxBookName.Checked) v += 1 << 3;	// 発行物
-            if (this.cBoxUrl.Checked) v += 1 << 4;	// URL
-            if (this.cBoxMail.Checked) v += 1 << 5;	// メール
-            if (this.cBoxDescription.Checked) v += 1 << 6;	// 説明
-            if (this.cBoxMemo.Checked) v += 1 << 7;	// メモ
+            if (this.cBoxCircleName.Checked) fieldMask += 1 << 0;	// サークル名
+            if (this.cBoxCircleKana.Checked) fieldMask += 1 << 1;	// サークル名かな
+            if (this.cBoxPenName.Checked) fieldMask += 1 << 2;	// 執筆者
+            if (this.cBoxBookName.Checked) fieldMask += 1 << 3;	// 発行物
+            if (this.cBoxUrl.Checked) fieldMask += 1 << 4;	// URL
+            if (this.cBoxMail.Checked) fieldMask += 1 << 5;	// メール
+            if (this.cBoxDescription.Checked) fieldMask += 1 << 6;	// 説明
+            if (this.cBoxMemo.Checked) fieldMask += 1 << 7;	// メモ
 
-            long g = 0;
+            long genreMask = 0;
             /* 調べるジャンルの設定 */
             foreach (int c in listGenre.CheckedIndices)
             {
-                // Each checked genre index sets one bit of g. For example, checking genres 0 and 3
-                // gives g = 9.
-                g += 1L << c;
+                // Each checked genre index sets one bit of genreMask. For example, checking genres 0 and 3
+                // gives genreMask = 9.
+                genreMask += 1L << c;
             }
             /* AND条件かどうか */
-            bool orflag = this.rdoAnd.Checked;
-            StringBuilder key2 = new StringBuilder(1024);
+            bool andMode = this.rdoAnd.Checked;
+            StringBuilder fieldText = new StringBuilder(1024);
 
             int oldSecond = -1;
             int hitcount = 0;
-            int num;
+            int keywordIndex;
             /* 検索させましょね・・・コンルンルン・・・*/
             for (n = 0; n < catrom.ActiveRom.Circle.Count; n++)
             {
@@ -342,89 +343,89 @@ namespace TalteLix.TalteLixGUI
                 if (c.Day <= -1)
                 {
                     /* ０日目のチェックマークがついていない時は次の更新へ */
-                    if ((j & 1 << 16) == 0) continue;
+                    if ((dayMask & 1 << 16) == 0) continue;
                 }
                 else
                 {
                     /* １、２、３日目のチェクマークがついていない時は次の更新へ */
-                    if ((j & 1 << c.Day) == 0) continue;
+                    if ((dayMask & 1 << c.Day) == 0) continue;
                 }
 
                 /* ジャンルを調べるぅぅぅ * : */
-                long h;
+                long genreBit;
                 if (cBoxGenre.Checked)
                 {
                     // 検索するジャンルを一個ずつに 調べて、検索自分がONの
                     // サークルのフラグが入っていたら、このサークルのジャンルは指定済み。
-                    h = 1L << c.GenreId;
+                    genreBit = 1L << c.GenreId;
                     // The bit for a genre is its list index, so this test only works while
                     // listGenre is filled in the same order as Info.Genre.Genre and each GenreId
                     // equals that index.
-                    if ((h & g) == 0) continue;
+                    if ((genreBit & genreMask) == 0) continue;
                 }
 
                 // The builder is reused for every circle, so it must be emptied before each one.
-                key2.Length = 0;
+                fieldText.Length = 0;
 
                 /* 各こうもく毎に直結したほーがええやん！ */
-                if ((v & 1) != 0)
+                if ((fieldMask & 1) != 0)
                 {
                     // The tab between fields stops a keyword from matching across the end of one
                     // field and the start of the next. Description and Description2 are joined
                     // with no tab, so a keyword can span those two.
-                    key2.Append('\t');
-                    key2.Append(c.CircleName);	// サークル名
+                    fieldText.Append('\t');
+                    fieldText.Append(c.CircleName);	// サークル名
                 }
-                if ((v & 2) != 0)
+                if ((fieldMask & 2) != 0)
                 {
-                    key2.Append('\t');
-                    key2.Append(c.CircleKana);	// サークルかな
+                    fieldText.Append('\t');
+                    fieldText.Append(c.CircleKana);	// サークルかな
                 }
-                if ((v & 4) != 0)
+                if ((fieldMask & 4) != 0)
                 {
-                    key2.Append('\t');
-                    key2.Append(c.PenName);		// 執筆者
+                    fieldText.Append('\t');
+                    fieldText.Append(c.PenName);		// 執筆者
                 }
-                if ((v & 8) != 0)
+                if ((fieldMask & 8) != 0)
                 {
-                    key2.Append('\t');
-                    key2.Append(c.BookName);	// 発行物
+                    fieldText.Append('\t');
+                    fieldText.Append(c.BookName);	// 発行物
                 }
-                if ((v & 16) != 0)
+                if ((fieldMask & 16) != 0)
                 {
-                    key2.Append('\t');
-                    key2.Append(c.Url);			// URL
+                    fieldText.Append('\t');
+                    fieldText.Append(c.Url);			// URL
                 }
-                if ((v & 32) != 0)
+                if ((fieldMask & 32) != 0)
                 {
-                    key2.Append('\t');
-                    key2.Append(c.MailAddr);	// メール
+                    fieldText.Append('\t');
+                    fieldText.Append(c.MailAddr);	// メール
                 }
-                if ((v & 64) != 0)
+                if ((fieldMask & 64) != 0)
                 {
-                    key2.Append('\t');
-                    key2.Append(c.Description);	// 説明
-                    key2.Append(c.Description2);// 説明
+                    fieldText.Append('\t');
+                    fieldText.Append(c.Description);	// 説明
+                    fieldText.Append(c.Description2);// 説明
                 }
-                if ((v & 128) != 0)
+                if ((fieldMask & 128) != 0)
                 {
-                    key2.Append('\t');
-                    key2.Append(c.CheckMemo);	// メモ
+                    fieldText.Append('\t');
+                    fieldText.Append(c.CheckMemo);	// メモ
                 }
                 /* 連結した文字列を変換して、キーワードがいくつ含まれるか数える */
-                string keyhaystack = CatRomSetup.StrConv(key2.ToString(), flagMoru);
-                // lv counts how many keywords occur somewhere in the joined fields. A circle is a
+                string keyhaystack = CatRomSetup.StrConv(fieldText.ToString(), convFlags);
+                // foundCount counts how many keywords occur somewhere in the joined fields. A circle is a
                 // hit when at least one keyword is found and, in AND mode, all of them are. For
-                // the keywords "a b" against a text holding only "a", lv is 1: that is a hit in OR
+                // the keywords "a b" against a text holding only "a", foundCount is 1: that is a hit in OR
                 // mode but not in AND mode.
-                int lv = 0;
-                for (num = 0; num < s.Length; num++)
+                int foundCount = 0;
+                for (keywordIndex = 0; keywordIndex < keywords.Length; keywordIndex++)
                 {
-                    if (keyhaystack.IndexOf(s[num]) >= 0)
-                        lv++;
+                    if (keyhaystack.IndexOf(keywords[keywordIndex]) >= 0)
+                        foundCount++;
                 }
                 /* ヒットしたかどうかの判定 */
-                if (lv > 0 && (orflag == false || lv >= s.Length))
+                if (foundCount > 0 && (andMode == false || foundCount >= keywords.Length))
                 {
                     /* ヒット数、加算、＾－＾。 */
                     searchList.AddCircle(c);
@@ -433,8 +434,8 @@ namespace TalteLix.TalteLixGUI
                      * ・・・1000件でいいや＾－＾ */
                     if (++hitcount >= 1000)
                     {
-                        // The scan stops at 1,000 hits. The message at line 409 reports that the
-                        // search was cut short.
+                        // The scan stops at 1,000 hits. The status message after the loop reports
+                        // that the search was cut short.
                         break;
                     }
                 }
