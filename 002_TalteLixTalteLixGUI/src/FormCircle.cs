@@ -51,9 +51,7 @@ namespace TalteLix.TalteLixGUI
 
 		public string FormatCircle(Catrom.Circle ccl)
 		{
-			string result = Catrom.Circle.CreateHTML(catrom.ActiveRom.Info, ccl, circleXSLT);
-
-			return result;
+			return Catrom.Circle.CreateHTML(catrom.ActiveRom.Info, ccl, circleXSLT);
 		}
 
 		public void RefreshCircle()
@@ -84,8 +82,7 @@ namespace TalteLix.TalteLixGUI
 			}
 
 			Catrom.Circle ccl = catrom.ActiveRom.Circle[id];
-			string html = FormatCircle(ccl);
-			webBrowser.DocumentText = html;
+			webBrowser.DocumentText = FormatCircle(ccl);
 			ActiveId = id;
 
 			// メモにサークル情報のチェック欄を表示
@@ -112,23 +109,23 @@ namespace TalteLix.TalteLixGUI
 				return;
 			}
 
-			int num = 0;
+			int colorIndex = 0;
 			// The sender's type is matched by its last name segment; any other sender type does
 			// nothing.
-			string[] objName = sender.GetType().ToString().Split('.');
+			string[] typeNameParts = sender.GetType().ToString().Split('.');
 
-			switch (objName[objName.GetLength(0) - 1])
+			switch (typeNameParts[typeNameParts.Length - 1])
 			{
 				case "ToolStripMenuItem":
 					ToolStripMenuItem menu = (ToolStripMenuItem)sender;
-					num = Convert.ToInt32(menu.Tag);
+					colorIndex = Convert.ToInt32(menu.Tag);
 					break;
 				case "ToolStripButton":
 					ToolStripButton button = (ToolStripButton)sender;
-					num = Convert.ToInt32(button.Tag);
-					if (catrom.ActiveRom.Circle[ActiveId].CheckColor == num)
+					colorIndex = Convert.ToInt32(button.Tag);
+					if (catrom.ActiveRom.Circle[ActiveId].CheckColor == colorIndex)
 					{
-						num = 0;
+						colorIndex = 0;
 					}
 					break;
 				default:
@@ -136,7 +133,7 @@ namespace TalteLix.TalteLixGUI
 			}
 
 			// The check is recorded first so the list and map redraw with the new colour.
-			DockParent.CheckView.CheckCircle(ActiveId, num);
+			DockParent.CheckView.CheckCircle(ActiveId, colorIndex);
 			DockParent.MainView.SelectItem(ActiveId, this, true);
 			DockParent.MapView.RefreshMap();
 		}
@@ -244,7 +241,7 @@ namespace TalteLix.TalteLixGUI
 			// snapping.
 			int width = splitContainerV.SplitterDistance - 4;
 			int height = splitContainerH.SplitterDistance - 4;
-			float h, w;
+			float scaledWidth, scaledHeight;
 
 			// Example: a 200x300 image in a 100x300 space gives vRatio 0.5 and hRatio 1, so the
 			// height becomes 150.
@@ -252,15 +249,15 @@ namespace TalteLix.TalteLixGUI
 			float hRatio = (float)height / catrom.ActiveRom.Info.Cut.CutSize.Height;
 			if (vRatio < hRatio)
 			{
-				w = vRatio;
-				w *= catrom.ActiveRom.Info.Cut.CutSize.Height;
-				height = (int)Math.Round(w);
+				scaledHeight = vRatio;
+				scaledHeight *= catrom.ActiveRom.Info.Cut.CutSize.Height;
+				height = (int)Math.Round(scaledHeight);
 			}
 			else
 			{
-				h = hRatio;
-				h *= catrom.ActiveRom.Info.Cut.CutSize.Width;
-				width = (int)Math.Round(h);
+				scaledWidth = hRatio;
+				scaledWidth *= catrom.ActiveRom.Info.Cut.CutSize.Width;
+				width = (int)Math.Round(scaledWidth);
 				// Only the vertical splitter is moved to hug the scaled width; the height case
 				// leaves both splitters alone.
 				splitContainerV.SplitterDistance = width + 4;
