@@ -156,8 +156,7 @@ namespace TalteLix.TalteLixGUI
 
         public void DrawMapLine(int id, Image bmp)
         {
-            Graphics g;
-            g = this.CreateGraphics();
+            Graphics g = this.CreateGraphics();
             Rectangle r = catrom.ActiveRom.GetMapRectangle(id);
 
             // A booth with no map position gets neither highlight nor crosshair, and the scroll
@@ -191,14 +190,14 @@ namespace TalteLix.TalteLixGUI
 
             // The dashed lines stop this many pixels short of the booth on each side, leaving the
             // highlight itself uncovered.
-            int m = 3;  // マージン
+            int margin = 3;  // マージン
             p[0].X = r.X + (r.Width / 2); p[0].Y = 0;
-            p[1].X = r.X + (r.Width / 2); p[1].Y = r.Y - m;
-            p[2].X = r.X + (r.Width / 2); p[2].Y = r.Y + r.Height + m;
+            p[1].X = r.X + (r.Width / 2); p[1].Y = r.Y - margin;
+            p[2].X = r.X + (r.Width / 2); p[2].Y = r.Y + r.Height + margin;
             p[3].X = r.X + (r.Width / 2); p[3].Y = bmp.Height - 1;
             p[4].X = 0; p[4].Y = r.Y + (r.Height / 2);
-            p[5].X = r.X - m; p[5].Y = r.Y + (r.Height / 2);
-            p[6].X = r.X + r.Width + m; p[6].Y = r.Y + (r.Height / 2);
+            p[5].X = r.X - margin; p[5].Y = r.Y + (r.Height / 2);
+            p[6].X = r.X + r.Width + margin; p[6].Y = r.Y + (r.Height / 2);
             p[7].X = bmp.Width - 1; p[7].Y = r.Y + (r.Height / 2);
 
             Pen pen = new Pen(Color.Red);
@@ -214,22 +213,21 @@ namespace TalteLix.TalteLixGUI
 
             // Scrolling stops one desk height before the booth so that it is not pinned against
             // the top-left corner of the panel.
-            m = catrom.ActiveRom.Info.Desk.Height;
-            this.viewPoint.Y = r.Y - m;
-            this.viewPoint.X = r.X - m;
+            margin = catrom.ActiveRom.Info.Desk.Height;
+            this.viewPoint.Y = r.Y - margin;
+            this.viewPoint.X = r.X - margin;
         }
 
         public string GetMapFile(int id)
         {
             string area = catrom.ActiveRom.Info.Area.GetAreaString(
-                                (int)catrom.ActiveRom.Circle[id].BlockId, 
+                                catrom.ActiveRom.Circle[id].BlockId, 
                                 CDRom.c_Info.c_AreaInfo.AreaStringType.Map);
 
             // Day is zero-based in the data, while map file names carry a one-based day prefix;
             // day 0 with name X gives "1X".
             int day = catrom.ActiveRom.Circle[id].Day + 1;
-            string mapFile = day.ToString() + catrom.ActiveRom.Info.Map.GetMapFile(area);
-            return mapFile;
+            return day.ToString() + catrom.ActiveRom.Info.Map.GetMapFile(area);
         }
 
         public void DrawMapFG()
@@ -259,7 +257,7 @@ namespace TalteLix.TalteLixGUI
                 return;
             }
 
-            Rectangle r, rw = new Rectangle(0, 0, 0, 0);
+            Rectangle r, tileRect = new Rectangle(0, 0, 0, 0);
 
             // Making white transparent here lets each booth tint show through the blank parts of
             // the map when the background is drawn over the tinted fill below. This changes bg_bmp
@@ -270,7 +268,7 @@ namespace TalteLix.TalteLixGUI
             {
                 // CheckColor is used as a 1-based index into cl.Color, so zero or negative values
                 // would index out of range; such entries are reported and skipped.
-                if (((Circle)cl.Circle[i]).CheckColor <= 0)
+                if (cl.Circle[i].CheckColor <= 0)
                 {
                     MessageBox.Show("チェックリスト内にチェックしていないデータが混在", "内部エラー", MessageBoxButtons.OK, MessageBoxIcon.Warning);
                     continue;
@@ -278,33 +276,33 @@ namespace TalteLix.TalteLixGUI
 
                 // Only booths whose map file matches the one currently loaded are tinted; booths
                 // on other days or areas are ignored.
-                if (GetMapFile(((Circle)cl.Circle[i]).Id) != mapfile)
+                if (GetMapFile(cl.Circle[i].Id) != mapfile)
                 {
                     continue;
                 }
 
-                r = catrom.ActiveRom.GetMapRectangle(((Circle)cl.Circle[i]).Id);
+                r = catrom.ActiveRom.GetMapRectangle(cl.Circle[i].Id);
                 // A booth with no map position has no tile to tint.
                 if ((r.Width == 0) || (r.Height == 0))
                 {
                     continue;
                 }
-                rw.Width = r.Width;
-                rw.Height = r.Height;
+                tileRect.Width = r.Width;
+                tileRect.Height = r.Height;
 
                 // The tile is made at the unscaled size: fg_bmp keeps the background's unscaled
                 // size and is scaled with it when the map is drawn.
-                Bitmap multi = new Bitmap(r.Width, r.Height, g);
-                g2 = Graphics.FromImage(multi);
-                b = new SolidBrush(Color.FromArgb(255, Color.FromArgb(cl.Color[((Circle)cl.Circle[i]).CheckColor - 1].Color)));
+                Bitmap tile = new Bitmap(r.Width, r.Height, g);
+                g2 = Graphics.FromImage(tile);
+                b = new SolidBrush(Color.FromArgb(255, Color.FromArgb(cl.Color[cl.Circle[i].CheckColor - 1].Color)));
 
-                g2.FillRectangle(b, 0, 0, multi.Width, multi.Height);
-                g2.DrawImage(bg_bmp, new Rectangle(0, 0, multi.Width, multi.Height), r.X, r.Y, r.Width, r.Height, GraphicsUnit.Pixel);
+                g2.FillRectangle(b, 0, 0, tile.Width, tile.Height);
+                g2.DrawImage(bg_bmp, new Rectangle(0, 0, tile.Width, tile.Height), r.X, r.Y, r.Width, r.Height, GraphicsUnit.Pixel);
 
                 g2 = Graphics.FromImage(fg_bmp);
-                // rw is the whole tile, copied into the booth rectangle.
-                g2.DrawImage(multi, r, rw, GraphicsUnit.Pixel);
-                multi.Dispose();
+                // tileRect is the whole tile, copied into the booth rectangle.
+                g2.DrawImage(tile, r, tileRect, GraphicsUnit.Pixel);
+                tile.Dispose();
             }
 
             g.Dispose();
