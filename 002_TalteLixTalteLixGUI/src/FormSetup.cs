@@ -118,60 +118,60 @@ namespace TalteLix.TalteLixGUI
 
         private void resultColor( bool initialMode )
         {
-            string obj_name;
+            string baseName;
             string line_no_string;
             int line_no;
 
             // Looked up by control name, so renaming the tab control or the colour page makes this
             // lookup fail at runtime.
-            foreach ( Control obj in this.Controls["tabControl"].Controls["tabPage2"].Controls )
+            foreach ( Control control in this.Controls["tabControl"].Controls["tabPage2"].Controls )
             {
-                if ( string.IsNullOrEmpty(obj.Name) == false && obj.Name.Length > 2 )
+                if ( string.IsNullOrEmpty(control.Name) == false && control.Name.Length > 2 )
                 {
                     // The row number is the last character of the name, for example
                     // "btnDispColor3" gives "btnDispColor" and row 3. Only rows 1 to 9 can be
                     // expressed this way.
-                    obj_name = obj.Name.Substring(0, obj.Name.Length - 1);
-                    line_no_string = obj.Name.Substring(obj.Name.Length - 1, 1);
+                    baseName = control.Name.Substring(0, control.Name.Length - 1);
+                    line_no_string = control.Name.Substring(control.Name.Length - 1, 1);
                     if ( int.TryParse(line_no_string, out line_no) )
                     {
                         // Rows beyond the list's count are skipped and keep their designer state.
                         // Row n maps to index n - 1.
                         if ( line_no <= this.checkList.Color.Count )
                         {
-                            switch ( obj_name )
+                            switch ( baseName )
                             {
                                 case "btnDispColor":    // 画層色の表示
                                     // Stored colours carry no alpha, so alpha is forced to 255.
                                     // For example, 0x00FF00 becomes 0xFF00FF00, which is opaque
                                     // green.
-                                    if ( initialMode ) obj.BackColor = Color.FromArgb(255, Color.FromArgb(this.checkList.Color[line_no - 1].Color));
-                                    else if ( this.checkList.Color[line_no - 1].Color == (((Button)obj).BackColor.ToArgb() & 0xFFFFFF) ) { /* 色が変わっていないのでスキップさせる */ }
+                                    if ( initialMode ) control.BackColor = Color.FromArgb(255, Color.FromArgb(this.checkList.Color[line_no - 1].Color));
+                                    else if ( this.checkList.Color[line_no - 1].Color == (((Button)control).BackColor.ToArgb() & 0xFFFFFF) ) { /* 色が変わっていないのでスキップさせる */ }
                                     else
                                     {
                                         // The mask drops alpha to match the stored form, for
                                         // example 0xFF123456 becomes 0x123456. Without it, the
                                         // comparison above would always see a change.
-                                        this.checkList.Color[line_no - 1].Color = ((Button)obj).BackColor.ToArgb() & 0xFFFFFF;
+                                        this.checkList.Color[line_no - 1].Color = ((Button)control).BackColor.ToArgb() & 0xFFFFFF;
                                         // The flag is only ever set to true here and never
                                         // cleared, so it reports any change in any row.
                                         this.ChangeColor = true;
                                     }
                                     break;
                                 case "btnPrintColor":   // 印刷色の表示
-                                    if ( initialMode ) obj.BackColor = Color.FromArgb(255, Color.FromArgb(this.checkList.Color[line_no - 1].PrintColor));
-                                    else if ( this.checkList.Color[line_no - 1].PrintColor == (((Button)obj).BackColor.ToArgb() & 0xFFFFFF) ) { /* 色が変わっていないのでスキップさせる */ }
+                                    if ( initialMode ) control.BackColor = Color.FromArgb(255, Color.FromArgb(this.checkList.Color[line_no - 1].PrintColor));
+                                    else if ( this.checkList.Color[line_no - 1].PrintColor == (((Button)control).BackColor.ToArgb() & 0xFFFFFF) ) { /* 色が変わっていないのでスキップさせる */ }
                                     else
                                     {
-                                        this.checkList.Color[line_no - 1].PrintColor = ((Button)obj).BackColor.ToArgb() & 0xFFFFFF;
+                                        this.checkList.Color[line_no - 1].PrintColor = ((Button)control).BackColor.ToArgb() & 0xFFFFFF;
                                         this.ChangeColor = true;
                                     }
                                     break;
                                 case "txtColor":        // 色説明
-                                    if ( initialMode ) obj.Text = this.checkList.Color[line_no - 1].Comment;
-                                    else if ( this.checkList.Color[line_no - 1].Comment != ((TextBox)obj).Text )
+                                    if ( initialMode ) control.Text = this.checkList.Color[line_no - 1].Comment;
+                                    else if ( this.checkList.Color[line_no - 1].Comment != ((TextBox)control).Text )
                                     {
-                                        this.checkList.Color[line_no - 1].Comment = ((TextBox)obj).Text;
+                                        this.checkList.Color[line_no - 1].Comment = ((TextBox)control).Text;
                                         this.ChangeColor = true;
                                     }
                                     break;
