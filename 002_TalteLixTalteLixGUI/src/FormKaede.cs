@@ -100,9 +100,9 @@ namespace TalteLix.TalteLixGUI
         /// </summary>
         private void btnClipOut_Click(object sender, System.EventArgs e)
         {
-            string allStr = "";
+            string clipText = "";
             System.Windows.Forms.Clipboard.SetDataObject("");
-            string str;
+            string line;
             CDRom.c_Info info = this.Cdrom.Info;
             Circle c;
             // サークルスペース
@@ -132,7 +132,7 @@ namespace TalteLix.TalteLixGUI
                     continue;
                 }
                 c = this.checkList.Circle[i];
-                str = Circle.FormatString(info, c, weekSpace, false)
+                line = Circle.FormatString(info, c, weekSpace, false)
                     + CatRomSetup.StrConv(Circle.FormatString(info, c, circleName, false), Microsoft.VisualBasic.VbStrConv.Wide) + ","
                     + CatRomSetup.StrConv(Circle.FormatString(info, c, circleKana, false), Microsoft.VisualBasic.VbStrConv.Wide | Microsoft.VisualBasic.VbStrConv.Hiragana) + ","
                     + this.txtBxWish.Text
@@ -152,14 +152,14 @@ namespace TalteLix.TalteLixGUI
                 }
                 // This limit counts string characters, not bytes. For example, 65,000 characters
                 // so far plus a 600-character line exceeds 65,536 and aborts.
-                if ((allStr.Length + str.Length) > (64 * 1024))
+                if ((clipText.Length + line.Length) > (64 * 1024))
                 {
                     System.Windows.Forms.MessageBox.Show("最大サイズは64kバイトまでです。", "楓出力エラー", System.Windows.Forms.MessageBoxButtons.OK, System.Windows.Forms.MessageBoxIcon.Error);
                     return;
                 }
-                allStr += str;
+                clipText += line;
             }
-            System.Windows.Forms.Clipboard.SetDataObject(allStr);
+            System.Windows.Forms.Clipboard.SetDataObject(clipText);
         }
 
         #region Windows フォーム デザイナで生成されたコード
