@@ -229,8 +229,8 @@ namespace TalteLix.TalteLixGUI {
 					if (File.Exists(locaddr)) {
 						try {
 							File.Delete(locaddr);
-						} catch (IOException ex2) {
-							MessageBox.Show(ex2.Message);
+						} catch (IOException ex) {
+							MessageBox.Show(ex.Message);
 						}
 					}
 					result = DialogResult.Ignore;
