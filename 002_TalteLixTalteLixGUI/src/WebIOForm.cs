@@ -83,10 +83,10 @@ namespace TalteLix.TalteLixGUI
                 mode = "Save";
             }
 
-            Uri uriClass = null;
+            Uri parsedUri = null;
             // An address that is not absolute disables the form and returns before the scheme
             // switch, so new Uri below cannot throw.
-            if (!(Uri.TryCreate(uri, UriKind.Absolute, out uriClass)))
+            if (!(Uri.TryCreate(uri, UriKind.Absolute, out parsedUri)))
             {
                 textBoxWebLog.Text += "・エラー発生、ネットワークの場所が不正です\r\n" ;
                 this.DisableForm();
@@ -123,8 +123,8 @@ namespace TalteLix.TalteLixGUI
         {
             using (FormPassword fm = new FormPassword())
             {
-                DialogResult dio = fm.ShowDialog();
-                if ((dio != DialogResult.OK) || (fm.passwordString == ""))
+                DialogResult result = fm.ShowDialog();
+                if ((result != DialogResult.OK) || (fm.passwordString == ""))
                 {
                     this.textBoxWebLog.Text += "・パスワードの指定がないためキャンセルします";
                 }
@@ -132,7 +132,7 @@ namespace TalteLix.TalteLixGUI
                 {
                     this.accessPassword = fm.passwordString;
                 }
-                return dio;
+                return result;
             }
         }
 
@@ -262,10 +262,10 @@ namespace TalteLix.TalteLixGUI
 
         private void buttonSubmit_Click(object sender, EventArgs e)
         {
-            var httpWebClient = new WebClient();
+            var webClient = new WebClient();
 
             //ユーザー名が入力されてパスワードが無い場合はパスワード取得ダイアログを表示する
-            if (((this.accessUsername != "") & (this.accessPassword == "")))
+            if (this.accessUsername != "" && this.accessPassword == "")
             {
                 //Passwordを設定するフォームを表示する
                 if (this.getPassword() != DialogResult.OK)
@@ -275,7 +275,7 @@ namespace TalteLix.TalteLixGUI
                     return;
                 }
             }
-            httpWebClient.Credentials = new NetworkCredential(accessUsername, accessPassword);
+            webClient.Credentials = new NetworkCredential(accessUsername, accessPassword);
 
             string uri = Settings.Default.PostAddress;
             if (Strings.Right(uri, 1) != VIRTUAL_DIR_SEPARATOR)
@@ -293,7 +293,7 @@ namespace TalteLix.TalteLixGUI
                     //エラー処理ここから
                     try
                     {
-                        data = httpWebClient.DownloadData(uri);
+                        data = webClient.DownloadData(uri);
                     }
                     catch (Exception ex)
                     {
@@ -302,7 +302,7 @@ namespace TalteLix.TalteLixGUI
                     }
                     finally
                     {
-                        httpWebClient.Dispose();
+                        webClient.Dispose();
                     }
                     // Only a successful download sends the old local file to the trash, writes the new
                     // one and hands its path back through openFile with DialogResult OK. A failed one
@@ -318,7 +318,7 @@ namespace TalteLix.TalteLixGUI
                     //エラー処理ここから
                     try
                     {
-                        httpWebClient.UploadFile(uri, localFile);
+                        webClient.UploadFile(uri, localFile);
                     }
                     catch (Exception ex)
                     {
@@ -327,7 +327,7 @@ namespace TalteLix.TalteLixGUI
                     }
                     finally
                     {
-                        httpWebClient.Dispose();
+                        webClient.Dispose();
                     }
                     // Save does not set DialogResult or close, so the dialog stays open after an
                     // upload.
