@@ -34,11 +34,11 @@ namespace TalteLix.TalteLixGUI
             trackBar.ValueChanged -= new EventHandler(OnValueChanged);
         }
 
-        private EventHandler trackBarScrollEvent;
+        private EventHandler valueChanged;
         public event EventHandler ValueChanged
         {
-            add { trackBarScrollEvent += value; }
-            remove { trackBarScrollEvent -= value; }
+            add { valueChanged += value; }
+            remove { valueChanged -= value; }
         }
 
         /// <summary>
@@ -46,9 +46,9 @@ namespace TalteLix.TalteLixGUI
         /// </summary>
         private void OnValueChanged(object sender, EventArgs e)
         {
-            if (trackBarScrollEvent != null)
+            if (valueChanged != null)
             {
-                trackBarScrollEvent(this, e);
+                valueChanged(this, e);
             }
         }
 
