@@ -106,7 +106,7 @@ namespace TalteLix.TalteLixGUI
 					Height = Screen.GetBounds(this).Height / 2;
 					// Keeps the aspect ratio: screen height 1080 gives Height 540, so an 800x600
 					// image gives Width 540/600*800 = 720.
-					float rateSize = (float)Height;
+					float rateSize = Height;
 					rateSize /= BackgroundImage.Height;
 					rateSize *= BackgroundImage.Width;
 					Width = Convert.ToInt32(rateSize);
