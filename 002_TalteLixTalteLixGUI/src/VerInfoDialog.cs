@@ -205,29 +205,29 @@ namespace TalteLix.TalteLixGUI
         private void VerInfoDialog_Load(object sender, System.EventArgs e)
         {
             string version = System.Windows.Forms.Application.ProductVersion;
-            string ProName = System.Windows.Forms.Application.ProductName;
+            string productName = System.Windows.Forms.Application.ProductName;
             Assembly myAssembly = Assembly.GetEntryAssembly();
 
             string copyright = "-";
-            object[] att = myAssembly.GetCustomAttributes(typeof(AssemblyCopyrightAttribute), false);
-            if ((null != att) && (0 < att.Length))
+            object[] attributes = myAssembly.GetCustomAttributes(typeof(AssemblyCopyrightAttribute), false);
+            if ((null != attributes) && (0 < attributes.Length))
             {
-                copyright = ((AssemblyCopyrightAttribute)att[0]).Copyright;
+                copyright = ((AssemblyCopyrightAttribute)attributes[0]).Copyright;
             }
 
             string description = "-";
-            att = myAssembly.GetCustomAttributes(typeof(AssemblyDescriptionAttribute), false);
-            if ((null != att) && (0 < att.Length))
+            attributes = myAssembly.GetCustomAttributes(typeof(AssemblyDescriptionAttribute), false);
+            if ((null != attributes) && (0 < attributes.Length))
             {
-                description = ((AssemblyDescriptionAttribute)att[0]).Description;
+                description = ((AssemblyDescriptionAttribute)attributes[0]).Description;
             }
 
             Icon myIcon = NativeMethods.GetShellIcon();
             this.pictureBox1.Image = myIcon.ToBitmap();
 
-            this.Text = ProName + " のバージョン情報";
-            this.labelTitle.Text = description + " " + ProName;
-            this.labelVersion.Text = ProName + " Version " + version;
+            this.Text = productName + " のバージョン情報";
+            this.labelTitle.Text = description + " " + productName;
+            this.labelVersion.Text = productName + " Version " + version;
 
             // DateTime.MinValue means no update data has been applied; with no catalogue or no active
             // ROM there is none either.
