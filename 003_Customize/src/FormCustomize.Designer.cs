@@ -16,7 +16,7 @@ namespace Customize
 		{
 			System.ComponentModel.ComponentResourceManager resources = new System.ComponentModel.ComponentResourceManager(typeof(FormCustomize));
 			this.buttonEnter = new System.Windows.Forms.Button();
-			this.listViewContig = new System.Windows.Forms.ListView();
+			this.listViewConfig = new System.Windows.Forms.ListView();
 			this.columnHeader1 = new System.Windows.Forms.ColumnHeader();
 			this.columnHeader2 = new System.Windows.Forms.ColumnHeader();
 			this.columnHeader3 = new System.Windows.Forms.ColumnHeader();
@@ -78,27 +78,27 @@ namespace Customize
 			this.buttonEnter.UseVisualStyleBackColor = true;
 			this.buttonEnter.Click += new System.EventHandler(this.buttonEnter_Click);
 			// 
-			// listViewContig
+			// listViewConfig
 			// 
-			this.listViewContig.Anchor = ((System.Windows.Forms.AnchorStyles)((((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Bottom) 
+			this.listViewConfig.Anchor = ((System.Windows.Forms.AnchorStyles)((((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Bottom) 
 						| System.Windows.Forms.AnchorStyles.Left) 
 						| System.Windows.Forms.AnchorStyles.Right)));
-			this.listViewContig.Columns.AddRange(new System.Windows.Forms.ColumnHeader[] {
+			this.listViewConfig.Columns.AddRange(new System.Windows.Forms.ColumnHeader[] {
 						this.columnHeader1,
 						this.columnHeader2,
 						this.columnHeader3,
 						this.columnHeader4});
-			this.listViewContig.FullRowSelect = true;
-			this.listViewContig.HideSelection = false;
-			this.listViewContig.Location = new System.Drawing.Point(3, 18);
-			this.listViewContig.MultiSelect = false;
-			this.listViewContig.Name = "listViewContig";
-			this.listViewContig.Size = new System.Drawing.Size(504, 174);
-			this.listViewContig.Sorting = System.Windows.Forms.SortOrder.Ascending;
-			this.listViewContig.TabIndex = 1;
-			this.listViewContig.UseCompatibleStateImageBehavior = false;
-			this.listViewContig.View = System.Windows.Forms.View.Details;
-			this.listViewContig.SelectedIndexChanged += new System.EventHandler(this.listViewContig_SelectedIndexChanged);
+			this.listViewConfig.FullRowSelect = true;
+			this.listViewConfig.HideSelection = false;
+			this.listViewConfig.Location = new System.Drawing.Point(3, 18);
+			this.listViewConfig.MultiSelect = false;
+			this.listViewConfig.Name = "listViewConfig";
+			this.listViewConfig.Size = new System.Drawing.Size(504, 174);
+			this.listViewConfig.Sorting = System.Windows.Forms.SortOrder.Ascending;
+			this.listViewConfig.TabIndex = 1;
+			this.listViewConfig.UseCompatibleStateImageBehavior = false;
+			this.listViewConfig.View = System.Windows.Forms.View.Details;
+			this.listViewConfig.SelectedIndexChanged += new System.EventHandler(this.listViewConfig_SelectedIndexChanged);
 			// 
 			// columnHeader1
 			// 
@@ -232,7 +232,7 @@ namespace Customize
 			this.splitContainer.Panel1.Controls.Add(this.buttonDefault);
 			this.splitContainer.Panel1.Controls.Add(this.buttonReset);
 			this.splitContainer.Panel1.Controls.Add(this.checkBoxBool);
-			this.splitContainer.Panel1.Controls.Add(this.listViewContig);
+			this.splitContainer.Panel1.Controls.Add(this.listViewConfig);
 			this.splitContainer.Panel1.Controls.Add(this.labelConfig);
 			this.splitContainer.Panel1.Controls.Add(this.labelValue);
 			this.splitContainer.Panel1.Controls.Add(this.numUpDownNumber);
@@ -525,7 +525,7 @@ namespace Customize
 		}
 
 		private System.Windows.Forms.Button buttonEnter;
-		private System.Windows.Forms.ListView listViewContig;
+		private System.Windows.Forms.ListView listViewConfig;
 		private System.Windows.Forms.Label labelConfig;
 		private System.Windows.Forms.Label labelValue;
 		private System.Windows.Forms.TextBox textBoxString;

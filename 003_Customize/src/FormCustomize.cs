@@ -203,7 +203,7 @@ namespace Customize
 		{
 			labelConfig.Text = "設定項目";
 			initSelection();
-			listViewContig.Items.Clear();
+			listViewConfig.Items.Clear();
 			confXml = null;
 			if (String.IsNullOrEmpty(conffile))
 				return;
@@ -261,7 +261,7 @@ namespace Customize
 					line.SubItems.Add(value);
 					line.SubItems.Add("");
 					line.SubItems.Add(defval);
-					listViewContig.Items.Add(line);
+					listViewConfig.Items.Add(line);
 				}
 			} catch(Exception exp) {
 				MessageBox.Show("設定ファイル(" + conffile + ")XML分析失敗(" + item.ToString() + "要素目)\n\n" + exp.Message, 
@@ -342,7 +342,7 @@ namespace Customize
 		void buttonEnter_Click(object sender, EventArgs e)
 		{
 			int changeCount = 0;
-			foreach (ListViewItem item in listViewContig.Items) {
+			foreach (ListViewItem item in listViewConfig.Items) {
 				string chgval = item.SubItems[2].Text;
 				if (String.IsNullOrEmpty(chgval) && item.SubItems[2].Tag == null)
 					continue;
@@ -418,12 +418,12 @@ namespace Customize
 		/// dot, or digits whose default has a dot, get the text box tagged "float"; digits that fit
 		/// a byte get the number box; anything else gets the text box tagged "string".
 		/// </summary>
-		void listViewContig_SelectedIndexChanged(object sender, EventArgs e)
+		void listViewConfig_SelectedIndexChanged(object sender, EventArgs e)
 		{
 			initSelection();
-			if (listViewContig.SelectedItems.Count <= 0)
+			if (listViewConfig.SelectedItems.Count <= 0)
 				return;
-			ListViewItem setting = listViewContig.SelectedItems[0];
+			ListViewItem setting = listViewConfig.SelectedItems[0];
 			textBoxExplanation.Text = getExplanation(setting.Text);
 
 			//設定値の値の表示
@@ -476,9 +476,9 @@ namespace Customize
 			else
 				bool_.Text += "(無効)";
 
-			if (listViewContig.SelectedItems.Count <= 0)
+			if (listViewConfig.SelectedItems.Count <= 0)
 				return;
-			ListViewItem setting = listViewContig.SelectedItems[0];
+			ListViewItem setting = listViewConfig.SelectedItems[0];
 			string val = bool_.Checked.ToString();
 			// Going back to the current value clears column 2, so an unchanged setting is not
 			// counted on save.
@@ -492,9 +492,9 @@ namespace Customize
 		void numUpDownNumber_ValueChanged(object sender, EventArgs e)
 		{
 			NumericUpDown number = (NumericUpDown)sender;
-			if (listViewContig.SelectedItems.Count <= 0)
+			if (listViewConfig.SelectedItems.Count <= 0)
 				return;
-			ListViewItem setting = listViewContig.SelectedItems[0];
+			ListViewItem setting = listViewConfig.SelectedItems[0];
 			//たまに小数点がはいることがある
 			number.Value = Math.Truncate(number.Value);
 			string val = number.Value.ToString();
@@ -511,9 +511,9 @@ namespace Customize
 		void textBoxString_TextChanged(object sender, EventArgs e)
 		{
 			TextBox string_ = (TextBox)sender;
-			if (listViewContig.SelectedItems.Count <= 0)
+			if (listViewConfig.SelectedItems.Count <= 0)
 				return;
-			ListViewItem setting = listViewContig.SelectedItems[0];
+			ListViewItem setting = listViewConfig.SelectedItems[0];
 			string val = string_.Text;
 			//floatでないといけないもの
 			float fVal;
@@ -532,9 +532,9 @@ namespace Customize
 
 		void buttonReset_Click(object sender, EventArgs e)
 		{
-			if (listViewContig.SelectedItems.Count <= 0)
+			if (listViewConfig.SelectedItems.Count <= 0)
 				return;
-			ListViewItem setting = listViewContig.SelectedItems[0];
+			ListViewItem setting = listViewConfig.SelectedItems[0];
 			setting.SubItems[2].Text = "";
 			setting.SubItems[2].Tag = null;
 			// Deselecting and reselecting fires SelectedIndexChanged again, so the editor reloads
@@ -547,9 +547,9 @@ namespace Customize
 		
 		void buttonDefault_Click(object sender, EventArgs e)
 		{
-			if (listViewContig.SelectedItems.Count <= 0)
+			if (listViewConfig.SelectedItems.Count <= 0)
 				return;
-			ListViewItem setting = listViewContig.SelectedItems[0];
+			ListViewItem setting = listViewConfig.SelectedItems[0];
 			setting.SubItems[2].Text = setting.SubItems[3].Text;
 			setting.Selected = false;
 			setting.Focused = false;

@@ -47,7 +47,7 @@ namespace TalteLix.Tests
 				form.Close();
 				return;
 			}
-			ListView list = Field<ListView>(form, "listViewContig");
+			ListView list = Field<ListView>(form, "listViewConfig");
 			foreach (ListViewItem item in list.Items)
 				Console.WriteLine(item.Text + "=" + item.SubItems[3].Text);
 			foreach (string change in args.Skip(2))
