@@ -469,17 +469,17 @@ namespace Customize
 
 		void checkBoxBool_CheckedChanged(object sender, EventArgs e)
 		{
-			CheckBox bool_ = (CheckBox)sender;
-			bool_.Text = "現在の設定値は" + bool_.Checked.ToString();
-			if (bool_.Checked)
-				bool_.Text += "(有効)";
+			CheckBox checkBox = (CheckBox)sender;
+			checkBox.Text = "現在の設定値は" + checkBox.Checked.ToString();
+			if (checkBox.Checked)
+				checkBox.Text += "(有効)";
 			else
-				bool_.Text += "(無効)";
+				checkBox.Text += "(無効)";
 
 			if (listViewConfig.SelectedItems.Count <= 0)
 				return;
 			ListViewItem setting = listViewConfig.SelectedItems[0];
-			string val = bool_.Checked.ToString();
+			string val = checkBox.Checked.ToString();
 			// Going back to the current value clears column 2, so an unchanged setting is not
 			// counted on save.
 			if (val == setting.SubItems[1].Text) {
@@ -510,16 +510,16 @@ namespace Customize
 
 		void textBoxString_TextChanged(object sender, EventArgs e)
 		{
-			TextBox string_ = (TextBox)sender;
+			TextBox textBox = (TextBox)sender;
 			if (listViewConfig.SelectedItems.Count <= 0)
 				return;
 			ListViewItem setting = listViewConfig.SelectedItems[0];
-			string val = string_.Text;
+			string val = textBox.Text;
 			//floatでないといけないもの
 			float fVal;
 			// The Tag set at selection decides whether text must parse as float; text that does
 			// not parse leaves column 2 as it was.
-			if ((string)string_.Tag == "float" && !Single.TryParse(val, out fVal))
+			if ((string)textBox.Tag == "float" && !Single.TryParse(val, out fVal))
 				return;
 			if (val == setting.SubItems[1].Text) {
 				setting.SubItems[2].Text = "";
