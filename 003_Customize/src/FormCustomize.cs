@@ -441,7 +441,7 @@ namespace Customize
 			if (dispval.IndexOf(".") >= 0 && Regex.Match(dispval, @"^[0-9]*\.[0-9]*$").Success) {
 				textBoxString.Visible = true;
 				textBoxString.Text = dispval;
-				textBoxString.Tag = (object)"float";//FormにTagがあるから使ってみる
+				textBoxString.Tag = "float";//FormにTagがあるから使ってみる
 				return;
 			}
 			{
@@ -451,7 +451,7 @@ namespace Customize
 					if (setting.SubItems[3].Text.IndexOf(".") >= 0) {
 						textBoxString.Visible = true;
 						textBoxString.Text = dispval;
-						textBoxString.Tag = (object)"float";//FormにTagがあるから使ってみる
+						textBoxString.Tag = "float";//FormにTagがあるから使ってみる
 						return;
 					}
 					if (Byte.TryParse(dispval, out numVal)) {
@@ -464,7 +464,7 @@ namespace Customize
 			textBoxString.Visible = true;
 			textBoxString.Text = dispval;
 			//念のため
-			textBoxString.Tag = (object)"string";
+			textBoxString.Tag = "string";
 		}
 
 		void checkBoxBool_CheckedChanged(object sender, EventArgs e)
