@@ -222,8 +222,7 @@ namespace Customize
 			try {
 				// Only the first child section under applicationSettings is used; other sections
 				// are neither shown nor saved with changes.
-				var section0 = confXml.Element("configuration").Element("applicationSettings").Elements();
-				foreach (var section in section0) {
+				foreach (var section in confXml.Element("configuration").Element("applicationSettings").Elements()) {
 					settingElement = section;
 					break;
 				}
@@ -237,8 +236,7 @@ namespace Customize
 			
 			int item = 1;
 			try {
-				var nodes0 = settingElement.Elements("setting");
-				foreach (XElement node in nodes0) {
+				foreach (XElement node in settingElement.Elements("setting")) {
 
 					string name = node.Attribute("name").Value;
 					string value = node.Element("value").Value;
@@ -302,8 +300,7 @@ namespace Customize
 			// The last line of the text may have no line end: the default then runs to the end.
 			if (p3 < 0)
 				p3 = referenceFile.Length + 1;
-			string defval = Microsoft.VisualBasic.Strings.Mid(referenceFile, p2, p3-p2).Trim();
-			return defval;
+			return Microsoft.VisualBasic.Strings.Mid(referenceFile, p2, p3-p2).Trim();
 		}
 
 		/// <summary>
@@ -334,8 +331,7 @@ namespace Customize
 			int p3 = referenceFile.IndexOf(bl2, p2);
 			if (p3 < 0)
 				return "";
-			string expl = Microsoft.VisualBasic.Strings.Mid(referenceFile, p2, p3-p2+1);
-			return expl;
+			return Microsoft.VisualBasic.Strings.Mid(referenceFile, p2, p3-p2+1);
 		}
 
 // 「OK」ボタンが押されたとき //
