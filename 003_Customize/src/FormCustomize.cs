@@ -149,35 +149,35 @@ namespace Customize
 
 			//item POSはFormでmultiSelect=falseにした
 			int item = 1;
-			string xml = ""; //DEBUG
+			string partName = ""; //DEBUG
 			string fontName, fontScaleString, fontColorString, maxString, header, contents;
 			foreach (XElement para in tgtSizeRoot.Elements("Paragraph")) {
-				xml = "";
+				partName = "";
 				try {
-					xml = "FontName";
+					partName = "FontName";
 					fontName = para.Attribute("FontName").Value;
-					xml = "FontScale";
+					partName = "FontScale";
 					fontScaleString = para.Attribute("FontScale").Value;
 					// The conversions only check the value; a failure goes to the catch, which
-					// reports the attribute named in xml.
+					// reports the attribute named in partName.
 					if(fontScaleString != "")
 						Convert.ToSingle(fontScaleString);
-					xml = "FontColor";
+					partName = "FontColor";
 					fontColorString = para.Attribute("FontColor").Value;
 					int fontColor;
 					if (fontColorString != "" && !Int32.TryParse(fontColorString, System.Globalization.NumberStyles.HexNumber, null, out fontColor))
 						fontColor = System.Drawing.Color.FromName(fontColorString).ToArgb();
-					xml = "Max";
+					partName = "Max";
 					maxString = para.Attribute("Max").Value;
 					if(maxString != "")
 						Convert.ToByte(maxString);
-					xml = "Header";
+					partName = "Header";
 					header = para.Element("Header").Value;
-					xml = "Contents";
+					partName = "Contents";
 					contents = para.Element("Contents").Value;
-					xml = "";
+					partName = "";
 				} catch(Exception exp) {
-					MessageBox.Show("XML分析失敗(" + cutSize + ":" + xml + ")\n\n" + exp.Message, 
+					MessageBox.Show("XML分析失敗(" + cutSize + ":" + partName + ")\n\n" + exp.Message, 
 							"カスタマイズ画面エラー", 
 							MessageBoxButtons.OK, MessageBoxIcon.Error);
 					return;
@@ -289,13 +289,13 @@ namespace Customize
 			int p1 = referenceFile.IndexOf("・" + itemName, m.Index + m.Length + 1);
 			if (p1 < 0)
 				return "";
-			string bl = "初期値は";
-			int p2 = referenceFile.IndexOf(bl, p1 + itemName.Length + 1);
+			string marker = "初期値は";
+			int p2 = referenceFile.IndexOf(marker, p1 + itemName.Length + 1);
 			if (p2 < 0)
 				return "";
 			// Skips the marker plus one more character; Strings.Mid counts from 1, so the 0-based
 			// index lands one past the marker.
-			p2 += bl.Length + 1;
+			p2 += marker.Length + 1;
 			int p3 = referenceFile.IndexOf("\n", p2 + 1);
 			// The last line of the text may have no line end: the default then runs to the end.
 			if (p3 < 0)
@@ -321,14 +321,14 @@ namespace Customize
 			if (p1 < 0)
 				return "";
 
-			string bl = "\r\n";
-			int p2 = referenceFile.IndexOf(bl, p1);
+			string lineEnd = "\r\n";
+			int p2 = referenceFile.IndexOf(lineEnd, p1);
 			if (p2 < 0)
 				return "";
-			p2 += bl.Length + 1;
+			p2 += lineEnd.Length + 1;
 
-			string bl2 = "\r\n\r\n";
-			int p3 = referenceFile.IndexOf(bl2, p2);
+			string blankLine = "\r\n\r\n";
+			int p3 = referenceFile.IndexOf(blankLine, p2);
 			if (p3 < 0)
 				return "";
 			return Microsoft.VisualBasic.Strings.Mid(referenceFile, p2, p3-p2+1);
@@ -343,7 +343,7 @@ namespace Customize
 				if (String.IsNullOrEmpty(chgval) && item.SubItems[2].Tag == null)
 					continue;
 				changeCount++;
-				IEnumerable<XElement> targets = settingElement.Elements("setting").Where(settings => settings.Attribute("name").Value == item.Text);
+				IEnumerable<XElement> targets = settingElement.Elements("setting").Where(setting => setting.Attribute("name").Value == item.Text);
 				foreach (XElement setting in targets) {
 					string val = setting.Element("value").Value;
 					if (val != chgval)
