@@ -130,8 +130,8 @@ namespace CutConv
 
 		public static void extructZip(string zipfile, string targetDirectory)
 		{
-			// Password
-			string password = "";
+			// File filter ("" = every entry)
+			string fileFilter = "";
 
 			// 解凍時のイベント
 			FastZipEvents ev = new FastZipEvents();
@@ -143,8 +143,8 @@ namespace CutConv
 
 			// ZIPアーカイブの解凍処理
 			extractCount = 0;
-			// An empty password is passed when extracting.
-			fz.ExtractZip(zipfile, targetDirectory, password);
+			// An empty file filter is passed, so every entry is extracted.
+			fz.ExtractZip(zipfile, targetDirectory, fileFilter);
 			Console.WriteLine("全" + extractCount + "ファイル展開");
 
 			// メモリ開放
