@@ -227,7 +227,7 @@ Usage: [圧縮率] [サイズ]
 		}
 
 		// 指定されたタイプのイメージ エンコーダに関する情報を返す 
-		static ImageCodecInfo GetEncoderInfo(string mineType)
+		static ImageCodecInfo GetEncoderInfo(string mimeType)
 		{
 			//GDI+ に組み込まれたイメージ エンコーダに関する情報をすべて取得 
 			ImageCodecInfo[] encs = ImageCodecInfo.GetImageEncoders();
@@ -235,7 +235,7 @@ Usage: [圧縮率] [サイズ]
 			//指定されたタイプを探す 
 			foreach (ImageCodecInfo enc in encs)
 			{
-				if (enc.MimeType == mineType)
+				if (enc.MimeType == mimeType)
 					return enc;
 			}
 			return null;
