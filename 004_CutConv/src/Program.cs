@@ -4,7 +4,6 @@ using System.Drawing.Imaging;
 using System.IO;
 using System.Linq;
 using ICSharpCode.SharpZipLib.Zip;
-using Matrix = System.Drawing.Drawing2D.Matrix;
 
 namespace CutConv
 {
