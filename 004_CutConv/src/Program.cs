@@ -115,8 +115,7 @@ namespace CutConv
 
 			// 展開後のPNGを探して処理する
 			convertCount = 0;
-			// Runs after extraction finishes; each PNG is deleted once its JPEG is written, so a
-			// rerun only converts PNGs left over.
+			// Runs after extraction finishes; each PNG is deleted once its JPEG is written.
 			foreach (var file in Directory.GetFiles(outF, "*.PNG"))
 			{
 				// ファイル毎に加工
