@@ -433,7 +433,7 @@ namespace TalteLix.DataMake {
 
       byte[] buff = null;
       short PageNo;
-      short lasPageNo = 0;
+      short lastPageNo = 0;
       sbyte PageCut;
       Bitmap pagebmp1 = null;
       Bitmap cutbmp1 = null;
@@ -461,7 +461,7 @@ namespace TalteLix.DataMake {
         PageCut = rom.Circle[i].CutIndex;
 
         if (1 <= PageNo && 1 <= PageCut) {
-          if (PageNo != lasPageNo) {
+          if (PageNo != lastPageNo) {
             // 新規読み込み
             if (pagebmp1 != null) {
               pagebmp1.Dispose();
@@ -472,7 +472,7 @@ namespace TalteLix.DataMake {
               AddLog("ページ画像(No." + i.ToString() + ", Page:" + PageNo.ToString() + ")の読み込みに失敗しました");
             }
 
-            lasPageNo = PageNo;
+            lastPageNo = PageNo;
           }
 
           if (pagebmp1 != null) {
