@@ -407,8 +407,8 @@ namespace TalteLix.DataMake {
           AddLog("ファイル " + writeFile + " を出力しました");
           outfile = "";
         }
-        catch (IOException IOException1) {
-          MessageBox.Show(IOException1.Message);
+        catch (IOException ex) {
+          MessageBox.Show(ex.Message);
           return "";
         }
       }
@@ -573,11 +573,11 @@ namespace TalteLix.DataMake {
     private static byte[] SaveToBuffer(Bitmap bmp) {
       byte[] buff;
 
-      MemoryStream b4 = new MemoryStream();
-      bmp.Save(b4, System.Drawing.Imaging.ImageFormat.Png);
-      buff = new byte[b4.Length];
-      b4.ToArray().CopyTo(buff, 0);
-      b4.Close();
+      MemoryStream stream = new MemoryStream();
+      bmp.Save(stream, System.Drawing.Imaging.ImageFormat.Png);
+      buff = new byte[stream.Length];
+      stream.ToArray().CopyTo(buff, 0);
+      stream.Close();
 
       return buff;
     }
@@ -586,9 +586,9 @@ namespace TalteLix.DataMake {
       Bitmap newbmp = new Bitmap(rom.Info.Cut.CutSize.Width, rom.Info.Cut.CutSize.Height);
       Rectangle rect = rom.Info.Cut.GetCutRectangle(cut);
 
-      Graphics cut1 = Graphics.FromImage(newbmp);
-      cut1.DrawImage(pagebmp, 0, 0, rect, GraphicsUnit.Pixel);
-      cut1.Dispose();
+      Graphics g = Graphics.FromImage(newbmp);
+      g.DrawImage(pagebmp, 0, 0, rect, GraphicsUnit.Pixel);
+      g.Dispose();
 
       return newbmp;
     }
@@ -596,12 +596,12 @@ namespace TalteLix.DataMake {
     // 画像のビット数を変換
     private static Bitmap ResizeBitmap(Bitmap cutbmp, Size newsize, int depth) {
       Bitmap newbmp = new Bitmap(newsize.Width, newsize.Height, System.Drawing.Imaging.PixelFormat.Format32bppRgb);
-      Rectangle newrect = new Rectangle(0, 0, cutbmp.Width, cutbmp.Height);
-      Rectangle oldrect = new Rectangle(0, 0, newsize.Width, newsize.Height);
-      Graphics cut1 = Graphics.FromImage(newbmp);
-      cut1.InterpolationMode = System.Drawing.Drawing2D.InterpolationMode.HighQualityBicubic;
-      cut1.DrawImage(cutbmp, oldrect, newrect, GraphicsUnit.Pixel);
-      cut1.Dispose();
+      Rectangle srcRect = new Rectangle(0, 0, cutbmp.Width, cutbmp.Height);
+      Rectangle destRect = new Rectangle(0, 0, newsize.Width, newsize.Height);
+      Graphics g = Graphics.FromImage(newbmp);
+      g.InterpolationMode = System.Drawing.Drawing2D.InterpolationMode.HighQualityBicubic;
+      g.DrawImage(cutbmp, destRect, srcRect, GraphicsUnit.Pixel);
+      g.Dispose();
 
       switch (depth) {
         case  1: return ReFormat1bpp(newbmp);
@@ -813,8 +813,8 @@ namespace TalteLix.DataMake {
                                              IntPtr wParam, WordBreakProc lParam);
 
     internal static class NativeMethods {
-      public static void setNoWordWrap(object sender) {
-        Control cntl = sender as Control;
+      public static void setNoWordWrap(object control) {
+        Control cntl = control as Control;
         WordBreakProc wbp = new WordBreakProc(LocalWordBreakProc);
         FormMain.setNoWordWrapGC = GCHandle.Alloc(wbp);
 
