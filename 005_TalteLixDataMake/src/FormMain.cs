@@ -118,8 +118,7 @@ namespace TalteLix.DataMake {
           cmd.CommandText = @"begin";
           cmd.ExecuteNonQuery();
 
-          string sqlsel = @"SELECT * FROM layout WHERE 1 = 2";
-          cmd.CommandText = sqlsel;
+          cmd.CommandText = @"SELECT * FROM layout WHERE 1 = 2";
 
           // DataAdapterの作成
           SQLiteDataAdapter adapter = new SQLiteDataAdapter();
@@ -164,8 +163,7 @@ namespace TalteLix.DataMake {
           cmd.CommandText = @"begin";
           cmd.ExecuteNonQuery();
 
-          string sqlsel = @"SELECT * FROM circle WHERE 1 = 2";
-          cmd.CommandText = sqlsel;
+          cmd.CommandText = @"SELECT * FROM circle WHERE 1 = 2";
 
           // DataAdapterの作成
           SQLiteDataAdapter adapter = new SQLiteDataAdapter();
@@ -438,8 +436,6 @@ namespace TalteLix.DataMake {
       Bitmap pagebmp1 = null;
       Bitmap cutbmp1 = null;
       Bitmap newbmp1 = null;
-      Rectangle newrect1 = new Rectangle(0, 0,
-                                         rom.Info.Cut.CutSize.Width, rom.Info.Cut.CutSize.Height);
 
       lpstop = false;
 
@@ -773,8 +769,7 @@ namespace TalteLix.DataMake {
     }
 
     private static Bitmap ReFormatBpp(Bitmap cutbmp, System.Drawing.Imaging.PixelFormat pfm) {
-      Bitmap newbmp;
-      newbmp = cutbmp.Clone(new Rectangle(0, 0, cutbmp.Width, cutbmp.Height), pfm);
+      Bitmap newbmp = cutbmp.Clone(new Rectangle(0, 0, cutbmp.Width, cutbmp.Height), pfm);
       cutbmp.Dispose();
 
       return newbmp;
