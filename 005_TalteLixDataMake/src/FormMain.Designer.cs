@@ -37,11 +37,11 @@ namespace TalteLix.DataMake {
       this.lblLog = new System.Windows.Forms.Label();
       this.saveFileDialog = new System.Windows.Forms.SaveFileDialog();
       this.tbxLog = new System.Windows.Forms.TextBox();
-      this.groupBoxTarger = new System.Windows.Forms.GroupBox();
+      this.groupBoxTarget = new System.Windows.Forms.GroupBox();
       this.radioButtonIPhone = new System.Windows.Forms.RadioButton();
       this.radioButtonWin = new System.Windows.Forms.RadioButton();
       this.statusStrip.SuspendLayout();
-      this.groupBoxTarger.SuspendLayout();
+      this.groupBoxTarget.SuspendLayout();
       this.SuspendLayout();
       // 
       // btnSelectFolder
@@ -144,17 +144,17 @@ namespace TalteLix.DataMake {
       this.tbxLog.TabIndex = 3;
       this.tbxLog.TabStop = false;
       // 
-      // groupBoxTarger
+      // groupBoxTarget
       // 
-      this.groupBoxTarger.Controls.Add(this.radioButtonIPhone);
-      this.groupBoxTarger.Controls.Add(this.radioButtonWin);
-      this.groupBoxTarger.Location = new System.Drawing.Point(12, 39);
-      this.groupBoxTarger.Name = "groupBoxTarger";
-      this.groupBoxTarger.Size = new System.Drawing.Size(263, 62);
-      this.groupBoxTarger.TabIndex = 2;
-      this.groupBoxTarger.TabStop = false;
-      this.groupBoxTarger.Text = "作成対象(&T)";
-      this.groupBoxTarger.Visible = false;
+      this.groupBoxTarget.Controls.Add(this.radioButtonIPhone);
+      this.groupBoxTarget.Controls.Add(this.radioButtonWin);
+      this.groupBoxTarget.Location = new System.Drawing.Point(12, 39);
+      this.groupBoxTarget.Name = "groupBoxTarget";
+      this.groupBoxTarget.Size = new System.Drawing.Size(263, 62);
+      this.groupBoxTarget.TabIndex = 2;
+      this.groupBoxTarget.TabStop = false;
+      this.groupBoxTarget.Text = "作成対象(&T)";
+      this.groupBoxTarget.Visible = false;
       // 
       // radioButtonIPhone
       // 
@@ -185,7 +185,7 @@ namespace TalteLix.DataMake {
       this.AutoScaleDimensions = new System.Drawing.SizeF(6F, 12F);
       this.AutoScaleMode = System.Windows.Forms.AutoScaleMode.Font;
       this.ClientSize = new System.Drawing.Size(397, 283);
-      this.Controls.Add(this.groupBoxTarger);
+      this.Controls.Add(this.groupBoxTarget);
       this.Controls.Add(this.lblLog);
       this.Controls.Add(this.btnRun);
       this.Controls.Add(this.statusStrip);
@@ -200,8 +200,8 @@ namespace TalteLix.DataMake {
       this.FormClosed += new System.Windows.Forms.FormClosedEventHandler(this.FormMain_FormClosed);
       this.statusStrip.ResumeLayout(false);
       this.statusStrip.PerformLayout();
-      this.groupBoxTarger.ResumeLayout(false);
-      this.groupBoxTarger.PerformLayout();
+      this.groupBoxTarget.ResumeLayout(false);
+      this.groupBoxTarget.PerformLayout();
       this.ResumeLayout(false);
       this.PerformLayout();
 
@@ -220,7 +220,7 @@ namespace TalteLix.DataMake {
     private System.Windows.Forms.FolderBrowserDialog folderBrowserDialog;
     private System.Windows.Forms.Label lblLog;
     private System.Windows.Forms.SaveFileDialog saveFileDialog;
-    private System.Windows.Forms.GroupBox groupBoxTarger;
+    private System.Windows.Forms.GroupBox groupBoxTarget;
     private System.Windows.Forms.RadioButton radioButtonIPhone;
     private System.Windows.Forms.RadioButton radioButtonWin;
   }
