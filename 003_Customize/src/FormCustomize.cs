@@ -149,35 +149,35 @@ namespace Customize
 
 			//item POSはFormでmultiSelect=falseにした
 			int item = 1;
-			string xml = ""; //DEBUG
+			string partName = ""; //DEBUG
 			string fontName, fontScaleString, fontColorString, maxString, header, contents;
 			foreach (XElement para in tgtSizeRoot.Elements("Paragraph")) {
-				xml = "";
+				partName = "";
 				try {
-					xml = "FontName";
+					partName = "FontName";
 					fontName = para.Attribute("FontName").Value;
-					xml = "FontScale";
+					partName = "FontScale";
 					fontScaleString = para.Attribute("FontScale").Value;
 					// The conversions only check the value; a failure goes to the catch, which
-					// reports the attribute named in xml.
+					// reports the attribute named in partName.
 					if(fontScaleString != "")
 						Convert.ToSingle(fontScaleString);
-					xml = "FontColor";
+					partName = "FontColor";
 					fontColorString = para.Attribute("FontColor").Value;
 					int fontColor;
 					if (fontColorString != "" && !Int32.TryParse(fontColorString, System.Globalization.NumberStyles.HexNumber, null, out fontColor))
 						fontColor = System.Drawing.Color.FromName(fontColorString).ToArgb();
-					xml = "Max";
+					partName = "Max";
 					maxString = para.Attribute("Max").Value;
 					if(maxString != "")
 						Convert.ToByte(maxString);
-					xml = "Header";
+					partName = "Header";
 					header = para.Element("Header").Value;
-					xml = "Contents";
+					partName = "Contents";
 					contents = para.Element("Contents").Value;
-					xml = "";
+					partName = "";
 				} catch(Exception exp) {
-					MessageBox.Show("XML分析失敗(" + cutSize + ":" + xml + ")\n\n" + exp.Message, 
+					MessageBox.Show("XML分析失敗(" + cutSize + ":" + partName + ")\n\n" + exp.Message, 
 							"カスタマイズ画面エラー", 
 							MessageBoxButtons.OK, MessageBoxIcon.Error);
 					return;
@@ -203,7 +203,7 @@ namespace Customize
 		{
 			labelConfig.Text = "設定項目";
 			initSelection();
-			listViewContig.Items.Clear();
+			listViewConfig.Items.Clear();
 			confXml = null;
 			if (String.IsNullOrEmpty(conffile))
 				return;
@@ -222,8 +222,7 @@ namespace Customize
 			try {
 				// Only the first child section under applicationSettings is used; other sections
 				// are neither shown nor saved with changes.
-				var section0 = confXml.Element("configuration").Element("applicationSettings").Elements();
-				foreach (var section in section0) {
+				foreach (var section in confXml.Element("configuration").Element("applicationSettings").Elements()) {
 					settingElement = section;
 					break;
 				}
@@ -237,8 +236,7 @@ namespace Customize
 			
 			int item = 1;
 			try {
-				var nodes0 = settingElement.Elements("setting");
-				foreach (XElement node in nodes0) {
+				foreach (XElement node in settingElement.Elements("setting")) {
 
 					string name = node.Attribute("name").Value;
 					string value = node.Element("value").Value;
@@ -261,7 +259,7 @@ namespace Customize
 					line.SubItems.Add(value);
 					line.SubItems.Add("");
 					line.SubItems.Add(defval);
-					listViewContig.Items.Add(line);
+					listViewConfig.Items.Add(line);
 				}
 			} catch(Exception exp) {
 				MessageBox.Show("設定ファイル(" + conffile + ")XML分析失敗(" + item.ToString() + "要素目)\n\n" + exp.Message, 
@@ -291,19 +289,18 @@ namespace Customize
 			int p1 = referenceFile.IndexOf("・" + itemName, m.Index + m.Length + 1);
 			if (p1 < 0)
 				return "";
-			string bl = "初期値は";
-			int p2 = referenceFile.IndexOf(bl, p1 + itemName.Length + 1);
+			string marker = "初期値は";
+			int p2 = referenceFile.IndexOf(marker, p1 + itemName.Length + 1);
 			if (p2 < 0)
 				return "";
 			// Skips the marker plus one more character; Strings.Mid counts from 1, so the 0-based
 			// index lands one past the marker.
-			p2 += bl.Length + 1;
+			p2 += marker.Length + 1;
 			int p3 = referenceFile.IndexOf("\n", p2 + 1);
 			// The last line of the text may have no line end: the default then runs to the end.
 			if (p3 < 0)
 				p3 = referenceFile.Length + 1;
-			string defval = Microsoft.VisualBasic.Strings.Mid(referenceFile, p2, p3-p2).Trim();
-			return defval;
+			return Microsoft.VisualBasic.Strings.Mid(referenceFile, p2, p3-p2).Trim();
 		}
 
 		/// <summary>
@@ -324,30 +321,29 @@ namespace Customize
 			if (p1 < 0)
 				return "";
 
-			string bl = "\r\n";
-			int p2 = referenceFile.IndexOf(bl, p1);
+			string lineEnd = "\r\n";
+			int p2 = referenceFile.IndexOf(lineEnd, p1);
 			if (p2 < 0)
 				return "";
-			p2 += bl.Length + 1;
+			p2 += lineEnd.Length + 1;
 
-			string bl2 = "\r\n\r\n";
-			int p3 = referenceFile.IndexOf(bl2, p2);
+			string blankLine = "\r\n\r\n";
+			int p3 = referenceFile.IndexOf(blankLine, p2);
 			if (p3 < 0)
 				return "";
-			string expl = Microsoft.VisualBasic.Strings.Mid(referenceFile, p2, p3-p2+1);
-			return expl;
+			return Microsoft.VisualBasic.Strings.Mid(referenceFile, p2, p3-p2+1);
 		}
 
 // 「OK」ボタンが押されたとき //
 		void buttonEnter_Click(object sender, EventArgs e)
 		{
 			int changeCount = 0;
-			foreach (ListViewItem item in listViewContig.Items) {
+			foreach (ListViewItem item in listViewConfig.Items) {
 				string chgval = item.SubItems[2].Text;
 				if (String.IsNullOrEmpty(chgval) && item.SubItems[2].Tag == null)
 					continue;
 				changeCount++;
-				IEnumerable<XElement> targets = settingElement.Elements("setting").Where(settings => settings.Attribute("name").Value == item.Text);
+				IEnumerable<XElement> targets = settingElement.Elements("setting").Where(setting => setting.Attribute("name").Value == item.Text);
 				foreach (XElement setting in targets) {
 					string val = setting.Element("value").Value;
 					if (val != chgval)
@@ -418,12 +414,12 @@ namespace Customize
 		/// dot, or digits whose default has a dot, get the text box tagged "float"; digits that fit
 		/// a byte get the number box; anything else gets the text box tagged "string".
 		/// </summary>
-		void listViewContig_SelectedIndexChanged(object sender, EventArgs e)
+		void listViewConfig_SelectedIndexChanged(object sender, EventArgs e)
 		{
 			initSelection();
-			if (listViewContig.SelectedItems.Count <= 0)
+			if (listViewConfig.SelectedItems.Count <= 0)
 				return;
-			ListViewItem setting = listViewContig.SelectedItems[0];
+			ListViewItem setting = listViewConfig.SelectedItems[0];
 			textBoxExplanation.Text = getExplanation(setting.Text);
 
 			//設定値の値の表示
@@ -441,7 +437,7 @@ namespace Customize
 			if (dispval.IndexOf(".") >= 0 && Regex.Match(dispval, @"^[0-9]*\.[0-9]*$").Success) {
 				textBoxString.Visible = true;
 				textBoxString.Text = dispval;
-				textBoxString.Tag = (object)"float";//FormにTagがあるから使ってみる
+				textBoxString.Tag = "float";//FormにTagがあるから使ってみる
 				return;
 			}
 			{
@@ -451,7 +447,7 @@ namespace Customize
 					if (setting.SubItems[3].Text.IndexOf(".") >= 0) {
 						textBoxString.Visible = true;
 						textBoxString.Text = dispval;
-						textBoxString.Tag = (object)"float";//FormにTagがあるから使ってみる
+						textBoxString.Tag = "float";//FormにTagがあるから使ってみる
 						return;
 					}
 					if (Byte.TryParse(dispval, out numVal)) {
@@ -464,22 +460,22 @@ namespace Customize
 			textBoxString.Visible = true;
 			textBoxString.Text = dispval;
 			//念のため
-			textBoxString.Tag = (object)"string";
+			textBoxString.Tag = "string";
 		}
 
 		void checkBoxBool_CheckedChanged(object sender, EventArgs e)
 		{
-			CheckBox bool_ = (CheckBox)sender;
-			bool_.Text = "現在の設定値は" + bool_.Checked.ToString();
-			if (bool_.Checked)
-				bool_.Text += "(有効)";
+			CheckBox checkBox = (CheckBox)sender;
+			checkBox.Text = "現在の設定値は" + checkBox.Checked.ToString();
+			if (checkBox.Checked)
+				checkBox.Text += "(有効)";
 			else
-				bool_.Text += "(無効)";
+				checkBox.Text += "(無効)";
 
-			if (listViewContig.SelectedItems.Count <= 0)
+			if (listViewConfig.SelectedItems.Count <= 0)
 				return;
-			ListViewItem setting = listViewContig.SelectedItems[0];
-			string val = bool_.Checked.ToString();
+			ListViewItem setting = listViewConfig.SelectedItems[0];
+			string val = checkBox.Checked.ToString();
 			// Going back to the current value clears column 2, so an unchanged setting is not
 			// counted on save.
 			if (val == setting.SubItems[1].Text) {
@@ -492,9 +488,9 @@ namespace Customize
 		void numUpDownNumber_ValueChanged(object sender, EventArgs e)
 		{
 			NumericUpDown number = (NumericUpDown)sender;
-			if (listViewContig.SelectedItems.Count <= 0)
+			if (listViewConfig.SelectedItems.Count <= 0)
 				return;
-			ListViewItem setting = listViewContig.SelectedItems[0];
+			ListViewItem setting = listViewConfig.SelectedItems[0];
 			//たまに小数点がはいることがある
 			number.Value = Math.Truncate(number.Value);
 			string val = number.Value.ToString();
@@ -510,16 +506,16 @@ namespace Customize
 
 		void textBoxString_TextChanged(object sender, EventArgs e)
 		{
-			TextBox string_ = (TextBox)sender;
-			if (listViewContig.SelectedItems.Count <= 0)
+			TextBox textBox = (TextBox)sender;
+			if (listViewConfig.SelectedItems.Count <= 0)
 				return;
-			ListViewItem setting = listViewContig.SelectedItems[0];
-			string val = string_.Text;
+			ListViewItem setting = listViewConfig.SelectedItems[0];
+			string val = textBox.Text;
 			//floatでないといけないもの
 			float fVal;
 			// The Tag set at selection decides whether text must parse as float; text that does
 			// not parse leaves column 2 as it was.
-			if ((string)string_.Tag == "float" && !Single.TryParse(val, out fVal))
+			if ((string)textBox.Tag == "float" && !Single.TryParse(val, out fVal))
 				return;
 			if (val == setting.SubItems[1].Text) {
 				setting.SubItems[2].Text = "";
@@ -532,9 +528,9 @@ namespace Customize
 
 		void buttonReset_Click(object sender, EventArgs e)
 		{
-			if (listViewContig.SelectedItems.Count <= 0)
+			if (listViewConfig.SelectedItems.Count <= 0)
 				return;
-			ListViewItem setting = listViewContig.SelectedItems[0];
+			ListViewItem setting = listViewConfig.SelectedItems[0];
 			setting.SubItems[2].Text = "";
 			setting.SubItems[2].Tag = null;
 			// Deselecting and reselecting fires SelectedIndexChanged again, so the editor reloads
@@ -547,9 +543,9 @@ namespace Customize
 		
 		void buttonDefault_Click(object sender, EventArgs e)
 		{
-			if (listViewContig.SelectedItems.Count <= 0)
+			if (listViewConfig.SelectedItems.Count <= 0)
 				return;
-			ListViewItem setting = listViewContig.SelectedItems[0];
+			ListViewItem setting = listViewConfig.SelectedItems[0];
 			setting.SubItems[2].Text = setting.SubItems[3].Text;
 			setting.Selected = false;
 			setting.Focused = false;

@@ -4,7 +4,6 @@ using System.Drawing.Imaging;
 using System.IO;
 using System.Linq;
 using ICSharpCode.SharpZipLib.Zip;
-using Matrix = System.Drawing.Drawing2D.Matrix;
 
 namespace CutConv
 {
@@ -116,8 +115,7 @@ namespace CutConv
 
 			// 展開後のPNGを探して処理する
 			convertCount = 0;
-			// Runs after extraction finishes; each PNG is deleted once its JPEG is written, so a
-			// rerun only converts PNGs left over.
+			// Runs after extraction finishes; each PNG is deleted once its JPEG is written.
 			foreach (var file in Directory.GetFiles(outF, "*.PNG"))
 			{
 				// ファイル毎に加工
@@ -130,8 +128,8 @@ namespace CutConv
 
 		public static void extructZip(string zipfile, string targetDirectory)
 		{
-			// Password
-			string password = "";
+			// File filter ("" = every entry)
+			string fileFilter = "";
 
 			// 解凍時のイベント
 			FastZipEvents ev = new FastZipEvents();
@@ -143,8 +141,8 @@ namespace CutConv
 
 			// ZIPアーカイブの解凍処理
 			extractCount = 0;
-			// An empty password is passed when extracting.
-			fz.ExtractZip(zipfile, targetDirectory, password);
+			// An empty file filter is passed, so every entry is extracted.
+			fz.ExtractZip(zipfile, targetDirectory, fileFilter);
 			Console.WriteLine("全" + extractCount + "ファイル展開");
 
 			// メモリ開放
@@ -227,7 +225,7 @@ Usage: [圧縮率] [サイズ]
 		}
 
 		// 指定されたタイプのイメージ エンコーダに関する情報を返す 
-		static ImageCodecInfo GetEncoderInfo(string mineType)
+		static ImageCodecInfo GetEncoderInfo(string mimeType)
 		{
 			//GDI+ に組み込まれたイメージ エンコーダに関する情報をすべて取得 
 			ImageCodecInfo[] encs = ImageCodecInfo.GetImageEncoders();
@@ -235,7 +233,7 @@ Usage: [圧縮率] [サイズ]
 			//指定されたタイプを探す 
 			foreach (ImageCodecInfo enc in encs)
 			{
-				if (enc.MimeType == mineType)
+				if (enc.MimeType == mimeType)
 					return enc;
 			}
 			return null;

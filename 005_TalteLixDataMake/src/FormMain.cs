@@ -118,8 +118,7 @@ namespace TalteLix.DataMake {
           cmd.CommandText = @"begin";
           cmd.ExecuteNonQuery();
 
-          string sqlsel = @"SELECT * FROM layout WHERE 1 = 2";
-          cmd.CommandText = sqlsel;
+          cmd.CommandText = @"SELECT * FROM layout WHERE 1 = 2";
 
           // DataAdapterの作成
           SQLiteDataAdapter adapter = new SQLiteDataAdapter();
@@ -164,8 +163,7 @@ namespace TalteLix.DataMake {
           cmd.CommandText = @"begin";
           cmd.ExecuteNonQuery();
 
-          string sqlsel = @"SELECT * FROM circle WHERE 1 = 2";
-          cmd.CommandText = sqlsel;
+          cmd.CommandText = @"SELECT * FROM circle WHERE 1 = 2";
 
           // DataAdapterの作成
           SQLiteDataAdapter adapter = new SQLiteDataAdapter();
@@ -407,8 +405,8 @@ namespace TalteLix.DataMake {
           AddLog("ファイル " + writeFile + " を出力しました");
           outfile = "";
         }
-        catch (IOException IOException1) {
-          MessageBox.Show(IOException1.Message);
+        catch (IOException ex) {
+          MessageBox.Show(ex.Message);
           return "";
         }
       }
@@ -433,13 +431,11 @@ namespace TalteLix.DataMake {
 
       byte[] buff = null;
       short PageNo;
-      short lasPageNo = 0;
+      short lastPageNo = 0;
       sbyte PageCut;
       Bitmap pagebmp1 = null;
       Bitmap cutbmp1 = null;
       Bitmap newbmp1 = null;
-      Rectangle newrect1 = new Rectangle(0, 0,
-                                         rom.Info.Cut.CutSize.Width, rom.Info.Cut.CutSize.Height);
 
       lpstop = false;
 
@@ -461,7 +457,7 @@ namespace TalteLix.DataMake {
         PageCut = rom.Circle[i].CutIndex;
 
         if (1 <= PageNo && 1 <= PageCut) {
-          if (PageNo != lasPageNo) {
+          if (PageNo != lastPageNo) {
             // 新規読み込み
             if (pagebmp1 != null) {
               pagebmp1.Dispose();
@@ -472,7 +468,7 @@ namespace TalteLix.DataMake {
               AddLog("ページ画像(No." + i.ToString() + ", Page:" + PageNo.ToString() + ")の読み込みに失敗しました");
             }
 
-            lasPageNo = PageNo;
+            lastPageNo = PageNo;
           }
 
           if (pagebmp1 != null) {
@@ -573,11 +569,11 @@ namespace TalteLix.DataMake {
     private static byte[] SaveToBuffer(Bitmap bmp) {
       byte[] buff;
 
-      MemoryStream b4 = new MemoryStream();
-      bmp.Save(b4, System.Drawing.Imaging.ImageFormat.Png);
-      buff = new byte[b4.Length];
-      b4.ToArray().CopyTo(buff, 0);
-      b4.Close();
+      MemoryStream stream = new MemoryStream();
+      bmp.Save(stream, System.Drawing.Imaging.ImageFormat.Png);
+      buff = new byte[stream.Length];
+      stream.ToArray().CopyTo(buff, 0);
+      stream.Close();
 
       return buff;
     }
@@ -586,9 +582,9 @@ namespace TalteLix.DataMake {
       Bitmap newbmp = new Bitmap(rom.Info.Cut.CutSize.Width, rom.Info.Cut.CutSize.Height);
       Rectangle rect = rom.Info.Cut.GetCutRectangle(cut);
 
-      Graphics cut1 = Graphics.FromImage(newbmp);
-      cut1.DrawImage(pagebmp, 0, 0, rect, GraphicsUnit.Pixel);
-      cut1.Dispose();
+      Graphics g = Graphics.FromImage(newbmp);
+      g.DrawImage(pagebmp, 0, 0, rect, GraphicsUnit.Pixel);
+      g.Dispose();
 
       return newbmp;
     }
@@ -596,12 +592,12 @@ namespace TalteLix.DataMake {
     // 画像のビット数を変換
     private static Bitmap ResizeBitmap(Bitmap cutbmp, Size newsize, int depth) {
       Bitmap newbmp = new Bitmap(newsize.Width, newsize.Height, System.Drawing.Imaging.PixelFormat.Format32bppRgb);
-      Rectangle newrect = new Rectangle(0, 0, cutbmp.Width, cutbmp.Height);
-      Rectangle oldrect = new Rectangle(0, 0, newsize.Width, newsize.Height);
-      Graphics cut1 = Graphics.FromImage(newbmp);
-      cut1.InterpolationMode = System.Drawing.Drawing2D.InterpolationMode.HighQualityBicubic;
-      cut1.DrawImage(cutbmp, oldrect, newrect, GraphicsUnit.Pixel);
-      cut1.Dispose();
+      Rectangle srcRect = new Rectangle(0, 0, cutbmp.Width, cutbmp.Height);
+      Rectangle destRect = new Rectangle(0, 0, newsize.Width, newsize.Height);
+      Graphics g = Graphics.FromImage(newbmp);
+      g.InterpolationMode = System.Drawing.Drawing2D.InterpolationMode.HighQualityBicubic;
+      g.DrawImage(cutbmp, destRect, srcRect, GraphicsUnit.Pixel);
+      g.Dispose();
 
       switch (depth) {
         case  1: return ReFormat1bpp(newbmp);
@@ -773,8 +769,7 @@ namespace TalteLix.DataMake {
     }
 
     private static Bitmap ReFormatBpp(Bitmap cutbmp, System.Drawing.Imaging.PixelFormat pfm) {
-      Bitmap newbmp;
-      newbmp = cutbmp.Clone(new Rectangle(0, 0, cutbmp.Width, cutbmp.Height), pfm);
+      Bitmap newbmp = cutbmp.Clone(new Rectangle(0, 0, cutbmp.Width, cutbmp.Height), pfm);
       cutbmp.Dispose();
 
       return newbmp;
@@ -813,8 +808,8 @@ namespace TalteLix.DataMake {
                                              IntPtr wParam, WordBreakProc lParam);
 
     internal static class NativeMethods {
-      public static void setNoWordWrap(object sender) {
-        Control cntl = sender as Control;
+      public static void setNoWordWrap(object control) {
+        Control cntl = control as Control;
         WordBreakProc wbp = new WordBreakProc(LocalWordBreakProc);
         FormMain.setNoWordWrapGC = GCHandle.Alloc(wbp);
 
