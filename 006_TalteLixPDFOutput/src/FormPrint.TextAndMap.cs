@@ -18,8 +18,8 @@ namespace TalteLix.PDFOutput
 			string strText = text;
 			page.SetTextLeading(fontSize * textLead);
 			
-			string temp;
-			uint width;
+			string lineText;
+			uint fitBytes;
 			
 			// This is the number of whole lines that fit the box height. For example, height 30
 			// with leading 12 gives 2. maxLine only lowers it, and only when it is positive.
@@ -32,42 +32,42 @@ namespace TalteLix.PDFOutput
 			
 			page.BeginText();
 			page.SetFontAndSize(font, fontSize);
-			width = page.MeasureText(strText, drawRect.Width, false);
+			fitBytes = page.MeasureText(strText, drawRect.Width, false);
 			// MeasureText gives how many bytes fit in the width, and stringCut turns that into
 			// whole characters, counting Shift-JIS bytes. The trailing CR/LF/NUL are trimmed so
 			// that break characters are never shown.
-			temp = stringCut(strText, (int)width).TrimEnd(crlfs);
+			lineText = stringCut(strText, (int)fitBytes).TrimEnd(crlfs);
 			
-			// Strings.Mid is 1-based, so temp.Length + 1 skips exactly the characters drawn. A
+			// Strings.Mid is 1-based, so lineText.Length + 1 skips exactly the characters drawn. A
 			// trimmed line break stays at the front of strText for leftCrLfTrim to remove.
-			strText = Strings.Mid(strText, temp.Length + 1);
+			strText = Strings.Mid(strText, lineText.Length + 1);
 			strText = leftCrLfTrim(strText);
 			
 			// 水平方向寄せ
 			switch(textAlign) {
 				case HPdfTextAlignment.HPDF_TALIGN_RIGHT:
-					left += drawRect.Width - page.TextWidth(temp);
+					left += drawRect.Width - page.TextWidth(lineText);
 					break;
 				case HPdfTextAlignment.HPDF_TALIGN_CENTER:
-					left += (drawRect.Width - page.TextWidth(temp)) / 2;
+					left += (drawRect.Width - page.TextWidth(lineText)) / 2;
 					break;
 				default:
 					break;
 			}
 			
 			page.MoveTextPos(left, top);
-			page.ShowText(temp);
+			page.ShowText(lineText);
 			
 			int i;
 			// The first line is already drawn, so at most lineCount - 1 more follow. i ends one
 			// past the loop count, which equals the number of lines shown.
 			for(i = 1; !string.IsNullOrEmpty(strText) && i < lineCount; i++)
 			{
-				width = page.MeasureText(strText, drawRect.Width, false);
-				temp = stringCut(strText, (int)width).TrimEnd(crlfs);
-				strText = Strings.Mid(strText, temp.Length + 1);
+				fitBytes = page.MeasureText(strText, drawRect.Width, false);
+				lineText = stringCut(strText, (int)fitBytes).TrimEnd(crlfs);
+				strText = Strings.Mid(strText, lineText.Length + 1);
 				strText = leftCrLfTrim(strText);
-				page.ShowTextNextLine(temp);
+				page.ShowTextNextLine(lineText);
 			}
 			
 			page.EndText();
@@ -108,33 +108,33 @@ namespace TalteLix.PDFOutput
 			page.SetFontAndSize(font, fontSize);
 			// One character per em goes down a column. For example, height 100 at font size 10
 			// gives 10 characters. Abs guards against a negative height.
-			int width = (int)(drawRect.Height / fontSize);
-			string temp = Strings.Left(strText, Math.Abs(width));
-			strText = Strings.Mid(strText, temp.Length + 1);
+			int charsPerColumn = (int)(drawRect.Height / fontSize);
+			string columnText = Strings.Left(strText, Math.Abs(charsPerColumn));
+			strText = Strings.Mid(strText, columnText.Length + 1);
 
 			switch(textAlign) {
 				case HPdfTextAlignment.HPDF_TALIGN_RIGHT:
-					if(Math.Abs(drawRect.Height) > temp.Length * page.GetTextLeading()){
-						posLine -= Math.Abs(drawRect.Height) - (temp.Length * page.GetTextLeading());
+					if(Math.Abs(drawRect.Height) > columnText.Length * page.GetTextLeading()){
+						posLine -= Math.Abs(drawRect.Height) - (columnText.Length * page.GetTextLeading());
 					}
 					break;
 				case HPdfTextAlignment.HPDF_TALIGN_CENTER:
-					posLine -= (Math.Abs(drawRect.Height) - (temp.Length * page.GetTextLeading())) / 2;
+					posLine -= (Math.Abs(drawRect.Height) - (columnText.Length * page.GetTextLeading())) / 2;
 					break;
 				default:
 					break;
 			}
 			
-			page.TextOut(posBase, posLine, temp);
+			page.TextOut(posBase, posLine, columnText);
 			
 			int i;
 			for(i = 1; !string.IsNullOrEmpty(strText) && i < lineCount; i++)
 			{
-				temp = Strings.Left(strText, Math.Abs(width));
-				strText = Strings.Mid(strText, temp.Length + 1);
+				columnText = Strings.Left(strText, Math.Abs(charsPerColumn));
+				strText = Strings.Mid(strText, columnText.Length + 1);
 				// Each further column steps one leading to the left.
 				posBase -= page.GetTextLeading();
-				page.TextOut(posBase, posLine, temp);
+				page.TextOut(posBase, posLine, columnText);
 			}
 
 			page.EndText();
