@@ -8,7 +8,7 @@ using TalteLix.Catrom;
 
 namespace TalteLix.PDFOutput
 {
-	public partial class FormPrint : System.Windows.Forms.Form
+	public partial class FormPrint : Form
 	{
 		private float drawText(HPdfPage page, string text, HPdfFont font, float fontSize, RectangleF drawRect, int maxLine, float textLead, HPdfTextAlignment textAlign)
 		{
