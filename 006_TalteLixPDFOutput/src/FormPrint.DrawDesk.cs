@@ -423,7 +423,7 @@ namespace TalteLix.PDFOutput {
 					double merge = System.Math.Abs(deskOutlines[0].Width / 100);	// 重複誤差
 					List<RectangleF> edges = new List<RectangleF>();	// 修正後作図データ
 					float fLeft, fTop, fRight, fBottom;
-					float f0, f1, endX, endY;
+					float endX, endY;
 					float jLeft, jTop, jRight, jBottom;
 					int neighbourCount;
 					float widthOff = System.Math.Abs(deskOutlines[0].Width * 1.5f);
@@ -560,8 +560,6 @@ namespace TalteLix.PDFOutput {
 					// where it ends, with that edge reversed when needed. This lets deskLineDraw
 					// link the segments into chains.
 					for (int k=0; k<edges.Count; k++) {
-						f0 = edges[k].X;
-						f1 = edges[k].Y;
 						endX = edges[k].Width;
 						endY = edges[k].Height;
 						deskDrawCache.Add(edges[k]);
