@@ -63,7 +63,7 @@ namespace TalteLix.PDFOutput {
 
 			for (int r = 0; r < catrom.ActiveRom.MapDefine.MapItem.Count; r++) {
 				// エリアが違うか
-				taisyou = catrom.ActiveRom.Info.Area.GetAreaString((int)catrom.ActiveRom.MapDefine.MapItem[r].BlockId, Catrom.CDRom.c_Info.c_AreaInfo.AreaStringType.Map);
+				taisyou = catrom.ActiveRom.Info.Area.GetAreaString(catrom.ActiveRom.MapDefine.MapItem[r].BlockId, Catrom.CDRom.c_Info.c_AreaInfo.AreaStringType.Map);
 				// Items outside the page's map are skipped.
 				if (printAreaRect[area].mapName != taisyou) continue;
 
@@ -90,8 +90,8 @@ namespace TalteLix.PDFOutput {
 							break;
 					}
 
-					deskRect.X = (float)px;
-					deskRect.Y = (float)py;
+					deskRect.X = px;
+					deskRect.Y = py;
 
 					RectangleF wmap = GetMapRect(deskRect, scale, new PointF(viewRect.X, viewRect.Y));
 					wmap = GetPageRect(wmap, drawRect);
@@ -367,7 +367,7 @@ namespace TalteLix.PDFOutput {
 							}
 
 							//机が集まっている箇所を表示しきれるか確認
-							areaLongName = catrom.ActiveRom.Info.Area.GetAreaString((int)catrom.ActiveRom.MapDefine.MapItem[r].BlockId, Catrom.CDRom.c_Info.c_AreaInfo.AreaStringType.LongName);
+							areaLongName = catrom.ActiveRom.Info.Area.GetAreaString(catrom.ActiveRom.MapDefine.MapItem[r].BlockId, Catrom.CDRom.c_Info.c_AreaInfo.AreaStringType.LongName);
 							if ((Settings.Default.EconomyDeskDraw & 0x02) != 0) {
 								if (Strings.Right(areaLongName, 1) == "壁") {
 									// A block whose display name ends in the wall character counts
@@ -398,7 +398,7 @@ namespace TalteLix.PDFOutput {
 						// This roughly centres the number vertically, using 0.75 of half the font
 						// size as the baseline offset.
 						py = wmap.Y + (wmap.Height / 2) - (labelFontSize / 2 * 0.75f);
-						pdfTextOut(page, defaultFont, labelFontSize, (float)px, (float)py, labelText);
+						pdfTextOut(page, defaultFont, labelFontSize, px, py, labelText);
 					}
 				}
 			}
