@@ -289,9 +289,8 @@ namespace TalteLix.PDFOutput {
 
 									page.SetCharSpace(labelFontSize * -0.1f);
 									drawText(page, labelText, defaultFont, labelFontSize, nameRect, 2, 0.8f, pdfTextAlign);
-									// Horizontal scaling is reset after each name, presumably
-									// because drawText or drawTextV changes it while fitting the
-									// text. Char spacing is set again before every draw.
+									// Horizontal scaling is reset after each name. Char spacing is
+									// set again before every draw.
 									page.SetHorizontalScalling(100);
 									} break;
 								case 1: {
