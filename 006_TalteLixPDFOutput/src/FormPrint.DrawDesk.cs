@@ -68,7 +68,7 @@ namespace TalteLix.PDFOutput {
 				if (printAreaRect[area].mapName != taisyou) continue;
 
 				//その日その場所にブロックがあるなら
-				if (SearchBlockByDay(day-1, catrom.ActiveRom.MapDefine.MapItem[r].BlockId) == true) {
+				if (SearchBlockByDay(day-1, catrom.ActiveRom.MapDefine.MapItem[r].BlockId)) {
 					px = catrom.ActiveRom.MapDefine.MapItem[r].XPos;
 					py = catrom.ActiveRom.MapDefine.MapItem[r].YPos;
 
