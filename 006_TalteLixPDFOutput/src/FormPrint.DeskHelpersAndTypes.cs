@@ -76,91 +76,79 @@ namespace TalteLix.PDFOutput
         /// </summary>
         private void deskLineDraw(HPdf.HPdfPage page, List<RectangleF> drawPos)
         {
-            checked
+            float lastX;
+            float lastY;
+            // Every i starts a new path, including segments already appended to an earlier
+            // one.
+            for (int i = 0; i < drawPos.Count; i++)
             {
-                float lastX;
-                float lastY;
-                // Every i starts a new path, including segments already appended to an earlier
-                // one.
-                for (int i = 0; i < drawPos.Count; i++)
+                page.MoveTo(drawPos[i].X, drawPos[i].Y);
+                page.LineTo(drawPos[i].Width, drawPos[i].Height);
+                lastX = drawPos[i].Width;
+                lastY = drawPos[i].Height;
+                // Segments whose start equals the previous end are appended to the same path,
+                // so a connected outline is stroked as one line; the first gap ends the path.
+                for (int j = i + 1; j < drawPos.Count; j++)
                 {
-                    page.MoveTo(drawPos[i].X, drawPos[i].Y);
-                    page.LineTo(drawPos[i].Width, drawPos[i].Height);
-                    lastX = drawPos[i].Width;
-                    lastY = drawPos[i].Height;
-                    // Segments whose start equals the previous end are appended to the same path,
-                    // so a connected outline is stroked as one line; the first gap ends the path.
-                    for (int j = i + 1; j < drawPos.Count; j++)
+                    if (lastX != drawPos[j].X || lastY != drawPos[j].Y)
                     {
-                        if (lastX != drawPos[j].X || lastY != drawPos[j].Y)
-                        {
-                            break;
-                        }
-                        page.LineTo(drawPos[j].Width, drawPos[j].Height);
-                        lastX = drawPos[j].Width;
-                        lastY = drawPos[j].Height;
+                        break;
                     }
-                    page.Stroke();
+                    page.LineTo(drawPos[j].Width, drawPos[j].Height);
+                    lastX = drawPos[j].Width;
+                    lastY = drawPos[j].Height;
                 }
+                page.Stroke();
             }
         }
         private bool IsWallSide(int blockId)
         {
-            checked
+            string blockString = this.catrom.ActiveRom.Info.Area.GetBlockString((int) blockId);
+            // Only the first area whose block list contains this block decides the result.
+            for (int i = 0; i < this.catrom.ActiveRom.Info.Area.Area.Count; i++)
             {
-                string blockString = this.catrom.ActiveRom.Info.Area.GetBlockString((int) blockId);
-                // Only the first area whose block list contains this block decides the result.
-                for (int i = 0; i < this.catrom.ActiveRom.Info.Area.Area.Count; i++)
+                if (this.catrom.ActiveRom.Info.Area.Area[i].Block.IndexOf(blockString) >= 0)
                 {
-                    if (this.catrom.ActiveRom.Info.Area.Area[i].Block.IndexOf(blockString) >= 0)
-                    {
-                        string name = this.catrom.ActiveRom.Info.Area.Area[i].Name;
-                        // The names must match exactly; any other area returns false.
-                        return name == "東123壁" || name == "東456壁" || name == "西2壁";
-                    }
+                    string name = this.catrom.ActiveRom.Info.Area.Area[i].Name;
+                    // The names must match exactly; any other area returns false.
+                    return name == "東123壁" || name == "東456壁" || name == "西2壁";
                 }
-                return false;
             }
+            return false;
         }
         private bool SearchBlockByDay(int day, sbyte blockId)
         {
-            checked
+            // The table is built on the first lookup and reused afterwards.
+            if (this.blockTable == null)
             {
-                // The table is built on the first lookup and reused afterwards.
-                if (this.blockTable == null)
-                {
-                    this.makeBlockTable();
-                }
-                // Day and blockId must be within the table bounds, so a negative blockId throws.
-                return this.blockTable[day, (int) blockId];
+                this.makeBlockTable();
             }
+            // Day and blockId must be within the table bounds, so a negative blockId throws.
+            return this.blockTable[day, (int) blockId];
         }
         private void makeBlockTable()
         {
-            checked
+            int count = this.catrom.ActiveRom.Info.Schedule.Schedule.Count;
+            int blockCount = this.catrom.ActiveRom.Info.Area.Block.Length;
+            // Rows are schedule entries and columns are blocks, so a circle's Day and BlockId
+            // must fit these sizes.
+            this.blockTable = new bool[count, blockCount];
+            for (int i = 0; i < count; i++)
             {
-                int count = this.catrom.ActiveRom.Info.Schedule.Schedule.Count;
-                int blockCount = this.catrom.ActiveRom.Info.Area.Block.Length;
-                // Rows are schedule entries and columns are blocks, so a circle's Day and BlockId
-                // must fit these sizes.
-                this.blockTable = new bool[count, blockCount];
-                for (int i = 0; i < count; i++)
+                for (int j = 0; j < blockCount; j++)
                 {
-                    for (int j = 0; j < blockCount; j++)
-                    {
-                        this.blockTable[i, j] = false;
-                    }
+                    this.blockTable[i, j] = false;
                 }
-                for (int i = 0; i < this.catrom.ActiveRom.Circle.Count; i++)
+            }
+            for (int i = 0; i < this.catrom.ActiveRom.Circle.Count; i++)
+            {
+                // The scan stops at the first circle with a negative day; circles after it are
+                // not marked.
+                if (this.catrom.ActiveRom.Circle[i].Day < 0)
                 {
-                    // The scan stops at the first circle with a negative day; circles after it are
-                    // not marked.
-                    if (this.catrom.ActiveRom.Circle[i].Day < 0)
-                    {
-                        break;
-                    }
-                    this.blockTable[(int) this.catrom.ActiveRom.Circle[i].Day, (int) this.catrom.ActiveRom.Circle[i].BlockId] = true;
+                    break;
                 }
+                this.blockTable[(int) this.catrom.ActiveRom.Circle[i].Day, (int) this.catrom.ActiveRom.Circle[i].BlockId] = true;
             }
         }
         /// <summary>
