@@ -25,12 +25,12 @@ namespace TalteLix.PDFOutput
             foreach (var current in this.catrom.ActiveRom.MapDefine.MapItem)
             {
                 Point point = new Point();
-                point.x = (int)current.XPos;
-                point.y = (int)current.YPos;
+                point.x = current.XPos;
+                point.y = current.YPos;
                 m_pointList.Add(point);
                 // Areas are compared by the hash of their name, so booths whose blocks map to the
                 // same area name count as one group.
-                areaHashes.Add(this.catrom.ActiveRom.Info.Area.GetAreaString((int) current.BlockId, Catrom.CDRom.c_Info.c_AreaInfo.AreaStringType.LongName).GetHashCode());
+                areaHashes.Add(this.catrom.ActiveRom.Info.Area.GetAreaString(current.BlockId, Catrom.CDRom.c_Info.c_AreaInfo.AreaStringType.LongName).GetHashCode());
             }
             int left;
             int top;
@@ -102,7 +102,7 @@ namespace TalteLix.PDFOutput
         }
         private bool IsWallSide(int blockId)
         {
-            string blockString = this.catrom.ActiveRom.Info.Area.GetBlockString((int) blockId);
+            string blockString = this.catrom.ActiveRom.Info.Area.GetBlockString(blockId);
             // Only the first area whose block list contains this block decides the result.
             for (int i = 0; i < this.catrom.ActiveRom.Info.Area.Area.Count; i++)
             {
@@ -123,7 +123,7 @@ namespace TalteLix.PDFOutput
                 this.makeBlockTable();
             }
             // Day and blockId must be within the table bounds, so a negative blockId throws.
-            return this.blockTable[day, (int) blockId];
+            return this.blockTable[day, blockId];
         }
         private void makeBlockTable()
         {
@@ -147,7 +147,7 @@ namespace TalteLix.PDFOutput
                 {
                     break;
                 }
-                this.blockTable[(int) this.catrom.ActiveRom.Circle[i].Day, (int) this.catrom.ActiveRom.Circle[i].BlockId] = true;
+                this.blockTable[this.catrom.ActiveRom.Circle[i].Day, this.catrom.ActiveRom.Circle[i].BlockId] = true;
             }
         }
         /// <summary>
