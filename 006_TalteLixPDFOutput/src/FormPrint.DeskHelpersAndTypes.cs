@@ -253,11 +253,11 @@ namespace TalteLix.PDFOutput
         {
             public uint otmSize;
 
-            public FormPrint.TextMetric otmTextMetrics;
+            public TextMetric otmTextMetrics;
 
             public byte otmFiller;
 
-            public FormPrint.Panose otmPanoseNumber;
+            public Panose otmPanoseNumber;
 
             public uint otmfsSelection;
 
@@ -281,7 +281,7 @@ namespace TalteLix.PDFOutput
 
             public uint otmsXHeight;
 
-            public FormPrint.Rect otmrcFontBox;
+            public Rect otmrcFontBox;
 
             public int otmMacAscent;
 
@@ -291,13 +291,13 @@ namespace TalteLix.PDFOutput
 
             public uint otmusMinimumPPEM;
 
-            public FormPrint.Point otmptSubscriptSize;
+            public Point otmptSubscriptSize;
 
-            public FormPrint.Point otmptSubscriptOffset;
+            public Point otmptSubscriptOffset;
 
-            public FormPrint.Point otmptSuperscriptSize;
+            public Point otmptSuperscriptSize;
 
-            public FormPrint.Point otmptSuperscriptOffset;
+            public Point otmptSuperscriptOffset;
 
             public uint otmsStrikeoutSize;
 
@@ -335,9 +335,9 @@ namespace TalteLix.PDFOutput
         }
         public class pageSpec
         {
-            public PointF marginLT = new PointF(10f * FormPrint.milli2point, 10f * FormPrint.milli2point);
+            public PointF marginLT = new PointF(10f * milli2point, 10f * milli2point);
 
-            public PointF marginRB = new PointF(10f * FormPrint.milli2point, 10f * FormPrint.milli2point);
+            public PointF marginRB = new PointF(10f * milli2point, 10f * milli2point);
             public SizeF drawSize = default(SizeF);
             public SizeF size = default(SizeF);
         }
