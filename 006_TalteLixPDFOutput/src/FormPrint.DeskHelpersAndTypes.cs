@@ -338,14 +338,14 @@ namespace TalteLix.PDFOutput
             public PointF marginLT = new PointF(10f * milli2point, 10f * milli2point);
 
             public PointF marginRB = new PointF(10f * milli2point, 10f * milli2point);
-            public SizeF drawSize = default(SizeF);
-            public SizeF size = default(SizeF);
+            public SizeF drawSize;
+            public SizeF size;
         }
         public class printArea
         {
             public string areaName;
             public string mapName;
-            public RectangleF rect = default(RectangleF);
+            public RectangleF rect;
         }
         public class mapCirclePos
         {
@@ -356,9 +356,9 @@ namespace TalteLix.PDFOutput
             public int BlockId = -1;
             public int SpaceNo = -1;
             public int SpaceNoSub = -1;
-            public PointF Position = default(PointF);
+            public PointF Position;
         }
-        public enum PRINT_AREA : int
+        public enum PRINT_AREA
         {
             E123,
             E456,
