@@ -20,17 +20,17 @@ namespace TalteLix.PDFOutput
         private List<int> nearDeskCount(float scale, RectangleF deskRect)
         {
             var result = new List<int>();
-            List<Point> m_pointList = new List<Point>();
+            List<Point> deskPoints = new List<Point>();
             List<int> areaHashes = new List<int>();
-            foreach (var current in this.catrom.ActiveRom.MapDefine.MapItem)
+            foreach (var mapItem in this.catrom.ActiveRom.MapDefine.MapItem)
             {
                 Point point = new Point();
-                point.x = current.XPos;
-                point.y = current.YPos;
-                m_pointList.Add(point);
+                point.x = mapItem.XPos;
+                point.y = mapItem.YPos;
+                deskPoints.Add(point);
                 // Areas are compared by the hash of their name, so booths whose blocks map to the
                 // same area name count as one group.
-                areaHashes.Add(this.catrom.ActiveRom.Info.Area.GetAreaString(current.BlockId, Catrom.CDRom.c_Info.c_AreaInfo.AreaStringType.LongName).GetHashCode());
+                areaHashes.Add(this.catrom.ActiveRom.Info.Area.GetAreaString(mapItem.BlockId, Catrom.CDRom.c_Info.c_AreaInfo.AreaStringType.LongName).GetHashCode());
             }
             int left;
             int top;
@@ -41,7 +41,7 @@ namespace TalteLix.PDFOutput
             int x;
             int y;
             int otherHash;
-            foreach (Point basePoint in m_pointList)
+            foreach (Point basePoint in deskPoints)
             {
                 // The window reaches (Width - 1) plus half of that on each side, using integer
                 // division: Width 3 gives 2 + 1 = 3 units, Width 4 gives 3 + 1 = 4.
@@ -49,24 +49,24 @@ namespace TalteLix.PDFOutput
                 top = basePoint.y - (this.catrom.ActiveRom.Info.Desk.Height - 1 + (this.catrom.ActiveRom.Info.Desk.Height - 1) / 2);
                 right = basePoint.x + (this.catrom.ActiveRom.Info.Desk.Width - 1 + (this.catrom.ActiveRom.Info.Desk.Width - 1) / 2);
                 bottom = basePoint.y + (this.catrom.ActiveRom.Info.Desk.Height - 1 + (this.catrom.ActiveRom.Info.Desk.Height - 1) / 2);
-                areaHash = areaHashes[m_pointList.IndexOf(basePoint)];
+                areaHash = areaHashes[deskPoints.IndexOf(basePoint)];
                 count = 0;
-                foreach (Point otherPoint in m_pointList)
+                foreach (Point otherPoint in deskPoints)
                 {
                     x = otherPoint.x;
                     y = otherPoint.y;
-                    otherHash = areaHashes[m_pointList.IndexOf(otherPoint)];
+                    otherHash = areaHashes[deskPoints.IndexOf(otherPoint)];
                     // Points are a reference type, so IndexOf matches by reference and finds each
                     // entry's own slot even when two booths share coordinates; this excludes only
                     // the booth itself, not others at the same spot.
-                    if (m_pointList.IndexOf(otherPoint) != m_pointList.IndexOf(basePoint) && otherHash == areaHash && (x >= left && y >= top && x <= right && y <= bottom))
+                    if (deskPoints.IndexOf(otherPoint) != deskPoints.IndexOf(basePoint) && otherHash == areaHash && (x >= left && y >= top && x <= right && y <= bottom))
                     {
                         count++;
                     }
                 }
                 result.Add(count);
             }
-            m_pointList.Clear();
+            deskPoints.Clear();
             return result;
         }
         /// <summary>
@@ -127,12 +127,12 @@ namespace TalteLix.PDFOutput
         }
         private void makeBlockTable()
         {
-            int count = this.catrom.ActiveRom.Info.Schedule.Schedule.Count;
+            int dayCount = this.catrom.ActiveRom.Info.Schedule.Schedule.Count;
             int blockCount = this.catrom.ActiveRom.Info.Area.Block.Length;
             // Rows are schedule entries and columns are blocks, so a circle's Day and BlockId
             // must fit these sizes.
-            this.blockTable = new bool[count, blockCount];
-            for (int i = 0; i < count; i++)
+            this.blockTable = new bool[dayCount, blockCount];
+            for (int i = 0; i < dayCount; i++)
             {
                 for (int j = 0; j < blockCount; j++)
                 {
