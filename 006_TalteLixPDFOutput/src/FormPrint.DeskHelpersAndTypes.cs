@@ -1,5 +1,4 @@
 using Microsoft.VisualBasic;
-using Microsoft.VisualBasic.CompilerServices;
 using System;
 using System.Collections.Generic;
 using System.Drawing;
@@ -21,17 +20,17 @@ namespace TalteLix.PDFOutput
         private List<int> nearDeskCount(float scale, RectangleF deskRect)
         {
             var result = new List<int>();
-            List<Point> m_pointList = new List<Point>();
+            List<Point> deskPoints = new List<Point>();
             List<int> areaHashes = new List<int>();
-            foreach (var current in this.catrom.ActiveRom.MapDefine.MapItem)
+            foreach (var mapItem in this.catrom.ActiveRom.MapDefine.MapItem)
             {
                 Point point = new Point();
-                point.x = (int)current.XPos;
-                point.y = (int)current.YPos;
-                m_pointList.Add(point);
+                point.x = mapItem.XPos;
+                point.y = mapItem.YPos;
+                deskPoints.Add(point);
                 // Areas are compared by the hash of their name, so booths whose blocks map to the
                 // same area name count as one group.
-                areaHashes.Add(this.catrom.ActiveRom.Info.Area.GetAreaString((int) current.BlockId, Catrom.CDRom.c_Info.c_AreaInfo.AreaStringType.LongName).GetHashCode());
+                areaHashes.Add(this.catrom.ActiveRom.Info.Area.GetAreaString(mapItem.BlockId, Catrom.CDRom.c_Info.c_AreaInfo.AreaStringType.LongName).GetHashCode());
             }
             int left;
             int top;
@@ -42,7 +41,7 @@ namespace TalteLix.PDFOutput
             int x;
             int y;
             int otherHash;
-            foreach (Point basePoint in m_pointList)
+            foreach (Point basePoint in deskPoints)
             {
                 // The window reaches (Width - 1) plus half of that on each side, using integer
                 // division: Width 3 gives 2 + 1 = 3 units, Width 4 gives 3 + 1 = 4.
@@ -50,24 +49,24 @@ namespace TalteLix.PDFOutput
                 top = basePoint.y - (this.catrom.ActiveRom.Info.Desk.Height - 1 + (this.catrom.ActiveRom.Info.Desk.Height - 1) / 2);
                 right = basePoint.x + (this.catrom.ActiveRom.Info.Desk.Width - 1 + (this.catrom.ActiveRom.Info.Desk.Width - 1) / 2);
                 bottom = basePoint.y + (this.catrom.ActiveRom.Info.Desk.Height - 1 + (this.catrom.ActiveRom.Info.Desk.Height - 1) / 2);
-                areaHash = areaHashes[m_pointList.IndexOf(basePoint)];
+                areaHash = areaHashes[deskPoints.IndexOf(basePoint)];
                 count = 0;
-                foreach (Point otherPoint in m_pointList)
+                foreach (Point otherPoint in deskPoints)
                 {
                     x = otherPoint.x;
                     y = otherPoint.y;
-                    otherHash = areaHashes[m_pointList.IndexOf(otherPoint)];
+                    otherHash = areaHashes[deskPoints.IndexOf(otherPoint)];
                     // Points are a reference type, so IndexOf matches by reference and finds each
                     // entry's own slot even when two booths share coordinates; this excludes only
                     // the booth itself, not others at the same spot.
-                    if (m_pointList.IndexOf(otherPoint) != m_pointList.IndexOf(basePoint) && otherHash == areaHash && (x >= left && y >= top && x <= right && y <= bottom))
+                    if (deskPoints.IndexOf(otherPoint) != deskPoints.IndexOf(basePoint) && otherHash == areaHash && (x >= left && y >= top && x <= right && y <= bottom))
                     {
                         count++;
                     }
                 }
                 result.Add(count);
             }
-            m_pointList.Clear();
+            deskPoints.Clear();
             return result;
         }
         /// <summary>
@@ -76,91 +75,79 @@ namespace TalteLix.PDFOutput
         /// </summary>
         private void deskLineDraw(HPdf.HPdfPage page, List<RectangleF> drawPos)
         {
-            checked
+            float lastX;
+            float lastY;
+            // Every i starts a new path, including segments already appended to an earlier
+            // one.
+            for (int i = 0; i < drawPos.Count; i++)
             {
-                float lastX;
-                float lastY;
-                // Every i starts a new path, including segments already appended to an earlier
-                // one.
-                for (int i = 0; i < drawPos.Count; i++)
+                page.MoveTo(drawPos[i].X, drawPos[i].Y);
+                page.LineTo(drawPos[i].Width, drawPos[i].Height);
+                lastX = drawPos[i].Width;
+                lastY = drawPos[i].Height;
+                // Segments whose start equals the previous end are appended to the same path,
+                // so a connected outline is stroked as one line; the first gap ends the path.
+                for (int j = i + 1; j < drawPos.Count; j++)
                 {
-                    page.MoveTo(drawPos[i].X, drawPos[i].Y);
-                    page.LineTo(drawPos[i].Width, drawPos[i].Height);
-                    lastX = drawPos[i].Width;
-                    lastY = drawPos[i].Height;
-                    // Segments whose start equals the previous end are appended to the same path,
-                    // so a connected outline is stroked as one line; the first gap ends the path.
-                    for (int j = i + 1; j < drawPos.Count; j++)
+                    if (lastX != drawPos[j].X || lastY != drawPos[j].Y)
                     {
-                        if (lastX != drawPos[j].X || lastY != drawPos[j].Y)
-                        {
-                            break;
-                        }
-                        page.LineTo(drawPos[j].Width, drawPos[j].Height);
-                        lastX = drawPos[j].Width;
-                        lastY = drawPos[j].Height;
+                        break;
                     }
-                    page.Stroke();
+                    page.LineTo(drawPos[j].Width, drawPos[j].Height);
+                    lastX = drawPos[j].Width;
+                    lastY = drawPos[j].Height;
                 }
+                page.Stroke();
             }
         }
         private bool IsWallSide(int blockId)
         {
-            checked
+            string blockString = this.catrom.ActiveRom.Info.Area.GetBlockString(blockId);
+            // Only the first area whose block list contains this block decides the result.
+            for (int i = 0; i < this.catrom.ActiveRom.Info.Area.Area.Count; i++)
             {
-                string blockString = this.catrom.ActiveRom.Info.Area.GetBlockString((int) blockId);
-                // Only the first area whose block list contains this block decides the result.
-                for (int i = 0; i < this.catrom.ActiveRom.Info.Area.Area.Count; i++)
+                if (this.catrom.ActiveRom.Info.Area.Area[i].Block.IndexOf(blockString) >= 0)
                 {
-                    if (this.catrom.ActiveRom.Info.Area.Area[i].Block.IndexOf(blockString) >= 0)
-                    {
-                        string name = this.catrom.ActiveRom.Info.Area.Area[i].Name;
-                        // The names must match exactly; any other area returns false.
-                        return name == "東123壁" || name == "東456壁" || name == "西2壁";
-                    }
+                    string name = this.catrom.ActiveRom.Info.Area.Area[i].Name;
+                    // The names must match exactly; any other area returns false.
+                    return name == "東123壁" || name == "東456壁" || name == "西2壁";
                 }
-                return false;
             }
+            return false;
         }
         private bool SearchBlockByDay(int day, sbyte blockId)
         {
-            checked
+            // The table is built on the first lookup and reused afterwards.
+            if (this.blockTable == null)
             {
-                // The table is built on the first lookup and reused afterwards.
-                if (this.blockTable == null)
-                {
-                    this.makeBlockTable();
-                }
-                // Day and blockId must be within the table bounds, so a negative blockId throws.
-                return this.blockTable[day, (int) blockId];
+                this.makeBlockTable();
             }
+            // Day and blockId must be within the table bounds, so a negative blockId throws.
+            return this.blockTable[day, blockId];
         }
         private void makeBlockTable()
         {
-            checked
+            int dayCount = this.catrom.ActiveRom.Info.Schedule.Schedule.Count;
+            int blockCount = this.catrom.ActiveRom.Info.Area.Block.Length;
+            // Rows are schedule entries and columns are blocks, so a circle's Day and BlockId
+            // must fit these sizes.
+            this.blockTable = new bool[dayCount, blockCount];
+            for (int i = 0; i < dayCount; i++)
             {
-                int count = this.catrom.ActiveRom.Info.Schedule.Schedule.Count;
-                int blockCount = this.catrom.ActiveRom.Info.Area.Block.Length;
-                // Rows are schedule entries and columns are blocks, so a circle's Day and BlockId
-                // must fit these sizes.
-                this.blockTable = new bool[count, blockCount];
-                for (int i = 0; i < count; i++)
+                for (int j = 0; j < blockCount; j++)
                 {
-                    for (int j = 0; j < blockCount; j++)
-                    {
-                        this.blockTable[i, j] = false;
-                    }
+                    this.blockTable[i, j] = false;
                 }
-                for (int i = 0; i < this.catrom.ActiveRom.Circle.Count; i++)
+            }
+            for (int i = 0; i < this.catrom.ActiveRom.Circle.Count; i++)
+            {
+                // The scan stops at the first circle with a negative day; circles after it are
+                // not marked.
+                if (this.catrom.ActiveRom.Circle[i].Day < 0)
                 {
-                    // The scan stops at the first circle with a negative day; circles after it are
-                    // not marked.
-                    if (this.catrom.ActiveRom.Circle[i].Day < 0)
-                    {
-                        break;
-                    }
-                    this.blockTable[(int) this.catrom.ActiveRom.Circle[i].Day, (int) this.catrom.ActiveRom.Circle[i].BlockId] = true;
+                    break;
                 }
+                this.blockTable[this.catrom.ActiveRom.Circle[i].Day, this.catrom.ActiveRom.Circle[i].BlockId] = true;
             }
         }
         /// <summary>
@@ -266,11 +253,11 @@ namespace TalteLix.PDFOutput
         {
             public uint otmSize;
 
-            public FormPrint.TextMetric otmTextMetrics;
+            public TextMetric otmTextMetrics;
 
             public byte otmFiller;
 
-            public FormPrint.Panose otmPanoseNumber;
+            public Panose otmPanoseNumber;
 
             public uint otmfsSelection;
 
@@ -294,7 +281,7 @@ namespace TalteLix.PDFOutput
 
             public uint otmsXHeight;
 
-            public FormPrint.Rect otmrcFontBox;
+            public Rect otmrcFontBox;
 
             public int otmMacAscent;
 
@@ -304,13 +291,13 @@ namespace TalteLix.PDFOutput
 
             public uint otmusMinimumPPEM;
 
-            public FormPrint.Point otmptSubscriptSize;
+            public Point otmptSubscriptSize;
 
-            public FormPrint.Point otmptSubscriptOffset;
+            public Point otmptSubscriptOffset;
 
-            public FormPrint.Point otmptSuperscriptSize;
+            public Point otmptSuperscriptSize;
 
-            public FormPrint.Point otmptSuperscriptOffset;
+            public Point otmptSuperscriptOffset;
 
             public uint otmsStrikeoutSize;
 
@@ -348,17 +335,17 @@ namespace TalteLix.PDFOutput
         }
         public class pageSpec
         {
-            public PointF marginLT = new PointF(10f * FormPrint.milli2point, 10f * FormPrint.milli2point);
+            public PointF marginLT = new PointF(10f * milli2point, 10f * milli2point);
 
-            public PointF marginRB = new PointF(10f * FormPrint.milli2point, 10f * FormPrint.milli2point);
-            public SizeF drawSize = default(SizeF);
-            public SizeF size = default(SizeF);
+            public PointF marginRB = new PointF(10f * milli2point, 10f * milli2point);
+            public SizeF drawSize;
+            public SizeF size;
         }
         public class printArea
         {
             public string areaName;
             public string mapName;
-            public RectangleF rect = default(RectangleF);
+            public RectangleF rect;
         }
         public class mapCirclePos
         {
@@ -369,9 +356,9 @@ namespace TalteLix.PDFOutput
             public int BlockId = -1;
             public int SpaceNo = -1;
             public int SpaceNoSub = -1;
-            public PointF Position = default(PointF);
+            public PointF Position;
         }
-        public enum PRINT_AREA : int
+        public enum PRINT_AREA
         {
             E123,
             E456,
