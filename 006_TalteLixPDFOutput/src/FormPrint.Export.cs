@@ -24,10 +24,10 @@ namespace TalteLix.PDFOutput
 				return;
 			}
 			Settings.Default.ListBoxDay = "";
-			int num = 0;
-			while (num < listBoxDay.Items.Count)
+			int i = 0;
+			while (i < listBoxDay.Items.Count)
 			{
-				if (listBoxDay.GetItemChecked(num))
+				if (listBoxDay.GetItemChecked(i))
 				{
 					Settings.Default.ListBoxDay += "1";
 				}
@@ -35,13 +35,13 @@ namespace TalteLix.PDFOutput
 				{
 					Settings.Default.ListBoxDay += "0";
 				}
-				num++;
+				i++;
 			}
 			Settings.Default.ListBoxBlock = "";
-			num = 0;
-			while (num < listBoxBlock.Items.Count)
+			i = 0;
+			while (i < listBoxBlock.Items.Count)
 			{
-				if (listBoxBlock.GetItemChecked(num))
+				if (listBoxBlock.GetItemChecked(i))
 				{
 					Settings.Default.ListBoxBlock += "1";
 				}
@@ -49,13 +49,13 @@ namespace TalteLix.PDFOutput
 				{
 					Settings.Default.ListBoxBlock += "0";
 				}
-				num++;
+				i++;
 			}
 			Settings.Default.ListViewCheckColor = "";
-			num = 0;
-			while (num < listViewCheckColor.Items.Count)
+			i = 0;
+			while (i < listViewCheckColor.Items.Count)
 			{
-				if (listViewCheckColor.Items[num].Checked)
+				if (listViewCheckColor.Items[i].Checked)
 				{
 					Settings.Default.ListViewCheckColor += "1";
 				}
@@ -63,7 +63,7 @@ namespace TalteLix.PDFOutput
 				{
 					Settings.Default.ListViewCheckColor += "0";
 				}
-				num++;
+				i++;
 			}
 			Settings.Default.GrpBoxPageAlign = Convert.ToInt32(grpBoxPageAlign.Tag);
 			Settings.Default.GrpBoxSort = Convert.ToInt32(grpBoxSort.Tag);
@@ -187,12 +187,12 @@ namespace TalteLix.PDFOutput
 			{
 				printBlankMap(preview, align);
 			}
-			string text;
+			string fileName;
 			if (preview)
 			{
-				text = Path.GetTempFileName();
-				File.Delete(text);
-				text += ".PDF";
+				fileName = Path.GetTempFileName();
+				File.Delete(fileName);
+				fileName += ".PDF";
 			}
 			else
 			{
@@ -200,36 +200,36 @@ namespace TalteLix.PDFOutput
 				{
 					return;
 				}
-				text = saveFileDialog.FileName;
+				fileName = saveFileDialog.FileName;
 			}
 			// An existing file is removed first: a preview temp file is deleted, and a chosen save
 			// target goes to the trash. A failure ends the export without saving.
-			if (File.Exists(text))
+			if (File.Exists(fileName))
 			{
 				try
 				{
 					if (preview)
 					{
-						File.Delete(text);
+						File.Delete(fileName);
 					}
 					else
 					{
-						CatRomSetup.goTrashbox(text);
+						CatRomSetup.goTrashbox(fileName);
 					}
 				}
 				catch (Exception ex)
 				{
-					MessageBox.Show("ファイル削除に失敗しました\n" + ex.Message, text, MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
+					MessageBox.Show("ファイル削除に失敗しました\n" + ex.Message, fileName, MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
 					return;
 				}
 			}
 			try
 			{
-				activePdf.SaveToFile(text);
+				activePdf.SaveToFile(fileName);
 			}
-			catch (Exception ex2)
+			catch (Exception ex)
 			{
-				MessageBox.Show("PDFファイル保存に失敗しました\n" + ex2.Message, text, MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
+				MessageBox.Show("PDFファイル保存に失敗しました\n" + ex.Message, fileName, MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
 				return;
 			}
 			if (preview)
@@ -239,12 +239,12 @@ namespace TalteLix.PDFOutput
 				// xdg-open opens it and may end before the viewer has read the file, so the file is
 				// left for FormClosing to remove. A viewer already running may take the file
 				// without a new process; then no process comes back and the file is left.
-				Process process = CatRomSetup.ShellOpen(text);
+				Process process = CatRomSetup.ShellOpen(fileName);
 				if (process == null)
 				{
 					return;
 				}
-				tempFiles.Add(process.Id, text);
+				tempFiles.Add(process.Id, fileName);
 				if (Environment.OSVersion.Platform == PlatformID.Unix)
 				{
 					return;
