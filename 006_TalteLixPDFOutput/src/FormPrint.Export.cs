@@ -258,18 +258,18 @@ namespace TalteLix.PDFOutput
 		private int printMapAndCircle(bool preview, int align)
 		{
 			HPdfPage page;
-			int num = 0;
-			// checkList is the working set for one area; it takes copies of the colour entries,
+			int pageCount = 0;
+			// workList is the working set for one area; it takes copies of the colour entries,
 			// set to the print colour and the list view's edited name.
-			CheckList checkList = new CheckList(catrom.ActiveRom.Info);
-			CheckList checkList2 = new CheckList(catrom.ActiveRom.Info);
-			checkList.Color.Clear();
+			CheckList workList = new CheckList(catrom.ActiveRom.Info);
+			CheckList areaList = new CheckList(catrom.ActiveRom.Info);
+			workList.Color.Clear();
 			for (int i = 0; i < this.checkList.Color.Count; i++)
 			{
 				// Copies, so setting Color and Comment here leaves this.checkList.Color as it is.
-				checkList.Color.Add(new CheckList.c_Color { PrintColor = this.checkList.Color[i].PrintColor, ColorNo = this.checkList.Color[i].ColorNo });
-				checkList.Color[i].Color = checkList.Color[i].PrintColor;
-				checkList.Color[i].Comment = listViewCheckColor.Items[i].Text;
+				workList.Color.Add(new CheckList.c_Color { PrintColor = this.checkList.Color[i].PrintColor, ColorNo = this.checkList.Color[i].ColorNo });
+				workList.Color[i].Color = workList.Color[i].PrintColor;
+				workList.Color[i].Comment = listViewCheckColor.Items[i].Text;
 			}
 			for (int i = 1; i <= listBoxDay.Items.Count; i++)
 			{
@@ -326,28 +326,27 @@ namespace TalteLix.PDFOutput
 						}
 						this.checkList.CircleSort();
 					}
-					string text = $"{i}日目 {printAreaRect[j].areaName} のデータを抽出中";
-					lblStatus.Text = text;
+					lblStatus.Text = $"{i}日目 {printAreaRect[j].areaName} のデータを抽出中";
 					lblStatus.Update();
-					checkList.Circle.Clear();
-					for (int num2 = 0; num2 < this.checkList.Circle.Count; num2++)
+					workList.Circle.Clear();
+					for (int checkListNo = 0; checkListNo < this.checkList.Circle.Count; checkListNo++)
 					{
-						if (((Circle)this.checkList.Circle[num2]).Day != i - 1)
+						if (((Circle)this.checkList.Circle[checkListNo]).Day != i - 1)
 						{
 							continue;
 						}
-						if (((Circle)this.checkList.Circle[num2]).CheckColor > 0)
+						if (((Circle)this.checkList.Circle[checkListNo]).CheckColor > 0)
 						{
-							if (!listViewCheckColor.Items[((Circle)this.checkList.Circle[num2]).CheckColor - 1].Checked)
+							if (!listViewCheckColor.Items[((Circle)this.checkList.Circle[checkListNo]).CheckColor - 1].Checked)
 							{
 								continue;
 							}
 						}
-						else if (((Circle)this.checkList.Circle[num2]).CheckColor != 0 || !listViewCheckColor.Items[this.checkList.Color.Count].Checked)
+						else if (((Circle)this.checkList.Circle[checkListNo]).CheckColor != 0 || !listViewCheckColor.Items[this.checkList.Color.Count].Checked)
 						{
 							continue;
 						}
-						int blockIndex = checkBlockIndex(num2, j);
+						int blockIndex = checkBlockIndex(checkListNo, j);
 						if (blockIndex < 0)
 						{
 							continue;
@@ -361,19 +360,19 @@ namespace TalteLix.PDFOutput
 							switch ((PRINT_AREA)j)
 							{
 							case PRINT_AREA.E1:
-								if (((Circle)this.checkList.Circle[num2]).SpaceNo >= 1 && ((Circle)this.checkList.Circle[num2]).SpaceNo <= 36)
+								if (((Circle)this.checkList.Circle[checkListNo]).SpaceNo >= 1 && ((Circle)this.checkList.Circle[checkListNo]).SpaceNo <= 36)
 								{
 									break;
 								}
 								continue;
 							case PRINT_AREA.E2:
-								if (((Circle)this.checkList.Circle[num2]).SpaceNo >= 37 && ((Circle)this.checkList.Circle[num2]).SpaceNo <= 52)
+								if (((Circle)this.checkList.Circle[checkListNo]).SpaceNo >= 37 && ((Circle)this.checkList.Circle[checkListNo]).SpaceNo <= 52)
 								{
 									break;
 								}
 								continue;
 							case PRINT_AREA.E3:
-								if (((Circle)this.checkList.Circle[num2]).SpaceNo >= 53 && ((Circle)this.checkList.Circle[num2]).SpaceNo <= 88)
+								if (((Circle)this.checkList.Circle[checkListNo]).SpaceNo >= 53 && ((Circle)this.checkList.Circle[checkListNo]).SpaceNo <= 88)
 								{
 									break;
 								}
@@ -384,19 +383,19 @@ namespace TalteLix.PDFOutput
 							switch ((PRINT_AREA)j)
 							{
 							case PRINT_AREA.E4:
-								if (((Circle)this.checkList.Circle[num2]).SpaceNo >= 53 && ((Circle)this.checkList.Circle[num2]).SpaceNo <= 88)
+								if (((Circle)this.checkList.Circle[checkListNo]).SpaceNo >= 53 && ((Circle)this.checkList.Circle[checkListNo]).SpaceNo <= 88)
 								{
 									break;
 								}
 								continue;
 							case PRINT_AREA.E5:
-								if (((Circle)this.checkList.Circle[num2]).SpaceNo >= 37 && ((Circle)this.checkList.Circle[num2]).SpaceNo <= 52)
+								if (((Circle)this.checkList.Circle[checkListNo]).SpaceNo >= 37 && ((Circle)this.checkList.Circle[checkListNo]).SpaceNo <= 52)
 								{
 									break;
 								}
 								continue;
 							case PRINT_AREA.E6:
-								if (((Circle)this.checkList.Circle[num2]).SpaceNo >= 1 && ((Circle)this.checkList.Circle[num2]).SpaceNo <= 36)
+								if (((Circle)this.checkList.Circle[checkListNo]).SpaceNo >= 1 && ((Circle)this.checkList.Circle[checkListNo]).SpaceNo <= 36)
 								{
 									break;
 								}
@@ -404,25 +403,25 @@ namespace TalteLix.PDFOutput
 							}
 							break;
 						}
-						checkList.Circle.Add(this.checkList.Circle[num2]);
+						workList.Circle.Add(this.checkList.Circle[checkListNo]);
 					}
-					if (checkList.Circle.Count <= 0)
+					if (workList.Circle.Count <= 0)
 					{
 						continue;
 					}
-					// checkList2 is a fixed copy of this area's booths for drawMapBase, because
-					// checkList.Circle shrinks as pages are filled.
-					checkList2.Circle.Clear();
-					checkList2.Color.Clear();
-					CheckList.c_Circle[] array = new CheckList.c_Circle[checkList.Circle.Count];
-					checkList.Circle.CopyTo(array, 0);
-					checkList2.Circle.AddRange(array);
-					CheckList.c_Color[] array2 = new CheckList.c_Color[checkList.Color.Count];
-					checkList.Color.CopyTo(array2, 0);
-					checkList2.Color.AddRange(array2);
-					DateTime now = DateTime.Now;
-					int num3 = 0;
-					int count = checkList.Circle.Count;
+					// areaList is a fixed copy of this area's booths for drawMapBase, because
+					// workList.Circle shrinks as pages are filled.
+					areaList.Circle.Clear();
+					areaList.Color.Clear();
+					CheckList.c_Circle[] circles = new CheckList.c_Circle[workList.Circle.Count];
+					workList.Circle.CopyTo(circles, 0);
+					areaList.Circle.AddRange(circles);
+					CheckList.c_Color[] colors = new CheckList.c_Color[workList.Color.Count];
+					workList.Color.CopyTo(colors, 0);
+					areaList.Color.AddRange(colors);
+					DateTime nextStatusUpdate = DateTime.Now;
+					int doneCount = 0;
+					int count = workList.Circle.Count;
 					// One area can span several pages: drawCircle returns how many booths fit on
 					// this page, those are removed from the front of the working list, and the
 					// loop repeats until a page takes all that remain.
@@ -430,18 +429,18 @@ namespace TalteLix.PDFOutput
 					{
 						// The status label is refreshed and the message queue pumped at most once
 						// a second, so the form stays responsive during long exports.
-						if (DateTime.Now > now)
+						if (DateTime.Now > nextStatusUpdate)
 						{
-							lblStatus.Text = string.Format("{0}日目 {1} のデータを作成中({2}/{3}件) 計{4}枚", i, printAreaRect[j].areaName, num3, count, num);
+							lblStatus.Text = string.Format("{0}日目 {1} のデータを作成中({2}/{3}件) 計{4}枚", i, printAreaRect[j].areaName, doneCount, count, pageCount);
 							lblStatus.Update();
 							Application.DoEvents();
-							now = DateTime.Now.AddSeconds(1.0);
+							nextStatusUpdate = DateTime.Now.AddSeconds(1.0);
 						}
 						activeArea = j;
 						page = newPage(activePdf);
 						float mapScale = getMapScale(activeArea);
 						PointF mapOffset = getMapOffset(activeArea, mapScale, align);
-						num++;
+						pageCount++;
 						writeHeader(activePdf, page, i, activeArea);
 						mapCirclePosition.Clear();
 						PointF position = default(PointF);
@@ -458,35 +457,35 @@ namespace TalteLix.PDFOutput
 							position.X += (activePage.drawSize.Width - getPageMarginWidth(activeArea)) * LeftRightRatio;
 							break;
 						}
-						int num4 = drawCircle(activePdf, page, position, mapScale, checkList);
+						int placedCount = drawCircle(activePdf, page, position, mapScale, workList);
 						// When the E456 reverse option is on, areas 1, 6, 7 and 8 draw the base
 						// map in mode 2 instead of mode 0; the same rule is used in printBlankMap.
 						if (e456Reverse && (j == 1 || j == 6 || j == 7 || j == 8))
 						{
-							drawMapBase(activePdf, page, mapOffset, mapScale, i, 2, checkList2);
+							drawMapBase(activePdf, page, mapOffset, mapScale, i, 2, areaList);
 						}
 						else
 						{
-							drawMapBase(activePdf, page, mapOffset, mapScale, i, 0, checkList2);
+							drawMapBase(activePdf, page, mapOffset, mapScale, i, 0, areaList);
 						}
 						// This check comes before the removal so the last page leaves the list as
 						// it is; a return of 0 with booths left would never end the loop.
-						if (num4 >= checkList.Circle.Count)
+						if (placedCount >= workList.Circle.Count)
 						{
 							break;
 						}
-						num3 += num4;
-						while (num4 > 0)
+						doneCount += placedCount;
+						while (placedCount > 0)
 						{
-							checkList.Circle.RemoveAt(0);
-							num4--;
+							workList.Circle.RemoveAt(0);
+							placedCount--;
 						}
 					}
 				}
 			}
-			lblStatus.Text = $"計{num}枚出力しました";
+			lblStatus.Text = $"計{pageCount}枚出力しました";
 			lblStatus.Update();
-			return num;
+			return pageCount;
 		}
 
 		/// <summary>
