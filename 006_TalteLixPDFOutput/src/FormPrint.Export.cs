@@ -331,18 +331,18 @@ namespace TalteLix.PDFOutput
 					workList.Circle.Clear();
 					for (int checkListNo = 0; checkListNo < this.checkList.Circle.Count; checkListNo++)
 					{
-						if (((Circle)this.checkList.Circle[checkListNo]).Day != i - 1)
+						if (this.checkList.Circle[checkListNo].Day != i - 1)
 						{
 							continue;
 						}
-						if (((Circle)this.checkList.Circle[checkListNo]).CheckColor > 0)
+						if (this.checkList.Circle[checkListNo].CheckColor > 0)
 						{
-							if (!listViewCheckColor.Items[((Circle)this.checkList.Circle[checkListNo]).CheckColor - 1].Checked)
+							if (!listViewCheckColor.Items[this.checkList.Circle[checkListNo].CheckColor - 1].Checked)
 							{
 								continue;
 							}
 						}
-						else if (((Circle)this.checkList.Circle[checkListNo]).CheckColor != 0 || !listViewCheckColor.Items[this.checkList.Color.Count].Checked)
+						else if (this.checkList.Circle[checkListNo].CheckColor != 0 || !listViewCheckColor.Items[this.checkList.Color.Count].Checked)
 						{
 							continue;
 						}
@@ -360,19 +360,19 @@ namespace TalteLix.PDFOutput
 							switch ((PRINT_AREA)j)
 							{
 							case PRINT_AREA.E1:
-								if (((Circle)this.checkList.Circle[checkListNo]).SpaceNo >= 1 && ((Circle)this.checkList.Circle[checkListNo]).SpaceNo <= 36)
+								if (this.checkList.Circle[checkListNo].SpaceNo >= 1 && this.checkList.Circle[checkListNo].SpaceNo <= 36)
 								{
 									break;
 								}
 								continue;
 							case PRINT_AREA.E2:
-								if (((Circle)this.checkList.Circle[checkListNo]).SpaceNo >= 37 && ((Circle)this.checkList.Circle[checkListNo]).SpaceNo <= 52)
+								if (this.checkList.Circle[checkListNo].SpaceNo >= 37 && this.checkList.Circle[checkListNo].SpaceNo <= 52)
 								{
 									break;
 								}
 								continue;
 							case PRINT_AREA.E3:
-								if (((Circle)this.checkList.Circle[checkListNo]).SpaceNo >= 53 && ((Circle)this.checkList.Circle[checkListNo]).SpaceNo <= 88)
+								if (this.checkList.Circle[checkListNo].SpaceNo >= 53 && this.checkList.Circle[checkListNo].SpaceNo <= 88)
 								{
 									break;
 								}
@@ -383,19 +383,19 @@ namespace TalteLix.PDFOutput
 							switch ((PRINT_AREA)j)
 							{
 							case PRINT_AREA.E4:
-								if (((Circle)this.checkList.Circle[checkListNo]).SpaceNo >= 53 && ((Circle)this.checkList.Circle[checkListNo]).SpaceNo <= 88)
+								if (this.checkList.Circle[checkListNo].SpaceNo >= 53 && this.checkList.Circle[checkListNo].SpaceNo <= 88)
 								{
 									break;
 								}
 								continue;
 							case PRINT_AREA.E5:
-								if (((Circle)this.checkList.Circle[checkListNo]).SpaceNo >= 37 && ((Circle)this.checkList.Circle[checkListNo]).SpaceNo <= 52)
+								if (this.checkList.Circle[checkListNo].SpaceNo >= 37 && this.checkList.Circle[checkListNo].SpaceNo <= 52)
 								{
 									break;
 								}
 								continue;
 							case PRINT_AREA.E6:
-								if (((Circle)this.checkList.Circle[checkListNo]).SpaceNo >= 1 && ((Circle)this.checkList.Circle[checkListNo]).SpaceNo <= 36)
+								if (this.checkList.Circle[checkListNo].SpaceNo >= 1 && this.checkList.Circle[checkListNo].SpaceNo <= 36)
 								{
 									break;
 								}
@@ -554,7 +554,7 @@ namespace TalteLix.PDFOutput
 		/// </summary>
 		private int getBlockIndex(int checkListNo)
 		{
-			int blockId = ((Circle)checkList.Circle[checkListNo]).BlockId;
+			int blockId = checkList.Circle[checkListNo].BlockId;
 			string blockString = catrom.ActiveRom.Info.Area.GetBlockString(blockId);
 			for (int i = 0; i < catrom.ActiveRom.Info.Area.Area.Count; i++)
 			{
