@@ -458,9 +458,9 @@ namespace TalteLix.PDFOutput
 							break;
 						}
 						int placedCount = drawCircle(activePdf, page, position, mapScale, workList);
-						// When the E456 reverse option is on, areas 1, 6, 7 and 8 draw the base
+						// When the E456 reverse option is on, areas E456, E4, E5 and E6 draw the base
 						// map in mode 2 instead of mode 0; the same rule is used in printBlankMap.
-						if (e456Reverse && (j == 1 || j == 6 || j == 7 || j == 8))
+						if (e456Reverse && ((PRINT_AREA)j == PRINT_AREA.E456 || (PRINT_AREA)j == PRINT_AREA.E4 || (PRINT_AREA)j == PRINT_AREA.E5 || (PRINT_AREA)j == PRINT_AREA.E6))
 						{
 							drawMapBase(activePdf, page, mapOffset, mapScale, i, 2, areaList);
 						}
@@ -593,10 +593,10 @@ namespace TalteLix.PDFOutput
 		private void printBlankMap(bool preview, int align)
 		{
 			HPdfPage page;
-			CheckList checkList = new CheckList(catrom.ActiveRom.Info);
-			checkList.Color.Clear();
-			checkList.Circle.Clear();
-			int num = 0;
+			CheckList emptyList = new CheckList(catrom.ActiveRom.Info);
+			emptyList.Color.Clear();
+			emptyList.Circle.Clear();
+			int pageCount = 0;
 			for (int i = 1; i <= listBoxDay.Items.Count; i++)
 			{
 				if (!listBoxDay.GetItemChecked(i - 1))
@@ -609,8 +609,8 @@ namespace TalteLix.PDFOutput
 					{
 						continue;
 					}
-					num++;
-					lblStatus.Text = $"{i}日目 {printAreaRect[j].areaName} のデータを作成中 計{num}枚";
+					pageCount++;
+					lblStatus.Text = $"{i}日目 {printAreaRect[j].areaName} のデータを作成中 計{pageCount}枚";
 					lblStatus.Update();
 					activeArea = j;
 					page = newPage(activePdf);
@@ -620,20 +620,20 @@ namespace TalteLix.PDFOutput
 					mapCirclePosition.Clear();
 					if (e456Reverse)
 					{
-						switch (j)
+						switch ((PRINT_AREA)j)
 						{
-						case 1:
-						case 6:
-						case 7:
-						case 8:
-							drawMapBase(activePdf, page, mapOffset, mapScale, i, 2, checkList);
+						case PRINT_AREA.E456:
+						case PRINT_AREA.E4:
+						case PRINT_AREA.E5:
+						case PRINT_AREA.E6:
+							drawMapBase(activePdf, page, mapOffset, mapScale, i, 2, emptyList);
 							continue;
 						}
 					}
-					drawMapBase(activePdf, page, mapOffset, mapScale, i, 0, checkList);
+					drawMapBase(activePdf, page, mapOffset, mapScale, i, 0, emptyList);
 				}
 			}
-			lblStatus.Text = $"計{num}枚出力しました";
+			lblStatus.Text = $"計{pageCount}枚出力しました";
 		}
 
 		private string getBaseFilename(int no)
