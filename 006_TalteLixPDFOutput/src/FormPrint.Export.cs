@@ -652,43 +652,43 @@ namespace TalteLix.PDFOutput
 			try
 			{
 				string baseFilename = getBaseFilename(catrom.ActiveRom.Info.No);
-				string[] array = File.ReadAllLines(baseFilename, Encoding.GetEncoding("SHIFT_JIS"));
-				for (int i = 0; i < array.Length; i++)
+				string[] lines = File.ReadAllLines(baseFilename, Encoding.GetEncoding("SHIFT_JIS"));
+				for (int i = 0; i < lines.Length; i++)
 				{
-					if (array[i][0] == '#')
+					if (lines[i][0] == '#')
 					{
 						continue;
 					}
-					string[] array2 = (array[i] + "\t\t\t\t\t\t\t\t\t\t\t").Split('\t');
+					string[] fields = (lines[i] + "\t\t\t\t\t\t\t\t\t\t\t").Split('\t');
 					mapBase item = new mapBase();
-					item.area = array2[0][0];
-					item.day = (byte)Convert.ToInt32(array2[1]);
-					item.subarea = (byte)Convert.ToInt32(array2[2]);
-					item.type = array2[3];
-					item.subtype = array2[4];
+					item.area = fields[0][0];
+					item.day = (byte)Convert.ToInt32(fields[1]);
+					item.subarea = (byte)Convert.ToInt32(fields[2]);
+					item.type = fields[3];
+					item.subtype = fields[4];
 					item.rect = default(RectangleF);
-					item.rect.X = Convert.ToSingle(array2[5]);
-					item.rect.Y = Convert.ToSingle(array2[6]);
+					item.rect.X = Convert.ToSingle(fields[5]);
+					item.rect.Y = Convert.ToSingle(fields[6]);
 					// Columns 7 and 8 hold the right and bottom edges, not a size. For example
 					// X=10 and 50 gives Width 40. An empty column gives NaN.
-					if (array2[7] == "")
+					if (fields[7] == "")
 					{
 						item.rect.Width = float.NaN;
 					}
 					else
 					{
-						item.rect.Width = Convert.ToSingle(array2[7]) - item.rect.X;
+						item.rect.Width = Convert.ToSingle(fields[7]) - item.rect.X;
 					}
-					if (array2[8] == "")
+					if (fields[8] == "")
 					{
 						item.rect.Height = float.NaN;
 					}
 					else
 					{
-						item.rect.Height = Convert.ToSingle(array2[8]) - item.rect.Y;
+						item.rect.Height = Convert.ToSingle(fields[8]) - item.rect.Y;
 					}
-					item.comment1 = array2[9];
-					item.comment2 = array2[10];
+					item.comment1 = fields[9];
+					item.comment2 = fields[10];
 					mapBaseGrapics.Add(item);
 				}
 				return true;
@@ -705,11 +705,10 @@ namespace TalteLix.PDFOutput
 		/// </summary>
 		private float getMapScale(int area)
 		{
-			float num = activePage.drawSize.Width - getPageMarginWidth(area);
-			float num2 = activePage.drawSize.Height - getPageMarginHeight(area);
-			float num3 = num / printAreaRect[area].rect.Width;
-			float num4 = num2 / printAreaRect[area].rect.Height;
-			float ratio;
+			float drawWidth = activePage.drawSize.Width - getPageMarginWidth(area);
+			float drawHeight = activePage.drawSize.Height - getPageMarginHeight(area);
+			float widthScale = drawWidth / printAreaRect[area].rect.Width;
+			float heightScale = drawHeight / printAreaRect[area].rect.Height;
 			float result;
 			switch ((PRINT_AREA)area)
 			{
@@ -717,21 +716,19 @@ namespace TalteLix.PDFOutput
 			case PRINT_AREA.E456:
 			case PRINT_AREA.W12:
 			{
-				ratio = TopBottomRatio;
-				result = num2 * ratio / printAreaRect[area].rect.Height;
-				if (result > num3)
+				result = drawHeight * TopBottomRatio / printAreaRect[area].rect.Height;
+				if (result > widthScale)
 				{
-					result = num3;
+					result = widthScale;
 				}
 				break;
 			}
 			default:
 			{
-				ratio = LeftRightRatio;
-				result = num * ratio / printAreaRect[area].rect.Width;
-				if (result > num4)
+				result = drawWidth * LeftRightRatio / printAreaRect[area].rect.Width;
+				if (result > heightScale)
 				{
-					result = num4;
+					result = heightScale;
 				}
 				break;
 			}
@@ -739,80 +736,80 @@ namespace TalteLix.PDFOutput
 			return result;
 		}
 
-		private PointF getMapOffset(int area, float scale, int type)
+		private PointF getMapOffset(int area, float scale, int align)
 		{
-			float num = activePage.drawSize.Width - getPageMarginWidth(area);
-			float num2 = activePage.drawSize.Height - getPageMarginHeight(area);
+			float drawWidth = activePage.drawSize.Width - getPageMarginWidth(area);
+			float drawHeight = activePage.drawSize.Height - getPageMarginHeight(area);
 			switch ((PRINT_AREA)area)
 			{
 			case PRINT_AREA.E123:
 			case PRINT_AREA.E456:
 			case PRINT_AREA.W12:
-				num2 *= TopBottomRatio;
+				drawHeight *= TopBottomRatio;
 				break;
 			default:
-				num *= LeftRightRatio;
+				drawWidth *= LeftRightRatio;
 				break;
 			}
-			float num3 = num - printAreaRect[area].rect.Width * scale;
-			float num4 = num2 - printAreaRect[area].rect.Height * scale;
-			PointF pointF = new PointF(0f, 0f);
-			// type is a keypad-style alignment: 1-3 left/centre/right across; 4-6 centre
+			float spareWidth = drawWidth - printAreaRect[area].rect.Width * scale;
+			float spareHeight = drawHeight - printAreaRect[area].rect.Height * scale;
+			PointF offset = new PointF(0f, 0f);
+			// align is a keypad-style alignment: 1-3 left/centre/right across; 4-6 centre
 			// vertically; 7-9 offset Y 0; others use the full spare height.
-			switch (type)
+			switch (align)
 			{
 			case 1:
 			case 4:
 			case 7:
-				pointF.X = 0f;
+				offset.X = 0f;
 				break;
 			case 2:
 			case 5:
 			case 8:
-				pointF.X = num3 / 2f;
+				offset.X = spareWidth / 2f;
 				break;
 			case 3:
 			case 6:
 			case 9:
-				pointF.X = num3;
+				offset.X = spareWidth;
 				break;
 			}
-			switch (type)
+			switch (align)
 			{
 			case 4:
 			case 5:
 			case 6:
-				pointF.Y = num4 / 2f;
+				offset.Y = spareHeight / 2f;
 				break;
 			case 7:
 			case 8:
 			case 9:
-				pointF.Y = 0f;
+				offset.Y = 0f;
 				break;
 			default:
-				pointF.Y = num4;
+				offset.Y = spareHeight;
 				break;
 			}
-			pointF.X += getPageMarginWidth(area);
-			pointF.Y += getPageMarginHeight(area);
-			pointF.X += activePage.marginLT.X;
+			offset.X += getPageMarginWidth(area);
+			offset.Y += getPageMarginHeight(area);
+			offset.X += activePage.marginLT.X;
 			// The Y base is the bottom margin, since PDF coordinates start at the bottom left.
-			pointF.Y += activePage.marginRB.Y;
-			return pointF;
+			offset.Y += activePage.marginRB.Y;
+			return offset;
 		}
 
 		private float getPageMarginHeight(int area)
 		{
-			float num = HeaderFontSize * HeadFontMargin;
+			float margin = HeaderFontSize * HeadFontMargin;
 			switch ((PRINT_AREA)area)
 			{
 			case PRINT_AREA.E123:
 			case PRINT_AREA.E456:
 			case PRINT_AREA.W12:
-				num += Settings.Default.MapFrameMargin;
+				margin += Settings.Default.MapFrameMargin;
 				break;
 			}
-			return num;
+			return margin;
 		}
 
 		private float getPageMarginWidth(int area)
