@@ -827,25 +827,25 @@ namespace TalteLix.PDFOutput
 
 		private HPdfPage newPage(HPdfDoc pdf)
 		{
-			HPdfPage hPdfPage = pdf.AddPage();
+			HPdfPage page = pdf.AddPage();
 			HPdfPageSizes size = HPdfPageSizes.HPDF_PAGE_SIZE_A4;
 			HPdfPageDirection direction = HPdfPageDirection.HPDF_PAGE_LANDSCAPE;
-			float num = 0f;
-			float num2 = 0f;
+			float shortSide = 0f;
+			float longSide = 0f;
 			// The text is "size:orientation"; only "縦" gives portrait. A6 and B6 have no preset,
 			// so explicit point sizes are set and swapped for landscape.
-			string[] array = cBoxCutSize.Text.Split(':');
-			if (array.Length != 0)
+			string[] fields = cBoxCutSize.Text.Split(':');
+			if (fields.Length != 0)
 			{
-				switch (array[0])
+				switch (fields[0])
 				{
 				case "A5":
 					size = HPdfPageSizes.HPDF_PAGE_SIZE_A5;
 					break;
 				case "A6":
 					size = HPdfPageSizes.HPDF_PAGE_SIZE_EOF;
-					num = 297.638f;
-					num2 = 419.528f;
+					shortSide = 297.638f;
+					longSide = 419.528f;
 					break;
 				case "B4":
 					size = HPdfPageSizes.HPDF_PAGE_SIZE_B4;
@@ -855,8 +855,8 @@ namespace TalteLix.PDFOutput
 					break;
 				case "B6":
 					size = HPdfPageSizes.HPDF_PAGE_SIZE_EOF;
-					num = 354.3305f;
-					num2 = 498.898f;
+					shortSide = 354.3305f;
+					longSide = 498.898f;
 					break;
 				case "A3":
 					size = HPdfPageSizes.HPDF_PAGE_SIZE_A3;
@@ -870,7 +870,7 @@ namespace TalteLix.PDFOutput
 			{
 				size = HPdfPageSizes.HPDF_PAGE_SIZE_A4;
 			}
-			if (array.Length >= 2 && array[1] == "縦")
+			if (fields.Length >= 2 && fields[1] == "縦")
 			{
 				direction = HPdfPageDirection.HPDF_PAGE_PORTRAIT;
 			}
@@ -880,41 +880,41 @@ namespace TalteLix.PDFOutput
 			}
 			if (size != HPdfPageSizes.HPDF_PAGE_SIZE_EOF)
 			{
-				hPdfPage.SetSize(size, direction);
+				page.SetSize(size, direction);
 			}
 			else if (direction == HPdfPageDirection.HPDF_PAGE_PORTRAIT)
 			{
-				hPdfPage.SetWidth(num);
-				hPdfPage.SetHeight(num2);
+				page.SetWidth(shortSide);
+				page.SetHeight(longSide);
 			}
 			else
 			{
-				hPdfPage.SetWidth(num2);
-				hPdfPage.SetHeight(num);
+				page.SetWidth(longSide);
+				page.SetHeight(shortSide);
 			}
 			// The fonts are fetched again on every page so a font picked in the dialog is used;
 			// the V encoding is the vertical variant.
-			defaultFont = pdf.GetFont(defaultFontName, "90msp-RKSJ-H");
+			defaultFont = pdf.GetFont(defaultFontName, CMapH);
 			defaultFontV = pdf.GetFont(defaultFontName, "90ms-RKSJ-V");
-			hPdfPage.SetFontAndSize(defaultFont, 10f);
+			page.SetFontAndSize(defaultFont, 10f);
 			if (Settings.Default.LineJoinHiQuality)
 			{
-				hPdfPage.SetLineJoin(HPdfLineJoin.HPDF_ROUND_JOIN);
-				hPdfPage.SetLineCap(HPdfLineCap.HPDF_ROUND_END);
+				page.SetLineJoin(HPdfLineJoin.HPDF_ROUND_JOIN);
+				page.SetLineCap(HPdfLineCap.HPDF_ROUND_END);
 			}
 			activePage.marginLT.Y = Settings.Default.上余白mm * milli2point;
 			activePage.marginRB.Y = Settings.Default.下余白mm * milli2point;
 			activePage.marginLT.X = Settings.Default.左余白mm * milli2point;
 			activePage.marginRB.X = Settings.Default.右余白mm * milli2point;
-			activePage.size.Width = hPdfPage.GetWidth();
-			activePage.size.Height = hPdfPage.GetHeight();
-			activePage.drawSize.Width = hPdfPage.GetWidth();
+			activePage.size.Width = page.GetWidth();
+			activePage.size.Height = page.GetHeight();
+			activePage.drawSize.Width = page.GetWidth();
 			// drawSize is the page size minus the margins, for example A4 landscape 841.89 wide
 			// minus 10 mm + 10 mm (28.35 + 28.35 points) gives 785.2.
 			activePage.drawSize.Width -= activePage.marginLT.X + activePage.marginRB.X;
-			activePage.drawSize.Height = hPdfPage.GetHeight();
+			activePage.drawSize.Height = page.GetHeight();
 			activePage.drawSize.Height -= activePage.marginLT.Y + activePage.marginRB.Y;
-			return hPdfPage;
+			return page;
 		}
 	}
 }
