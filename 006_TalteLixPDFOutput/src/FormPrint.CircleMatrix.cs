@@ -19,14 +19,10 @@ namespace TalteLix.PDFOutput
         private void writeHeader(HPdfDoc pdf, HPdfPage page, int day, int area)
         {
             activePdf.SetInfoAttr(HPdfInfoType.HPDF_INFO_CREATOR, "TalteLix");
-            string str = Path.GetFileName(Application.ProductName) + " " + Application.ProductVersion;
-            activePdf.SetInfoAttr(HPdfInfoType.HPDF_INFO_AUTHOR, str);
-            str = catrom.ActiveRom.Info.Name + " マップ";
-            activePdf.SetInfoAttr(HPdfInfoType.HPDF_INFO_TITLE, str);
-            str = printAreaRect[area].areaName;
-            activePdf.SetInfoAttr(HPdfInfoType.HPDF_INFO_SUBJECT, str);
-            str = Environment.UserName;
-            activePdf.SetInfoAttr(HPdfInfoType.HPDF_INFO_PRODUCER, str);
+            activePdf.SetInfoAttr(HPdfInfoType.HPDF_INFO_AUTHOR, Path.GetFileName(Application.ProductName) + " " + Application.ProductVersion);
+            activePdf.SetInfoAttr(HPdfInfoType.HPDF_INFO_TITLE, catrom.ActiveRom.Info.Name + " マップ");
+            activePdf.SetInfoAttr(HPdfInfoType.HPDF_INFO_SUBJECT, printAreaRect[area].areaName);
+            activePdf.SetInfoAttr(HPdfInfoType.HPDF_INFO_PRODUCER, Environment.UserName);
             DateTime now = DateTime.Now;
             HPdfDate date = new HPdfDate();
             date.year = now.Year;
@@ -45,10 +41,10 @@ namespace TalteLix.PDFOutput
             y -= HeaderFontSize;
 
             // day is 1-based, so the schedule is indexed with day - 1.
-            str = catrom.ActiveRom.Info.Name + "   " + string.Format("{0}日目({1:M/d dddd})", day, catrom.ActiveRom.Info.Schedule.Schedule[day - 1].Date) + "   " + printAreaRect[area].areaName;
+            string headerText = catrom.ActiveRom.Info.Name + "   " + string.Format("{0}日目({1:M/d dddd})", day, catrom.ActiveRom.Info.Schedule.Schedule[day - 1].Date) + "   " + printAreaRect[area].areaName;
             page.BeginText();
             page.SetFontAndSize(defaultFont, HeaderFontSize);
-            page.TextOut(x, y, str);
+            page.TextOut(x, y, headerText);
             page.EndText();
 
             if (!chkBoxColorNotes.Checked)
@@ -56,14 +52,14 @@ namespace TalteLix.PDFOutput
                 return;
             }
 
-            float num4 = 10f;
+            float legendFontSize = 10f;
             // The legend starts after the header text plus two full-width spaces, on a 10-point
             // line at the top margin.
-            x += page.TextWidth(str + "　　");
+            x += page.TextWidth(headerText + "　　");
             y = activePage.drawSize.Height + activePage.marginLT.Y;
-            y -= num4;
-            page.SetFontAndSize(defaultFont, num4);
-            bool flag = false;
+            y -= legendFontSize;
+            page.SetFontAndSize(defaultFont, legendFontSize);
+            bool needSeparator = false;
             // The list view has one item per checkList.Color entry once a checklist is read and
             // none before that, so a blank map without a checklist gets no legend entries.
             for (int i = 0; i < checkList.Color.Count && i < listViewCheckColor.Items.Count; i++)
@@ -71,13 +67,13 @@ namespace TalteLix.PDFOutput
                 if (listViewCheckColor.Items[i].Checked)
                 {
                     // The separator is only written between entries, never before the first one.
-                    if (flag)
+                    if (needSeparator)
                     {
                         x = writeLegendText(page, " | ", System.Drawing.Color.Black, x, y);
                     }
                     else
                     {
-                        flag = true;
+                        needSeparator = true;
                     }
                     x = writeLegendText(page, "■", System.Drawing.Color.FromArgb(0xff, System.Drawing.Color.FromArgb(checkList.Color[i].PrintColor)), x, y);
                     x = writeLegendText(page, ":" + listViewCheckColor.Items[i].Text, System.Drawing.Color.Black, x, y);
