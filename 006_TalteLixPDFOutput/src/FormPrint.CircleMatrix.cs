@@ -127,17 +127,17 @@ namespace TalteLix.PDFOutput
 
         private void setColorFill(HPdfPage page, System.Drawing.Color col)
         {
-            float r = ((float)col.R) / 255f;
-            float g = ((float)col.G) / 255f;
-            float b = ((float)col.B) / 255f;
+            float r = col.R / 255f;
+            float g = col.G / 255f;
+            float b = col.B / 255f;
             page.SetRGBFill(r, g, b);
         }
 
         private void setColorStroke(HPdfPage page, System.Drawing.Color col)
         {
-            float r = ((float)col.R) / 255f;
-            float g = ((float)col.G) / 255f;
-            float b = ((float)col.B) / 255f;
+            float r = col.R / 255f;
+            float g = col.G / 255f;
+            float b = col.B / 255f;
             page.SetRGBStroke(r, g, b);
         }
 
@@ -340,8 +340,8 @@ namespace TalteLix.PDFOutput
         /// </summary>
         private int drawCircleMatrix(HPdfDoc pdf, HPdfPage page, RectangleF baseRect, Size count, int iconSize, CheckList outChkList)
         {
-            float num = baseRect.Width / ((float)count.Width);
-            float num2 = baseRect.Height / ((float)count.Height);
+            float num = baseRect.Width / count.Width;
+            float num2 = baseRect.Height / count.Height;
             float scale = 1f;
             RectangleF tf = new RectangleF(0f, 0f, num, num2);
             RectangleF tf2 = new RectangleF(0f, 0f, num, num2);
@@ -760,7 +760,7 @@ namespace TalteLix.PDFOutput
                 return;
             }
             float num2 = 1f;
-            SizeF size = (SizeF)catrom.ActiveRom.Info.Cut.CutSize;
+            SizeF size = catrom.ActiveRom.Info.Cut.CutSize;
             // num2 is a 1-point inset scaled by the cell-to-cut height ratio, and num3 is the
             // final scale used for the image and for the title overlay.
             float num3 = tf2.Height / size.Height;
@@ -770,7 +770,7 @@ namespace TalteLix.PDFOutput
             size.Width *= num3;
             if (size.Width > tf2.Width)
             {
-                size = (SizeF)catrom.ActiveRom.Info.Cut.CutSize;
+                size = catrom.ActiveRom.Info.Cut.CutSize;
                 num3 = (tf2.Width - (num2 * 2f)) / size.Width;
                 size.Width = tf2.Width - (num2 * 2f);
                 size.Height *= num3;
