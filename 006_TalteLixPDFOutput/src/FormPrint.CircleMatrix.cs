@@ -147,25 +147,25 @@ namespace TalteLix.PDFOutput
         /// </summary>
         private static RectangleF GetMapRect(RectangleF drawRect, float scale, PointF viewPoint)
         {
-            RectangleF tf = new RectangleF
+            RectangleF mapRect = new RectangleF
             {
                 X = drawRect.X,
                 Y = drawRect.Y,
                 Width = drawRect.Width,
                 Height = drawRect.Height
             };
-            tf.X -= viewPoint.X;
-            tf.Y -= viewPoint.Y;
-            tf.X *= scale;
-            tf.Y *= scale;
-            tf.Width *= scale;
-            tf.Height *= scale;
-            return tf;
+            mapRect.X -= viewPoint.X;
+            mapRect.Y -= viewPoint.Y;
+            mapRect.X *= scale;
+            mapRect.Y *= scale;
+            mapRect.Width *= scale;
+            mapRect.Height *= scale;
+            return mapRect;
         }
 
         private RectangleF GetPageRect(RectangleF objRect, RectangleF drawRect)
         {
-            RectangleF tf = new RectangleF
+            RectangleF pageRect = new RectangleF
             {
                 X = objRect.X,
                 Y = objRect.Y,
@@ -174,12 +174,12 @@ namespace TalteLix.PDFOutput
             };
             // Maps a top-down rectangle into PDF bottom-up space: y is mirrored about the page
             // middle and the height is made negative, then the result is shifted by drawRect.
-            tf.Y = (activePage.size.Height / 2f) - tf.Y;
-            tf.Y += activePage.size.Height / 2f;
-            tf.Height = -tf.Height;
-            tf.X += drawRect.X;
-            tf.Y -= activePage.size.Height - (drawRect.Y + drawRect.Height);
-            return tf;
+            pageRect.Y = (activePage.size.Height / 2f) - pageRect.Y;
+            pageRect.Y += activePage.size.Height / 2f;
+            pageRect.Height = -pageRect.Height;
+            pageRect.X += drawRect.X;
+            pageRect.Y -= activePage.size.Height - (drawRect.Y + drawRect.Height);
+            return pageRect;
         }
 
         /// <summary>
@@ -191,73 +191,73 @@ namespace TalteLix.PDFOutput
         {
             int cutSize = pdfCircleDef[cBoxCutSize.Text].cutSize;
             page.GSave();
-            RectangleF tf = new RectangleF();
-            tf.X = offset.X;
-            tf.Y = offset.Y;
-            string size = "";
+            RectangleF listRect = new RectangleF();
+            listRect.X = offset.X;
+            listRect.Y = offset.Y;
+            string matrixSpec = "";
             switch ((PRINT_AREA)activeArea)
             {
                 case PRINT_AREA.E123:
                 case PRINT_AREA.E456:
                 case PRINT_AREA.W12:
-                    tf.Width = activePage.drawSize.Width;
-                    tf.Height = (activePage.size.Height - offset.Y) - activePage.marginLT.Y;
+                    listRect.Width = activePage.drawSize.Width;
+                    listRect.Height = (activePage.size.Height - offset.Y) - activePage.marginLT.Y;
                     // cutSize 0 means text columns without images; 1 and 3 are picked explicitly,
                     // and 2 or any other value falls back to the M setting.
                     switch (cutSize)
                     {
                         case 0:
-                            size = Properties.Settings.Default.UnderMatrixNone;
+                            matrixSpec = Properties.Settings.Default.UnderMatrixNone;
                             break;
 
                         case 1:
-                            size = Properties.Settings.Default.UnderMatrixCutL;
+                            matrixSpec = Properties.Settings.Default.UnderMatrixCutL;
                             break;
 
                         default:
-                            size = Properties.Settings.Default.UnderMatrixCutM;
+                            matrixSpec = Properties.Settings.Default.UnderMatrixCutM;
                             break;
 
                         case 3:
-                            size = Properties.Settings.Default.UnderMatrixCutS;
+                            matrixSpec = Properties.Settings.Default.UnderMatrixCutS;
                             break;
                     }
                     break;
 
                 default:
-                    tf.Width = activePage.drawSize.Width * (1f - LeftRightRatio);
-                    tf.Width -= getPageMarginWidth(activeArea);
-                    tf.Height = activePage.drawSize.Height;
-                    tf.Height -= getPageMarginHeight(activeArea);
+                    listRect.Width = activePage.drawSize.Width * (1f - LeftRightRatio);
+                    listRect.Width -= getPageMarginWidth(activeArea);
+                    listRect.Height = activePage.drawSize.Height;
+                    listRect.Height -= getPageMarginHeight(activeArea);
                     switch (cutSize)
                     {
                         case 0:
-                            size = Properties.Settings.Default.RightMatrixNone;
+                            matrixSpec = Properties.Settings.Default.RightMatrixNone;
                             break;
 
                         case 1:
-                            size = Properties.Settings.Default.RightMatrixCutL;
+                            matrixSpec = Properties.Settings.Default.RightMatrixCutL;
                             break;
 
                         default:
-                            size = Properties.Settings.Default.RightMatrixCutM;
+                            matrixSpec = Properties.Settings.Default.RightMatrixCutM;
                             break;
 
                         case 3:
-                            size = Properties.Settings.Default.RightMatrixCutS;
+                            matrixSpec = Properties.Settings.Default.RightMatrixCutS;
                             break;
                     }
                     break;
             }
-            Size matrixSize = getMatrixSize(size);
-            RectangleF baseRect = new RectangleF(tf.X, tf.Y, tf.Width, tf.Height);
-            // tf is flipped to PDF coordinates here but is not used again; drawCircleMatrix gets
+            Size matrixSize = getMatrixSize(matrixSpec);
+            RectangleF baseRect = new RectangleF(listRect.X, listRect.Y, listRect.Width, listRect.Height);
+            // listRect is flipped to PDF coordinates here but is not used again; drawCircleMatrix gets
             // baseRect in top-down coordinates.
-            tf.Y = activePage.size.Height - tf.Y;
-            tf.Y -= tf.Height;
-            int num3 = drawCircleMatrix(pdf, page, baseRect, matrixSize, cutSize, outChkList);
+            listRect.Y = activePage.size.Height - listRect.Y;
+            listRect.Y -= listRect.Height;
+            int placedCount = drawCircleMatrix(pdf, page, baseRect, matrixSize, cutSize, outChkList);
             page.GRestore();
-            return num3;
+            return placedCount;
         }
 
         /// <summary>
@@ -266,12 +266,12 @@ namespace TalteLix.PDFOutput
         /// </summary>
         private string getPaperSize(string strvalue)
         {
-            string[] strArray;
-            string str3;
+            string[] fields;
+            string key;
             try
             {
-                strArray = strvalue.Split(new char[] { ':' });
-                str3 = (strArray[0] + ":" + strArray[1] + ":").Trim();
+                fields = strvalue.Split(new char[] { ':' });
+                key = (fields[0] + ":" + fields[1] + ":").Trim();
             }
             catch (Exception exception)
             {
@@ -279,9 +279,9 @@ namespace TalteLix.PDFOutput
                 // Environment.Exit ends the process here, so the fallback value after it is never
                 // returned.
                 Environment.Exit(-1);
-                str3 = "5:5:";
+                key = "5:5:";
             }
-            return str3;
+            return key;
         }
 
         /// <summary>
@@ -291,46 +291,46 @@ namespace TalteLix.PDFOutput
         /// </summary>
         private Size getMatrixSize(string matstr)
         {
-            string[] strArray;
-            string str3;
-            Size mingiSize;
-            string[] strArray2;
-            strArray = matstr.Split(new char[] { ';' });
-            str3 = getPaperSize(cBoxCutSize.Items[cBoxCutSize.SelectedIndex].ToString());
-            str3 = str3.Trim();
+            string[] entries;
+            string selectedKey;
+            Size matrixSize;
+            string[] dims;
+            entries = matstr.Split(new char[] { ';' });
+            selectedKey = getPaperSize(cBoxCutSize.Items[cBoxCutSize.SelectedIndex].ToString());
+            selectedKey = selectedKey.Trim();
             string paperSize = "";
-            mingiSize = new Size(5, 5);
-            foreach (string str4 in strArray)
+            matrixSize = new Size(5, 5);
+            foreach (string entry in entries)
             {
-                paperSize = getPaperSize(str4);
-                if (paperSize != str3)
+                paperSize = getPaperSize(entry);
+                if (paperSize != selectedKey)
                 {
                     continue;
                 }
                 try
                 {
-                    strArray2 = str4.Split(new char[] { ':' });
-                    strArray2 = strArray2[2].Split(new char[] { ',' });
+                    dims = entry.Split(new char[] { ':' });
+                    dims = dims[2].Split(new char[] { ',' });
                     // Convert.ToSByte limits each grid dimension to -128..127 and throws past that
                     // range, which is reported as a definition error.
-                    mingiSize.Width = Convert.ToSByte(strArray2[0]);
-                    mingiSize.Height = Convert.ToSByte(strArray2[1]);
+                    matrixSize.Width = Convert.ToSByte(dims[0]);
+                    matrixSize.Height = Convert.ToSByte(dims[1]);
                 }
                 catch (Exception exception)
                 {
-                    MessageBox.Show("定義ファイル(PdfCircle.xml)に誤りがあります : " + str4 + "\n\n" + exception.Message, "getMatrixSizeエラー", MessageBoxButtons.OK, MessageBoxIcon.Hand);
+                    MessageBox.Show("定義ファイル(PdfCircle.xml)に誤りがあります : " + entry + "\n\n" + exception.Message, "getMatrixSizeエラー", MessageBoxButtons.OK, MessageBoxIcon.Hand);
                     Environment.Exit(-1);
                 }
                 break;
             }
             // When nothing matches, paperSize holds the last entry's key (or "" for an empty
             // list), so this check reports the missing definition and exits.
-            if (paperSize != str3)
+            if (paperSize != selectedKey)
             {
-                MessageBox.Show("定義ファイル(PdfCircle.xml)に誤りがあります : [" + str3 + "]の定義なし", "getMatrixSizeエラー", MessageBoxButtons.OK, MessageBoxIcon.Hand);
+                MessageBox.Show("定義ファイル(PdfCircle.xml)に誤りがあります : [" + selectedKey + "]の定義なし", "getMatrixSizeエラー", MessageBoxButtons.OK, MessageBoxIcon.Hand);
                 Environment.Exit(-1);
             }
-            return mingiSize;
+            return matrixSize;
         }
 
         /// <summary>
