@@ -340,20 +340,20 @@ namespace TalteLix.PDFOutput
         /// </summary>
         private int drawCircleMatrix(HPdfDoc pdf, HPdfPage page, RectangleF baseRect, Size count, int iconSize, CheckList outChkList)
         {
-            float num = baseRect.Width / count.Width;
-            float num2 = baseRect.Height / count.Height;
+            float cellWidth = baseRect.Width / count.Width;
+            float cellHeight = baseRect.Height / count.Height;
             float scale = 1f;
-            RectangleF tf = new RectangleF(0f, 0f, num, num2);
-            RectangleF tf2 = new RectangleF(0f, 0f, num, num2);
+            RectangleF cellOffset = new RectangleF(0f, 0f, cellWidth, cellHeight);
+            RectangleF cellRect = new RectangleF(0f, 0f, cellWidth, cellHeight);
             // XYOrder holds one character per area. '1'-'4' fill rows across before moving down,
             // and the others fill columns first; the digit also picks which axes are reversed.
             char order = Properties.Settings.Default.XYOrder[activeArea];
-            int num12 = 0;
-            int num13 = -1;
+            int breakMode = 0;
+            int breakKey = -1;
             int outerCount;
             int innerCount;
-            int num9;
-            int num10;
+            int column;
+            int row;
             switch (order)
             {
                 case '1':
@@ -374,138 +374,136 @@ namespace TalteLix.PDFOutput
             // set last.
             if (chkBoxBlockBreak.Enabled && chkBoxBlockBreak.Checked)
             {
-                num12 = 1;
+                breakMode = 1;
                 // Circle[0] is read without a count check, so the list must hold at least one
                 // entry when a break mode is on.
-                num13 = outChkList.Circle[0].BlockId;
+                breakKey = outChkList.Circle[0].BlockId;
             }
             if (chkBoxColorBreak.Enabled && chkBoxColorBreak.Checked)
             {
-                num12 = 2;
-                num13 = outChkList.Circle[0].CheckColor;
+                breakMode = 2;
+                breakKey = outChkList.Circle[0].CheckColor;
             }
             int index = 0;
-            int num7 = 0;
 
-            // num9 is the column and num10 the row after XYOrder is applied; case '6' and any
+            // column and row are the cell position after XYOrder is applied; case '6' and any
             // unknown character fall through to the default mapping.
             for (int outer = 0; outer < outerCount; outer++)
             {
                 for (int inner = 0; inner < innerCount; inner++)
                 {
-                    int num16 = index;
                     switch (Properties.Settings.Default.XYOrder[activeArea])
                     {
                         case '1':
-                            num9 = inner;
-                            num10 = outer;
+                            column = inner;
+                            row = outer;
                             break;
                         case '2':
-                            num9 = inner;
-                            num10 = (outerCount - outer) - 1;
+                            column = inner;
+                            row = (outerCount - outer) - 1;
                             break;
                         case '3':
-                            num9 = (innerCount - inner) - 1;
-                            num10 = outer;
+                            column = (innerCount - inner) - 1;
+                            row = outer;
                             break;
                         case '4':
-                            num9 = (innerCount - inner) - 1;
-                            num10 = (outerCount - outer) - 1;
+                            column = (innerCount - inner) - 1;
+                            row = (outerCount - outer) - 1;
                             break;
                         case '5':
-                            num9 = outer;
-                            num10 = inner;
+                            column = outer;
+                            row = inner;
                             break;
                         case '7':
-                            num9 = outer;
-                            num10 = (innerCount - inner) - 1;
+                            column = outer;
+                            row = (innerCount - inner) - 1;
                             break;
                         case '8':
-                            num9 = (outerCount - outer) - 1;
-                            num10 = (innerCount - inner) - 1;
+                            column = (outerCount - outer) - 1;
+                            row = (innerCount - inner) - 1;
                             break;
                         default:
-                            num9 = (outerCount - outer) - 1;
-                            num10 = inner;
+                            column = (outerCount - outer) - 1;
+                            row = inner;
                             break;
                     }
-                    tf.Y = num10 * num2;
+                    cellOffset.Y = row * cellHeight;
                     int id;
                     // Row 0 in text mode (iconSize 0) is always the column header, so it never
                     // takes an exhibitor and index does not move on.
-                    if ((num10 == 0) && (iconSize == 0))
+                    if ((row == 0) && (iconSize == 0))
                     {
                         id = -1;
                     }
-                    else if (((index >= outChkList.Circle.Count) || (num16 < 0)) || 
-                        ((num12 == 1) && (num13 != outChkList.Circle[num16].BlockId)) || 
-                        ((num12 == 2) && (num13 != outChkList.Circle[num16].CheckColor)))
+                    else if (((index >= outChkList.Circle.Count) || (index < 0)) || 
+                        ((breakMode == 1) && (breakKey != outChkList.Circle[index].BlockId)) || 
+                        ((breakMode == 2) && (breakKey != outChkList.Circle[index].CheckColor)))
                     {
                         id = -1;
                     }
                     else
                     {
-                        id = outChkList.Circle[num16].Id;
+                        id = outChkList.Circle[index].Id;
                         if (chkBoxEquality.Checked)
                         {
-                            int num17 = count.Width * count.Height;
+                            int pageCapacity = count.Width * count.Height;
                             if (iconSize == 0)
                             {
                                 // In text mode row 0 of each column is the header row, so one cell
                                 // per column holds no exhibitor and is taken out of the capacity.
-                                num17 -= count.Width;
+                                pageCapacity -= count.Width;
                             }
-                            // Even spread: num18 is the number of pages needed at full capacity
-                            // and num19 the number of cells used per page. For example, 25
+                            // Even spread: pageCount is the number of pages needed at full capacity
+                            // and perPage the number of cells used per page. For example, 25
                             // exhibitors with 20 cells per page gives 2 pages and 13 cells per
                             // page, so the last page is not left nearly empty.
-                            int num18 = ((outChkList.Circle.Count + num17) - 1) / num17;
-                            int num19 = ((outChkList.Circle.Count + num18) - 1) / num18;
-                            // With even spread on, cells past num19 stay blank even when
+                            int pageCount = ((outChkList.Circle.Count + pageCapacity) - 1) / pageCapacity;
+                            int perPage = ((outChkList.Circle.Count + pageCount) - 1) / pageCount;
+                            // With even spread on, cells past perPage stay blank even when
                             // exhibitors are left, which makes the next page start earlier.
-                            if (index >= num19)
+                            if (index >= perPage)
                             {
                                 id = -1;
                             }
                         }
                     }
-                    tf.X = num9 * num;
-                    tf2.X = tf.X + baseRect.X;
-                    tf2.Y = tf.Y + baseRect.Y;
+                    cellOffset.X = column * cellWidth;
+                    cellRect.X = cellOffset.X + baseRect.X;
+                    cellRect.Y = cellOffset.Y + baseRect.Y;
                     // PDF y grows upward from the bottom of the page, so the top-down cell offset
                     // is flipped against the page height, then the cell height is subtracted to
                     // get the lower-left corner.
-                    tf2.Y = activePage.size.Height - tf2.Y;
-                    tf2.Y -= tf2.Height;
+                    cellRect.Y = activePage.size.Height - cellRect.Y;
+                    cellRect.Y -= cellRect.Height;
                     page.GSave();
                     // In text mode every even row, header included, gets a grey band so alternate
                     // rows can be told apart. The header is darker, and other rows are banded only
                     // if they will also get a frame.
-                    if ((iconSize == 0) && ((num10 % 2) == 0))
+                    if ((iconSize == 0) && ((row % 2) == 0))
                     {
-                        if (num10 == 0)
+                        if (row == 0)
                         {
-                            pdfFill(page, System.Drawing.Color.Gray, tf2.X, tf2.Y, tf2.Width, tf2.Height);
+                            pdfFill(page, System.Drawing.Color.Gray, cellRect.X, cellRect.Y, cellRect.Width, cellRect.Height);
                         }
                         else if (Properties.Settings.Default.BlankFrame || (id >= 0))
                         {
-                            pdfFill(page, System.Drawing.Color.LightGray, tf2.X, tf2.Y, tf2.Width, tf2.Height);
+                            pdfFill(page, System.Drawing.Color.LightGray, cellRect.X, cellRect.Y, cellRect.Width, cellRect.Height);
                         }
                     }
-                    bool flag = false;
+                    bool framed = false;
                     if (Properties.Settings.Default.BlankFrame || (id >= 0))
                     {
-                        flag = true;
+                        framed = true;
                         page.SetLineWidth(0.5f);
                         page.SetDash(null, 0);
                         setColorStroke(page, System.Drawing.Color.Black);
-                        page.Rectangle(tf2.X, tf2.Y, tf2.Width, tf2.Height);
+                        page.Rectangle(cellRect.X, cellRect.Y, cellRect.Width, cellRect.Height);
                     }
                     if (id < 0)
                     {
                         if (iconSize == 0)
                         {
-                            if (flag)
+                            if (framed)
                             {
                                 // Clip comes before Stroke so the rectangle path set above both
                                 // limits the cell text and is drawn as the frame. Clip only takes
@@ -513,18 +511,18 @@ namespace TalteLix.PDFOutput
                                 page.Clip();
                                 page.Stroke();
                             }
-                            if (num10 == 0)
+                            if (row == 0)
                             {
                                 // int.MaxValue is the id that drawCircleDetail treats as header,
                                 // and -1 is an empty framed cell.
-                                drawCircleDetail(pdf, page, scale, tf2, outChkList, int.MaxValue, num16);
+                                drawCircleDetail(pdf, page, scale, cellRect, outChkList, int.MaxValue, index);
                             }
                             else if (Properties.Settings.Default.BlankFrame || (id >= 0))
                             {
-                                drawCircleDetail(pdf, page, scale, tf2, outChkList, -1, num16);
+                                drawCircleDetail(pdf, page, scale, cellRect, outChkList, -1, index);
                             }
                         }
-                        else if (flag)
+                        else if (framed)
                         {
                             page.Stroke();
                         }
@@ -538,11 +536,11 @@ namespace TalteLix.PDFOutput
                         page.Stroke();
                         if (iconSize == 0)
                         {
-                            drawCircleDetail(pdf, page, scale, tf2, outChkList, id, num16);
+                            drawCircleDetail(pdf, page, scale, cellRect, outChkList, id, index);
                         }
                         else
                         {
-                            drawCircleData(pdf, page, scale, tf2, outChkList, id, iconSize);
+                            drawCircleData(pdf, page, scale, cellRect, outChkList, id, iconSize);
                         }
                         page.GRestore();
                         // The cell centre on the left edge (text) or its lower-left area (image)
@@ -550,10 +548,10 @@ namespace TalteLix.PDFOutput
                         // exhibitor landed through findMapCirclePos.
                         mapCirclePos item = new mapCirclePos
                         {
-                            Day = outChkList.Circle[num16].Day,
-                            BlockId = outChkList.Circle[num16].BlockId,
-                            SpaceNo = outChkList.Circle[num16].SpaceNo,
-                            SpaceNoSub = outChkList.Circle[num16].SpaceNoSub
+                            Day = outChkList.Circle[index].Day,
+                            BlockId = outChkList.Circle[index].BlockId,
+                            SpaceNo = outChkList.Circle[index].SpaceNo,
+                            SpaceNoSub = outChkList.Circle[index].SpaceNoSub
                         };
                         if (iconSize == 0)
                         {
@@ -564,12 +562,12 @@ namespace TalteLix.PDFOutput
                                 case PRINT_AREA.W12:
                                     // Text-mode cells in the full-width areas are offset 23 points
                                     // to the right, past the number column.
-                                    item.Position = new System.Drawing.PointF(tf2.X + 23f, tf2.Y + (tf2.Height / 2f));
+                                    item.Position = new System.Drawing.PointF(cellRect.X + 23f, cellRect.Y + (cellRect.Height / 2f));
                                     mapCirclePosition.Add(item);
                                     break;
                                 
                                 default:
-                                    item.Position = new System.Drawing.PointF(tf2.X, tf2.Y + (tf2.Height / 2f));
+                                    item.Position = new System.Drawing.PointF(cellRect.X, cellRect.Y + (cellRect.Height / 2f));
                                     mapCirclePosition.Add(item);
                                     break;
                             }
@@ -579,11 +577,11 @@ namespace TalteLix.PDFOutput
                             case PRINT_AREA.E123:
                             case PRINT_AREA.E456:
                             case PRINT_AREA.W12:
-                                item.Position = new System.Drawing.PointF(tf2.X + (tf2.Width / 10f), tf2.Y + (tf2.Height * 0.9f));
+                                item.Position = new System.Drawing.PointF(cellRect.X + (cellRect.Width / 10f), cellRect.Y + (cellRect.Height * 0.9f));
                                 mapCirclePosition.Add(item);
                                 break;
                             default:
-                                item.Position = new System.Drawing.PointF(tf2.X + (tf2.Width / 10f), tf2.Y + (tf2.Height * 0.9f));
+                                item.Position = new System.Drawing.PointF(cellRect.X + (cellRect.Width / 10f), cellRect.Y + (cellRect.Height * 0.9f));
                                 mapCirclePosition.Add(item);
                                 break;
                         }
@@ -594,7 +592,6 @@ namespace TalteLix.PDFOutput
                     {
                         index++;
                     }
-                    num7++;
                 }
             }
             return index;
