@@ -616,21 +616,21 @@ namespace TalteLix.PDFOutput
         /// </summary>
         private void drawCircleDetail(HPdfDoc pdf, HPdfPage page, float scale, RectangleF rect, CheckList outChkList, int id, int no)
         {
-            RectangleF tf = new RectangleF();
-            float num = 1f;
-            tf.X = rect.X + num;
-            tf.Y = rect.Y + num;
-            tf.Width = rect.Width - (num * 2f);
-            tf.Height = rect.Height - (num * 2f);
+            RectangleF inner = new RectangleF();
+            float inset = 1f;
+            inner.X = rect.X + inset;
+            inner.Y = rect.Y + inset;
+            inner.Width = rect.Width - (inset * 2f);
+            inner.Height = rect.Height - (inset * 2f);
             page.SetLineWidth(0.2f * scale);
             page.SetDash(null, 0);
-            float x = tf.X;
-            float y = tf.Y;
+            float x = inner.X;
+            float y = inner.Y;
             string text;
-            float num6;
-            string out2;
+            float columnWidth;
+            string widthSample;
             PdfCircle.SizeDefine define = pdfCircleDef[cBoxCutSize.Text];
-            float num7 = define.fontSize;
+            float fontSize = define.fontSize;
             Color fontColor = define.fontColor;
             int index = 0;
             while (true)
@@ -652,35 +652,35 @@ namespace TalteLix.PDFOutput
                     page.LineTo(x, rect.Y + rect.Height);
                     page.Stroke();
                 }
-                float num4 = !float.IsNaN(define.lines[index].fontScale) ? (num7 * define.lines[index].fontScale) : num7;
+                float lineFontSize = !float.IsNaN(define.lines[index].fontScale) ? (fontSize * define.lines[index].fontScale) : fontSize;
                 HPdfFont font = string.IsNullOrEmpty(define.lines[index].fontName)
                     ? defaultFont
                     : pdf.GetFont(pdfFonts[define.lines[index].fontName], CMapH);
-                Color color2 = (define.lines[index].fontColor != Color.Empty)
+                Color textColor = (define.lines[index].fontColor != Color.Empty)
                     ? define.lines[index].fontColor
                     : fontColor;
-                page.SetFontAndSize(font, num4);
+                page.SetFontAndSize(font, lineFontSize);
                 // A quarter of the width of a full-width character is used as padding on each side
                 // of a column.
-                float num8 = page.TextWidth("あ") / 4f;
-                x += num8;
-                y = tf.Y + ((tf.Height - num4) / 2f);
+                float padding = page.TextWidth("あ") / 4f;
+                x += padding;
+                y = inner.Y + ((inner.Height - lineFontSize) / 2f);
                 // Column width is (max+1) full-width characters halved, roughly max+1 half-width
                 // characters, and it is cut back to what is left of the cell.
-                out2 = Strings.Space(define.lines[index].max + 1).Replace(" ", "あ");
-                num6 = (page.TextWidth(out2) / 2f) - num8;
-                if ((x + num6) > (rect.X + rect.Width))
+                widthSample = Strings.Space(define.lines[index].max + 1).Replace(" ", "あ");
+                columnWidth = (page.TextWidth(widthSample) / 2f) - padding;
+                if ((x + columnWidth) > (rect.X + rect.Width))
                 {
-                    num6 = (rect.X + rect.Width) - x - num8;
+                    columnWidth = (rect.X + rect.Width) - x - padding;
                 }
                 page.GSave();
-                uint num10 = 0;
+                uint textLength = 0;
                 HPdfTextAlignment alignment;
-                if (id == 0x7fffffff)
+                if (id == int.MaxValue)
                 {
                     text = define.lines[index].headerString;
                     alignment = HPdfTextAlignment.HPDF_TALIGN_CENTER;
-                    setColorFill(page, color2);
+                    setColorFill(page, textColor);
                 }
                 else if (id < 0)
                 {
@@ -692,7 +692,7 @@ namespace TalteLix.PDFOutput
                     switch (index)
                     {
                         case 0:
-                            setColorFill(page, color2);
+                            setColorFill(page, textColor);
                             // Column 0 shows the 1-based position in the list (no + 1), not the
                             // exhibitor id.
                             text = (no + 1).ToString("##0");
@@ -711,8 +711,7 @@ namespace TalteLix.PDFOutput
                                 }
                                 else
                                 {
-                                    colorIndex = outChkList.Color[colorIndex].PrintColor;
-                                    setColorFill(page, System.Drawing.Color.FromArgb(0xff, System.Drawing.Color.FromArgb(colorIndex)));
+                                    setColorFill(page, System.Drawing.Color.FromArgb(0xff, System.Drawing.Color.FromArgb(outChkList.Color[colorIndex].PrintColor)));
                                     text = "■";
                                 }
                                 alignment = HPdfTextAlignment.HPDF_TALIGN_CENTER;
@@ -720,17 +719,17 @@ namespace TalteLix.PDFOutput
                             }
 
                         default:
-                            setColorFill(page, color2);
+                            setColorFill(page, textColor);
                             text = Circle.FormatString(catrom.ActiveRom.Info, catrom.ActiveRom.Circle[id], define.lines[index].formatString, false);
                             alignment = HPdfTextAlignment.HPDF_TALIGN_LEFT;
                             break;
                     }
                 }
                 page.BeginText();
-                page.TextRect(x, y + (rect.Height * 0.75f), x + num6, y, text, alignment, ref num10);
+                page.TextRect(x, y + (rect.Height * 0.75f), x + columnWidth, y, text, alignment, ref textLength);
                 page.EndText();
                 page.GRestore();
-                x += num6 + num8;
+                x += columnWidth + padding;
                 index++;
             }
         }
