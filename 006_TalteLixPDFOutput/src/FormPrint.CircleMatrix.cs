@@ -251,8 +251,8 @@ namespace TalteLix.PDFOutput
             }
             Size matrixSize = getMatrixSize(matrixSpec);
             RectangleF baseRect = new RectangleF(listRect.X, listRect.Y, listRect.Width, listRect.Height);
-            // listRect is flipped to PDF coordinates here but is not used again; drawCircleMatrix gets
-            // baseRect in top-down coordinates.
+            // listRect is flipped to PDF coordinates here but is not used again;
+            // drawCircleMatrix gets baseRect in top-down coordinates.
             listRect.Y = activePage.size.Height - listRect.Y;
             listRect.Y -= listRect.Height;
             int placedCount = drawCircleMatrix(pdf, page, baseRect, matrixSize, cutSize, outChkList);
@@ -740,72 +740,69 @@ namespace TalteLix.PDFOutput
         /// </summary>
         private void drawCircleData(HPdfDoc pdf, HPdfPage page, float scale, RectangleF rect, CheckList outChkList, int id, int iconSize)
         {
-            float num4;
-            RectangleF tf7;
-            float num7;
-            string str3;
-            Color fontColor;
-            RectangleF tf2 = new RectangleF();
-            float num = 1f;
-            tf2.X = rect.X + num;
-            tf2.Y = rect.Y + num;
-            tf2.Width = rect.Width - (num * 2f);
-            tf2.Height = rect.Height - (num * 2f);
+            float fontSize;
+            float lineFontSize;
+            string lineText;
+            RectangleF cell = new RectangleF();
+            float inset = 1f;
+            cell.X = rect.X + inset;
+            cell.Y = rect.Y + inset;
+            cell.Width = rect.Width - (inset * 2f);
+            cell.Height = rect.Height - (inset * 2f);
             if (id < 0)
             {
                 return;
             }
-            float num2 = 1f;
-            SizeF size = catrom.ActiveRom.Info.Cut.CutSize;
-            // num2 is a 1-point inset scaled by the cell-to-cut height ratio, and num3 is the
-            // final scale used for the image and for the title overlay.
-            float num3 = tf2.Height / size.Height;
-            num2 *= num3;
-            num3 = (tf2.Height - (num2 * 2f)) / size.Height;
-            size.Height = tf2.Height - (num2 * 2f);
-            size.Width *= num3;
-            if (size.Width > tf2.Width)
+            float imageInset = 1f;
+            SizeF imageSize = catrom.ActiveRom.Info.Cut.CutSize;
+            // imageInset is a 1-point inset scaled by the cell-to-cut height ratio, and imageScale is
+            // the final scale used for the image and for the title overlay.
+            float imageScale = cell.Height / imageSize.Height;
+            imageInset *= imageScale;
+            imageScale = (cell.Height - (imageInset * 2f)) / imageSize.Height;
+            imageSize.Height = cell.Height - (imageInset * 2f);
+            imageSize.Width *= imageScale;
+            if (imageSize.Width > cell.Width)
             {
-                size = catrom.ActiveRom.Info.Cut.CutSize;
-                num3 = (tf2.Width - (num2 * 2f)) / size.Width;
-                size.Width = tf2.Width - (num2 * 2f);
-                size.Height *= num3;
+                imageSize = catrom.ActiveRom.Info.Cut.CutSize;
+                imageScale = (cell.Width - (imageInset * 2f)) / imageSize.Width;
+                imageSize.Width = cell.Width - (imageInset * 2f);
+                imageSize.Height *= imageScale;
             }
-            Bitmap bitmapImage = null;
-            Bitmap bitmap2 = null;
-            bitmapImage = cutImage.GetBitmapImage(catrom.ActiveNo, id, outChkList);
+            Bitmap halfCut = null;
+            Bitmap cut = cutImage.GetBitmapImage(catrom.ActiveNo, id, outChkList);
             byte[] buffer;
             HPdfImage image;
             if (cutHalfSize)
             {
                 // At half size the cut is resampled to half its pixel dimensions before it is
                 // embedded, which makes the PDF smaller.
-                bitmap2 = new Bitmap(bitmapImage.Width / 2, bitmapImage.Height / 2, PixelFormat.Format24bppRgb);
+                halfCut = new Bitmap(cut.Width / 2, cut.Height / 2, PixelFormat.Format24bppRgb);
                 Rectangle destRect = new Rectangle
                 {
                     X = 0,
                     Y = 0,
-                    Height = bitmap2.Height,
-                    Width = bitmap2.Width
+                    Height = halfCut.Height,
+                    Width = halfCut.Width
                 };
-                Graphics graphics = Graphics.FromImage(bitmap2);
+                Graphics graphics = Graphics.FromImage(halfCut);
                 graphics.InterpolationMode = System.Drawing.Drawing2D.InterpolationMode.High;
-                graphics.DrawImage(bitmapImage, destRect);
+                graphics.DrawImage(cut, destRect);
                 switch (cutGrayscale)
                 {
                     case 8:
-                        buffer = CircleImage.GetGrayBytes(bitmap2);
-                        image = pdf.LoadRawImageFromMem(buffer, bitmap2.Width, bitmap2.Height, HPdfColorSpace.HPDF_CS_DEVICE_GRAY, 8);
+                        buffer = CircleImage.GetGrayBytes(halfCut);
+                        image = pdf.LoadRawImageFromMem(buffer, halfCut.Width, halfCut.Height, HPdfColorSpace.HPDF_CS_DEVICE_GRAY, 8);
                         break;
 
                     case 4:
-                        buffer = CircleImage.GetGrayBytes4(bitmap2);
-                        image = pdf.LoadRawImageFromMem(buffer, bitmap2.Width, bitmap2.Height, HPdfColorSpace.HPDF_CS_DEVICE_GRAY, 4);
+                        buffer = CircleImage.GetGrayBytes4(halfCut);
+                        image = pdf.LoadRawImageFromMem(buffer, halfCut.Width, halfCut.Height, HPdfColorSpace.HPDF_CS_DEVICE_GRAY, 4);
                         break;
 
                     default:
-                        buffer = CircleImage.GetBytes(bitmap2);
-                        image = pdf.LoadRawImageFromMem(buffer, bitmap2.Width, bitmap2.Height, HPdfColorSpace.HPDF_CS_DEVICE_RGB, 8);
+                        buffer = CircleImage.GetBytes(halfCut);
+                        image = pdf.LoadRawImageFromMem(buffer, halfCut.Width, halfCut.Height, HPdfColorSpace.HPDF_CS_DEVICE_RGB, 8);
                         break;
                 }
                 graphics.Dispose();
@@ -815,67 +812,67 @@ namespace TalteLix.PDFOutput
                 switch (cutGrayscale)
                 {
                     case 8:
-                        buffer = CircleImage.GetGrayBytes(bitmapImage);
-                        image = pdf.LoadRawImageFromMem(buffer, bitmapImage.Width, bitmapImage.Height, HPdfColorSpace.HPDF_CS_DEVICE_GRAY, 8);
+                        buffer = CircleImage.GetGrayBytes(cut);
+                        image = pdf.LoadRawImageFromMem(buffer, cut.Width, cut.Height, HPdfColorSpace.HPDF_CS_DEVICE_GRAY, 8);
                         break;
                     case 4:
-                        buffer = CircleImage.GetGrayBytes4(bitmapImage);
-                        image = pdf.LoadRawImageFromMem(buffer, bitmapImage.Width, bitmapImage.Height, HPdfColorSpace.HPDF_CS_DEVICE_GRAY, 4);
+                        buffer = CircleImage.GetGrayBytes4(cut);
+                        image = pdf.LoadRawImageFromMem(buffer, cut.Width, cut.Height, HPdfColorSpace.HPDF_CS_DEVICE_GRAY, 4);
                         break;
 
                     default:
-                        buffer = CircleImage.GetBytes(bitmapImage);
-                        image = pdf.LoadRawImageFromMem(buffer, bitmapImage.Width, bitmapImage.Height, HPdfColorSpace.HPDF_CS_DEVICE_RGB, 8);
+                        buffer = CircleImage.GetBytes(cut);
+                        image = pdf.LoadRawImageFromMem(buffer, cut.Width, cut.Height, HPdfColorSpace.HPDF_CS_DEVICE_RGB, 8);
                         break;
                 }
             }
-            page.DrawImage(image, tf2.X + num2, tf2.Y + num2, size.Width, size.Height);
+            page.DrawImage(image, cell.X + imageInset, cell.Y + imageInset, imageSize.Width, imageSize.Height);
             // In grayscale modes the title strip at the top-left of the cut is pasted again in
-            // colour over the grey image. Its source size is halved to match bitmap2 when half
+            // colour over the grey image. Its source size is halved to match halfCut when half
             // size is on.
             if ((cutGrayscale == 4) || (cutGrayscale == 8))
             {
-                Size size2 = new Size();
+                Size titleSize = new Size();
                 if (cutHalfSize)
                 {
-                    size2.Width = catrom.ActiveRom.Info.Cut.TitleSize.Width / 2;
-                    size2.Height = catrom.ActiveRom.Info.Cut.TitleSize.Height / 2;
+                    titleSize.Width = catrom.ActiveRom.Info.Cut.TitleSize.Width / 2;
+                    titleSize.Height = catrom.ActiveRom.Info.Cut.TitleSize.Height / 2;
                 }
                 else
                 {
-                    size2.Width = catrom.ActiveRom.Info.Cut.TitleSize.Width;
-                    size2.Height = catrom.ActiveRom.Info.Cut.TitleSize.Height;
+                    titleSize.Width = catrom.ActiveRom.Info.Cut.TitleSize.Width;
+                    titleSize.Height = catrom.ActiveRom.Info.Cut.TitleSize.Height;
                 }
-                Bitmap titleImage = new Bitmap(size2.Width, size2.Height, PixelFormat.Format24bppRgb);
-                size2.Width = (int)(catrom.ActiveRom.Info.Cut.TitleSize.Width * num3);
-                size2.Height = (int)(catrom.ActiveRom.Info.Cut.TitleSize.Height * num3);
-                Rectangle rectangle2 = new Rectangle
+                Bitmap titleImage = new Bitmap(titleSize.Width, titleSize.Height, PixelFormat.Format24bppRgb);
+                titleSize.Width = (int)(catrom.ActiveRom.Info.Cut.TitleSize.Width * imageScale);
+                titleSize.Height = (int)(catrom.ActiveRom.Info.Cut.TitleSize.Height * imageScale);
+                Rectangle titleRect = new Rectangle
                 {
                     X = 0,
                     Y = 0,
                     Height = titleImage.Height,
                     Width = titleImage.Width
                 };
-                Graphics graphics2 = Graphics.FromImage(titleImage);
-                graphics2.InterpolationMode = System.Drawing.Drawing2D.InterpolationMode.High;
+                Graphics titleGraphics = Graphics.FromImage(titleImage);
+                titleGraphics.InterpolationMode = System.Drawing.Drawing2D.InterpolationMode.High;
                 if (cutHalfSize)
                 {
-                    graphics2.DrawImage(bitmap2, rectangle2, rectangle2, GraphicsUnit.Pixel);
+                    titleGraphics.DrawImage(halfCut, titleRect, titleRect, GraphicsUnit.Pixel);
                 }
                 else
                 {
-                    graphics2.DrawImage(bitmapImage, rectangle2, rectangle2, GraphicsUnit.Pixel);
+                    titleGraphics.DrawImage(cut, titleRect, titleRect, GraphicsUnit.Pixel);
                 }
-                byte[] buffer3 = CircleImage.GetBytes(titleImage);
-                HPdfImage image3 = pdf.LoadRawImageFromMem(buffer3, titleImage.Width, titleImage.Height, HPdfColorSpace.HPDF_CS_DEVICE_RGB, 8);
+                byte[] titleBytes = CircleImage.GetBytes(titleImage);
+                HPdfImage titlePdfImage = pdf.LoadRawImageFromMem(titleBytes, titleImage.Width, titleImage.Height, HPdfColorSpace.HPDF_CS_DEVICE_RGB, 8);
                 // The title is placed at the top of the drawn image, since PDF y runs upward.
-                page.DrawImage(image3, tf2.X + num2, tf2.Y + (size.Height - size2.Height) + num2, size2.Width, size2.Height);
-                graphics2.Dispose();
+                page.DrawImage(titlePdfImage, cell.X + imageInset, cell.Y + (imageSize.Height - titleSize.Height) + imageInset, titleSize.Width, titleSize.Height);
+                titleGraphics.Dispose();
                 titleImage.Dispose();
             }
-            if (bitmap2 != null)
+            if (halfCut != null)
             {
-                bitmap2.Dispose();
+                halfCut.Dispose();
             }
             PdfCircle.SizeDefine define = pdfCircleDef[cBoxCutSize.Text];
             if (define.lines.Count < 1)
@@ -884,53 +881,53 @@ namespace TalteLix.PDFOutput
             }
             if (float.IsNaN(define.fontSize))
             {
-                num4 = 10f;
+                fontSize = 10f;
             }
             else
             {
-                num4 = define.fontSize;
+                fontSize = define.fontSize;
             }
-            float num5 = num4 / 2f;
-            string str2 = string.IsNullOrEmpty(define.fontName)
+            float textMargin = fontSize / 2f;
+            string fontName = string.IsNullOrEmpty(define.fontName)
                 ? defaultFontName
                 : pdfFonts[define.fontName];
-            Color color2 = (define.fontColor != Color.Empty)
+            Color textColor = (define.fontColor != Color.Empty)
                 ? define.fontColor
                 : Color.Black;
-            RectangleF tf3 = new RectangleF();
-            RectangleF tf4 = new RectangleF();
-            tf3.X = (tf2.X + num5) + size.Width;
-            tf3.Y = tf2.Y;
-            tf3.Width = (tf2.Width - (num5 * 2f)) - size.Width;
-            tf3.Height = size.Height;
-            tf4.Width = tf3.Width;
-            tf4.X = tf3.X;
+            RectangleF textArea = new RectangleF();
+            RectangleF lineRect = new RectangleF();
+            textArea.X = (cell.X + textMargin) + imageSize.Width;
+            textArea.Y = cell.Y;
+            textArea.Width = (cell.Width - (textMargin * 2f)) - imageSize.Width;
+            textArea.Height = imageSize.Height;
+            lineRect.Width = textArea.Width;
+            lineRect.X = textArea.X;
             for (int i = 0; i < define.lines.Count; i++)
             {
                 if (float.IsNaN(define.lines[i].fontScale))
                 {
-                    num7 = num4;
+                    lineFontSize = fontSize;
                 }
                 else
                 {
-                    num7 = num4 * define.lines[i].fontScale;
+                    lineFontSize = fontSize * define.lines[i].fontScale;
                 }
-                HPdfFont font2 = string.IsNullOrEmpty(define.lines[i].fontName)
-                    ? pdf.GetFont(str2, CMapH)
+                HPdfFont font = string.IsNullOrEmpty(define.lines[i].fontName)
+                    ? pdf.GetFont(fontName, CMapH)
                     : pdf.GetFont(pdfFonts[define.lines[i].fontName], CMapH);
                 Color color = (define.lines[i].fontColor != Color.Empty)
                     ? define.lines[i].fontColor
-                    : color2;
+                    : textColor;
                 setColorFill(page, color);
-                tf4.Y = tf3.Y + (tf2.Height - num7);
-                tf4.Height = tf3.Height;
-                str3 = define.lines[i].headerString + Circle.FormatString(catrom.ActiveRom.Info, catrom.ActiveRom.Circle[id], define.lines[i].formatString, false);
-                float num6 = drawText(page, str3, font2, num7, tf4, define.lines[i].max);
-                tf3.Y -= num6;
-                tf3.Height -= num6;
+                lineRect.Y = textArea.Y + (cell.Height - lineFontSize);
+                lineRect.Height = textArea.Height;
+                lineText = define.lines[i].headerString + Circle.FormatString(catrom.ActiveRom.Info, catrom.ActiveRom.Circle[id], define.lines[i].formatString, false);
+                float usedHeight = drawText(page, lineText, font, lineFontSize, lineRect, define.lines[i].max);
+                textArea.Y -= usedHeight;
+                textArea.Height -= usedHeight;
                 // Lines stop once the used height is more than the image height, so the rest are
                 // dropped.
-                if (tf3.Height < 0f)
+                if (textArea.Height < 0f)
                 {
                     return;
                 }
