@@ -30,17 +30,16 @@ namespace TalteLix.PDFOutput {
     private void setSettingsDefault() {
       // アプリケーションの設定を参照、なれば配列に変換
       string[] lineStr;
-      string[] street;
+      string[] dashes;
       string str = global::TalteLix.PDFOutput.Properties.Settings.Default.LineStyle;
       lineStr = str.Split(',');
       // lineStyle must already have at least as many rows as LineStyle has comma-separated
       // entries. Any token that is not a ushort becomes 0 instead of failing.
       for (int i = 0; i < lineStr.Length; i++) {
-        string s = lineStr[i];
-        street = s.Split(' ');
-        lineStyle[i] = new ushort[street.Length];
-        for (int j = 0; j < street.Length; j++) {
-          if (!ushort.TryParse(street[j], out lineStyle[i][j])) {
+        dashes = lineStr[i].Split(' ');
+        lineStyle[i] = new ushort[dashes.Length];
+        for (int j = 0; j < dashes.Length; j++) {
+          if (!ushort.TryParse(dashes[j], out lineStyle[i][j])) {
             lineStyle[i][j] = 0;
           }
         }
@@ -51,10 +50,10 @@ namespace TalteLix.PDFOutput {
 
       str = global::TalteLix.PDFOutput.Properties.Settings.Default.MemoOnlyStyle;
       // メモのみカットライン
-      street = str.Split(' ');
-      MemoOnlyStyle = new ushort[street.Length];
-      for (int j = 0; j < street.Length; j++) {
-        if (!ushort.TryParse(street[j], out MemoOnlyStyle[j])) {
+      dashes = str.Split(' ');
+      MemoOnlyStyle = new ushort[dashes.Length];
+      for (int j = 0; j < dashes.Length; j++) {
+        if (!ushort.TryParse(dashes[j], out MemoOnlyStyle[j])) {
           MemoOnlyStyle[j] = 0;
         }
       }
@@ -105,29 +104,29 @@ namespace TalteLix.PDFOutput {
       defaultFontName = defaultSelectFonts[0, 1];
 
       // 外部フォント読み込み
-      bool isDefaultFont = Settings.Default.FontImplant;
+      bool embedFont = Settings.Default.FontImplant;
       // Each entry is "file,index,display name"; an empty index loads the file as a single TTF,
       // otherwise that face of the collection. Fewer than three fields throws. Fonts that are not
       // in the Windows fonts folder are skipped.
       string[] fonts = Settings.Default.UseFonts.Split(';');
       string fontKey;
-      bool isFirst = false;
+      bool defaultReplaced = false;
       foreach (var font in fonts) {
         string[] word = font.Split(',');
         if (File.Exists(pdfFontPath + word[0])) {
           if (!string.IsNullOrEmpty(word[1])) {
             fontKey = pdf.LoadTTFontFromFile2(pdfFontPath + word[0]
                                              , System.Convert.ToUInt32(word[1])
-                                             , isDefaultFont);
+                                             , embedFont);
           } else {
-            fontKey = pdf.LoadTTFontFromFile(pdfFontPath + word[0], isDefaultFont);
+            fontKey = pdf.LoadTTFontFromFile(pdfFontPath + word[0], embedFont);
           }
           HPdfFont pdfFont = pdf.GetFont(fontKey, CMapH);
           pdfFonts.Add(word[2], pdfFont.GetFontName());
           // When embedding is on, the first external font that loads replaces the bundled default.
-          if (!isFirst && isDefaultFont) {
+          if (!defaultReplaced && embedFont) {
             defaultFontName = pdfFont.GetFontName();
-            isFirst = true;
+            defaultReplaced = true;
           }
         }
       }
@@ -277,14 +276,14 @@ namespace TalteLix.PDFOutput {
         return;
       }
 
-      string newStr;
+      string dayFlags;
       listBoxDay.Items.Clear();
       // 前回実行時のリストボックスの状態場復元
-      newStr = Settings.Default.ListBoxDay;
+      dayFlags = Settings.Default.ListBoxDay;
       // Settings strings are indexed by position (one '1' or '0' per day), so a value this short
       // would make Substring throw below. Both user config files are moved away and settings
       // reset, and the user must restart.
-      if (newStr.Length <= 2) {
+      if (dayFlags.Length <= 2) {
         // 異常な値が読み込まれた
         string path = ConfigurationManager.OpenExeConfiguration(ConfigurationUserLevel.PerUserRoamingAndLocal).FilePath;
         CatRomSetup.goTrashbox(path);
@@ -298,7 +297,7 @@ namespace TalteLix.PDFOutput {
       // Assumes ListBoxDay has at least one character per day in the schedule; a shorter but
       // over-2-length value still throws in Substring.
       for (int i = 0; i < catrom.ActiveRom.Info.Schedule.Week.Length; i++) {
-        if (newStr.Substring(i, 1) == "1") {
+        if (dayFlags.Substring(i, 1) == "1") {
           listBoxDay.Items.Add((i + 1).ToString() + "日目", true);
         } else {
           listBoxDay.Items.Add((i + 1).ToString() + "日目", false);
@@ -306,7 +305,7 @@ namespace TalteLix.PDFOutput {
       }
 
       printAreaRect = new Dictionary<int, printArea>();
-      string areaname1;
+      string mapName;
       printArea areaItem;
 
       // Codes 0-2 are the combined hall maps and 3-10 are individual halls; the codes fix the
@@ -317,22 +316,22 @@ namespace TalteLix.PDFOutput {
         switch (layout.Filename) {
           case "E123":
             areaCode = 0;
-            areaname1 = "東123";
+            mapName = "東123";
             break;
           case "E456":
             areaCode = 1;
-            areaname1 = "東456";
+            mapName = "東456";
             break;
           case "W12":
             areaCode = 2;
-            areaname1 = "西12";
+            mapName = "西12";
             break;
           default:
             continue;
         }
         areaItem = new printArea();
         areaItem.areaName = layout.Name;
-        areaItem.mapName = areaname1;
+        areaItem.mapName = mapName;
         areaItem.rect.X = layout.Rect.X;
         areaItem.rect.Y = layout.Rect.Y;
         areaItem.rect.Width = layout.Rect.Width;
@@ -374,25 +373,25 @@ namespace TalteLix.PDFOutput {
           case "東1":
           case "東2":
           case "東3":
-            areaname1 = "東123";
+            mapName = "東123";
             break;
           case "東4":
           case "東5":
           case "東6":
-            areaname1 = "東456";
+            mapName = "東456";
             break;
           case "西1":
           case "西2":
-            areaname1 = "西12";
+            mapName = "西12";
             break;
           default:
-            areaname1 = "";
+            mapName = "";
             break;
         }
 
         areaItem = new printArea();
         areaItem.areaName = area.Name;
-        areaItem.mapName = areaname1;
+        areaItem.mapName = mapName;
         areaItem.rect.X = area.Rect.X;
         areaItem.rect.Y = area.Rect.Y;
         areaItem.rect.Width = area.Rect.Width;
@@ -451,9 +450,9 @@ namespace TalteLix.PDFOutput {
           string fullName = Marshal.PtrToStringUni(
               new IntPtr(pOtm.ToInt64() + otm.otmpFullName));
           // バイナリデータとして保存
-          byte[] bb = new byte[uiSize];
-          Marshal.Copy(pOtm, bb, 0, (int)uiSize);
-          File.WriteAllBytes(Path.Combine(Path.GetTempPath(), "dump.bin"), bb);
+          byte[] bytes = new byte[uiSize];
+          Marshal.Copy(pOtm, bytes, 0, (int)uiSize);
+          File.WriteAllBytes(Path.Combine(Path.GetTempPath(), "dump.bin"), bytes);
         }
       } finally {
         Marshal.FreeCoTaskMem(pOtm);
@@ -491,12 +490,12 @@ namespace TalteLix.PDFOutput {
       setSettingsDefault();
 
       // 印刷設定の参照
-      int sortType = Convert.ToInt32(grpBoxPageAlign.Tag);
+      int align = Convert.ToInt32(grpBoxPageAlign.Tag);
       // A Tag of 0 means no valid radio value was parsed (see groupRadio_Changed), so it falls
       // back to 5.
-      if (sortType == 0) {
+      if (align == 0) {
         // 値が無い場合5を設定する
-        sortType = 5;
+        align = 5;
       }
 
       // チェックリストの場合、並べ替えからそれを参照する
@@ -507,10 +506,10 @@ namespace TalteLix.PDFOutput {
                           MessageBoxIcon.Error);
           return;
         }
-        int newSortType = Convert.ToInt32(grpBoxSort.Tag);
+        int sortType = Convert.ToInt32(grpBoxSort.Tag);
         // Sort type 5 leaves the checklist in its file order; any unknown value uses the default
         // key.
-        switch (newSortType) {
+        switch (sortType) {
           default:
             checkList.SortKey = new int[] { 10, 0, 0 };
             checkList.CircleSort();
@@ -534,7 +533,7 @@ namespace TalteLix.PDFOutput {
 
       // プリント本体呼び出し
       activePdf.NewDoc();
-      printPdf(isPreview, sortType);
+      printPdf(isPreview, align);
     }
 
     private void executeCheck(object sender, EventArgs e) {
@@ -673,19 +672,19 @@ namespace TalteLix.PDFOutput {
     /// </summary>
     private void tempFileCreanUp() {
       Process targetProcess;
-      bool preProcesssExisted;
+      bool processExited;
       var currentFiles = new Dictionary<int, string>(tempFiles);
       foreach (int id in currentFiles.Keys) {
-        preProcesssExisted = false;
+        processExited = false;
         try {
           targetProcess = Process.GetProcessById(id);
           if (targetProcess != null && targetProcess.HasExited) {
-            preProcesssExisted = true;
+            processExited = true;
           }
         } catch (ArgumentException) {
-          preProcesssExisted = true;
+          processExited = true;
         }
-        if (preProcesssExisted) {
+        if (processExited) {
           try {
             File.Delete(tempFiles[id]);
           } catch (IOException) {
