@@ -19,8 +19,8 @@ namespace TalteLix.PDFOutput {
     public FormPrint() {
       catrom = new CatRom();
       InitializeComponent();
-      grpBoxSort.Tag = global::TalteLix.PDFOutput.Properties.Settings.Default.GrpBoxSort;
-      grpBoxPageAlign.Tag = global::TalteLix.PDFOutput.Properties.Settings.Default.GrpBoxPageAlign;
+      grpBoxSort.Tag = Settings.Default.GrpBoxSort;
+      grpBoxPageAlign.Tag = Settings.Default.GrpBoxPageAlign;
 
       setSettingsDefault();
 
@@ -31,7 +31,7 @@ namespace TalteLix.PDFOutput {
       // アプリケーションの設定を参照、なれば配列に変換
       string[] lineStr;
       string[] dashes;
-      string str = global::TalteLix.PDFOutput.Properties.Settings.Default.LineStyle;
+      string str = Settings.Default.LineStyle;
       lineStr = str.Split(',');
       // lineStyle must already have at least as many rows as LineStyle has comma-separated
       // entries. Any token that is not a ushort becomes 0 instead of failing.
@@ -46,9 +46,9 @@ namespace TalteLix.PDFOutput {
       }
 
       // 東４５６ブロックの反転配置
-      e456Reverse = global::TalteLix.PDFOutput.Properties.Settings.Default.E456Reverse;
+      e456Reverse = Settings.Default.E456Reverse;
 
-      str = global::TalteLix.PDFOutput.Properties.Settings.Default.MemoOnlyStyle;
+      str = Settings.Default.MemoOnlyStyle;
       // メモのみカットライン
       dashes = str.Split(' ');
       MemoOnlyStyle = new ushort[dashes.Length];
@@ -59,18 +59,18 @@ namespace TalteLix.PDFOutput {
       }
 
       // サークルカット縮小化
-      cutGrayscale = global::TalteLix.PDFOutput.Properties.Settings.Default.CutGrayscale;
-      cutHalfSize = global::TalteLix.PDFOutput.Properties.Settings.Default.CutHalfSize;
+      cutGrayscale = Settings.Default.CutGrayscale;
+      cutHalfSize = Settings.Default.CutHalfSize;
 
       // 詳細設定
       //// ヘッダーフォントサイズ
-      HeaderFontSize = global::TalteLix.PDFOutput.Properties.Settings.Default.HeaderFontSize;
+      HeaderFontSize = Settings.Default.HeaderFontSize;
       //// ヘッダーフォントに挟まれているライン幅
-      HeadFontMargin = global::TalteLix.PDFOutput.Properties.Settings.Default.HeadFontMargin;
+      HeadFontMargin = Settings.Default.HeadFontMargin;
       //// 上下に挟まれているライン幅
-      TopBottomRatio = global::TalteLix.PDFOutput.Properties.Settings.Default.TopBottomRatio;
+      TopBottomRatio = Settings.Default.TopBottomRatio;
       //// 左右に挟まれているライン幅
-      LeftRightRatio = global::TalteLix.PDFOutput.Properties.Settings.Default.LeftRightRatio;
+      LeftRightRatio = Settings.Default.LeftRightRatio;
     }
 
     private int fontSortSub1(List<string> str1, List<string> str2) {
@@ -202,8 +202,8 @@ namespace TalteLix.PDFOutput {
       if (String.IsNullOrEmpty(catromPath)) {
         // カタログの場所が指定されていない
         // 有効レジストリがあるか確認
-        if (!String.IsNullOrEmpty(global::TalteLix.PDFOutput.Properties.Settings.Default.DataFolder)) {
-          catromPath = global::TalteLix.PDFOutput.Properties.Settings.Default.DataFolder;
+        if (!String.IsNullOrEmpty(Settings.Default.DataFolder)) {
+          catromPath = Settings.Default.DataFolder;
           if (!Directory.Exists(catromPath)) {
             catromPath = "";
           }
