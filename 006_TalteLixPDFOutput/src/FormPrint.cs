@@ -822,7 +822,7 @@ namespace TalteLix.PDFOutput {
       g.FillRectangle(fg, 0 + ofsx, 1, width, img.Height - 2);
       fg.Dispose();
       fg = new SolidBrush(fgcolor2);
-      ofsx += width + img.Width * 0x02 / 0x10;
+      ofsx += width + img.Width * 2 / 16;
       g.FillRectangle(fg, 1 + ofsx, 0, width - 2, img.Height);
       g.FillRectangle(fg, 0 + ofsx, 1, width, img.Height - 2);
       g.Dispose();
