@@ -19,14 +19,10 @@ namespace TalteLix.PDFOutput
         private void writeHeader(HPdfDoc pdf, HPdfPage page, int day, int area)
         {
             activePdf.SetInfoAttr(HPdfInfoType.HPDF_INFO_CREATOR, "TalteLix");
-            string str = Path.GetFileName(Application.ProductName) + " " + Application.ProductVersion;
-            activePdf.SetInfoAttr(HPdfInfoType.HPDF_INFO_AUTHOR, str);
-            str = catrom.ActiveRom.Info.Name + " マップ";
-            activePdf.SetInfoAttr(HPdfInfoType.HPDF_INFO_TITLE, str);
-            str = printAreaRect[area].areaName;
-            activePdf.SetInfoAttr(HPdfInfoType.HPDF_INFO_SUBJECT, str);
-            str = Environment.UserName;
-            activePdf.SetInfoAttr(HPdfInfoType.HPDF_INFO_PRODUCER, str);
+            activePdf.SetInfoAttr(HPdfInfoType.HPDF_INFO_AUTHOR, Path.GetFileName(Application.ProductName) + " " + Application.ProductVersion);
+            activePdf.SetInfoAttr(HPdfInfoType.HPDF_INFO_TITLE, catrom.ActiveRom.Info.Name + " マップ");
+            activePdf.SetInfoAttr(HPdfInfoType.HPDF_INFO_SUBJECT, printAreaRect[area].areaName);
+            activePdf.SetInfoAttr(HPdfInfoType.HPDF_INFO_PRODUCER, Environment.UserName);
             DateTime now = DateTime.Now;
             HPdfDate date = new HPdfDate();
             date.year = now.Year;
@@ -45,10 +41,10 @@ namespace TalteLix.PDFOutput
             y -= HeaderFontSize;
 
             // day is 1-based, so the schedule is indexed with day - 1.
-            str = catrom.ActiveRom.Info.Name + "   " + string.Format("{0}日目({1:M/d dddd})", day, catrom.ActiveRom.Info.Schedule.Schedule[day - 1].Date) + "   " + printAreaRect[area].areaName;
+            string headerText = catrom.ActiveRom.Info.Name + "   " + string.Format("{0}日目({1:M/d dddd})", day, catrom.ActiveRom.Info.Schedule.Schedule[day - 1].Date) + "   " + printAreaRect[area].areaName;
             page.BeginText();
             page.SetFontAndSize(defaultFont, HeaderFontSize);
-            page.TextOut(x, y, str);
+            page.TextOut(x, y, headerText);
             page.EndText();
 
             if (!chkBoxColorNotes.Checked)
@@ -56,14 +52,14 @@ namespace TalteLix.PDFOutput
                 return;
             }
 
-            float num4 = 10f;
+            float legendFontSize = 10f;
             // The legend starts after the header text plus two full-width spaces, on a 10-point
             // line at the top margin.
-            x += page.TextWidth(str + "　　");
+            x += page.TextWidth(headerText + "　　");
             y = activePage.drawSize.Height + activePage.marginLT.Y;
-            y -= num4;
-            page.SetFontAndSize(defaultFont, num4);
-            bool flag = false;
+            y -= legendFontSize;
+            page.SetFontAndSize(defaultFont, legendFontSize);
+            bool needSeparator = false;
             // The list view has one item per checkList.Color entry once a checklist is read and
             // none before that, so a blank map without a checklist gets no legend entries.
             for (int i = 0; i < checkList.Color.Count && i < listViewCheckColor.Items.Count; i++)
@@ -71,13 +67,13 @@ namespace TalteLix.PDFOutput
                 if (listViewCheckColor.Items[i].Checked)
                 {
                     // The separator is only written between entries, never before the first one.
-                    if (flag)
+                    if (needSeparator)
                     {
                         x = writeLegendText(page, " | ", System.Drawing.Color.Black, x, y);
                     }
                     else
                     {
-                        flag = true;
+                        needSeparator = true;
                     }
                     x = writeLegendText(page, "■", System.Drawing.Color.FromArgb(0xff, System.Drawing.Color.FromArgb(checkList.Color[i].PrintColor)), x, y);
                     x = writeLegendText(page, ":" + listViewCheckColor.Items[i].Text, System.Drawing.Color.Black, x, y);
@@ -131,17 +127,17 @@ namespace TalteLix.PDFOutput
 
         private void setColorFill(HPdfPage page, System.Drawing.Color col)
         {
-            float r = ((float)col.R) / 255f;
-            float g = ((float)col.G) / 255f;
-            float b = ((float)col.B) / 255f;
+            float r = col.R / 255f;
+            float g = col.G / 255f;
+            float b = col.B / 255f;
             page.SetRGBFill(r, g, b);
         }
 
         private void setColorStroke(HPdfPage page, System.Drawing.Color col)
         {
-            float r = ((float)col.R) / 255f;
-            float g = ((float)col.G) / 255f;
-            float b = ((float)col.B) / 255f;
+            float r = col.R / 255f;
+            float g = col.G / 255f;
+            float b = col.B / 255f;
             page.SetRGBStroke(r, g, b);
         }
 
@@ -151,25 +147,25 @@ namespace TalteLix.PDFOutput
         /// </summary>
         private static RectangleF GetMapRect(RectangleF drawRect, float scale, PointF viewPoint)
         {
-            RectangleF tf = new RectangleF
+            RectangleF mapRect = new RectangleF
             {
                 X = drawRect.X,
                 Y = drawRect.Y,
                 Width = drawRect.Width,
                 Height = drawRect.Height
             };
-            tf.X -= viewPoint.X;
-            tf.Y -= viewPoint.Y;
-            tf.X *= scale;
-            tf.Y *= scale;
-            tf.Width *= scale;
-            tf.Height *= scale;
-            return tf;
+            mapRect.X -= viewPoint.X;
+            mapRect.Y -= viewPoint.Y;
+            mapRect.X *= scale;
+            mapRect.Y *= scale;
+            mapRect.Width *= scale;
+            mapRect.Height *= scale;
+            return mapRect;
         }
 
         private RectangleF GetPageRect(RectangleF objRect, RectangleF drawRect)
         {
-            RectangleF tf = new RectangleF
+            RectangleF pageRect = new RectangleF
             {
                 X = objRect.X,
                 Y = objRect.Y,
@@ -178,12 +174,12 @@ namespace TalteLix.PDFOutput
             };
             // Maps a top-down rectangle into PDF bottom-up space: y is mirrored about the page
             // middle and the height is made negative, then the result is shifted by drawRect.
-            tf.Y = (activePage.size.Height / 2f) - tf.Y;
-            tf.Y += activePage.size.Height / 2f;
-            tf.Height = -tf.Height;
-            tf.X += drawRect.X;
-            tf.Y -= activePage.size.Height - (drawRect.Y + drawRect.Height);
-            return tf;
+            pageRect.Y = (activePage.size.Height / 2f) - pageRect.Y;
+            pageRect.Y += activePage.size.Height / 2f;
+            pageRect.Height = -pageRect.Height;
+            pageRect.X += drawRect.X;
+            pageRect.Y -= activePage.size.Height - (drawRect.Y + drawRect.Height);
+            return pageRect;
         }
 
         /// <summary>
@@ -195,73 +191,73 @@ namespace TalteLix.PDFOutput
         {
             int cutSize = pdfCircleDef[cBoxCutSize.Text].cutSize;
             page.GSave();
-            RectangleF tf = new RectangleF();
-            tf.X = offset.X;
-            tf.Y = offset.Y;
-            string size = "";
+            RectangleF listRect = new RectangleF();
+            listRect.X = offset.X;
+            listRect.Y = offset.Y;
+            string matrixSpec = "";
             switch ((PRINT_AREA)activeArea)
             {
                 case PRINT_AREA.E123:
                 case PRINT_AREA.E456:
                 case PRINT_AREA.W12:
-                    tf.Width = activePage.drawSize.Width;
-                    tf.Height = (activePage.size.Height - offset.Y) - activePage.marginLT.Y;
+                    listRect.Width = activePage.drawSize.Width;
+                    listRect.Height = (activePage.size.Height - offset.Y) - activePage.marginLT.Y;
                     // cutSize 0 means text columns without images; 1 and 3 are picked explicitly,
                     // and 2 or any other value falls back to the M setting.
                     switch (cutSize)
                     {
                         case 0:
-                            size = Properties.Settings.Default.UnderMatrixNone;
+                            matrixSpec = Properties.Settings.Default.UnderMatrixNone;
                             break;
 
                         case 1:
-                            size = Properties.Settings.Default.UnderMatrixCutL;
+                            matrixSpec = Properties.Settings.Default.UnderMatrixCutL;
                             break;
 
                         default:
-                            size = Properties.Settings.Default.UnderMatrixCutM;
+                            matrixSpec = Properties.Settings.Default.UnderMatrixCutM;
                             break;
 
                         case 3:
-                            size = Properties.Settings.Default.UnderMatrixCutS;
+                            matrixSpec = Properties.Settings.Default.UnderMatrixCutS;
                             break;
                     }
                     break;
 
                 default:
-                    tf.Width = activePage.drawSize.Width * (1f - LeftRightRatio);
-                    tf.Width -= getPageMarginWidth(activeArea);
-                    tf.Height = activePage.drawSize.Height;
-                    tf.Height -= getPageMarginHeight(activeArea);
+                    listRect.Width = activePage.drawSize.Width * (1f - LeftRightRatio);
+                    listRect.Width -= getPageMarginWidth(activeArea);
+                    listRect.Height = activePage.drawSize.Height;
+                    listRect.Height -= getPageMarginHeight(activeArea);
                     switch (cutSize)
                     {
                         case 0:
-                            size = Properties.Settings.Default.RightMatrixNone;
+                            matrixSpec = Properties.Settings.Default.RightMatrixNone;
                             break;
 
                         case 1:
-                            size = Properties.Settings.Default.RightMatrixCutL;
+                            matrixSpec = Properties.Settings.Default.RightMatrixCutL;
                             break;
 
                         default:
-                            size = Properties.Settings.Default.RightMatrixCutM;
+                            matrixSpec = Properties.Settings.Default.RightMatrixCutM;
                             break;
 
                         case 3:
-                            size = Properties.Settings.Default.RightMatrixCutS;
+                            matrixSpec = Properties.Settings.Default.RightMatrixCutS;
                             break;
                     }
                     break;
             }
-            Size matrixSize = getMatrixSize(size);
-            RectangleF baseRect = new RectangleF(tf.X, tf.Y, tf.Width, tf.Height);
-            // tf is flipped to PDF coordinates here but is not used again; drawCircleMatrix gets
-            // baseRect in top-down coordinates.
-            tf.Y = activePage.size.Height - tf.Y;
-            tf.Y -= tf.Height;
-            int num3 = drawCircleMatrix(pdf, page, baseRect, matrixSize, cutSize, outChkList);
+            Size matrixSize = getMatrixSize(matrixSpec);
+            RectangleF baseRect = new RectangleF(listRect.X, listRect.Y, listRect.Width, listRect.Height);
+            // listRect is flipped to PDF coordinates here but is not used again;
+            // drawCircleMatrix gets baseRect in top-down coordinates.
+            listRect.Y = activePage.size.Height - listRect.Y;
+            listRect.Y -= listRect.Height;
+            int placedCount = drawCircleMatrix(pdf, page, baseRect, matrixSize, cutSize, outChkList);
             page.GRestore();
-            return num3;
+            return placedCount;
         }
 
         /// <summary>
@@ -270,12 +266,12 @@ namespace TalteLix.PDFOutput
         /// </summary>
         private string getPaperSize(string strvalue)
         {
-            string[] strArray;
-            string str3;
+            string[] fields;
+            string key;
             try
             {
-                strArray = strvalue.Split(new char[] { ':' });
-                str3 = (strArray[0] + ":" + strArray[1] + ":").Trim();
+                fields = strvalue.Split(new char[] { ':' });
+                key = (fields[0] + ":" + fields[1] + ":").Trim();
             }
             catch (Exception exception)
             {
@@ -283,9 +279,9 @@ namespace TalteLix.PDFOutput
                 // Environment.Exit ends the process here, so the fallback value after it is never
                 // returned.
                 Environment.Exit(-1);
-                str3 = "5:5:";
+                key = "5:5:";
             }
-            return str3;
+            return key;
         }
 
         /// <summary>
@@ -295,46 +291,46 @@ namespace TalteLix.PDFOutput
         /// </summary>
         private Size getMatrixSize(string matstr)
         {
-            string[] strArray;
-            string str3;
-            Size mingiSize;
-            string[] strArray2;
-            strArray = matstr.Split(new char[] { ';' });
-            str3 = getPaperSize(cBoxCutSize.Items[cBoxCutSize.SelectedIndex].ToString());
-            str3 = str3.Trim();
+            string[] entries;
+            string selectedKey;
+            Size matrixSize;
+            string[] dims;
+            entries = matstr.Split(new char[] { ';' });
+            selectedKey = getPaperSize(cBoxCutSize.Items[cBoxCutSize.SelectedIndex].ToString());
+            selectedKey = selectedKey.Trim();
             string paperSize = "";
-            mingiSize = new Size(5, 5);
-            foreach (string str4 in strArray)
+            matrixSize = new Size(5, 5);
+            foreach (string entry in entries)
             {
-                paperSize = getPaperSize(str4);
-                if (paperSize != str3)
+                paperSize = getPaperSize(entry);
+                if (paperSize != selectedKey)
                 {
                     continue;
                 }
                 try
                 {
-                    strArray2 = str4.Split(new char[] { ':' });
-                    strArray2 = strArray2[2].Split(new char[] { ',' });
+                    dims = entry.Split(new char[] { ':' });
+                    dims = dims[2].Split(new char[] { ',' });
                     // Convert.ToSByte limits each grid dimension to -128..127 and throws past that
                     // range, which is reported as a definition error.
-                    mingiSize.Width = Convert.ToSByte(strArray2[0]);
-                    mingiSize.Height = Convert.ToSByte(strArray2[1]);
+                    matrixSize.Width = Convert.ToSByte(dims[0]);
+                    matrixSize.Height = Convert.ToSByte(dims[1]);
                 }
                 catch (Exception exception)
                 {
-                    MessageBox.Show("定義ファイル(PdfCircle.xml)に誤りがあります : " + str4 + "\n\n" + exception.Message, "getMatrixSizeエラー", MessageBoxButtons.OK, MessageBoxIcon.Hand);
+                    MessageBox.Show("定義ファイル(PdfCircle.xml)に誤りがあります : " + entry + "\n\n" + exception.Message, "getMatrixSizeエラー", MessageBoxButtons.OK, MessageBoxIcon.Hand);
                     Environment.Exit(-1);
                 }
                 break;
             }
             // When nothing matches, paperSize holds the last entry's key (or "" for an empty
             // list), so this check reports the missing definition and exits.
-            if (paperSize != str3)
+            if (paperSize != selectedKey)
             {
-                MessageBox.Show("定義ファイル(PdfCircle.xml)に誤りがあります : [" + str3 + "]の定義なし", "getMatrixSizeエラー", MessageBoxButtons.OK, MessageBoxIcon.Hand);
+                MessageBox.Show("定義ファイル(PdfCircle.xml)に誤りがあります : [" + selectedKey + "]の定義なし", "getMatrixSizeエラー", MessageBoxButtons.OK, MessageBoxIcon.Hand);
                 Environment.Exit(-1);
             }
-            return mingiSize;
+            return matrixSize;
         }
 
         /// <summary>
@@ -344,20 +340,20 @@ namespace TalteLix.PDFOutput
         /// </summary>
         private int drawCircleMatrix(HPdfDoc pdf, HPdfPage page, RectangleF baseRect, Size count, int iconSize, CheckList outChkList)
         {
-            float num = baseRect.Width / ((float)count.Width);
-            float num2 = baseRect.Height / ((float)count.Height);
+            float cellWidth = baseRect.Width / count.Width;
+            float cellHeight = baseRect.Height / count.Height;
             float scale = 1f;
-            RectangleF tf = new RectangleF(0f, 0f, num, num2);
-            RectangleF tf2 = new RectangleF(0f, 0f, num, num2);
+            RectangleF cellOffset = new RectangleF(0f, 0f, cellWidth, cellHeight);
+            RectangleF cellRect = new RectangleF(0f, 0f, cellWidth, cellHeight);
             // XYOrder holds one character per area. '1'-'4' fill rows across before moving down,
             // and the others fill columns first; the digit also picks which axes are reversed.
             char order = Properties.Settings.Default.XYOrder[activeArea];
-            int num12 = 0;
-            int num13 = -1;
+            int breakMode = 0;
+            int breakKey = -1;
             int outerCount;
             int innerCount;
-            int num9;
-            int num10;
+            int column;
+            int row;
             switch (order)
             {
                 case '1':
@@ -378,138 +374,136 @@ namespace TalteLix.PDFOutput
             // set last.
             if (chkBoxBlockBreak.Enabled && chkBoxBlockBreak.Checked)
             {
-                num12 = 1;
+                breakMode = 1;
                 // Circle[0] is read without a count check, so the list must hold at least one
                 // entry when a break mode is on.
-                num13 = outChkList.Circle[0].BlockId;
+                breakKey = outChkList.Circle[0].BlockId;
             }
             if (chkBoxColorBreak.Enabled && chkBoxColorBreak.Checked)
             {
-                num12 = 2;
-                num13 = outChkList.Circle[0].CheckColor;
+                breakMode = 2;
+                breakKey = outChkList.Circle[0].CheckColor;
             }
             int index = 0;
-            int num7 = 0;
 
-            // num9 is the column and num10 the row after XYOrder is applied; case '6' and any
+            // column and row are the cell position after XYOrder is applied; case '6' and any
             // unknown character fall through to the default mapping.
             for (int outer = 0; outer < outerCount; outer++)
             {
                 for (int inner = 0; inner < innerCount; inner++)
                 {
-                    int num16 = index;
                     switch (Properties.Settings.Default.XYOrder[activeArea])
                     {
                         case '1':
-                            num9 = inner;
-                            num10 = outer;
+                            column = inner;
+                            row = outer;
                             break;
                         case '2':
-                            num9 = inner;
-                            num10 = (outerCount - outer) - 1;
+                            column = inner;
+                            row = (outerCount - outer) - 1;
                             break;
                         case '3':
-                            num9 = (innerCount - inner) - 1;
-                            num10 = outer;
+                            column = (innerCount - inner) - 1;
+                            row = outer;
                             break;
                         case '4':
-                            num9 = (innerCount - inner) - 1;
-                            num10 = (outerCount - outer) - 1;
+                            column = (innerCount - inner) - 1;
+                            row = (outerCount - outer) - 1;
                             break;
                         case '5':
-                            num9 = outer;
-                            num10 = inner;
+                            column = outer;
+                            row = inner;
                             break;
                         case '7':
-                            num9 = outer;
-                            num10 = (innerCount - inner) - 1;
+                            column = outer;
+                            row = (innerCount - inner) - 1;
                             break;
                         case '8':
-                            num9 = (outerCount - outer) - 1;
-                            num10 = (innerCount - inner) - 1;
+                            column = (outerCount - outer) - 1;
+                            row = (innerCount - inner) - 1;
                             break;
                         default:
-                            num9 = (outerCount - outer) - 1;
-                            num10 = inner;
+                            column = (outerCount - outer) - 1;
+                            row = inner;
                             break;
                     }
-                    tf.Y = num10 * num2;
+                    cellOffset.Y = row * cellHeight;
                     int id;
                     // Row 0 in text mode (iconSize 0) is always the column header, so it never
                     // takes an exhibitor and index does not move on.
-                    if ((num10 == 0) && (iconSize == 0))
+                    if ((row == 0) && (iconSize == 0))
                     {
                         id = -1;
                     }
-                    else if (((index >= outChkList.Circle.Count) || (num16 < 0)) || 
-                        ((num12 == 1) && (num13 != outChkList.Circle[num16].BlockId)) || 
-                        ((num12 == 2) && (num13 != outChkList.Circle[num16].CheckColor)))
+                    else if (((index >= outChkList.Circle.Count) || (index < 0)) || 
+                        ((breakMode == 1) && (breakKey != outChkList.Circle[index].BlockId)) || 
+                        ((breakMode == 2) && (breakKey != outChkList.Circle[index].CheckColor)))
                     {
                         id = -1;
                     }
                     else
                     {
-                        id = outChkList.Circle[num16].Id;
+                        id = outChkList.Circle[index].Id;
                         if (chkBoxEquality.Checked)
                         {
-                            int num17 = count.Width * count.Height;
+                            int pageCapacity = count.Width * count.Height;
                             if (iconSize == 0)
                             {
                                 // In text mode row 0 of each column is the header row, so one cell
                                 // per column holds no exhibitor and is taken out of the capacity.
-                                num17 -= count.Width;
+                                pageCapacity -= count.Width;
                             }
-                            // Even spread: num18 is the number of pages needed at full capacity
-                            // and num19 the number of cells used per page. For example, 25
+                            // Even spread: pageCount is the number of pages needed at full capacity
+                            // and perPage the number of cells used per page. For example, 25
                             // exhibitors with 20 cells per page gives 2 pages and 13 cells per
                             // page, so the last page is not left nearly empty.
-                            int num18 = ((outChkList.Circle.Count + num17) - 1) / num17;
-                            int num19 = ((outChkList.Circle.Count + num18) - 1) / num18;
-                            // With even spread on, cells past num19 stay blank even when
+                            int pageCount = ((outChkList.Circle.Count + pageCapacity) - 1) / pageCapacity;
+                            int perPage = ((outChkList.Circle.Count + pageCount) - 1) / pageCount;
+                            // With even spread on, cells past perPage stay blank even when
                             // exhibitors are left, which makes the next page start earlier.
-                            if (index >= num19)
+                            if (index >= perPage)
                             {
                                 id = -1;
                             }
                         }
                     }
-                    tf.X = num9 * num;
-                    tf2.X = tf.X + baseRect.X;
-                    tf2.Y = tf.Y + baseRect.Y;
+                    cellOffset.X = column * cellWidth;
+                    cellRect.X = cellOffset.X + baseRect.X;
+                    cellRect.Y = cellOffset.Y + baseRect.Y;
                     // PDF y grows upward from the bottom of the page, so the top-down cell offset
                     // is flipped against the page height, then the cell height is subtracted to
                     // get the lower-left corner.
-                    tf2.Y = activePage.size.Height - tf2.Y;
-                    tf2.Y -= tf2.Height;
+                    cellRect.Y = activePage.size.Height - cellRect.Y;
+                    cellRect.Y -= cellRect.Height;
                     page.GSave();
                     // In text mode every even row, header included, gets a grey band so alternate
                     // rows can be told apart. The header is darker, and other rows are banded only
                     // if they will also get a frame.
-                    if ((iconSize == 0) && ((num10 % 2) == 0))
+                    if ((iconSize == 0) && ((row % 2) == 0))
                     {
-                        if (num10 == 0)
+                        if (row == 0)
                         {
-                            pdfFill(page, System.Drawing.Color.Gray, tf2.X, tf2.Y, tf2.Width, tf2.Height);
+                            pdfFill(page, System.Drawing.Color.Gray, cellRect.X, cellRect.Y, cellRect.Width, cellRect.Height);
                         }
                         else if (Properties.Settings.Default.BlankFrame || (id >= 0))
                         {
-                            pdfFill(page, System.Drawing.Color.LightGray, tf2.X, tf2.Y, tf2.Width, tf2.Height);
+                            pdfFill(page, System.Drawing.Color.LightGray, cellRect.X, cellRect.Y, cellRect.Width, cellRect.Height);
                         }
                     }
-                    bool flag = false;
+                    bool framed = false;
                     if (Properties.Settings.Default.BlankFrame || (id >= 0))
                     {
-                        flag = true;
+                        framed = true;
                         page.SetLineWidth(0.5f);
                         page.SetDash(null, 0);
                         setColorStroke(page, System.Drawing.Color.Black);
-                        page.Rectangle(tf2.X, tf2.Y, tf2.Width, tf2.Height);
+                        page.Rectangle(cellRect.X, cellRect.Y, cellRect.Width, cellRect.Height);
                     }
                     if (id < 0)
                     {
                         if (iconSize == 0)
                         {
-                            if (flag)
+                            if (framed)
                             {
                                 // Clip comes before Stroke so the rectangle path set above both
                                 // limits the cell text and is drawn as the frame. Clip only takes
@@ -517,18 +511,18 @@ namespace TalteLix.PDFOutput
                                 page.Clip();
                                 page.Stroke();
                             }
-                            if (num10 == 0)
+                            if (row == 0)
                             {
                                 // int.MaxValue is the id that drawCircleDetail treats as header,
                                 // and -1 is an empty framed cell.
-                                drawCircleDetail(pdf, page, scale, tf2, outChkList, int.MaxValue, num16);
+                                drawCircleDetail(pdf, page, scale, cellRect, outChkList, int.MaxValue, index);
                             }
                             else if (Properties.Settings.Default.BlankFrame || (id >= 0))
                             {
-                                drawCircleDetail(pdf, page, scale, tf2, outChkList, -1, num16);
+                                drawCircleDetail(pdf, page, scale, cellRect, outChkList, -1, index);
                             }
                         }
-                        else if (flag)
+                        else if (framed)
                         {
                             page.Stroke();
                         }
@@ -542,11 +536,11 @@ namespace TalteLix.PDFOutput
                         page.Stroke();
                         if (iconSize == 0)
                         {
-                            drawCircleDetail(pdf, page, scale, tf2, outChkList, id, num16);
+                            drawCircleDetail(pdf, page, scale, cellRect, outChkList, id, index);
                         }
                         else
                         {
-                            drawCircleData(pdf, page, scale, tf2, outChkList, id, iconSize);
+                            drawCircleData(pdf, page, scale, cellRect, outChkList, id, iconSize);
                         }
                         page.GRestore();
                         // The cell centre on the left edge (text) or its lower-left area (image)
@@ -554,10 +548,10 @@ namespace TalteLix.PDFOutput
                         // exhibitor landed through findMapCirclePos.
                         mapCirclePos item = new mapCirclePos
                         {
-                            Day = outChkList.Circle[num16].Day,
-                            BlockId = outChkList.Circle[num16].BlockId,
-                            SpaceNo = outChkList.Circle[num16].SpaceNo,
-                            SpaceNoSub = outChkList.Circle[num16].SpaceNoSub
+                            Day = outChkList.Circle[index].Day,
+                            BlockId = outChkList.Circle[index].BlockId,
+                            SpaceNo = outChkList.Circle[index].SpaceNo,
+                            SpaceNoSub = outChkList.Circle[index].SpaceNoSub
                         };
                         if (iconSize == 0)
                         {
@@ -568,12 +562,12 @@ namespace TalteLix.PDFOutput
                                 case PRINT_AREA.W12:
                                     // Text-mode cells in the full-width areas are offset 23 points
                                     // to the right, past the number column.
-                                    item.Position = new System.Drawing.PointF(tf2.X + 23f, tf2.Y + (tf2.Height / 2f));
+                                    item.Position = new System.Drawing.PointF(cellRect.X + 23f, cellRect.Y + (cellRect.Height / 2f));
                                     mapCirclePosition.Add(item);
                                     break;
                                 
                                 default:
-                                    item.Position = new System.Drawing.PointF(tf2.X, tf2.Y + (tf2.Height / 2f));
+                                    item.Position = new System.Drawing.PointF(cellRect.X, cellRect.Y + (cellRect.Height / 2f));
                                     mapCirclePosition.Add(item);
                                     break;
                             }
@@ -583,11 +577,11 @@ namespace TalteLix.PDFOutput
                             case PRINT_AREA.E123:
                             case PRINT_AREA.E456:
                             case PRINT_AREA.W12:
-                                item.Position = new System.Drawing.PointF(tf2.X + (tf2.Width / 10f), tf2.Y + (tf2.Height * 0.9f));
+                                item.Position = new System.Drawing.PointF(cellRect.X + (cellRect.Width / 10f), cellRect.Y + (cellRect.Height * 0.9f));
                                 mapCirclePosition.Add(item);
                                 break;
                             default:
-                                item.Position = new System.Drawing.PointF(tf2.X + (tf2.Width / 10f), tf2.Y + (tf2.Height * 0.9f));
+                                item.Position = new System.Drawing.PointF(cellRect.X + (cellRect.Width / 10f), cellRect.Y + (cellRect.Height * 0.9f));
                                 mapCirclePosition.Add(item);
                                 break;
                         }
@@ -598,7 +592,6 @@ namespace TalteLix.PDFOutput
                     {
                         index++;
                     }
-                    num7++;
                 }
             }
             return index;
@@ -623,21 +616,21 @@ namespace TalteLix.PDFOutput
         /// </summary>
         private void drawCircleDetail(HPdfDoc pdf, HPdfPage page, float scale, RectangleF rect, CheckList outChkList, int id, int no)
         {
-            RectangleF tf = new RectangleF();
-            float num = 1f;
-            tf.X = rect.X + num;
-            tf.Y = rect.Y + num;
-            tf.Width = rect.Width - (num * 2f);
-            tf.Height = rect.Height - (num * 2f);
+            RectangleF inner = new RectangleF();
+            float inset = 1f;
+            inner.X = rect.X + inset;
+            inner.Y = rect.Y + inset;
+            inner.Width = rect.Width - (inset * 2f);
+            inner.Height = rect.Height - (inset * 2f);
             page.SetLineWidth(0.2f * scale);
             page.SetDash(null, 0);
-            float x = tf.X;
-            float y = tf.Y;
+            float x = inner.X;
+            float y = inner.Y;
             string text;
-            float num6;
-            string out2;
+            float columnWidth;
+            string widthSample;
             PdfCircle.SizeDefine define = pdfCircleDef[cBoxCutSize.Text];
-            float num7 = define.fontSize;
+            float fontSize = define.fontSize;
             Color fontColor = define.fontColor;
             int index = 0;
             while (true)
@@ -659,35 +652,35 @@ namespace TalteLix.PDFOutput
                     page.LineTo(x, rect.Y + rect.Height);
                     page.Stroke();
                 }
-                float num4 = !float.IsNaN(define.lines[index].fontScale) ? (num7 * define.lines[index].fontScale) : num7;
+                float lineFontSize = !float.IsNaN(define.lines[index].fontScale) ? (fontSize * define.lines[index].fontScale) : fontSize;
                 HPdfFont font = string.IsNullOrEmpty(define.lines[index].fontName)
                     ? defaultFont
                     : pdf.GetFont(pdfFonts[define.lines[index].fontName], CMapH);
-                Color color2 = (define.lines[index].fontColor != Color.Empty)
+                Color textColor = (define.lines[index].fontColor != Color.Empty)
                     ? define.lines[index].fontColor
                     : fontColor;
-                page.SetFontAndSize(font, num4);
+                page.SetFontAndSize(font, lineFontSize);
                 // A quarter of the width of a full-width character is used as padding on each side
                 // of a column.
-                float num8 = page.TextWidth("あ") / 4f;
-                x += num8;
-                y = tf.Y + ((tf.Height - num4) / 2f);
+                float padding = page.TextWidth("あ") / 4f;
+                x += padding;
+                y = inner.Y + ((inner.Height - lineFontSize) / 2f);
                 // Column width is (max+1) full-width characters halved, roughly max+1 half-width
                 // characters, and it is cut back to what is left of the cell.
-                out2 = Strings.Space(define.lines[index].max + 1).Replace(" ", "あ");
-                num6 = (page.TextWidth(out2) / 2f) - num8;
-                if ((x + num6) > (rect.X + rect.Width))
+                widthSample = Strings.Space(define.lines[index].max + 1).Replace(" ", "あ");
+                columnWidth = (page.TextWidth(widthSample) / 2f) - padding;
+                if ((x + columnWidth) > (rect.X + rect.Width))
                 {
-                    num6 = (rect.X + rect.Width) - x - num8;
+                    columnWidth = (rect.X + rect.Width) - x - padding;
                 }
                 page.GSave();
-                uint num10 = 0;
+                uint textLength = 0;
                 HPdfTextAlignment alignment;
-                if (id == 0x7fffffff)
+                if (id == int.MaxValue)
                 {
                     text = define.lines[index].headerString;
                     alignment = HPdfTextAlignment.HPDF_TALIGN_CENTER;
-                    setColorFill(page, color2);
+                    setColorFill(page, textColor);
                 }
                 else if (id < 0)
                 {
@@ -699,7 +692,7 @@ namespace TalteLix.PDFOutput
                     switch (index)
                     {
                         case 0:
-                            setColorFill(page, color2);
+                            setColorFill(page, textColor);
                             // Column 0 shows the 1-based position in the list (no + 1), not the
                             // exhibitor id.
                             text = (no + 1).ToString("##0");
@@ -718,8 +711,7 @@ namespace TalteLix.PDFOutput
                                 }
                                 else
                                 {
-                                    colorIndex = outChkList.Color[colorIndex].PrintColor;
-                                    setColorFill(page, System.Drawing.Color.FromArgb(0xff, System.Drawing.Color.FromArgb(colorIndex)));
+                                    setColorFill(page, System.Drawing.Color.FromArgb(0xff, System.Drawing.Color.FromArgb(outChkList.Color[colorIndex].PrintColor)));
                                     text = "■";
                                 }
                                 alignment = HPdfTextAlignment.HPDF_TALIGN_CENTER;
@@ -727,17 +719,17 @@ namespace TalteLix.PDFOutput
                             }
 
                         default:
-                            setColorFill(page, color2);
+                            setColorFill(page, textColor);
                             text = Circle.FormatString(catrom.ActiveRom.Info, catrom.ActiveRom.Circle[id], define.lines[index].formatString, false);
                             alignment = HPdfTextAlignment.HPDF_TALIGN_LEFT;
                             break;
                     }
                 }
                 page.BeginText();
-                page.TextRect(x, y + (rect.Height * 0.75f), x + num6, y, text, alignment, ref num10);
+                page.TextRect(x, y + (rect.Height * 0.75f), x + columnWidth, y, text, alignment, ref textLength);
                 page.EndText();
                 page.GRestore();
-                x += num6 + num8;
+                x += columnWidth + padding;
                 index++;
             }
         }
@@ -748,72 +740,69 @@ namespace TalteLix.PDFOutput
         /// </summary>
         private void drawCircleData(HPdfDoc pdf, HPdfPage page, float scale, RectangleF rect, CheckList outChkList, int id, int iconSize)
         {
-            float num4;
-            RectangleF tf7;
-            float num7;
-            string str3;
-            Color fontColor;
-            RectangleF tf2 = new RectangleF();
-            float num = 1f;
-            tf2.X = rect.X + num;
-            tf2.Y = rect.Y + num;
-            tf2.Width = rect.Width - (num * 2f);
-            tf2.Height = rect.Height - (num * 2f);
+            float fontSize;
+            float lineFontSize;
+            string lineText;
+            RectangleF cell = new RectangleF();
+            float inset = 1f;
+            cell.X = rect.X + inset;
+            cell.Y = rect.Y + inset;
+            cell.Width = rect.Width - (inset * 2f);
+            cell.Height = rect.Height - (inset * 2f);
             if (id < 0)
             {
                 return;
             }
-            float num2 = 1f;
-            SizeF size = (SizeF)catrom.ActiveRom.Info.Cut.CutSize;
-            // num2 is a 1-point inset scaled by the cell-to-cut height ratio, and num3 is the
-            // final scale used for the image and for the title overlay.
-            float num3 = tf2.Height / size.Height;
-            num2 *= num3;
-            num3 = (tf2.Height - (num2 * 2f)) / size.Height;
-            size.Height = tf2.Height - (num2 * 2f);
-            size.Width *= num3;
-            if (size.Width > tf2.Width)
+            float imageInset = 1f;
+            SizeF imageSize = catrom.ActiveRom.Info.Cut.CutSize;
+            // imageInset is a 1-point inset scaled by the cell-to-cut height ratio, and imageScale is
+            // the final scale used for the image and for the title overlay.
+            float imageScale = cell.Height / imageSize.Height;
+            imageInset *= imageScale;
+            imageScale = (cell.Height - (imageInset * 2f)) / imageSize.Height;
+            imageSize.Height = cell.Height - (imageInset * 2f);
+            imageSize.Width *= imageScale;
+            if (imageSize.Width > cell.Width)
             {
-                size = (SizeF)catrom.ActiveRom.Info.Cut.CutSize;
-                num3 = (tf2.Width - (num2 * 2f)) / size.Width;
-                size.Width = tf2.Width - (num2 * 2f);
-                size.Height *= num3;
+                imageSize = catrom.ActiveRom.Info.Cut.CutSize;
+                imageScale = (cell.Width - (imageInset * 2f)) / imageSize.Width;
+                imageSize.Width = cell.Width - (imageInset * 2f);
+                imageSize.Height *= imageScale;
             }
-            Bitmap bitmapImage = null;
-            Bitmap bitmap2 = null;
-            bitmapImage = cutImage.GetBitmapImage(catrom.ActiveNo, id, outChkList);
+            Bitmap halfCut = null;
+            Bitmap cut = cutImage.GetBitmapImage(catrom.ActiveNo, id, outChkList);
             byte[] buffer;
             HPdfImage image;
             if (cutHalfSize)
             {
                 // At half size the cut is resampled to half its pixel dimensions before it is
                 // embedded, which makes the PDF smaller.
-                bitmap2 = new Bitmap(bitmapImage.Width / 2, bitmapImage.Height / 2, PixelFormat.Format24bppRgb);
+                halfCut = new Bitmap(cut.Width / 2, cut.Height / 2, PixelFormat.Format24bppRgb);
                 Rectangle destRect = new Rectangle
                 {
                     X = 0,
                     Y = 0,
-                    Height = bitmap2.Height,
-                    Width = bitmap2.Width
+                    Height = halfCut.Height,
+                    Width = halfCut.Width
                 };
-                Graphics graphics = Graphics.FromImage(bitmap2);
+                Graphics graphics = Graphics.FromImage(halfCut);
                 graphics.InterpolationMode = System.Drawing.Drawing2D.InterpolationMode.High;
-                graphics.DrawImage(bitmapImage, destRect);
+                graphics.DrawImage(cut, destRect);
                 switch (cutGrayscale)
                 {
                     case 8:
-                        buffer = CircleImage.GetGrayBytes(bitmap2);
-                        image = pdf.LoadRawImageFromMem(buffer, bitmap2.Width, bitmap2.Height, HPdfColorSpace.HPDF_CS_DEVICE_GRAY, 8);
+                        buffer = CircleImage.GetGrayBytes(halfCut);
+                        image = pdf.LoadRawImageFromMem(buffer, halfCut.Width, halfCut.Height, HPdfColorSpace.HPDF_CS_DEVICE_GRAY, 8);
                         break;
 
                     case 4:
-                        buffer = CircleImage.GetGrayBytes4(bitmap2);
-                        image = pdf.LoadRawImageFromMem(buffer, bitmap2.Width, bitmap2.Height, HPdfColorSpace.HPDF_CS_DEVICE_GRAY, 4);
+                        buffer = CircleImage.GetGrayBytes4(halfCut);
+                        image = pdf.LoadRawImageFromMem(buffer, halfCut.Width, halfCut.Height, HPdfColorSpace.HPDF_CS_DEVICE_GRAY, 4);
                         break;
 
                     default:
-                        buffer = CircleImage.GetBytes(bitmap2);
-                        image = pdf.LoadRawImageFromMem(buffer, bitmap2.Width, bitmap2.Height, HPdfColorSpace.HPDF_CS_DEVICE_RGB, 8);
+                        buffer = CircleImage.GetBytes(halfCut);
+                        image = pdf.LoadRawImageFromMem(buffer, halfCut.Width, halfCut.Height, HPdfColorSpace.HPDF_CS_DEVICE_RGB, 8);
                         break;
                 }
                 graphics.Dispose();
@@ -823,67 +812,67 @@ namespace TalteLix.PDFOutput
                 switch (cutGrayscale)
                 {
                     case 8:
-                        buffer = CircleImage.GetGrayBytes(bitmapImage);
-                        image = pdf.LoadRawImageFromMem(buffer, bitmapImage.Width, bitmapImage.Height, HPdfColorSpace.HPDF_CS_DEVICE_GRAY, 8);
+                        buffer = CircleImage.GetGrayBytes(cut);
+                        image = pdf.LoadRawImageFromMem(buffer, cut.Width, cut.Height, HPdfColorSpace.HPDF_CS_DEVICE_GRAY, 8);
                         break;
                     case 4:
-                        buffer = CircleImage.GetGrayBytes4(bitmapImage);
-                        image = pdf.LoadRawImageFromMem(buffer, bitmapImage.Width, bitmapImage.Height, HPdfColorSpace.HPDF_CS_DEVICE_GRAY, 4);
+                        buffer = CircleImage.GetGrayBytes4(cut);
+                        image = pdf.LoadRawImageFromMem(buffer, cut.Width, cut.Height, HPdfColorSpace.HPDF_CS_DEVICE_GRAY, 4);
                         break;
 
                     default:
-                        buffer = CircleImage.GetBytes(bitmapImage);
-                        image = pdf.LoadRawImageFromMem(buffer, bitmapImage.Width, bitmapImage.Height, HPdfColorSpace.HPDF_CS_DEVICE_RGB, 8);
+                        buffer = CircleImage.GetBytes(cut);
+                        image = pdf.LoadRawImageFromMem(buffer, cut.Width, cut.Height, HPdfColorSpace.HPDF_CS_DEVICE_RGB, 8);
                         break;
                 }
             }
-            page.DrawImage(image, tf2.X + num2, tf2.Y + num2, size.Width, size.Height);
+            page.DrawImage(image, cell.X + imageInset, cell.Y + imageInset, imageSize.Width, imageSize.Height);
             // In grayscale modes the title strip at the top-left of the cut is pasted again in
-            // colour over the grey image. Its source size is halved to match bitmap2 when half
+            // colour over the grey image. Its source size is halved to match halfCut when half
             // size is on.
             if ((cutGrayscale == 4) || (cutGrayscale == 8))
             {
-                Size size2 = new Size();
+                Size titleSize = new Size();
                 if (cutHalfSize)
                 {
-                    size2.Width = catrom.ActiveRom.Info.Cut.TitleSize.Width / 2;
-                    size2.Height = catrom.ActiveRom.Info.Cut.TitleSize.Height / 2;
+                    titleSize.Width = catrom.ActiveRom.Info.Cut.TitleSize.Width / 2;
+                    titleSize.Height = catrom.ActiveRom.Info.Cut.TitleSize.Height / 2;
                 }
                 else
                 {
-                    size2.Width = catrom.ActiveRom.Info.Cut.TitleSize.Width;
-                    size2.Height = catrom.ActiveRom.Info.Cut.TitleSize.Height;
+                    titleSize.Width = catrom.ActiveRom.Info.Cut.TitleSize.Width;
+                    titleSize.Height = catrom.ActiveRom.Info.Cut.TitleSize.Height;
                 }
-                Bitmap titleImage = new Bitmap(size2.Width, size2.Height, PixelFormat.Format24bppRgb);
-                size2.Width = (int)(catrom.ActiveRom.Info.Cut.TitleSize.Width * num3);
-                size2.Height = (int)(catrom.ActiveRom.Info.Cut.TitleSize.Height * num3);
-                Rectangle rectangle2 = new Rectangle
+                Bitmap titleImage = new Bitmap(titleSize.Width, titleSize.Height, PixelFormat.Format24bppRgb);
+                titleSize.Width = (int)(catrom.ActiveRom.Info.Cut.TitleSize.Width * imageScale);
+                titleSize.Height = (int)(catrom.ActiveRom.Info.Cut.TitleSize.Height * imageScale);
+                Rectangle titleRect = new Rectangle
                 {
                     X = 0,
                     Y = 0,
                     Height = titleImage.Height,
                     Width = titleImage.Width
                 };
-                Graphics graphics2 = Graphics.FromImage(titleImage);
-                graphics2.InterpolationMode = System.Drawing.Drawing2D.InterpolationMode.High;
+                Graphics titleGraphics = Graphics.FromImage(titleImage);
+                titleGraphics.InterpolationMode = System.Drawing.Drawing2D.InterpolationMode.High;
                 if (cutHalfSize)
                 {
-                    graphics2.DrawImage(bitmap2, rectangle2, rectangle2, GraphicsUnit.Pixel);
+                    titleGraphics.DrawImage(halfCut, titleRect, titleRect, GraphicsUnit.Pixel);
                 }
                 else
                 {
-                    graphics2.DrawImage(bitmapImage, rectangle2, rectangle2, GraphicsUnit.Pixel);
+                    titleGraphics.DrawImage(cut, titleRect, titleRect, GraphicsUnit.Pixel);
                 }
-                byte[] buffer3 = CircleImage.GetBytes(titleImage);
-                HPdfImage image3 = pdf.LoadRawImageFromMem(buffer3, titleImage.Width, titleImage.Height, HPdfColorSpace.HPDF_CS_DEVICE_RGB, 8);
+                byte[] titleBytes = CircleImage.GetBytes(titleImage);
+                HPdfImage titlePdfImage = pdf.LoadRawImageFromMem(titleBytes, titleImage.Width, titleImage.Height, HPdfColorSpace.HPDF_CS_DEVICE_RGB, 8);
                 // The title is placed at the top of the drawn image, since PDF y runs upward.
-                page.DrawImage(image3, tf2.X + num2, tf2.Y + (size.Height - size2.Height) + num2, size2.Width, size2.Height);
-                graphics2.Dispose();
+                page.DrawImage(titlePdfImage, cell.X + imageInset, cell.Y + (imageSize.Height - titleSize.Height) + imageInset, titleSize.Width, titleSize.Height);
+                titleGraphics.Dispose();
                 titleImage.Dispose();
             }
-            if (bitmap2 != null)
+            if (halfCut != null)
             {
-                bitmap2.Dispose();
+                halfCut.Dispose();
             }
             PdfCircle.SizeDefine define = pdfCircleDef[cBoxCutSize.Text];
             if (define.lines.Count < 1)
@@ -892,53 +881,53 @@ namespace TalteLix.PDFOutput
             }
             if (float.IsNaN(define.fontSize))
             {
-                num4 = 10f;
+                fontSize = 10f;
             }
             else
             {
-                num4 = define.fontSize;
+                fontSize = define.fontSize;
             }
-            float num5 = num4 / 2f;
-            string str2 = string.IsNullOrEmpty(define.fontName)
+            float textMargin = fontSize / 2f;
+            string fontName = string.IsNullOrEmpty(define.fontName)
                 ? defaultFontName
                 : pdfFonts[define.fontName];
-            Color color2 = (define.fontColor != Color.Empty)
+            Color textColor = (define.fontColor != Color.Empty)
                 ? define.fontColor
                 : Color.Black;
-            RectangleF tf3 = new RectangleF();
-            RectangleF tf4 = new RectangleF();
-            tf3.X = (tf2.X + num5) + size.Width;
-            tf3.Y = tf2.Y;
-            tf3.Width = (tf2.Width - (num5 * 2f)) - size.Width;
-            tf3.Height = size.Height;
-            tf4.Width = tf3.Width;
-            tf4.X = tf3.X;
+            RectangleF textArea = new RectangleF();
+            RectangleF lineRect = new RectangleF();
+            textArea.X = (cell.X + textMargin) + imageSize.Width;
+            textArea.Y = cell.Y;
+            textArea.Width = (cell.Width - (textMargin * 2f)) - imageSize.Width;
+            textArea.Height = imageSize.Height;
+            lineRect.Width = textArea.Width;
+            lineRect.X = textArea.X;
             for (int i = 0; i < define.lines.Count; i++)
             {
                 if (float.IsNaN(define.lines[i].fontScale))
                 {
-                    num7 = num4;
+                    lineFontSize = fontSize;
                 }
                 else
                 {
-                    num7 = num4 * define.lines[i].fontScale;
+                    lineFontSize = fontSize * define.lines[i].fontScale;
                 }
-                HPdfFont font2 = string.IsNullOrEmpty(define.lines[i].fontName)
-                    ? pdf.GetFont(str2, CMapH)
+                HPdfFont font = string.IsNullOrEmpty(define.lines[i].fontName)
+                    ? pdf.GetFont(fontName, CMapH)
                     : pdf.GetFont(pdfFonts[define.lines[i].fontName], CMapH);
                 Color color = (define.lines[i].fontColor != Color.Empty)
                     ? define.lines[i].fontColor
-                    : color2;
+                    : textColor;
                 setColorFill(page, color);
-                tf4.Y = tf3.Y + (tf2.Height - num7);
-                tf4.Height = tf3.Height;
-                str3 = define.lines[i].headerString + Circle.FormatString(catrom.ActiveRom.Info, catrom.ActiveRom.Circle[id], define.lines[i].formatString, false);
-                float num6 = drawText(page, str3, font2, num7, tf4, define.lines[i].max);
-                tf3.Y -= num6;
-                tf3.Height -= num6;
+                lineRect.Y = textArea.Y + (cell.Height - lineFontSize);
+                lineRect.Height = textArea.Height;
+                lineText = define.lines[i].headerString + Circle.FormatString(catrom.ActiveRom.Info, catrom.ActiveRom.Circle[id], define.lines[i].formatString, false);
+                float usedHeight = drawText(page, lineText, font, lineFontSize, lineRect, define.lines[i].max);
+                textArea.Y -= usedHeight;
+                textArea.Height -= usedHeight;
                 // Lines stop once the used height is more than the image height, so the rest are
                 // dropped.
-                if (tf3.Height < 0f)
+                if (textArea.Height < 0f)
                 {
                     return;
                 }

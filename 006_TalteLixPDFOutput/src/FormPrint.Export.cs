@@ -24,10 +24,10 @@ namespace TalteLix.PDFOutput
 				return;
 			}
 			Settings.Default.ListBoxDay = "";
-			int num = 0;
-			while (num < listBoxDay.Items.Count)
+			int i = 0;
+			while (i < listBoxDay.Items.Count)
 			{
-				if (listBoxDay.GetItemChecked(num))
+				if (listBoxDay.GetItemChecked(i))
 				{
 					Settings.Default.ListBoxDay += "1";
 				}
@@ -35,13 +35,13 @@ namespace TalteLix.PDFOutput
 				{
 					Settings.Default.ListBoxDay += "0";
 				}
-				num++;
+				i++;
 			}
 			Settings.Default.ListBoxBlock = "";
-			num = 0;
-			while (num < listBoxBlock.Items.Count)
+			i = 0;
+			while (i < listBoxBlock.Items.Count)
 			{
-				if (listBoxBlock.GetItemChecked(num))
+				if (listBoxBlock.GetItemChecked(i))
 				{
 					Settings.Default.ListBoxBlock += "1";
 				}
@@ -49,13 +49,13 @@ namespace TalteLix.PDFOutput
 				{
 					Settings.Default.ListBoxBlock += "0";
 				}
-				num++;
+				i++;
 			}
 			Settings.Default.ListViewCheckColor = "";
-			num = 0;
-			while (num < listViewCheckColor.Items.Count)
+			i = 0;
+			while (i < listViewCheckColor.Items.Count)
 			{
-				if (listViewCheckColor.Items[num].Checked)
+				if (listViewCheckColor.Items[i].Checked)
 				{
 					Settings.Default.ListViewCheckColor += "1";
 				}
@@ -63,7 +63,7 @@ namespace TalteLix.PDFOutput
 				{
 					Settings.Default.ListViewCheckColor += "0";
 				}
-				num++;
+				i++;
 			}
 			Settings.Default.GrpBoxPageAlign = Convert.ToInt32(grpBoxPageAlign.Tag);
 			Settings.Default.GrpBoxSort = Convert.ToInt32(grpBoxSort.Tag);
@@ -187,12 +187,12 @@ namespace TalteLix.PDFOutput
 			{
 				printBlankMap(preview, align);
 			}
-			string text;
+			string fileName;
 			if (preview)
 			{
-				text = Path.GetTempFileName();
-				File.Delete(text);
-				text += ".PDF";
+				fileName = Path.GetTempFileName();
+				File.Delete(fileName);
+				fileName += ".PDF";
 			}
 			else
 			{
@@ -200,36 +200,36 @@ namespace TalteLix.PDFOutput
 				{
 					return;
 				}
-				text = saveFileDialog.FileName;
+				fileName = saveFileDialog.FileName;
 			}
 			// An existing file is removed first: a preview temp file is deleted, and a chosen save
 			// target goes to the trash. A failure ends the export without saving.
-			if (File.Exists(text))
+			if (File.Exists(fileName))
 			{
 				try
 				{
 					if (preview)
 					{
-						File.Delete(text);
+						File.Delete(fileName);
 					}
 					else
 					{
-						CatRomSetup.goTrashbox(text);
+						CatRomSetup.goTrashbox(fileName);
 					}
 				}
 				catch (Exception ex)
 				{
-					MessageBox.Show("ファイル削除に失敗しました\n" + ex.Message, text, MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
+					MessageBox.Show("ファイル削除に失敗しました\n" + ex.Message, fileName, MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
 					return;
 				}
 			}
 			try
 			{
-				activePdf.SaveToFile(text);
+				activePdf.SaveToFile(fileName);
 			}
-			catch (Exception ex2)
+			catch (Exception ex)
 			{
-				MessageBox.Show("PDFファイル保存に失敗しました\n" + ex2.Message, text, MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
+				MessageBox.Show("PDFファイル保存に失敗しました\n" + ex.Message, fileName, MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
 				return;
 			}
 			if (preview)
@@ -239,12 +239,12 @@ namespace TalteLix.PDFOutput
 				// xdg-open opens it and may end before the viewer has read the file, so the file is
 				// left for FormClosing to remove. A viewer already running may take the file
 				// without a new process; then no process comes back and the file is left.
-				Process process = CatRomSetup.ShellOpen(text);
+				Process process = CatRomSetup.ShellOpen(fileName);
 				if (process == null)
 				{
 					return;
 				}
-				tempFiles.Add(process.Id, text);
+				tempFiles.Add(process.Id, fileName);
 				if (Environment.OSVersion.Platform == PlatformID.Unix)
 				{
 					return;
@@ -258,18 +258,18 @@ namespace TalteLix.PDFOutput
 		private int printMapAndCircle(bool preview, int align)
 		{
 			HPdfPage page;
-			int num = 0;
-			// checkList is the working set for one area; it takes copies of the colour entries,
+			int pageCount = 0;
+			// workList is the working set for one area; it takes copies of the colour entries,
 			// set to the print colour and the list view's edited name.
-			CheckList checkList = new CheckList(catrom.ActiveRom.Info);
-			CheckList checkList2 = new CheckList(catrom.ActiveRom.Info);
-			checkList.Color.Clear();
+			CheckList workList = new CheckList(catrom.ActiveRom.Info);
+			CheckList areaList = new CheckList(catrom.ActiveRom.Info);
+			workList.Color.Clear();
 			for (int i = 0; i < this.checkList.Color.Count; i++)
 			{
 				// Copies, so setting Color and Comment here leaves this.checkList.Color as it is.
-				checkList.Color.Add(new CheckList.c_Color { PrintColor = this.checkList.Color[i].PrintColor, ColorNo = this.checkList.Color[i].ColorNo });
-				checkList.Color[i].Color = checkList.Color[i].PrintColor;
-				checkList.Color[i].Comment = listViewCheckColor.Items[i].Text;
+				workList.Color.Add(new CheckList.c_Color { PrintColor = this.checkList.Color[i].PrintColor, ColorNo = this.checkList.Color[i].ColorNo });
+				workList.Color[i].Color = workList.Color[i].PrintColor;
+				workList.Color[i].Comment = listViewCheckColor.Items[i].Text;
 			}
 			for (int i = 1; i <= listBoxDay.Items.Count; i++)
 			{
@@ -326,28 +326,27 @@ namespace TalteLix.PDFOutput
 						}
 						this.checkList.CircleSort();
 					}
-					string text = $"{i}日目 {printAreaRect[j].areaName} のデータを抽出中";
-					lblStatus.Text = text;
+					lblStatus.Text = $"{i}日目 {printAreaRect[j].areaName} のデータを抽出中";
 					lblStatus.Update();
-					checkList.Circle.Clear();
-					for (int num2 = 0; num2 < this.checkList.Circle.Count; num2++)
+					workList.Circle.Clear();
+					for (int checkListNo = 0; checkListNo < this.checkList.Circle.Count; checkListNo++)
 					{
-						if (((Circle)this.checkList.Circle[num2]).Day != i - 1)
+						if (this.checkList.Circle[checkListNo].Day != i - 1)
 						{
 							continue;
 						}
-						if (((Circle)this.checkList.Circle[num2]).CheckColor > 0)
+						if (this.checkList.Circle[checkListNo].CheckColor > 0)
 						{
-							if (!listViewCheckColor.Items[((Circle)this.checkList.Circle[num2]).CheckColor - 1].Checked)
+							if (!listViewCheckColor.Items[this.checkList.Circle[checkListNo].CheckColor - 1].Checked)
 							{
 								continue;
 							}
 						}
-						else if (((Circle)this.checkList.Circle[num2]).CheckColor != 0 || !listViewCheckColor.Items[this.checkList.Color.Count].Checked)
+						else if (this.checkList.Circle[checkListNo].CheckColor != 0 || !listViewCheckColor.Items[this.checkList.Color.Count].Checked)
 						{
 							continue;
 						}
-						int blockIndex = checkBlockIndex(num2, j);
+						int blockIndex = checkBlockIndex(checkListNo, j);
 						if (blockIndex < 0)
 						{
 							continue;
@@ -361,19 +360,19 @@ namespace TalteLix.PDFOutput
 							switch ((PRINT_AREA)j)
 							{
 							case PRINT_AREA.E1:
-								if (((Circle)this.checkList.Circle[num2]).SpaceNo >= 1 && ((Circle)this.checkList.Circle[num2]).SpaceNo <= 36)
+								if (this.checkList.Circle[checkListNo].SpaceNo >= 1 && this.checkList.Circle[checkListNo].SpaceNo <= 36)
 								{
 									break;
 								}
 								continue;
 							case PRINT_AREA.E2:
-								if (((Circle)this.checkList.Circle[num2]).SpaceNo >= 37 && ((Circle)this.checkList.Circle[num2]).SpaceNo <= 52)
+								if (this.checkList.Circle[checkListNo].SpaceNo >= 37 && this.checkList.Circle[checkListNo].SpaceNo <= 52)
 								{
 									break;
 								}
 								continue;
 							case PRINT_AREA.E3:
-								if (((Circle)this.checkList.Circle[num2]).SpaceNo >= 53 && ((Circle)this.checkList.Circle[num2]).SpaceNo <= 88)
+								if (this.checkList.Circle[checkListNo].SpaceNo >= 53 && this.checkList.Circle[checkListNo].SpaceNo <= 88)
 								{
 									break;
 								}
@@ -384,19 +383,19 @@ namespace TalteLix.PDFOutput
 							switch ((PRINT_AREA)j)
 							{
 							case PRINT_AREA.E4:
-								if (((Circle)this.checkList.Circle[num2]).SpaceNo >= 53 && ((Circle)this.checkList.Circle[num2]).SpaceNo <= 88)
+								if (this.checkList.Circle[checkListNo].SpaceNo >= 53 && this.checkList.Circle[checkListNo].SpaceNo <= 88)
 								{
 									break;
 								}
 								continue;
 							case PRINT_AREA.E5:
-								if (((Circle)this.checkList.Circle[num2]).SpaceNo >= 37 && ((Circle)this.checkList.Circle[num2]).SpaceNo <= 52)
+								if (this.checkList.Circle[checkListNo].SpaceNo >= 37 && this.checkList.Circle[checkListNo].SpaceNo <= 52)
 								{
 									break;
 								}
 								continue;
 							case PRINT_AREA.E6:
-								if (((Circle)this.checkList.Circle[num2]).SpaceNo >= 1 && ((Circle)this.checkList.Circle[num2]).SpaceNo <= 36)
+								if (this.checkList.Circle[checkListNo].SpaceNo >= 1 && this.checkList.Circle[checkListNo].SpaceNo <= 36)
 								{
 									break;
 								}
@@ -404,25 +403,25 @@ namespace TalteLix.PDFOutput
 							}
 							break;
 						}
-						checkList.Circle.Add(this.checkList.Circle[num2]);
+						workList.Circle.Add(this.checkList.Circle[checkListNo]);
 					}
-					if (checkList.Circle.Count <= 0)
+					if (workList.Circle.Count <= 0)
 					{
 						continue;
 					}
-					// checkList2 is a fixed copy of this area's booths for drawMapBase, because
-					// checkList.Circle shrinks as pages are filled.
-					checkList2.Circle.Clear();
-					checkList2.Color.Clear();
-					CheckList.c_Circle[] array = new CheckList.c_Circle[checkList.Circle.Count];
-					checkList.Circle.CopyTo(array, 0);
-					checkList2.Circle.AddRange(array);
-					CheckList.c_Color[] array2 = new CheckList.c_Color[checkList.Color.Count];
-					checkList.Color.CopyTo(array2, 0);
-					checkList2.Color.AddRange(array2);
-					DateTime now = DateTime.Now;
-					int num3 = 0;
-					int count = checkList.Circle.Count;
+					// areaList is a fixed copy of this area's booths for drawMapBase, because
+					// workList.Circle shrinks as pages are filled.
+					areaList.Circle.Clear();
+					areaList.Color.Clear();
+					CheckList.c_Circle[] circles = new CheckList.c_Circle[workList.Circle.Count];
+					workList.Circle.CopyTo(circles, 0);
+					areaList.Circle.AddRange(circles);
+					CheckList.c_Color[] colors = new CheckList.c_Color[workList.Color.Count];
+					workList.Color.CopyTo(colors, 0);
+					areaList.Color.AddRange(colors);
+					DateTime nextStatusUpdate = DateTime.Now;
+					int doneCount = 0;
+					int count = workList.Circle.Count;
 					// One area can span several pages: drawCircle returns how many booths fit on
 					// this page, those are removed from the front of the working list, and the
 					// loop repeats until a page takes all that remain.
@@ -430,18 +429,18 @@ namespace TalteLix.PDFOutput
 					{
 						// The status label is refreshed and the message queue pumped at most once
 						// a second, so the form stays responsive during long exports.
-						if (DateTime.Now > now)
+						if (DateTime.Now > nextStatusUpdate)
 						{
-							lblStatus.Text = string.Format("{0}日目 {1} のデータを作成中({2}/{3}件) 計{4}枚", i, printAreaRect[j].areaName, num3, count, num);
+							lblStatus.Text = string.Format("{0}日目 {1} のデータを作成中({2}/{3}件) 計{4}枚", i, printAreaRect[j].areaName, doneCount, count, pageCount);
 							lblStatus.Update();
 							Application.DoEvents();
-							now = DateTime.Now.AddSeconds(1.0);
+							nextStatusUpdate = DateTime.Now.AddSeconds(1.0);
 						}
 						activeArea = j;
 						page = newPage(activePdf);
 						float mapScale = getMapScale(activeArea);
 						PointF mapOffset = getMapOffset(activeArea, mapScale, align);
-						num++;
+						pageCount++;
 						writeHeader(activePdf, page, i, activeArea);
 						mapCirclePosition.Clear();
 						PointF position = default(PointF);
@@ -458,35 +457,35 @@ namespace TalteLix.PDFOutput
 							position.X += (activePage.drawSize.Width - getPageMarginWidth(activeArea)) * LeftRightRatio;
 							break;
 						}
-						int num4 = drawCircle(activePdf, page, position, mapScale, checkList);
-						// When the E456 reverse option is on, areas 1, 6, 7 and 8 draw the base
+						int placedCount = drawCircle(activePdf, page, position, mapScale, workList);
+						// When the E456 reverse option is on, areas E456, E4, E5 and E6 draw the base
 						// map in mode 2 instead of mode 0; the same rule is used in printBlankMap.
-						if (e456Reverse && (j == 1 || j == 6 || j == 7 || j == 8))
+						if (e456Reverse && ((PRINT_AREA)j == PRINT_AREA.E456 || (PRINT_AREA)j == PRINT_AREA.E4 || (PRINT_AREA)j == PRINT_AREA.E5 || (PRINT_AREA)j == PRINT_AREA.E6))
 						{
-							drawMapBase(activePdf, page, mapOffset, mapScale, i, 2, checkList2);
+							drawMapBase(activePdf, page, mapOffset, mapScale, i, 2, areaList);
 						}
 						else
 						{
-							drawMapBase(activePdf, page, mapOffset, mapScale, i, 0, checkList2);
+							drawMapBase(activePdf, page, mapOffset, mapScale, i, 0, areaList);
 						}
 						// This check comes before the removal so the last page leaves the list as
 						// it is; a return of 0 with booths left would never end the loop.
-						if (num4 >= checkList.Circle.Count)
+						if (placedCount >= workList.Circle.Count)
 						{
 							break;
 						}
-						num3 += num4;
-						while (num4 > 0)
+						doneCount += placedCount;
+						while (placedCount > 0)
 						{
-							checkList.Circle.RemoveAt(0);
-							num4--;
+							workList.Circle.RemoveAt(0);
+							placedCount--;
 						}
 					}
 				}
 			}
-			lblStatus.Text = $"計{num}枚出力しました";
+			lblStatus.Text = $"計{pageCount}枚出力しました";
 			lblStatus.Update();
-			return num;
+			return pageCount;
 		}
 
 		/// <summary>
@@ -555,7 +554,7 @@ namespace TalteLix.PDFOutput
 		/// </summary>
 		private int getBlockIndex(int checkListNo)
 		{
-			int blockId = ((Circle)checkList.Circle[checkListNo]).BlockId;
+			int blockId = checkList.Circle[checkListNo].BlockId;
 			string blockString = catrom.ActiveRom.Info.Area.GetBlockString(blockId);
 			for (int i = 0; i < catrom.ActiveRom.Info.Area.Area.Count; i++)
 			{
@@ -594,10 +593,10 @@ namespace TalteLix.PDFOutput
 		private void printBlankMap(bool preview, int align)
 		{
 			HPdfPage page;
-			CheckList checkList = new CheckList(catrom.ActiveRom.Info);
-			checkList.Color.Clear();
-			checkList.Circle.Clear();
-			int num = 0;
+			CheckList emptyList = new CheckList(catrom.ActiveRom.Info);
+			emptyList.Color.Clear();
+			emptyList.Circle.Clear();
+			int pageCount = 0;
 			for (int i = 1; i <= listBoxDay.Items.Count; i++)
 			{
 				if (!listBoxDay.GetItemChecked(i - 1))
@@ -610,8 +609,8 @@ namespace TalteLix.PDFOutput
 					{
 						continue;
 					}
-					num++;
-					lblStatus.Text = $"{i}日目 {printAreaRect[j].areaName} のデータを作成中 計{num}枚";
+					pageCount++;
+					lblStatus.Text = $"{i}日目 {printAreaRect[j].areaName} のデータを作成中 計{pageCount}枚";
 					lblStatus.Update();
 					activeArea = j;
 					page = newPage(activePdf);
@@ -621,20 +620,20 @@ namespace TalteLix.PDFOutput
 					mapCirclePosition.Clear();
 					if (e456Reverse)
 					{
-						switch (j)
+						switch ((PRINT_AREA)j)
 						{
-						case 1:
-						case 6:
-						case 7:
-						case 8:
-							drawMapBase(activePdf, page, mapOffset, mapScale, i, 2, checkList);
+						case PRINT_AREA.E456:
+						case PRINT_AREA.E4:
+						case PRINT_AREA.E5:
+						case PRINT_AREA.E6:
+							drawMapBase(activePdf, page, mapOffset, mapScale, i, 2, emptyList);
 							continue;
 						}
 					}
-					drawMapBase(activePdf, page, mapOffset, mapScale, i, 0, checkList);
+					drawMapBase(activePdf, page, mapOffset, mapScale, i, 0, emptyList);
 				}
 			}
-			lblStatus.Text = $"計{num}枚出力しました";
+			lblStatus.Text = $"計{pageCount}枚出力しました";
 		}
 
 		private string getBaseFilename(int no)
@@ -653,43 +652,43 @@ namespace TalteLix.PDFOutput
 			try
 			{
 				string baseFilename = getBaseFilename(catrom.ActiveRom.Info.No);
-				string[] array = File.ReadAllLines(baseFilename, Encoding.GetEncoding("SHIFT_JIS"));
-				for (int i = 0; i < array.Length; i++)
+				string[] lines = File.ReadAllLines(baseFilename, Encoding.GetEncoding("SHIFT_JIS"));
+				for (int i = 0; i < lines.Length; i++)
 				{
-					if (array[i][0] == '#')
+					if (lines[i][0] == '#')
 					{
 						continue;
 					}
-					string[] array2 = (array[i] + "\t\t\t\t\t\t\t\t\t\t\t").Split('\t');
+					string[] fields = (lines[i] + "\t\t\t\t\t\t\t\t\t\t\t").Split('\t');
 					mapBase item = new mapBase();
-					item.area = array2[0][0];
-					item.day = (byte)Convert.ToInt32(array2[1]);
-					item.subarea = (byte)Convert.ToInt32(array2[2]);
-					item.type = array2[3];
-					item.subtype = array2[4];
+					item.area = fields[0][0];
+					item.day = (byte)Convert.ToInt32(fields[1]);
+					item.subarea = (byte)Convert.ToInt32(fields[2]);
+					item.type = fields[3];
+					item.subtype = fields[4];
 					item.rect = default(RectangleF);
-					item.rect.X = Convert.ToSingle(array2[5]);
-					item.rect.Y = Convert.ToSingle(array2[6]);
+					item.rect.X = Convert.ToSingle(fields[5]);
+					item.rect.Y = Convert.ToSingle(fields[6]);
 					// Columns 7 and 8 hold the right and bottom edges, not a size. For example
 					// X=10 and 50 gives Width 40. An empty column gives NaN.
-					if (array2[7] == "")
+					if (fields[7] == "")
 					{
 						item.rect.Width = float.NaN;
 					}
 					else
 					{
-						item.rect.Width = Convert.ToSingle(array2[7]) - item.rect.X;
+						item.rect.Width = Convert.ToSingle(fields[7]) - item.rect.X;
 					}
-					if (array2[8] == "")
+					if (fields[8] == "")
 					{
 						item.rect.Height = float.NaN;
 					}
 					else
 					{
-						item.rect.Height = Convert.ToSingle(array2[8]) - item.rect.Y;
+						item.rect.Height = Convert.ToSingle(fields[8]) - item.rect.Y;
 					}
-					item.comment1 = array2[9];
-					item.comment2 = array2[10];
+					item.comment1 = fields[9];
+					item.comment2 = fields[10];
 					mapBaseGrapics.Add(item);
 				}
 				return true;
@@ -706,11 +705,10 @@ namespace TalteLix.PDFOutput
 		/// </summary>
 		private float getMapScale(int area)
 		{
-			float num = activePage.drawSize.Width - getPageMarginWidth(area);
-			float num2 = activePage.drawSize.Height - getPageMarginHeight(area);
-			float num3 = num / printAreaRect[area].rect.Width;
-			float num4 = num2 / printAreaRect[area].rect.Height;
-			float ratio;
+			float drawWidth = activePage.drawSize.Width - getPageMarginWidth(area);
+			float drawHeight = activePage.drawSize.Height - getPageMarginHeight(area);
+			float widthScale = drawWidth / printAreaRect[area].rect.Width;
+			float heightScale = drawHeight / printAreaRect[area].rect.Height;
 			float result;
 			switch ((PRINT_AREA)area)
 			{
@@ -718,21 +716,19 @@ namespace TalteLix.PDFOutput
 			case PRINT_AREA.E456:
 			case PRINT_AREA.W12:
 			{
-				ratio = TopBottomRatio;
-				result = num2 * ratio / printAreaRect[area].rect.Height;
-				if (result > num3)
+				result = drawHeight * TopBottomRatio / printAreaRect[area].rect.Height;
+				if (result > widthScale)
 				{
-					result = num3;
+					result = widthScale;
 				}
 				break;
 			}
 			default:
 			{
-				ratio = LeftRightRatio;
-				result = num * ratio / printAreaRect[area].rect.Width;
-				if (result > num4)
+				result = drawWidth * LeftRightRatio / printAreaRect[area].rect.Width;
+				if (result > heightScale)
 				{
-					result = num4;
+					result = heightScale;
 				}
 				break;
 			}
@@ -740,80 +736,80 @@ namespace TalteLix.PDFOutput
 			return result;
 		}
 
-		private PointF getMapOffset(int area, float scale, int type)
+		private PointF getMapOffset(int area, float scale, int align)
 		{
-			float num = activePage.drawSize.Width - getPageMarginWidth(area);
-			float num2 = activePage.drawSize.Height - getPageMarginHeight(area);
+			float drawWidth = activePage.drawSize.Width - getPageMarginWidth(area);
+			float drawHeight = activePage.drawSize.Height - getPageMarginHeight(area);
 			switch ((PRINT_AREA)area)
 			{
 			case PRINT_AREA.E123:
 			case PRINT_AREA.E456:
 			case PRINT_AREA.W12:
-				num2 *= TopBottomRatio;
+				drawHeight *= TopBottomRatio;
 				break;
 			default:
-				num *= LeftRightRatio;
+				drawWidth *= LeftRightRatio;
 				break;
 			}
-			float num3 = num - printAreaRect[area].rect.Width * scale;
-			float num4 = num2 - printAreaRect[area].rect.Height * scale;
-			PointF pointF = new PointF(0f, 0f);
-			// type is a keypad-style alignment: 1-3 left/centre/right across; 4-6 centre
+			float spareWidth = drawWidth - printAreaRect[area].rect.Width * scale;
+			float spareHeight = drawHeight - printAreaRect[area].rect.Height * scale;
+			PointF offset = new PointF(0f, 0f);
+			// align is a keypad-style alignment: 1-3 left/centre/right across; 4-6 centre
 			// vertically; 7-9 offset Y 0; others use the full spare height.
-			switch (type)
+			switch (align)
 			{
 			case 1:
 			case 4:
 			case 7:
-				pointF.X = 0f;
+				offset.X = 0f;
 				break;
 			case 2:
 			case 5:
 			case 8:
-				pointF.X = num3 / 2f;
+				offset.X = spareWidth / 2f;
 				break;
 			case 3:
 			case 6:
 			case 9:
-				pointF.X = num3;
+				offset.X = spareWidth;
 				break;
 			}
-			switch (type)
+			switch (align)
 			{
 			case 4:
 			case 5:
 			case 6:
-				pointF.Y = num4 / 2f;
+				offset.Y = spareHeight / 2f;
 				break;
 			case 7:
 			case 8:
 			case 9:
-				pointF.Y = 0f;
+				offset.Y = 0f;
 				break;
 			default:
-				pointF.Y = num4;
+				offset.Y = spareHeight;
 				break;
 			}
-			pointF.X += getPageMarginWidth(area);
-			pointF.Y += getPageMarginHeight(area);
-			pointF.X += activePage.marginLT.X;
+			offset.X += getPageMarginWidth(area);
+			offset.Y += getPageMarginHeight(area);
+			offset.X += activePage.marginLT.X;
 			// The Y base is the bottom margin, since PDF coordinates start at the bottom left.
-			pointF.Y += activePage.marginRB.Y;
-			return pointF;
+			offset.Y += activePage.marginRB.Y;
+			return offset;
 		}
 
 		private float getPageMarginHeight(int area)
 		{
-			float num = HeaderFontSize * HeadFontMargin;
+			float margin = HeaderFontSize * HeadFontMargin;
 			switch ((PRINT_AREA)area)
 			{
 			case PRINT_AREA.E123:
 			case PRINT_AREA.E456:
 			case PRINT_AREA.W12:
-				num += Settings.Default.MapFrameMargin;
+				margin += Settings.Default.MapFrameMargin;
 				break;
 			}
-			return num;
+			return margin;
 		}
 
 		private float getPageMarginWidth(int area)
@@ -831,25 +827,25 @@ namespace TalteLix.PDFOutput
 
 		private HPdfPage newPage(HPdfDoc pdf)
 		{
-			HPdfPage hPdfPage = pdf.AddPage();
+			HPdfPage page = pdf.AddPage();
 			HPdfPageSizes size = HPdfPageSizes.HPDF_PAGE_SIZE_A4;
 			HPdfPageDirection direction = HPdfPageDirection.HPDF_PAGE_LANDSCAPE;
-			float num = 0f;
-			float num2 = 0f;
+			float shortSide = 0f;
+			float longSide = 0f;
 			// The text is "size:orientation"; only "縦" gives portrait. A6 and B6 have no preset,
 			// so explicit point sizes are set and swapped for landscape.
-			string[] array = cBoxCutSize.Text.Split(':');
-			if (array.Length != 0)
+			string[] fields = cBoxCutSize.Text.Split(':');
+			if (fields.Length != 0)
 			{
-				switch (array[0])
+				switch (fields[0])
 				{
 				case "A5":
 					size = HPdfPageSizes.HPDF_PAGE_SIZE_A5;
 					break;
 				case "A6":
 					size = HPdfPageSizes.HPDF_PAGE_SIZE_EOF;
-					num = 297.638f;
-					num2 = 419.528f;
+					shortSide = 297.638f;
+					longSide = 419.528f;
 					break;
 				case "B4":
 					size = HPdfPageSizes.HPDF_PAGE_SIZE_B4;
@@ -859,8 +855,8 @@ namespace TalteLix.PDFOutput
 					break;
 				case "B6":
 					size = HPdfPageSizes.HPDF_PAGE_SIZE_EOF;
-					num = 354.3305f;
-					num2 = 498.898f;
+					shortSide = 354.3305f;
+					longSide = 498.898f;
 					break;
 				case "A3":
 					size = HPdfPageSizes.HPDF_PAGE_SIZE_A3;
@@ -874,7 +870,7 @@ namespace TalteLix.PDFOutput
 			{
 				size = HPdfPageSizes.HPDF_PAGE_SIZE_A4;
 			}
-			if (array.Length >= 2 && array[1] == "縦")
+			if (fields.Length >= 2 && fields[1] == "縦")
 			{
 				direction = HPdfPageDirection.HPDF_PAGE_PORTRAIT;
 			}
@@ -884,41 +880,41 @@ namespace TalteLix.PDFOutput
 			}
 			if (size != HPdfPageSizes.HPDF_PAGE_SIZE_EOF)
 			{
-				hPdfPage.SetSize(size, direction);
+				page.SetSize(size, direction);
 			}
 			else if (direction == HPdfPageDirection.HPDF_PAGE_PORTRAIT)
 			{
-				hPdfPage.SetWidth(num);
-				hPdfPage.SetHeight(num2);
+				page.SetWidth(shortSide);
+				page.SetHeight(longSide);
 			}
 			else
 			{
-				hPdfPage.SetWidth(num2);
-				hPdfPage.SetHeight(num);
+				page.SetWidth(longSide);
+				page.SetHeight(shortSide);
 			}
 			// The fonts are fetched again on every page so a font picked in the dialog is used;
 			// the V encoding is the vertical variant.
-			defaultFont = pdf.GetFont(defaultFontName, "90msp-RKSJ-H");
+			defaultFont = pdf.GetFont(defaultFontName, CMapH);
 			defaultFontV = pdf.GetFont(defaultFontName, "90ms-RKSJ-V");
-			hPdfPage.SetFontAndSize(defaultFont, 10f);
+			page.SetFontAndSize(defaultFont, 10f);
 			if (Settings.Default.LineJoinHiQuality)
 			{
-				hPdfPage.SetLineJoin(HPdfLineJoin.HPDF_ROUND_JOIN);
-				hPdfPage.SetLineCap(HPdfLineCap.HPDF_ROUND_END);
+				page.SetLineJoin(HPdfLineJoin.HPDF_ROUND_JOIN);
+				page.SetLineCap(HPdfLineCap.HPDF_ROUND_END);
 			}
 			activePage.marginLT.Y = Settings.Default.上余白mm * milli2point;
 			activePage.marginRB.Y = Settings.Default.下余白mm * milli2point;
 			activePage.marginLT.X = Settings.Default.左余白mm * milli2point;
 			activePage.marginRB.X = Settings.Default.右余白mm * milli2point;
-			activePage.size.Width = hPdfPage.GetWidth();
-			activePage.size.Height = hPdfPage.GetHeight();
-			activePage.drawSize.Width = hPdfPage.GetWidth();
+			activePage.size.Width = page.GetWidth();
+			activePage.size.Height = page.GetHeight();
+			activePage.drawSize.Width = page.GetWidth();
 			// drawSize is the page size minus the margins, for example A4 landscape 841.89 wide
 			// minus 10 mm + 10 mm (28.35 + 28.35 points) gives 785.2.
 			activePage.drawSize.Width -= activePage.marginLT.X + activePage.marginRB.X;
-			activePage.drawSize.Height = hPdfPage.GetHeight();
+			activePage.drawSize.Height = page.GetHeight();
 			activePage.drawSize.Height -= activePage.marginLT.Y + activePage.marginRB.Y;
-			return hPdfPage;
+			return page;
 		}
 	}
 }
