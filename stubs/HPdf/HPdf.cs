@@ -1,5 +1,5 @@
 // Stand-in for the C# binding of libharu (namespace HPdf), written from the calls that PDFOut
-// (006_TalteLixPDFOutput) makes: only those types and members, each a P/Invoke into Debian's
+// (TalteLix.PDFOutput) makes: only those types and members, each a P/Invoke into Debian's
 // libhpdf-2.3.0.so. Text goes to the library as Shift_JIS bytes, as the 90ms-RKSJ encodings
 // expect; file paths and font names go as plain strings. A failed call clears the document's
 // error (HPDF_ResetError) and throws HPdfException.
