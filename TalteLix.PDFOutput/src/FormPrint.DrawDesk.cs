@@ -423,7 +423,7 @@ namespace TalteLix.PDFOutput {
 					List<RectangleF> edges = new List<RectangleF>();	// 修正後作図データ
 					float fLeft, fTop, fRight, fBottom;
 					float endX, endY;
-					float jLeft, jTop, jRight, jBottom;
+					float jLeft, jTop;
 					int neighbourCount;
 					float widthOff = System.Math.Abs(deskOutlines[0].Width * 1.5f);
 					float heightOff= System.Math.Abs(deskOutlines[0].Height * 1.5f);
